@@ -1,0 +1,33 @@
+using Rennorex.Schluesselverwaltung.Datenbank;
+using Rennorex.Schluesselverwaltung.Entitaeten;
+
+namespace Rennorex.Schluesselverwaltung.Abfragen.Belege
+{
+    /// <summary>
+    /// Klasse, die die Daten für einen Report über alle Schlüssel der Liegenschaft erzeugt und zur Verfügung stellt
+    /// </summary>
+    public class XlsxAusgabeAlleSchluesselEinerLiegenschaft : XlsXMaster
+    {
+
+
+        /// <summary>
+        /// Methode holt die Daten
+        /// </summary>
+        public override void GetData()
+        {
+
+
+            // Only a KeyLiegenschaft criterion is accepted. With null or any other type, SetData
+            // is not called.
+            var suchbare = this.SuchKriterium as KeyLiegenschaft;
+
+            if (suchbare != null)
+            {
+
+                var daten = DatenbankKeySchluessel.AlleSchluesselEinerLiegenschaft(suchbare);
+                SetData(KeySchluesselHelper.ConvertCollectionToArray(daten, HeaderDaten, this.Titel));
+            }
+        }
+
+    }
+}

@@ -1,0 +1,32 @@
+using Rennorex.Schluesselverwaltung.Datenbank;
+using Rennorex.Schluesselverwaltung.Entitaeten;
+
+namespace Rennorex.Schluesselverwaltung.Abfragen.Belege
+{
+    /// <summary>
+    /// Klasse, die die Daten für einen Report über alle Zylinder einer Anlage erzeugt und zur Verfügung stellt
+    /// </summary>
+    public class XlsxAusgabeAlleZylinderEinerAnlage : XlsXMaster
+    {
+
+
+        /// <summary>
+        /// Methode holt die Daten
+        /// </summary>
+        public override void GetData()
+        {
+
+
+            // Only a KeyAnlage criterion is accepted. With null or any other type, SetData is not
+            // called.
+            var suchbare = this.SuchKriterium as KeyAnlage;
+            if (suchbare != null)
+            {
+
+                var daten = DatenbankKeyZylinder.AlleZylinderEinerAnlage(suchbare);
+                SetData(KeyZylinderHelper.ConvertCollectionToArray(daten, HeaderDaten, this.Titel));
+            }
+        }
+    }
+
+}

@@ -1,0 +1,42 @@
+using Rennorex.Schluesselverwaltung.Datenbank;
+using Rennorex.Schluesselverwaltung.Entitaeten;
+
+namespace Rennorex.Schluesselverwaltung.Abfragen.Belege
+{
+    /// <summary>
+    /// Klasse, die die Daten für einen Report über das gesamte Journal eines Subjekts erzeugt und zur Verfügung stellt
+
+    /// </summary>
+    public class XlsxAusgabeJournalEntity : XlsXMaster
+    {
+
+
+        /// <summary>
+        /// Methode holt die Daten
+        /// </summary>
+        public override void GetData()
+        {
+
+
+            // The criterion here is a string, not an entity. A null value or any non-string object
+            // skips the query and SetData.
+            var suchbare = this.SuchKriterium as string;           
+
+
+            if (suchbare != null)
+            {
+                var daten = DatenbankKeyJournal.CreateJournalDataEntity(suchbare);
+
+                SetData(KeyJournalReportEntryHelper.ConvertCollectionToArray(daten, HeaderDaten, this.Titel));
+            }
+
+
+        }
+
+
+
+
+    }
+
+
+}

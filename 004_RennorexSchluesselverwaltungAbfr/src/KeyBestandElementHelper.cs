@@ -1,0 +1,55 @@
+using System.Collections.ObjectModel;
+using Rennorex.Schluesselverwaltung.Entitaeten;
+
+namespace Rennorex.Schluesselverwaltung.Abfragen
+{
+	public static class KeyBestandElementHelper
+	{
+		/// <summary>
+		/// Builds a table with row 0 holding the titles when given, then one row per item whose
+		/// header lookup is not null. Rows are sized Count + 1, so unused trailing rows stay null.
+		/// </summary>
+		public static string[,] ConvertCollectionToArray(ObservableCollection<KeyBestandElement> entleihen, string[] header, string[] titles)
+		{
+			if (entleihen == null)
+			{
+				return null;
+			}
+
+			if (header == null)
+			{
+				return null;
+			}
+
+			string[,] res = new string[entleihen.Count + 1, header.GetLength(0)];
+
+			int i = 0;
+			if (titles != null)
+			{
+				for (int i2 = 0; i2 < header.GetLength(0); i2++)
+				{
+					res[i, i2] = titles[i2];
+				}
+
+				i++;
+			}
+
+			foreach (KeyBestandElement entleih in entleihen)
+			{
+				string[] ent = DictionaryHelper.ReplaceHeaderWithValues(header, entleih);
+				if (ent != null)
+				{
+					for (int j = 0; j < header.Length; j++)
+					{
+						res[i, j] = ent[j];
+					}
+
+					i++;
+				}
+			}
+
+
+			return res;
+		}
+	}
+}
