@@ -230,7 +230,7 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
             };
 
             MsgBoxEx.MessageBoxEx.ShowEx(laden.LokalisierterText(restext)
-                                  , laden.LokalisierterText("MessageBoxHeader")
+                                  , laden.LokalisierterText("MESSAGEBOXHEADER")
                                   , MessageBoxButton.YesNo
                                   , System.Windows.MessageBoxImage.Question, MessageBoxResult.No, mb);
 
