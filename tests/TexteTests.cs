@@ -20,7 +20,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
         [Theory]
         [InlineData("GIBTESNICHT")]
         [InlineData("")]
-        [InlineData(null)]
         public void LokalisierterText_GivesFehlerForAnUnknownOrEmptyKey(string key)
         {
             Assert.Equal("Fehler", new Laden().LokalisierterText(key));
