@@ -8,7 +8,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten {
 		/// <summary>
 		/// Returns the DescriptionAttribute text, or the member name when there is none.
 		/// </summary>
-		public static string GetEnumDescription(System.Enum value) {
+		public static string GetEnumDescription(this System.Enum value) {
 			DescriptionAttribute[] attributes = ((DescriptionAttribute[])(value.GetType().GetField(value.ToString()).GetCustomAttributes(typeof(DescriptionAttribute), false)));
 			if (((attributes != null) 
 						&& (attributes.Length > 0))) {

@@ -377,6 +377,14 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
             return new ValidationResult( );
         }
 
+        /// <summary>
+        /// Deep copy of this element as T, for bookings that change the copy and keep the original.
+        /// </summary>
+        public T Clone<T>() where T : KeyCompound
+        {
+            return PropertyHelper.Clone((T)this);
+        }
+
         #endregion //Methods
     }
 

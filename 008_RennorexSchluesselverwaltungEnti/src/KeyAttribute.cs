@@ -69,10 +69,10 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
             // The Id is taken from the description rather than generated, so the attribute stays
             // linked to it.
             Id = desc.Id;
-            // Option code: edit gives "2", show gives "3", and every other option keeps "1".
+            // Option code: edit gives "2", view gives "3", and every other option keeps "1".
             Wert = "1";
             if(desc.CurrentOption==KeyFieldDescription.Options.edit) Wert = "2";
-            if(desc.CurrentOption==KeyFieldDescription.Options.show) Wert = "3";
+            if(desc.CurrentOption==KeyFieldDescription.Options.view) Wert = "3";
         }
         
         
@@ -88,9 +88,9 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
             TitleDescription = desc.TitleDescription;
             IsReadOnly = false;
             Id = desc.Id;
-            // Only wahr yields "YES"; every other option yields "NO".
+            // Only allowed yields "YES"; every other option yields "NO".
             Wert = "NO";
-            if(desc.CurrentOption==KeyProgrammRight.Options.wahr) Wert = "YES";
+            if(desc.CurrentOption==KeyProgrammRight.Options.allowed) Wert = "YES";
         }
 
         /// <summary>

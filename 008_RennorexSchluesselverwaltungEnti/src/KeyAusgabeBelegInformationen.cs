@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using FluentValidation;
 using FluentValidation.Results;
 using Rennorex.Schluesselverwaltung.Entitaeten.Validation;
 
@@ -89,7 +90,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
             // true selects rule set "Schluessel" and false selects "Zylinder"; FluentValidation
             // then runs only the rules in that set, so one call checks keys or cylinders, never
             // both.
-            return schluessel ? validator.Validate(this, null, ruleSet: "Schluessel") : validator.Validate(this, null, ruleSet: "Zylinder");
+            return schluessel ? validator.Validate(this, o => o.IncludeRuleSets("Schluessel")) : validator.Validate(this, o => o.IncludeRuleSets("Zylinder"));
         }
     }
 }

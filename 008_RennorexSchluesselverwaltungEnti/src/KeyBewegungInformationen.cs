@@ -88,12 +88,12 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
             {
                 return result.Validate(
                                        this,
-                                       ruleSet: "Schluessel");
+                                       o => o.IncludeRuleSets("Schluessel"));
             }
 
             return result.Validate(
                                    this,
-                                   ruleSet: "Zylinder");
+                                   o => o.IncludeRuleSets("Zylinder"));
         }
     }
 }

@@ -5,7 +5,6 @@ using MongoDB.Bson.Serialization.Attributes;
 using Rennorex.Schluesselverwaltung.Entitaeten;
 using Rennorex.Schluesselverwaltung.Entitaeten.Liste;
 using Rennorex.Schluesselverwaltung.Entitaeten.Validation;
-using Rennorex.Schluesselverwaltung.Texte.Ui;
 
 namespace Rennorex.Schluesselverwaltung.Entitaeten
 {

@@ -6,7 +6,6 @@ using MongoDB.Bson;
 using MongoDB.Bson.Serialization.Attributes;
 using Rennorex.Schluesselverwaltung.Entitaeten;
 using Rennorex.Schluesselverwaltung.Texte;
-using Rennorex.Schluesselverwaltung.Texte.Ui;
 using Rennorex.Schluesselverwaltung.Entitaeten.Liste;
 
 namespace Rennorex.Schluesselverwaltung.Entitaeten

@@ -6,7 +6,6 @@ using System.Linq;
 using Rennorex.Schluesselverwaltung.Entitaeten;
 using Rennorex.Schluesselverwaltung.Entitaeten.Liste;
 using Rennorex.Schluesselverwaltung.Entitaeten.Validation;
-using Rennorex.Schluesselverwaltung.Texte.Ui;
 
 namespace Rennorex.Schluesselverwaltung.Entitaeten
 {

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using MongoDB.Bson;
 using MongoDB.Bson.Serialization.Attributes;
+using Rennorex.Schluesselverwaltung.Entitaeten.Liste;
 
 namespace Rennorex.Schluesselverwaltung.Entitaeten
 {

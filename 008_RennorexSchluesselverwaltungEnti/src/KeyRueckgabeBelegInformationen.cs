@@ -65,10 +65,10 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
             var result = new KeyRueckgabeBelegInformationenValidator();
             if (schluessel)
             {
-                return result.Validate(this, ruleSet: "Schluessel");
+                return result.Validate(this, o => o.IncludeRuleSets("Schluessel"));
             }
 
-            return result.Validate(this, ruleSet: "Zylinder");
+            return result.Validate(this, o => o.IncludeRuleSets("Zylinder"));
         }
     }
 }

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using Rennorex.Schluesselverwaltung.Entitaeten.Liste;
 using Rennorex.Schluesselverwaltung.Entitaeten.Validation;
-using static Rennorex.Schluesselverwaltung.Entitaeten.Validation.ValidationHelper;
 
 namespace Rennorex.Schluesselverwaltung.Entitaeten
 {
