@@ -1,6 +1,5 @@
 using Faker;
 using Rennorex.Schluesselverwaltung.Entitaeten;
-using Rennorex.Schluesselverwaltung.Entitaeten.Enum;
 using Rennorex.Schluesselverwaltung.Entitaeten.Liste;
 
 namespace Rennorex.Schluesselverwaltung.Datenaustausch

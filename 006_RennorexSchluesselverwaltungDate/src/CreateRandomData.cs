@@ -5,7 +5,6 @@ using Rennorex.Schluesselverwaltung.Entitaeten.Liste;
 using Rennorex.Schluesselverwaltung.Datenbank;
 using Rennorex.Schluesselverwaltung.Texte;
 using System.Collections.ObjectModel;
-using Rennorex.Schluesselverwaltung.Entitaeten.Interfaces;
 
 namespace Rennorex.Schluesselverwaltung.Datenaustausch
 {

@@ -4,7 +4,6 @@ using System.Linq.Expressions;
 using System.Reflection;
 using Rennorex.Schluesselverwaltung.Entitaeten;
 using Rennorex.Schluesselverwaltung.Entitaeten.Liste;
-using Rennorex.Schluesselverwaltung.Entitaeten.Validierung;
 using Rennorex.Schluesselverwaltung.Logging;
 using Rennorex.Schluesselverwaltung.Mongo;
 
@@ -160,7 +159,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 return null;
             }
 
-            if (entleihe.AusleihTyp == (int)KeyAusleihTyp.Schluessel)
+            if (entleihe.AusleihTyp == (int)AusleihTyp.Schluessel)
             {
                 var hauptelement = daten2.LeseKeySchluessel(entleihe.AusgeliehenerArtikel);
                 if (hauptelement == null)
@@ -237,7 +236,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 }
             }
 
-            if (entleihe.AusleihTyp == (int)KeyAusleihTyp.Zylinder)
+            if (entleihe.AusleihTyp == (int)AusleihTyp.Zylinder)
             {
                 var untergeordnetes = daten3.LeseKeyZylinder(entleihe.AusgeliehenerArtikel);
                 if (untergeordnetes == null)

@@ -3,7 +3,6 @@ using MongoDB.Driver;
 using System;
 using System.Collections.ObjectModel;
 using Rennorex.Schluesselverwaltung.Entitaeten;
-using Rennorex.Schluesselverwaltung.Entitaeten.ConfigInternal;
 using Rennorex.Schluesselverwaltung.Entitaeten.Liste;
 
 namespace Rennorex.Schluesselverwaltung.Mongo

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Rennorex.Schluesselverwaltung.Entitaeten;
-using Rennorex.Schluesselverwaltung.Entitaeten.ConfigInternal;
 using Rennorex.Schluesselverwaltung.Entitaeten.Liste;
 
 namespace Rennorex.Schluesselverwaltung.Mongo

@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Reflection;
 using Rennorex.Schluesselverwaltung.Entitaeten;
-using Rennorex.Schluesselverwaltung.Entitaeten.Statistik;
 using Rennorex.Schluesselverwaltung.Abfragen;
 using Rennorex.Schluesselverwaltung.Abfragen.Belege;
 using Rennorex.Schluesselverwaltung.Datenbank;
