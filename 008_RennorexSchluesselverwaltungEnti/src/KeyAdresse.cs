@@ -1214,7 +1214,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
             // value the constructors use for "no exit date".
             resItem = PropertyHelper.ErzeugeHistorie( this.myAustritt,
                                                       ( value == null ) ? DateTime.MinValue : value.Austritt,
-                                                      HistorieFeldAustritt );
+                                                      HistorieFeldAustritt, rotate );
             if ( resItem != null )
                 res.Add( resItem );
 
