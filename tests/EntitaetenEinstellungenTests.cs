@@ -1,0 +1,207 @@
+using System;
+using System.IO;
+using System.Linq;
+using Rennorex.Schluesselverwaltung.Entitaeten;
+using Xunit;
+
+namespace Rennorex.Schluesselverwaltung.Tests
+{
+    /// <summary>
+    /// The YAML settings files. Each test starts with all four files absent; the files (and any
+    /// folder the test had to create) are put back as they were afterwards.
+    /// </summary>
+    public class EntitaetenEinstellungenTests : IDisposable
+    {
+        private static readonly string AppDataFolder =
+            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "schluesselverwaltung5");
+
+        private static readonly string ProgrammOptionenFile =
+            Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "progopt.yml");
+
+        private static readonly string UserDataFile =
+            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "schluesselverwaltung_configuser.yml");
+
+        private static readonly string XlsxFile = Path.Combine(AppDataFolder, "pdfxlsxsign.yml");
+
+        private static readonly string DocxFile = Path.Combine(AppDataFolder, "pdfdocxsign.yml");
+
+        private readonly DateiSicherung[] sicherungen =
+        {
+            new DateiSicherung(ProgrammOptionenFile),
+            new DateiSicherung(UserDataFile),
+            new DateiSicherung(XlsxFile),
+            new DateiSicherung(DocxFile),
+        };
+
+        public void Dispose()
+        {
+            foreach (var sicherung in sicherungen)
+            {
+                sicherung.Dispose();
+            }
+        }
+
+        [Fact]
+        public void Constructors_UseTheDefaultsAndWriteThemOutWhenTheFileIsMissing()
+        {
+            Assert.True(new YamlProgrammOptionen().ConfigFromFile.OneHookForKey);
+            var user = new YamlConfigUserData().ConfigFromFile;
+            Assert.True(user.StartExcel && user.StartWord && user.ConvertXlsToPdf && user.ConvertDocToPdf);
+            Assert.False(user.UseInternalViewer);
+            // The PDF converters sign without a time stamp when the server text is empty.
+            Assert.Equal(string.Empty, new YamlConfigXlsxPdfSign().ConfigFromFile.TimeStampServer);
+            Assert.Equal(string.Empty, new YamlConfigDocxPdfSign().ConfigFromFile.TimeStampServer);
+
+            Assert.True(YamlProgrammOptionen.CheckForConfig());
+            Assert.True(YamlConfigUserData.CheckForConfig());
+            Assert.True(YamlConfigXlsxPdfSign.CheckForConfig());
+            Assert.True(YamlConfigDocxPdfSign.CheckForConfig());
+        }
+
+        [Fact]
+        public void ProgrammOptionen_WrittenValueIsReadByANewInstance()
+        {
+            var optionen = new YamlProgrammOptionen();
+            optionen.ConfigFromFile.OneHookForKey = false;
+            optionen.WriteUserFile();
+
+            Assert.False(new YamlProgrammOptionen().ConfigFromFile.OneHookForKey);
+        }
+
+        [Fact]
+        public void ConfigUserData_WrittenValuesAreReadByANewInstance()
+        {
+            var config = new YamlConfigUserData();
+            var user = config.ConfigFromFile;
+            user.StartExcel = false;
+            user.StartWord = false;
+            user.UseInternalViewer = true;
+            user.ConvertXlsToPdf = false;
+            user.ConvertDocToPdf = false;
+            config.WriteUserFile();
+
+            AssertSameProperties(user, new YamlConfigUserData().ConfigFromFile);
+        }
+
+        [Fact]
+        public void ConfigPdfXlsxCreate_WrittenValuesAreReadByANewInstance()
+        {
+            var config = new YamlConfigXlsxPdfSign();
+            var sign = config.ConfigFromFile;
+            sign.AddAttachment = true;
+            sign.SignatureContact = "Hausverwaltung Müller: Tel. 0711 / 12 34-5";
+            sign.SignatureLocation = "Straße # 7";
+            sign.SignatureReason = "'Ausgabe' \"geprüft\"";
+            sign.SignatureAppearance = true;
+            sign.EnableLTV = true;
+            sign.TimeStampServer = "http://tsa.example.org:8080/tsr?x=1";
+            sign.UseCADES = true;
+            config.WriteUserFile();
+
+            AssertSameProperties(sign, new YamlConfigXlsxPdfSign().ConfigFromFile);
+        }
+
+        [Fact]
+        public void ConfigPdfDocxCreate_WrittenValuesAreReadByANewInstance()
+        {
+            var config = new YamlConfigDocxPdfSign();
+            var sign = config.ConfigFromFile;
+            sign.HeadingsToBookmarks = true;
+            sign.AddAttachment = true;
+            sign.SignatureX = 420;
+            sign.SignatureY = -15;
+            sign.SignatureContact = "- Empfang";
+            sign.SignatureLocation = "Büro: 2. OG";
+            sign.SignatureReason = "Rückgabe & Quittung";
+            sign.SignatureAppearance = true;
+            sign.EnableLTV = true;
+            sign.TimeStampServer = "https://tsa.example.org/";
+            sign.UseCADES = true;
+            config.WriteUserFile();
+
+            AssertSameProperties(sign, new YamlConfigDocxPdfSign().ConfigFromFile);
+        }
+
+        [Fact]
+        public void ConfigUserData_KeepsTheDefaultForEveryKeyTheFileLacks()
+        {
+            File.WriteAllText(UserDataFile, "StartWord: false\n");
+
+            var user = new YamlConfigUserData().ConfigFromFile;
+
+            Assert.False(user.StartWord);
+            Assert.True(user.StartExcel);
+            Assert.True(user.ConvertDocToPdf);
+        }
+
+        [Fact]
+        public void Constructors_FallBackToTheDefaultsForACorruptFileAndLeaveItUnchanged()
+        {
+            const string kaputt = "StartExcel: [false\n";
+            foreach (var file in new[] { ProgrammOptionenFile, UserDataFile, XlsxFile, DocxFile })
+            {
+                File.WriteAllText(file, kaputt);
+            }
+
+            Assert.True(new YamlProgrammOptionen().ConfigFromFile.OneHookForKey);
+            Assert.True(new YamlConfigUserData().ConfigFromFile.StartExcel);
+            AssertSameProperties(new ConfigPdfXlsxCreate(), new YamlConfigXlsxPdfSign().ConfigFromFile);
+            AssertSameProperties(new ConfigPdfDocxCreate(), new YamlConfigDocxPdfSign().ConfigFromFile);
+            foreach (var file in new[] { ProgrammOptionenFile, UserDataFile, XlsxFile, DocxFile })
+            {
+                Assert.Equal(kaputt, File.ReadAllText(file));
+            }
+        }
+
+        private static void AssertSameProperties<T>(T expected, T actual)
+        {
+            Assert.NotNull(actual);
+            foreach (var property in typeof(T).GetProperties())
+            {
+                Assert.Equal(property.GetValue(expected), property.GetValue(actual));
+            }
+        }
+
+        /// <summary>
+        /// Moves an existing settings file out of the way and puts it back on Dispose; creates
+        /// the file's folder if missing and removes it again if it is then empty.
+        /// </summary>
+        private sealed class DateiSicherung : IDisposable
+        {
+            private readonly string path;
+            private readonly string folder;
+            private readonly byte[] saved;
+            private readonly bool folderCreated;
+
+            public DateiSicherung(string path)
+            {
+                this.path = path;
+                folder = Path.GetDirectoryName(path);
+                folderCreated = !Directory.Exists(folder);
+                Directory.CreateDirectory(folder);
+                if (File.Exists(path))
+                {
+                    saved = File.ReadAllBytes(path);
+                    File.Delete(path);
+                }
+            }
+
+            public void Dispose()
+            {
+                if (saved != null)
+                {
+                    File.WriteAllBytes(path, saved);
+                }
+                else
+                {
+                    File.Delete(path);
+                }
+
+                if (folderCreated && !Directory.EnumerateFileSystemEntries(folder).Any())
+                {
+                    Directory.Delete(folder);
+                }
+            }
+        }
+    }
+}
