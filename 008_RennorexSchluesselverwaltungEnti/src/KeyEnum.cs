@@ -58,7 +58,16 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
 
       KeyLageplaene,
 
-      KeyLageplanElemente
+      KeyLageplanElemente,
+
+      /// <summary>
+      /// Dateipfade, Datenbankdatei und sonstige Dateien einer Sicherung; sie sind keine Collections.
+      /// </summary>
+      Paths,
+
+      Db,
+
+      OtherFiles
     }
 
     /// <summary>

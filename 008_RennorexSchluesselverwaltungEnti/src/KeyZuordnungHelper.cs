@@ -14,7 +14,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
     /// Erstellt ein Dictionary mit allen rechten Werten der Zuordnungen
     /// Jeder Wert ist nur einmal enthalten
     /// </summary>
-    public static Dictionary<string, string> ConvertToDictionary(KeyZuordnungCollection liste)
+    public static Dictionary<string, string> ConvertToDictionary(this KeyZuordnungCollection liste)
     {
       var result = new Dictionary<string, string>();
       foreach (KeyZuordnung zuordnung in liste)

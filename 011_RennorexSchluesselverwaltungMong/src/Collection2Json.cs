@@ -490,84 +490,84 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 		{
 			IMongoCollection<BsonDocument> myCollection = null;
 
-			if ( collid == KeyEnum.CollectionId.PATHS )
+			if ( collid == KeyEnum.CollectionId.Paths )
 			{
 				return null;
 			}
 
 			switch ( collid )
 			{
-				case KeyEnum.CollectionId.RUECKGABE:
+				case KeyEnum.CollectionId.KeyRueckgaben:
 					myCollection = BaseSingle.GetDatabase().MongoStore.GetCollection<BsonDocument>( MongoKeyRueckgabe.CollectionName );
 					break;
-				case KeyEnum.CollectionId.ANLAGE:
+				case KeyEnum.CollectionId.KeyAnlagen:
 					myCollection = BaseSingle.GetDatabase().MongoStore.GetCollection<BsonDocument>( MongoKeyAnlage.CollectionName );
 					break;
-				case KeyEnum.CollectionId.DOCUMENT:
+				case KeyEnum.CollectionId.KeyDocuments:
 					myCollection = BaseSingle.GetDatabase().MongoStore.GetCollection<BsonDocument>( MongoKeyDocument.CollectionName );
 					break;
-				case KeyEnum.CollectionId.ENTLEIHE:
+				case KeyEnum.CollectionId.KeyEntleihen:
 					myCollection = BaseSingle.GetDatabase().MongoStore.GetCollection<BsonDocument>( MongoKeyEntleihe.CollectionName );
 					break;
-				case KeyEnum.CollectionId.GROUP:
+				case KeyEnum.CollectionId.KeyGroup:
 					myCollection = BaseSingle.GetDatabase().MongoStore.GetCollection<BsonDocument>( MongoKeyGroup.CollectionName );
 					break;
-				case KeyEnum.CollectionId.HISTORIE:
+				case KeyEnum.CollectionId.KeyHistorien:
 					myCollection = BaseSingle.GetDatabase().MongoStore.GetCollection<BsonDocument>( MongoKeyHistorieReadable.CollectionName );
 					break;
-				case KeyEnum.CollectionId.JOURNAL:
+				case KeyEnum.CollectionId.KeyJournal:
 					myCollection = BaseSingle.GetDatabase().MongoStore.GetCollection<BsonDocument>( MongoKeyJournal.CollectionName );
 					break;
-				case KeyEnum.CollectionId.LIEGENSCHAFT:
+				case KeyEnum.CollectionId.KeyLiegenschaften:
 					myCollection = BaseSingle.GetDatabase().MongoStore.GetCollection<BsonDocument>( MongoKeyLiegenschaft.CollectionName );
 					break;
-				case KeyEnum.CollectionId.MANDANT:
+				case KeyEnum.CollectionId.KeyMandant:
 					myCollection = BaseSingle.GetDatabase().MongoStore.GetCollection<BsonDocument>( MongoKeyMandant.CollectionName );
 					break;
-				case KeyEnum.CollectionId.OBJEKT:
+				case KeyEnum.CollectionId.KeyObjekte:
 					myCollection = BaseSingle.GetDatabase().MongoStore.GetCollection<BsonDocument>( MongoKeyObjekt.CollectionName );
 					break;
-				case KeyEnum.CollectionId.PERSON:
+				case KeyEnum.CollectionId.KeyPersonen:
 					myCollection = BaseSingle.GetDatabase().MongoStore.GetCollection<BsonDocument>( MongoKeyPerson.CollectionName );
 					break;
-				case KeyEnum.CollectionId.PROFILEDATA:
+				case KeyEnum.CollectionId.KeyProfile:
 					myCollection = BaseSingle.GetDatabase().MongoStore.GetCollection<BsonDocument>( MongoKeyProfileData.CollectionName );
 					break;
-				case KeyEnum.CollectionId.SCHLIESSANLAGE:
+				case KeyEnum.CollectionId.KeySchliessanlagen:
 					myCollection = BaseSingle.GetDatabase().MongoStore.GetCollection<BsonDocument>( MongoKeySchliessanlage.CollectionName );
 					break;
-				case KeyEnum.CollectionId.SCHLUESSEL:
+				case KeyEnum.CollectionId.KeySchluessel:
 					myCollection = BaseSingle.GetDatabase().MongoStore.GetCollection<BsonDocument>( MongoKeySchluessel.CollectionName );
 					break;
-				case KeyEnum.CollectionId.SCHLUESSELKASTEN:
+				case KeyEnum.CollectionId.KeySchluesselkasten:
 					myCollection = BaseSingle.GetDatabase().MongoStore.GetCollection<BsonDocument>( MongoKeySchluesselkasten.CollectionName );
 					break;
-				case KeyEnum.CollectionId.TUER:
+				case KeyEnum.CollectionId.KeyTueren:
 					myCollection = BaseSingle.GetDatabase().MongoStore.GetCollection<BsonDocument>( MongoKeyTuer.CollectionName );
 					break;
-				case KeyEnum.CollectionId.USER:
+				case KeyEnum.CollectionId.KeyUser:
 					myCollection = BaseSingle.GetDatabase().MongoStore.GetCollection<BsonDocument>( MongoKeyUser.CollectionName );
 					break;
-				case KeyEnum.CollectionId.USERGROUP:
+				case KeyEnum.CollectionId.KeyUserGroup:
 					myCollection = BaseSingle.GetDatabase().MongoStore.GetCollection<BsonDocument>( MongoKeyUserGroup.CollectionName );
 					break;
-				case KeyEnum.CollectionId.ZUORDNUNG:
+				case KeyEnum.CollectionId.KeyZuordnungen:
 					myCollection = BaseSingle.GetDatabase().MongoStore.GetCollection<BsonDocument>( MongoKeyZuordnung.CollectionName );
 					break;
-				case KeyEnum.CollectionId.ZYLINDER:
+				case KeyEnum.CollectionId.KeyZylinder:
 					myCollection = BaseSingle.GetDatabase().MongoStore.GetCollection<BsonDocument>( MongoKeyZylinder.CollectionName );
 					break;
-				case KeyEnum.CollectionId.LAGEPLAN:
+				case KeyEnum.CollectionId.KeyLageplaene:
 					myCollection = BaseSingle.GetDatabase().MongoStore.GetCollection<BsonDocument>( MongoKeyLageplan.CollectionName );
 					break;
-				case KeyEnum.CollectionId.LAGEPLANELEMENT:
+				case KeyEnum.CollectionId.KeyLageplanElemente:
 					myCollection = BaseSingle.GetDatabase().MongoStore.GetCollection<BsonDocument>( MongoKeyLageplanElement.CollectionName );
 					break;
-				case KeyEnum.CollectionId.DB:
+				case KeyEnum.CollectionId.Db:
 					break;
-				case KeyEnum.CollectionId.OTHER_FILES:
+				case KeyEnum.CollectionId.OtherFiles:
 					break;
-				case KeyEnum.CollectionId.NONE:
+				case KeyEnum.CollectionId.None:
 					break;
 			}
 
@@ -586,7 +586,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 		{
 			String collName = null;
 
-			if ( collid == KeyEnum.CollectionId.PATHS )
+			if ( collid == KeyEnum.CollectionId.Paths )
 			{
 				return null;
 			}
@@ -619,27 +619,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			catch ( MongoWriteException ex )
 			{
 				ErrorFired( this,
-					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_MONGOWRITE_EXCEPTION, ex.Message ) );
+					new KeyErrorEventArg( (Int32)ErrorCode.E1025, ex.Message ) );
 			}
 			catch ( MongoWriteConcernException ex )
 			{
 				ErrorFired( this,
-						new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_MONGOWRITECONCERN_EXCEPTION, ex.Message ) );
+						new KeyErrorEventArg( (Int32)ErrorCode.E1026, ex.Message ) );
 			}
 			catch ( TimeoutException ex )
 			{
 				ErrorFired( this,
-					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_TIMEOUT_EXCEPTION, ex.Message ) );
+					new KeyErrorEventArg( (Int32)ErrorCode.E1027, ex.Message ) );
 			}
 			catch ( MongoConnectionException ex )
 			{
 				ErrorFired( this,
-					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_MONGOCONNECTION_EXCEPTION, ex.Message ) );
+					new KeyErrorEventArg( (Int32)ErrorCode.E1028, ex.Message ) );
 			}
 			catch ( Exception ex )
 			{
 				ErrorFired( this,
-					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_GENERELL_EXCEPTION, ex.Message ) );
+					new KeyErrorEventArg( (Int32)ErrorCode.E1279, ex.Message ) );
 			}
 
 		}

@@ -54,23 +54,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException wex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.DocumentOperations, wex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1025, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.WriteConcern, wcex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1026, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Timeout, tex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1027, tex.Message));
             }
             catch (MongoConnectionException cex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Connection, cex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1028, cex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Undefined, ex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1279, ex.Message));
             }
             // Reached only after an exception was reported through ErrorFired. Callers must treat
             // null as failure or as a rejected argument.
@@ -92,23 +92,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException wex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.DocumentOperations, wex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1025, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.WriteConcern, wcex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1026, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Timeout, tex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1027, tex.Message));
             }
             catch (MongoConnectionException cex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Connection, cex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1028, cex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Undefined, ex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1279, ex.Message));
             }
             // Reached only after an exception was reported through ErrorFired.
             return null;
@@ -126,23 +126,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException wex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.DocumentOperations, wex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1025, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.WriteConcern, wcex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1026, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Timeout, tex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1027, tex.Message));
             }
             catch (MongoConnectionException cex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Connection, cex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1028, cex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Undefined, ex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1279, ex.Message));
             }
         }
         /// <summary>
@@ -167,23 +167,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException wex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.DocumentOperations, wex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1025, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.WriteConcern, wcex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1026, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Timeout, tex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1027, tex.Message));
             }
             catch (MongoConnectionException cex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Connection, cex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1028, cex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Undefined, ex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1279, ex.Message));
             }
             // Reached only after an exception was reported. Null here means failure, while an
             // empty list means no visible loans.
@@ -206,29 +206,29 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             {
                 // Only loans of type Zylinder for this item id match. The enum is cast to int
                 // because AusleihTyp is stored as a number.
-                var query = GetCollection().AsQueryable().Where(e => e.AusgeliehenerArtikel == schluessel.Id && e.AusleihTyp == (int)MongoEntitaeten.KeyEntleihtyp.Zylinder).OrderBy(e => e.AusleihDatum);
+                var query = GetCollection().AsQueryable().Where(e => e.AusgeliehenerArtikel == schluessel.Id && e.AusleihTyp == (int)MongoEntitaeten.AusleihTyp.Zylinder).OrderBy(e => e.AusleihDatum);
 
                 return MasterQueryKeyEntleihen(query);
             }
             catch (MongoWriteException wex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.DocumentOperations, wex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1025, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.WriteConcern, wcex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1026, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Timeout, tex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1027, tex.Message));
             }
             catch (MongoConnectionException cex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Connection, cex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1028, cex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Undefined, ex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1279, ex.Message));
             }
             return null;
         }
@@ -249,29 +249,29 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             {
                 // Only loans of type Schluessel for this item id match. The enum is cast to int to
                 // match the stored number.
-                var query = GetCollection().AsQueryable().Where(e => e.AusgeliehenerArtikel == schluessel.Id && e.AusleihTyp == (int)MongoEntitaeten.KeyEntleihtyp.Schluessel).OrderBy(e => e.AusleihDatum);
+                var query = GetCollection().AsQueryable().Where(e => e.AusgeliehenerArtikel == schluessel.Id && e.AusleihTyp == (int)MongoEntitaeten.AusleihTyp.Schluessel).OrderBy(e => e.AusleihDatum);
 
                 return MasterQueryKeyEntleihen(query);
             }
             catch (MongoWriteException wex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.DocumentOperations, wex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1025, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.WriteConcern, wcex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1026, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Timeout, tex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1027, tex.Message));
             }
             catch (MongoConnectionException cex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Connection, cex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1028, cex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Undefined, ex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1279, ex.Message));
             }
             return null;
         }
@@ -296,23 +296,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException wex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.DocumentOperations, wex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1025, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.WriteConcern, wcex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1026, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Timeout, tex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1027, tex.Message));
             }
             catch (MongoConnectionException cex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Connection, cex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1028, cex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Undefined, ex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1279, ex.Message));
             }
             return null;
         }
@@ -336,23 +336,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException wex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.DocumentOperations, wex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1025, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.WriteConcern, wcex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1026, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Timeout, tex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1027, tex.Message));
             }
             catch (MongoConnectionException cex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Connection, cex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1028, cex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Undefined, ex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1279, ex.Message));
             }
             return null;
         }
@@ -364,29 +364,29 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         {
             try
             {
-                var query = GetCollection().AsQueryable().Where(e => e.AusleihTyp == (int)MongoEntitaeten.KeyEntleihtyp.Schluessel).OrderBy(e => e.AusleihDatum);
+                var query = GetCollection().AsQueryable().Where(e => e.AusleihTyp == (int)MongoEntitaeten.AusleihTyp.Schluessel).OrderBy(e => e.AusleihDatum);
 
                 return MasterQueryKeyEntleihen(query);
             }
             catch (MongoWriteException wex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.DocumentOperations, wex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1025, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.WriteConcern, wcex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1026, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Timeout, tex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1027, tex.Message));
             }
             catch (MongoConnectionException cex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Connection, cex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1028, cex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Undefined, ex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1279, ex.Message));
             }
             return null;
         }
@@ -404,29 +404,29 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             try
             {
                 // Only key-type loans of this person match, ordered by loan date, oldest first.
-                var query = GetCollection().AsQueryable().Where(e => e.AusleihTyp == (int)MongoEntitaeten.KeyEntleihtyp.Schluessel && e.AusgeliehenAn == person.Id).OrderBy(e => e.AusleihDatum);
+                var query = GetCollection().AsQueryable().Where(e => e.AusleihTyp == (int)MongoEntitaeten.AusleihTyp.Schluessel && e.AusgeliehenAn == person.Id).OrderBy(e => e.AusleihDatum);
                 
                 return MasterQueryKeyEntleihen(query);
             }
             catch (MongoWriteException wex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.DocumentOperations, wex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1025, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.WriteConcern, wcex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1026, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Timeout, tex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1027, tex.Message));
             }
             catch (MongoConnectionException cex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Connection, cex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1028, cex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Undefined, ex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1279, ex.Message));
             }
             return null;
         }
@@ -438,29 +438,29 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         {
             try
             {
-                var query = GetCollection().AsQueryable().Where(e => e.AusleihTyp == (int)MongoEntitaeten.KeyEntleihtyp.Zylinder).OrderBy(e => e.AusleihDatum);
+                var query = GetCollection().AsQueryable().Where(e => e.AusleihTyp == (int)MongoEntitaeten.AusleihTyp.Zylinder).OrderBy(e => e.AusleihDatum);
 
                 return MasterQueryKeyEntleihen(query);
             }
             catch (MongoWriteException wex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.DocumentOperations, wex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1025, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.WriteConcern, wcex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1026, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Timeout, tex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1027, tex.Message));
             }
             catch (MongoConnectionException cex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Connection, cex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1028, cex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Undefined, ex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1279, ex.Message));
             }
             return null;
         }
@@ -479,29 +479,29 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             {
                 // Only cylinder-type loans of this person match, ordered by loan date, oldest
                 // first.
-                var query = GetCollection().AsQueryable().Where(e => e.AusleihTyp == (int)MongoEntitaeten.KeyEntleihtyp.Zylinder && e.AusgeliehenAn == person.Id).OrderBy(e => e.AusleihDatum);
+                var query = GetCollection().AsQueryable().Where(e => e.AusleihTyp == (int)MongoEntitaeten.AusleihTyp.Zylinder && e.AusgeliehenAn == person.Id).OrderBy(e => e.AusleihDatum);
                 
                 return MasterQueryKeyEntleihen(query);
             }
             catch (MongoWriteException wex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.DocumentOperations, wex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1025, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.WriteConcern, wcex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1026, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Timeout, tex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1027, tex.Message));
             }
             catch (MongoConnectionException cex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Connection, cex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1028, cex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Undefined, ex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1279, ex.Message));
             }
             return null;
         }
@@ -520,23 +520,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException wex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.DocumentOperations, wex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1025, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.WriteConcern, wcex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1026, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Timeout, tex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1027, tex.Message));
             }
             catch (MongoConnectionException cex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Connection, cex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1028, cex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Undefined, ex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1279, ex.Message));
             }
             // Int64.MinValue is returned only on failure, so callers can tell it apart from a real
             // count of zero.
@@ -585,23 +585,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException wex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.DocumentOperations, wex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1025, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.WriteConcern, wcex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1026, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Timeout, tex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1027, tex.Message));
             }
             catch (MongoConnectionException cex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Connection, cex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1028, cex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Undefined, ex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1279, ex.Message));
             }
 
             return null;
@@ -622,23 +622,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException wex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.DocumentOperations, wex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1025, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.WriteConcern, wcex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1026, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Timeout, tex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1027, tex.Message));
             }
             catch (MongoConnectionException cex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Connection, cex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1028, cex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Undefined, ex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1279, ex.Message));
             }
         }
         /// <summary>
@@ -655,23 +655,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException wex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.DocumentOperations, wex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1025, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.WriteConcern, wcex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1026, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Timeout, tex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1027, tex.Message));
             }
             catch (MongoConnectionException cex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Connection, cex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1028, cex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Undefined, ex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1279, ex.Message));
             }
         }
         /// <summary>
@@ -718,23 +718,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException wex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.DocumentOperations, wex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1025, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.WriteConcern, wcex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1026, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Timeout, tex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1027, tex.Message));
             }
             catch (MongoConnectionException cex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Connection, cex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1028, cex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Undefined, ex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1279, ex.Message));
             }
         }
         /// <summary>
@@ -753,23 +753,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException wex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.DocumentOperations, wex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1025, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.WriteConcern, wcex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1026, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Timeout, tex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1027, tex.Message));
             }
             catch (MongoConnectionException cex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Connection, cex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1028, cex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoError.Undefined, ex.Message));
+                ErrorFired?.Invoke(this, new MongoEntitaeten.KeyErrorEventArg(MongoEntitaeten.ErrorCode.E1279, ex.Message));
             }
             // Reached only after an exception was reported through ErrorFired.
             return null;

@@ -53,23 +53,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoDB.Driver.MongoWriteException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbWriteError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, exc.Message));
             }
             catch (MongoDB.Driver.MongoWriteConcernException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbWriteConcernError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, exc.Message));
             }
             catch (TimeoutException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.TimeOutError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, exc.Message));
             }
             catch (MongoDB.Driver.MongoConnectionException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbConnectError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, exc.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.GeneralExceptionError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, exc.Message));
             }
 
             #endregion catch_Exceptions
@@ -132,23 +132,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoDB.Driver.MongoWriteException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbWriteError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, exc.Message));
             }
             catch (MongoDB.Driver.MongoWriteConcernException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbWriteConcernError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, exc.Message));
             }
             catch (TimeoutException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.TimeOutError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, exc.Message));
             }
             catch (MongoDB.Driver.MongoConnectionException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbConnectError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, exc.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.GeneralExceptionError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, exc.Message));
             }
 
             #endregion catch_Exceptions
@@ -172,7 +172,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 // that stores the same Id in AusgeliehenerArtikel is left out.
                 var result = MongoKeyEntleihe.GetCollection().AsQueryable().Where(e => e.AusgeliehenerArtikel ==
                                                                                        schluessel.Id &&
-                                                                                        e.AusleihTyp == (int)Enums.AusleihTyp.Keys).OrderBy(e => e.AusleihDatum);
+                                                                                        e.AusleihTyp == (int)AusleihTyp.Schluessel).OrderBy(e => e.AusleihDatum);
                 return MasterQueryKeyEntleihenInformationen(result);
             }
 
@@ -180,23 +180,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoDB.Driver.MongoWriteException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbWriteError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, exc.Message));
             }
             catch (MongoDB.Driver.MongoWriteConcernException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbWriteConcernError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, exc.Message));
             }
             catch (TimeoutException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.TimeOutError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, exc.Message));
             }
             catch (MongoDB.Driver.MongoConnectionException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbConnectError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, exc.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.GeneralExceptionError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, exc.Message));
             }
 
             #endregion catch_Exceptions
@@ -220,7 +220,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 // same item Id are not included.
                 var result = MongoKeyEntleihe.GetCollection().AsQueryable().Where(e => e.AusgeliehenerArtikel ==
                                                                                        zylinder.Id &&
-                                                                                        e.AusleihTyp == (int)Enums.AusleihTyp.Zylinder).OrderBy(e => e.AusleihDatum);
+                                                                                        e.AusleihTyp == (int)AusleihTyp.Zylinder).OrderBy(e => e.AusleihDatum);
                 return MasterQueryKeyEntleihenInformationen(result);
             }
 
@@ -228,23 +228,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoDB.Driver.MongoWriteException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbWriteError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, exc.Message));
             }
             catch (MongoDB.Driver.MongoWriteConcernException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbWriteConcernError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, exc.Message));
             }
             catch (TimeoutException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.TimeOutError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, exc.Message));
             }
             catch (MongoDB.Driver.MongoConnectionException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbConnectError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, exc.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.GeneralExceptionError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, exc.Message));
             }
 
             #endregion catch_Exceptions
@@ -273,23 +273,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoDB.Driver.MongoWriteException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbWriteError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, exc.Message));
             }
             catch (MongoDB.Driver.MongoWriteConcernException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbWriteConcernError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, exc.Message));
             }
             catch (TimeoutException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.TimeOutError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, exc.Message));
             }
             catch (MongoDB.Driver.MongoConnectionException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbConnectError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, exc.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.GeneralExceptionError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, exc.Message));
             }
 
             #endregion catch_Exceptions
@@ -318,23 +318,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoDB.Driver.MongoWriteException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbWriteError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, exc.Message));
             }
             catch (MongoDB.Driver.MongoWriteConcernException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbWriteConcernError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, exc.Message));
             }
             catch (TimeoutException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.TimeOutError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, exc.Message));
             }
             catch (MongoDB.Driver.MongoConnectionException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbConnectError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, exc.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.GeneralExceptionError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, exc.Message));
             }
 
             #endregion catch_Exceptions
@@ -350,7 +350,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             try
             {
                 var result = from e in MongoKeyEntleihe.GetCollection().AsQueryable()
-                             where e.AusleihTyp == (int)Enums.AusleihTyp.Keys
+                             where e.AusleihTyp == (int)AusleihTyp.Schluessel
                              orderby e.AusleihDatum
                              select e;
 
@@ -361,23 +361,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoDB.Driver.MongoWriteException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbWriteError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, exc.Message));
             }
             catch (MongoDB.Driver.MongoWriteConcernException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbWriteConcernError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, exc.Message));
             }
             catch (TimeoutException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.TimeOutError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, exc.Message));
             }
             catch (MongoDB.Driver.MongoConnectionException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbConnectError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, exc.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.GeneralExceptionError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, exc.Message));
             }
 
             #endregion catch_Exceptions
@@ -399,7 +399,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             {
                 // The person Id is read inside the query expression, so a person whose Id is null
                 // matches records with no borrower stored.
-                var result = MongoKeyEntleihe.GetCollection().AsQueryable().Where(e => e.AusleihTyp == (int)Enums.AusleihTyp.Keys && e.AusgeliehenAn == person.Id).OrderBy(e => e.AusleihDatum);
+                var result = MongoKeyEntleihe.GetCollection().AsQueryable().Where(e => e.AusleihTyp == (int)AusleihTyp.Schluessel && e.AusgeliehenAn == person.Id).OrderBy(e => e.AusleihDatum);
 
                 return MasterQueryKeyEntleihenInformationen(result);
             }
@@ -408,23 +408,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoDB.Driver.MongoWriteException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbWriteError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, exc.Message));
             }
             catch (MongoDB.Driver.MongoWriteConcernException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbWriteConcernError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, exc.Message));
             }
             catch (TimeoutException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.TimeOutError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, exc.Message));
             }
             catch (MongoDB.Driver.MongoConnectionException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbConnectError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, exc.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.GeneralExceptionError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, exc.Message));
             }
 
             #endregion catch_Exceptions
@@ -440,7 +440,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             try
             {
                 var result = from e in MongoKeyEntleihe.GetCollection().AsQueryable()
-                             where e.AusleihTyp == (int)Enums.AusleihTyp.Zylinder
+                             where e.AusleihTyp == (int)AusleihTyp.Zylinder
                              orderby e.AusleihDatum
                              select e;
 
@@ -451,23 +451,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoDB.Driver.MongoWriteException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbWriteError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, exc.Message));
             }
             catch (MongoDB.Driver.MongoWriteConcernException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbWriteConcernError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, exc.Message));
             }
             catch (TimeoutException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.TimeOutError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, exc.Message));
             }
             catch (MongoDB.Driver.MongoConnectionException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbConnectError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, exc.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.GeneralExceptionError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, exc.Message));
             }
 
             #endregion catch_Exceptions
@@ -487,7 +487,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             try
             {
-                var result = MongoKeyEntleihe.GetCollection().AsQueryable().Where(e => e.AusleihTyp == (int)Enums.AusleihTyp.Zylinder && e.AusgeliehenAn == person.Id).OrderBy(e => e.AusleihDatum);
+                var result = MongoKeyEntleihe.GetCollection().AsQueryable().Where(e => e.AusleihTyp == (int)AusleihTyp.Zylinder && e.AusgeliehenAn == person.Id).OrderBy(e => e.AusleihDatum);
 
                 return MasterQueryKeyEntleihenInformationen(result);
             }
@@ -496,23 +496,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoDB.Driver.MongoWriteException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbWriteError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, exc.Message));
             }
             catch (MongoDB.Driver.MongoWriteConcernException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbWriteConcernError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, exc.Message));
             }
             catch (TimeoutException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.TimeOutError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, exc.Message));
             }
             catch (MongoDB.Driver.MongoConnectionException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbConnectError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, exc.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.GeneralExceptionError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, exc.Message));
             }
 
             #endregion catch_Exceptions
@@ -586,23 +586,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoDB.Driver.MongoWriteException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbWriteError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, exc.Message));
             }
             catch (MongoDB.Driver.MongoWriteConcernException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbWriteConcernError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, exc.Message));
             }
             catch (TimeoutException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.TimeOutError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, exc.Message));
             }
             catch (MongoDB.Driver.MongoConnectionException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.MongoDbConnectError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, exc.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)Consts.GeneralExceptionError, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, exc.Message));
             }
 
             #endregion catch_Exceptions

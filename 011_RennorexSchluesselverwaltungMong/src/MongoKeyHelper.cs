@@ -22,7 +22,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// current user must be logged in, or a NullReferenceException is thrown when either field
         /// is empty.
         /// </summary>
-        public static KeyEntityFile UpdateRecord(KeyEntityFile person)
+        public static KeyEntityFile UpdateRecord(this KeyEntityFile person)
         {
             // DateTime.MinValue is the default of an unset DateTime, so it serves as the "not yet
             // created" marker. A record created at that exact instant cannot be told apart from
@@ -125,7 +125,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             return person;
         }
 
-        public static KeyAnlage UpdateRecord(KeyAnlage person)
+        public static KeyAnlage UpdateRecord(this KeyAnlage person)
         {
             // ToLocalTime on a value that already has Kind Local returns it unchanged, so this
             // stores the same value as the other overloads.
@@ -190,7 +190,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             return person;
         }
 
-        public static KeyLageplanElement UpdateRecord(KeyLageplanElement person)
+        public static KeyLageplanElement UpdateRecord(this KeyLageplanElement person)
         {
             if (person.DateCreated == DateTime.MinValue)
                 person.DateCreated = DateTime.Now;
@@ -262,7 +262,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             return person;
         }
 
-        public static KeySchluesselkasten UpdateRecord(KeySchluesselkasten person)
+        public static KeySchluesselkasten UpdateRecord(this KeySchluesselkasten person)
         {
             if (person.DateCreated == DateTime.MinValue)
                 person.DateCreated = DateTime.Now;
@@ -274,7 +274,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             return person;
         }
 
-        public static KeyTuer UpdateRecord(KeyTuer person)
+        public static KeyTuer UpdateRecord(this KeyTuer person)
         {
             if (person.DateCreated == DateTime.MinValue)
                 person.DateCreated = DateTime.Now;

@@ -35,15 +35,15 @@ namespace Rennorex.Schluesselverwaltung.Mongo {
 				}
 				return list;
 			} catch (MongoWriteException mwe) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoWriteException, mwe.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, mwe.Message));
 			} catch (MongoWriteConcernException mwce) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoWriteConcernException, mwce.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, mwce.Message));
 			} catch (TimeoutException te) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoTimeoutException, te.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, te.Message));
 			} catch (MongoConnectionException mce) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoConnectionException, mce.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, mce.Message));
 			} catch (Exception e) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.UnKnown, e.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
 			}
 			// Reached only after an error was reported, so null means failure. An empty list means
 			// no visible plans.
@@ -56,15 +56,15 @@ namespace Rennorex.Schluesselverwaltung.Mongo {
 				// plans of every tenant are removed.
 				GetCollection().Database.DropCollection(CollectionName);
 			} catch (MongoWriteException mwe) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoWriteException, mwe.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, mwe.Message));
 			} catch (MongoWriteConcernException mwce) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoWriteConcernException, mwce.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, mwce.Message));
 			} catch (TimeoutException te) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoTimeoutException, te.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, te.Message));
 			} catch (MongoConnectionException mce) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoConnectionException, mce.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, mce.Message));
 			} catch (Exception e) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.UnKnown, e.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
 			}
 		}
 
@@ -81,15 +81,15 @@ namespace Rennorex.Schluesselverwaltung.Mongo {
 
 				return MasterQueryKeyLageplaene(filter);
 			} catch (MongoWriteException mwe) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoWriteException, mwe.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, mwe.Message));
 			} catch (MongoWriteConcernException mwce) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoWriteConcernException, mwce.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, mwce.Message));
 			} catch (TimeoutException te) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoTimeoutException, te.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, te.Message));
 			} catch (MongoConnectionException mce) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoConnectionException, mce.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, mce.Message));
 			} catch (Exception e) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.UnKnown, e.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
 			}
 			return null;
 		}
@@ -100,15 +100,15 @@ namespace Rennorex.Schluesselverwaltung.Mongo {
 				// check is applied, so the count can exceed what AlleKeyLageplaene returns.
 				return GetCollection().Find(_ => true).ToList().Count();
 			} catch (MongoWriteException mwe) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoWriteException, mwe.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, mwe.Message));
 			} catch (MongoWriteConcernException mwce) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoWriteConcernException, mwce.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, mwce.Message));
 			} catch (TimeoutException te) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoTimeoutException, te.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, te.Message));
 			} catch (MongoConnectionException mce) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoConnectionException, mce.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, mce.Message));
 			} catch (Exception e) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.UnKnown, e.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
 			}
 			// long.MinValue, not 0, is the error marker, so an empty collection can still be told
 			// apart from a failed read. Callers must check for it.
@@ -140,15 +140,15 @@ namespace Rennorex.Schluesselverwaltung.Mongo {
 				}
 				return null;
 			} catch (MongoWriteException mwe) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoWriteException, mwe.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, mwe.Message));
 			} catch (MongoWriteConcernException mwce) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoWriteConcernException, mwce.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, mwce.Message));
 			} catch (TimeoutException te) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoTimeoutException, te.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, te.Message));
 			} catch (MongoConnectionException mce) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoConnectionException, mce.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, mce.Message));
 			} catch (Exception e) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.UnKnown, e.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
 			}
 			return null;
 		}
@@ -173,15 +173,15 @@ namespace Rennorex.Schluesselverwaltung.Mongo {
 				}
 				return listLagePl;
 			} catch (MongoWriteException mwe) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoWriteException, mwe.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, mwe.Message));
 			} catch (MongoWriteConcernException mwce) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoWriteConcernException, mwce.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, mwce.Message));
 			} catch (TimeoutException te) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoTimeoutException, te.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, te.Message));
 			} catch (MongoConnectionException mce) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoConnectionException, mce.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, mce.Message));
 			} catch (Exception e) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.UnKnown, e.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
 			}
 			return null;
 		}
@@ -194,15 +194,15 @@ namespace Rennorex.Schluesselverwaltung.Mongo {
 				// raises no event.
 				collection.DeleteOne(filter);
 			} catch (MongoWriteException mwe) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoWriteException, mwe.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, mwe.Message));
 			} catch (MongoWriteConcernException mwce) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoWriteConcernException, mwce.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, mwce.Message));
 			} catch (TimeoutException te) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoTimeoutException, te.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, te.Message));
 			} catch (MongoConnectionException mce) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoConnectionException, mce.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, mce.Message));
 			} catch (Exception e) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.UnKnown, e.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
 			}
 		}
 
@@ -226,15 +226,15 @@ namespace Rennorex.Schluesselverwaltung.Mongo {
 					collection.InsertOne(MongoKeyHelper.UpdateRecord(lageplan));
 				}
 			} catch (MongoWriteException mwe) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoWriteException, mwe.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, mwe.Message));
 			} catch (MongoWriteConcernException mwce) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoWriteConcernException, mwce.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, mwce.Message));
 			} catch (TimeoutException te) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoTimeoutException, te.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, te.Message));
 			} catch (MongoConnectionException mce) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoConnectionException, mce.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, mce.Message));
 			} catch (Exception e) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.UnKnown, e.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
 			}
 		}
 
@@ -260,15 +260,15 @@ namespace Rennorex.Schluesselverwaltung.Mongo {
 				return list;
 
 			} catch (MongoWriteException mwe) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoWriteException, mwe.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, mwe.Message));
 			} catch (MongoWriteConcernException mwce) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoWriteConcernException, mwce.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, mwce.Message));
 			} catch (TimeoutException te) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoTimeoutException, te.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, te.Message));
 			} catch (MongoConnectionException mce) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.MongoConnectionException, mce.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, mce.Message));
 			} catch (Exception e) {
-				ErrorFired(this, new KeyErrorEventArg(GeneralException.UnKnown, e.Message));
+				ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
 			}
 			return null;
 		}

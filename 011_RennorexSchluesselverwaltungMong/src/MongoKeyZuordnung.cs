@@ -212,7 +212,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             {
                 // The parent's Id is the left value, and the type limits the result to one kind of
                 // link. The same pattern holds for every "…Einer/Eines…" query below.
-                IQueryable<KeyZuordnung> query = from e in GetCollection().AsQueryable() where e.LinkerWert == liegenschaft.Id && e.Zuordnung == (int)KeyMatrix.LiegenschaftAnlage select e;
+                IQueryable<KeyZuordnung> query = from e in GetCollection().AsQueryable() where e.LinkerWert == liegenschaft.Id && e.Zuordnung == (int)KeyMatrix.AnlageLiegenschaft select e;
                 return MasterQueryKeyZuordnungen(query, false);
             }
             catch (MongoWriteException mwr)
@@ -288,7 +288,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 return null;
             try
             {
-                IQueryable<KeyZuordnung> query = from e in GetCollection().AsQueryable() where e.LinkerWert == objekt.Id && e.Zuordnung == (int)KeyMatrix.ObjektZeichnung select e;
+                IQueryable<KeyZuordnung> query = from e in GetCollection().AsQueryable() where e.LinkerWert == objekt.Id && e.Zuordnung == (int)KeyMatrix.LageplanObjekt select e;
                 return MasterQueryKeyZuordnungen(query, false);
             }
             catch (MongoWriteException mwr)
@@ -492,11 +492,11 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         {
             try
             {
-                // This matches Superior and type ZylinderSchluessel together, so it deletes
+                // This matches Superior and type Schliessplan together, so it deletes
                 // exactly the set that ZuordnungenEinerSchliessanlage returns. Links of other
                 // types that belong to the system stay in place.
                 var filter = Builders<KeyZuordnung>.Filter.Where(e => e.Superior == anlage.Id) &
-                            Builders<KeyZuordnung>.Filter.Where(e => e.Zuordnung == (int)KeyMatrix.ZylinderSchluessel);
+                            Builders<KeyZuordnung>.Filter.Where(e => e.Zuordnung == (int)KeyMatrix.Schliessplan);
                 GetCollection().DeleteMany(filter);
             }
             catch (MongoWriteException mwr)
@@ -569,7 +569,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 return null;
             try
             {
-                IQueryable<KeyZuordnung> query = from e in GetCollection().AsQueryable() where e.LinkerWert == anlage.Id && e.Zuordnung == (int)KeyMatrix.AnlageObjekt select e;
+                IQueryable<KeyZuordnung> query = from e in GetCollection().AsQueryable() where e.LinkerWert == anlage.Id && e.Zuordnung == (int)KeyMatrix.ObjektAnlage select e;
                 return MasterQueryKeyZuordnungen(query, false);
             }
             catch (MongoWriteException mwr)
@@ -643,7 +643,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 return null;
             try
             {
-                IQueryable<KeyZuordnung> query = from e in GetCollection().AsQueryable() where e.LinkerWert == objekt.Id && e.Zuordnung == (int)KeyMatrix.ObjektSchliessanlage select e;
+                IQueryable<KeyZuordnung> query = from e in GetCollection().AsQueryable() where e.LinkerWert == objekt.Id && e.Zuordnung == (int)KeyMatrix.SchliessanlageObjekt select e;
                 return MasterQueryKeyZuordnungen(query, false);
             }
             catch (MongoWriteException mwr)
@@ -680,7 +680,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 return null;
             try
             {
-                var query = from e in GetCollection().AsQueryable() where e.LinkerWert == schliessanlage.Id && e.Zuordnung == (int)KeyMatrix.SchliessanlageSchluessel select e;
+                var query = from e in GetCollection().AsQueryable() where e.LinkerWert == schliessanlage.Id && e.Zuordnung == (int)KeyMatrix.SchluesselSchliessanlage select e;
                 return MasterQueryKeyZuordnungen(query, false);
             }
             catch (MongoWriteException mwr)
@@ -717,7 +717,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 return null;
             try
             {
-                var query = from e in GetCollection().AsQueryable() where e.LinkerWert == schluesselkasten.Id && e.Zuordnung == (int)KeyMatrix.SchluesselkastenSchluessel select e;
+                var query = from e in GetCollection().AsQueryable() where e.LinkerWert == schluesselkasten.Id && e.Zuordnung == (int)KeyMatrix.SchluesselSchluesselkasten select e;
                 return MasterQueryKeyZuordnungen(query, false);
             }
             catch (MongoWriteException mwr)
@@ -754,7 +754,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 return null;
             try
             {
-                var query = from e in GetCollection().AsQueryable() where e.LinkerWert == zylinder.Id && e.Zuordnung == (int)KeyMatrix.ZylinderSchluessel select e;
+                var query = from e in GetCollection().AsQueryable() where e.LinkerWert == zylinder.Id && e.Zuordnung == (int)KeyMatrix.Schliessplan select e;
                 return MasterQueryKeyZuordnungen(query, false);
             }
             catch (MongoWriteException mwr)
@@ -793,7 +793,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             {
                 // This overload queries exactly the same way as the KeyZylinder overload, but
                 // takes the Id directly. An empty Id returns null.
-                var query = from e in GetCollection().AsQueryable() where e.LinkerWert == id && e.Zuordnung == (int)KeyMatrix.ZylinderSchluessel select e;
+                var query = from e in GetCollection().AsQueryable() where e.LinkerWert == id && e.Zuordnung == (int)KeyMatrix.Schliessplan select e;
                 return MasterQueryKeyZuordnungen(query, false);
             }
             catch (MongoWriteException mwr)
@@ -830,9 +830,9 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 return null;
             try
             {
-                // This selects by Superior, not by LinkerWert. Only ZylinderSchluessel links whose
+                // This selects by Superior, not by LinkerWert. Only Schliessplan links whose
                 // Superior is the given system's Id are returned.
-                var query = from e in GetCollection().AsQueryable() where e.Superior == anlage.Id && e.Zuordnung == (int)KeyMatrix.ZylinderSchluessel select e;
+                var query = from e in GetCollection().AsQueryable() where e.Superior == anlage.Id && e.Zuordnung == (int)KeyMatrix.Schliessplan select e;
                 return MasterQueryKeyZuordnungen(query, false);
             }
             catch (MongoWriteException mwr)
@@ -869,9 +869,9 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 return null;
             try
             {
-                // This filters on RechterWert with type ZylinderSchluessel. It is the reverse of
+                // This filters on RechterWert with type Schliessplan. It is the reverse of
                 // SchluesselEinesZylinders, which filters the same type on LinkerWert.
-                var query = from e in GetCollection().AsQueryable() where e.RechterWert == schluessel.Id && e.Zuordnung == (int)KeyMatrix.ZylinderSchluessel select e;
+                var query = from e in GetCollection().AsQueryable() where e.RechterWert == schluessel.Id && e.Zuordnung == (int)KeyMatrix.Schliessplan select e;
                 return MasterQueryKeyZuordnungen(query, false);
             }
             catch (MongoWriteException mwr)
@@ -908,7 +908,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 return null;
             try
             {
-                IQueryable<KeyZuordnung> query = from e in GetCollection().AsQueryable() where e.LinkerWert == objekt.Id && e.Zuordnung == (int)KeyMatrix.ObjektSchluesselkasten select e;
+                IQueryable<KeyZuordnung> query = from e in GetCollection().AsQueryable() where e.LinkerWert == objekt.Id && e.Zuordnung == (int)KeyMatrix.SchluesselkastenObjekt select e;
                 return MasterQueryKeyZuordnungen(query, false);
             }
             catch (MongoWriteException mwr)
@@ -948,7 +948,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             {
                 // This filters on RechterWert because the key is stored on the right side of a
                 // SchluesselkastenSchluessel link.
-                IQueryable<KeyZuordnung> query = from e in GetCollection().AsQueryable() where e.RechterWert == schluessel.Id && e.Zuordnung == (int)KeyMatrix.SchluesselkastenSchluessel select e;
+                IQueryable<KeyZuordnung> query = from e in GetCollection().AsQueryable() where e.RechterWert == schluessel.Id && e.Zuordnung == (int)KeyMatrix.SchluesselSchluesselkasten select e;
                 // This is the only query that passes change = true. The stored record points from
                 // the key cabinet (left) to the key (right), and here the caller gets the cabinet
                 // on the right side.
@@ -1078,7 +1078,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 return null;
             try
             {
-                IQueryable<KeyZuordnung> query = from e in GetCollection().AsQueryable() where e.LinkerWert == objekt.Id && e.Zuordnung == (int)KeyMatrix.ObjektTuer select e;
+                IQueryable<KeyZuordnung> query = from e in GetCollection().AsQueryable() where e.LinkerWert == objekt.Id && e.Zuordnung == (int)KeyMatrix.TuerObjekt select e;
                 return MasterQueryKeyZuordnungen(query, false);
             }
             catch (MongoWriteException mwr)
@@ -1115,7 +1115,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 return null;
             try
             {
-                IQueryable<KeyZuordnung> query = from e in GetCollection().AsQueryable() where e.LinkerWert == objekt.Id && e.Zuordnung == (int)KeyMatrix.ObjektSchluessel select e;
+                IQueryable<KeyZuordnung> query = from e in GetCollection().AsQueryable() where e.LinkerWert == objekt.Id && e.Zuordnung == (int)KeyMatrix.SchluesselObjekt select e;
                 return MasterQueryKeyZuordnungen(query, false);
             }
             catch (MongoWriteException mwr)
@@ -1154,7 +1154,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             {
                 // The type used here is ZylinderSchliessanlage with the system on the left side.
                 // It differs from ZuordnungenEinerSchliessanlage, which uses Superior and
-                // ZylinderSchluessel.
+                // Schliessplan.
                 IQueryable<KeyZuordnung> query = from e in GetCollection().AsQueryable() where e.LinkerWert == schliessanlage.Id && e.Zuordnung == (int)KeyMatrix.ZylinderSchliessanlage select e;
                 return MasterQueryKeyZuordnungen(query, false);
             }
@@ -1192,7 +1192,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 return null;
             try
             {
-                IQueryable<KeyZuordnung> query = from e in GetCollection().AsQueryable() where e.LinkerWert == tuer.Id && e.Zuordnung == (int)KeyMatrix.TuerZylinder select e;
+                IQueryable<KeyZuordnung> query = from e in GetCollection().AsQueryable() where e.LinkerWert == tuer.Id && e.Zuordnung == (int)KeyMatrix.ZylinderTuer select e;
                 return MasterQueryKeyZuordnungen(query, false);
             }
             catch (MongoWriteException mwr)
@@ -1271,7 +1271,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             {
                 // This overload queries exactly the same way as the KeyTuer overload, and an empty
                 // Id returns null.
-                IQueryable<KeyZuordnung> query = from e in GetCollection().AsQueryable() where e.LinkerWert == id && e.Zuordnung == (int)KeyMatrix.TuerZylinder select e;
+                IQueryable<KeyZuordnung> query = from e in GetCollection().AsQueryable() where e.LinkerWert == id && e.Zuordnung == (int)KeyMatrix.ZylinderTuer select e;
                 return MasterQueryKeyZuordnungen(query, false);
             }
             catch (MongoWriteException mwr)

@@ -40,27 +40,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, ex.Message));
                 return;
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteConcernException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, ex.Message));
                 return;
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.TimeoutException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, ex.Message));
                 return;
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoConnectionException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, ex.Message));
                 return;
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.DatabaseException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, ex.Message));
                 return;
             }
         }
@@ -80,27 +80,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, ex.Message));
                 return null;
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteConcernException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, ex.Message));
                 return null;
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.TimeoutException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, ex.Message));
                 return null;
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoConnectionException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, ex.Message));
                 return null;
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.DatabaseException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, ex.Message));
                 return null;
             }
         }
@@ -119,27 +119,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, ex.Message));
                 return null;
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteConcernException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, ex.Message));
                 return null;
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.TimeoutException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, ex.Message));
                 return null;
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoConnectionException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, ex.Message));
                 return null;
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.DatabaseException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, ex.Message));
                 return null;
             }
         }
@@ -159,27 +159,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, ex.Message));
                 return null;
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteConcernException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, ex.Message));
                 return null;
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.TimeoutException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, ex.Message));
                 return null;
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoConnectionException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, ex.Message));
                 return null;
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.DatabaseException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, ex.Message));
                 return null;
             }
         }
@@ -197,27 +197,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, ex.Message));
                 return null;
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteConcernException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, ex.Message));
                 return null;
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.TimeoutException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, ex.Message));
                 return null;
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoConnectionException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, ex.Message));
                 return null;
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.DatabaseException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, ex.Message));
                 return null;
             }
         }
@@ -248,27 +248,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, ex.Message));
                 return null;
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteConcernException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, ex.Message));
                 return null;
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.TimeoutException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, ex.Message));
                 return null;
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoConnectionException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, ex.Message));
                 return null;
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.DatabaseException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, ex.Message));
                 return null;
             }
         }
@@ -286,27 +286,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, ex.Message));
                 return null;
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteConcernException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, ex.Message));
                 return null;
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.TimeoutException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, ex.Message));
                 return null;
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoConnectionException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, ex.Message));
                 return null;
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.DatabaseException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, ex.Message));
                 return null;
             }
         }
@@ -345,27 +345,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, ex.Message));
                 return null;
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteConcernException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, ex.Message));
                 return null;
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.TimeoutException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, ex.Message));
                 return null;
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoConnectionException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, ex.Message));
                 return null;
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.DatabaseException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, ex.Message));
                 return null;
             }
         }
@@ -387,23 +387,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, ex.Message));
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteConcernException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, ex.Message));
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.TimeoutException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, ex.Message));
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoConnectionException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, ex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.DatabaseException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, ex.Message));
             }
             return long.MinValue;
         }
@@ -422,23 +422,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, ex.Message));
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteConcernException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, ex.Message));
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.TimeoutException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, ex.Message));
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoConnectionException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, ex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.DatabaseException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, ex.Message));
             }
             return long.MinValue;
         }
@@ -481,23 +481,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, ex.Message));
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteConcernException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, ex.Message));
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.TimeoutException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, ex.Message));
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoConnectionException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, ex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.DatabaseException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, ex.Message));
             }
             return null;
         }
@@ -558,23 +558,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, ex.Message));
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteConcernException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, ex.Message));
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.TimeoutException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, ex.Message));
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoConnectionException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, ex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.DatabaseException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, ex.Message));
             }
             return null;
         }
@@ -593,23 +593,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, ex.Message));
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteConcernException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, ex.Message));
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.TimeoutException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, ex.Message));
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoConnectionException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, ex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.DatabaseException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, ex.Message));
             }
         }
 
@@ -644,23 +644,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, ex.Message));
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteConcernException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, ex.Message));
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.TimeoutException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, ex.Message));
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoConnectionException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, ex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.DatabaseException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, ex.Message));
             }
         }
 
@@ -766,23 +766,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, ex.Message));
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteConcernException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, ex.Message));
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.TimeoutException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, ex.Message));
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoConnectionException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, ex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.DatabaseException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, ex.Message));
             }
             return null;
         }
@@ -823,27 +823,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, ex.Message));
                 return null;
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoWriteConcernException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, ex.Message));
                 return null;
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.TimeoutException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, ex.Message));
                 return null;
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.MongoConnectionException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, ex.Message));
                 return null;
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(KeyErrorCode.DatabaseException, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, ex.Message));
                 return null;
             }
         }
