@@ -175,6 +175,8 @@ namespace Rennorex.Schluesselverwaltung.Tests
             Assert.Equal("plan.pdf", buckets.FindFileReport(dokument).Single().Filename);
             Assert.True(buckets.DocumentDownload(dokument, Path.Combine(folder, "d.pdf")));
             Assert.Equal(inhalt, File.ReadAllBytes(Path.Combine(folder, "d.pdf")));
+            buckets.RemoveDocumentBucket();
+            Assert.Empty(buckets.ListDokumentBucket());
 
             string datei = buckets.EntityFileUpload(quelle, meta);
             Assert.Equal("heute", buckets.ListEntityBucket(null).Single(f => f.FileId == datei).Metadata["Erstellt am"]);
