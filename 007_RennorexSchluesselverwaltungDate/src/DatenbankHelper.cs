@@ -122,7 +122,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             {
                 // The swapped entry keeps the original matrix and gets no Id, unlike the migrated
                 // entries.
-                var newitem = new KeyZuordnung(item.Zuordnung) { RechterWert = item.LinkerWert, LinkerWert = item.RechterWert };
+                var newitem = new KeyZuordnung((KeyMatrix)item.Zuordnung) { RechterWert = item.LinkerWert, LinkerWert = item.RechterWert };
                 newlist.Add(newitem.CheckForEmpty());
             }
             return newlist;

@@ -37,7 +37,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         public static bool ErstelleHistorie(KeyUser alt, KeyUser neu, KeyEintragstyp typ)
         {
             // Vorbereiten für Löschung
-            if ((neu == null) && (typ != KeyEintragstyp.Delete)) { return true; }
+            if ((neu == null) && (typ != KeyEintragstyp.EintragstypLoeschung)) { return true; }
 
             KeyHistorieDataCollection diff = null;
 
@@ -85,7 +85,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         public static bool ErstelleHistorie(KeyAnlage alt, KeyAnlage neu, KeyEintragstyp typ)
         {
             // Vorbereiten für Löschung
-            if ((neu == null) && (typ != KeyEintragstyp.Delete)) { return true; }
+            if ((neu == null) && (typ != KeyEintragstyp.EintragstypLoeschung)) { return true; }
 
             KeyHistorieDataCollection diff = null;
 
@@ -114,7 +114,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         public static bool ErstelleHistorie(KeyLageplan alt, KeyLageplan neu, KeyEintragstyp typ)
         {
             // Vorbereiten für Löschung
-            if ((neu == null) && (typ != KeyEintragstyp.Delete)) { return true; }
+            if ((neu == null) && (typ != KeyEintragstyp.EintragstypLoeschung)) { return true; }
 
             KeyHistorieDataCollection diff = null;
 
@@ -143,7 +143,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         public static bool ErstelleHistorie(KeySchluesselkasten alt, KeySchluesselkasten neu, KeyEintragstyp typ)
         {
             // Vorbereiten für Löschung
-            if ((neu == null) && (typ != KeyEintragstyp.Delete)) { return true; }
+            if ((neu == null) && (typ != KeyEintragstyp.EintragstypLoeschung)) { return true; }
 
             KeyHistorieDataCollection diff = null;
 
@@ -172,7 +172,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         public static bool ErstelleHistorie(KeyTuer alt, KeyTuer neu, KeyEintragstyp typ)
         {
             // Vorbereiten für Löschung
-            if ((neu == null) && (typ != KeyEintragstyp.Delete)) { return true; }
+            if ((neu == null) && (typ != KeyEintragstyp.EintragstypLoeschung)) { return true; }
 
             KeyHistorieDataCollection diff = null;
 
@@ -201,7 +201,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         public static bool ErstelleHistorie(KeySchliessanlage alt, KeySchliessanlage neu, KeyEintragstyp typ)
         {
             // Vorbereiten für Löschung
-            if ((neu == null) && (typ != KeyEintragstyp.Delete)) { return true; }
+            if ((neu == null) && (typ != KeyEintragstyp.EintragstypLoeschung)) { return true; }
 
             KeyHistorieDataCollection diff = null;
 
@@ -230,7 +230,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         public static bool ErstelleHistorie(KeyPerson alt, KeyPerson neu, KeyEintragstyp typ)
         {
             // Vorbereiten für Löschung
-            if ((neu == null) && (typ != KeyEintragstyp.Delete)) { return true; }
+            if ((neu == null) && (typ != KeyEintragstyp.EintragstypLoeschung)) { return true; }
 
             KeyHistorieDataCollection diff = null;
 
@@ -259,7 +259,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         public static bool ErstelleHistorie(KeyObjekt alt, KeyObjekt neu, KeyEintragstyp typ)
         {
             // Vorbereiten für Löschung
-            if ((neu == null) && (typ != KeyEintragstyp.Delete)) { return true; }
+            if ((neu == null) && (typ != KeyEintragstyp.EintragstypLoeschung)) { return true; }
 
             KeyHistorieDataCollection diff = null;
 
@@ -288,7 +288,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         public static bool ErstelleHistorie(KeyLiegenschaft alt, KeyLiegenschaft neu, KeyEintragstyp typ)
         {
             // Vorbereiten für Löschung
-            if ((neu == null) && (typ != KeyEintragstyp.Delete)) { return true; }
+            if ((neu == null) && (typ != KeyEintragstyp.EintragstypLoeschung)) { return true; }
 
             KeyHistorieDataCollection diff = null;
 
@@ -317,7 +317,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         public static bool ErstelleHistorie(KeySchluessel alt, KeySchluessel neu, KeyEintragstyp typ)
         {
             // Vorbereiten für Löschung
-            if ((neu == null) && (typ != KeyEintragstyp.Delete)) { return true; }
+            if ((neu == null) && (typ != KeyEintragstyp.EintragstypLoeschung)) { return true; }
 
             KeyHistorieDataCollection diff = null;
 
@@ -346,7 +346,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         public static bool ErstelleHistorie(KeySchluesselgruppe alt, KeySchluesselgruppe neu, KeyEintragstyp typ)
         {
             // Vorbereiten für Löschung
-            if ((neu == null) && (typ != KeyEintragstyp.Delete)) { return true; }
+            if ((neu == null) && (typ != KeyEintragstyp.EintragstypLoeschung)) { return true; }
 
             KeyHistorieDataCollection diff = null;
 
@@ -375,7 +375,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         public static bool ErstelleHistorie(KeyZylinder alt, KeyZylinder neu, KeyEintragstyp typ)
         {
             // Vorbereiten für Löschung
-            if ((neu == null) && (typ != KeyEintragstyp.Delete)) { return true; }
+            if ((neu == null) && (typ != KeyEintragstyp.EintragstypLoeschung)) { return true; }
 
             KeyHistorieDataCollection diff = null;
 

@@ -137,7 +137,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank {
 
       do {
         barcode =
-          KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Habicht_Schl_Entl);
+          KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.SchluesselEntleihe);
 
         var daten = new MongoKeyEntleihe();
         daten.ErrorFired += Daten_ErrorFired;
@@ -158,7 +158,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank {
       KeyEntleiheCollection result;
 
       do {
-        barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Habicht_Zyl_Ausl);
+        barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.ZylinderEntleihe);
 
         var daten = new MongoKeyEntleihe();
         daten.ErrorFired += Daten_ErrorFired;
@@ -180,7 +180,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank {
       KeyEntleiheCollection result;
 
       do {
-        barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Habicht_Hist);
+        barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Historie);
 
         var daten = new MongoKeyEntleihe();
         daten.ErrorFired += Daten_ErrorFired;
@@ -263,13 +263,13 @@ namespace Rennorex.Schluesselverwaltung.Datenbank {
 
         // The loan is saved before the history entry; if the history fails, false is returned but
         // the reduced count stays saved.
-        if (!SchreibeEntleihe(alteEntleihe, false, KeyJournalTyp.AnzahlWurdeReduziert)) {
+        if (!SchreibeEntleihe(alteEntleihe, false, KeyJournalTyp.AnzahlVeraendert)) {
           return false;
         }
 
         // eine Statusaenderung macht hier wenig Sinn, weil ich hier eine abgeschlossene Entität verändere.
         if (!DatenbankHistorieHelper.ErstelleHistorie(entleihe, alteEntleihe,
-          KeyEintragstyp.AnzahlWurdeReduziert)) {
+          KeyEintragstyp.EintragstypVeraenderung)) {
           return false;
         }
       } else {
@@ -313,7 +313,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank {
 
       alteEntleihe.AusgeliehenAn = neu.Id;
 
-      if (!SchreibeEntleihe(alteEntleihe, false, KeyJournalTyp.Umgebucht)) {
+      if (!SchreibeEntleihe(alteEntleihe, false, KeyJournalTyp.Umbuchung)) {
         return false;
       }
 
@@ -406,7 +406,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank {
       // Permanent loans always store MinValue as return date, whatever date was passed.
       alteEntleihe.RueckgabeDatum = dauerleihe ? DateTime.MinValue : neuesDatum;
 
-      if (!SchreibeEntleihe(alteEntleihe, false, KeyJournalTyp.ModifiedValue)) {
+      if (!SchreibeEntleihe(alteEntleihe, false, KeyJournalTyp.DatumRueckgabe)) {
         return false;
       }
 

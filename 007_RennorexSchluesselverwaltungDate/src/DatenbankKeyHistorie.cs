@@ -111,7 +111,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             KeyHistorieReadableCollection keysWithBarcode;
             do
             {
-                newBarcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.NumericLongBarcode);
+                newBarcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Historie);
                 var m = new MongoKeyHistorieReadable();
                 // LastError is not reset in this method, so it may hold an error from an earlier
                 // call.

@@ -113,7 +113,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 
         /// <summary>
         /// Builds an unsaved journal entry from a loan. Returns null when the loan is null, the
-        /// mode is Undefiniert, or the person or the loaned item cannot be read. If AusleihTyp is
+        /// mode is None, or the person or the loaned item cannot be read. If AusleihTyp is
         /// neither key nor cylinder, only the header fields (id, barcode, mode, date, user, client)
         /// are filled.
         /// </summary>
@@ -126,7 +126,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 return null;
             }
 
-            if (mode == KeyJournalTyp.Undefiniert)
+            if (mode == KeyJournalTyp.None)
             {
                 return null;
             }
@@ -182,7 +182,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 // Modes without a case leave IntFeld1 and IntFeld2 at their defaults for keys.
                 switch ((KeyJournalTyp) mode)
                 {
-                    case KeyJournalTyp.Undefiniert:
+                    case KeyJournalTyp.None:
                         break;
                     case KeyJournalTyp.Ausgeliehen:
                         break;
@@ -190,7 +190,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                         journal.IntFeld1 = entleihe.Anzahl;
                         journal.IntFeld2 = hauptelement.Bestand;
                         break;
-                    case KeyJournalTyp.Ausgabe:
+                    case KeyJournalTyp.Entleihe:
                         journal.IntFeld1 = entleihe.Anzahl;
                         journal.IntFeld2 = hauptelement.Bestand;
                         break;
@@ -200,13 +200,13 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                         // Bestand 3 and Anzahl 2 give 5.
                         journal.IntFeld2 = hauptelement.Bestand + entleihe.Anzahl;
                         break;
-                    case KeyJournalTyp.Zerstoert:
+                    case KeyJournalTyp.Defekt:
                         break;
-                    case KeyJournalTyp.Zurueckgegeben:
+                    case KeyJournalTyp.Rueckgabe:
                         break;
                     case KeyJournalTyp.WaechterKontrolle:
                         break;
-                    case KeyJournalTyp.Erstellt:
+                    case KeyJournalTyp.Zugang:
                         journal.IntFeld1 = entleihe.Anzahl;
                         journal.IntFeld2 = hauptelement.Bestand;
                         break;
@@ -262,7 +262,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 
                 switch ((KeyJournalTyp) mode)
                 {
-                    case KeyJournalTyp.Undefiniert:
+                    case KeyJournalTyp.None:
                         break;
                     case KeyJournalTyp.Ausgeliehen:
                         break;
@@ -270,7 +270,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                         journal.IntFeld1 = entleihe.Anzahl;
                         journal.IntFeld2 = untergeordnetes.Bestand;
                         break;
-                    case KeyJournalTyp.Ausgabe:
+                    case KeyJournalTyp.Entleihe:
                         journal.IntFeld1 = entleihe.Anzahl;
                         journal.IntFeld2 = untergeordnetes.Bestand;
                         break;
@@ -279,13 +279,13 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                         // Same rebuild as for keys: Bestand 3 plus Anzahl 2 records 5.
                         journal.IntFeld2 = untergeordnetes.Bestand + entleihe.Anzahl;
                         break;
-                    case KeyJournalTyp.Zerstoert:
+                    case KeyJournalTyp.Defekt:
                         break;
-                    case KeyJournalTyp.Zurueckgegeben:
+                    case KeyJournalTyp.Rueckgabe:
                         break;
                     case KeyJournalTyp.WaechterKontrolle:
                         break;
-                    case KeyJournalTyp.Erstellt:
+                    case KeyJournalTyp.Zugang:
                         journal.IntFeld1 = entleihe.Anzahl;
                         journal.IntFeld2 = untergeordnetes.Bestand;
                         break;
@@ -337,13 +337,13 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 
             switch ((KeyJournalTyp)mode)
             {
-                case KeyJournalTyp.Undefiniert:
+                case KeyJournalTyp.None:
                     break;
                 case KeyJournalTyp.Ausgeliehen:
                     break;
                 case KeyJournalTyp.Einstellung:
                     break;
-                case KeyJournalTyp.Ausgabe:
+                case KeyJournalTyp.Entleihe:
                     break;
                 case KeyJournalTyp.Verloren:
                     journal.IntFeld1 = anzahl;
@@ -351,17 +351,17 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                     // as the stock before the change.
                     journal.IntFeld2 = schluessel.Bestand + anzahl; // im schluessel ist der neue bestand schon geschrieben
                     break;
-                case KeyJournalTyp.Zerstoert:
+                case KeyJournalTyp.Defekt:
                     journal.IntFeld1 = anzahl;
                     journal.IntFeld2 = schluessel.Bestand + anzahl; // im schluessel ist der neue bestand schon geschrieben
                     break;
-                case KeyJournalTyp.Zurueckgegeben:
+                case KeyJournalTyp.Rueckgabe:
                     journal.IntFeld1 = anzahl;
                     journal.IntFeld2 = schluessel.Bestand + anzahl;
                     break;
                 case KeyJournalTyp.WaechterKontrolle:
                     break;
-                case KeyJournalTyp.Erstellt:
+                case KeyJournalTyp.Zugang:
                     break;
 
                 case KeyJournalTyp.Gelaendern:
@@ -428,29 +428,29 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 
             switch ((KeyJournalTyp)mode)
             {
-                case KeyJournalTyp.Undefiniert:
+                case KeyJournalTyp.None:
                     break;
                 case KeyJournalTyp.Ausgeliehen:
                     break;
                 case KeyJournalTyp.Einstellung:
                     break;
-                case KeyJournalTyp.Ausgabe:
+                case KeyJournalTyp.Entleihe:
                     break;
                 case KeyJournalTyp.Verloren:
                     journal.IntFeld1 = anzahl;
                     journal.IntFeld2 = zylinder.Bestand - anzahl;
                     break;
-                case KeyJournalTyp.Zerstoert:
+                case KeyJournalTyp.Defekt:
                     journal.IntFeld1 = anzahl;
                     journal.IntFeld2 = zylinder.Bestand + anzahl;
                     break;
-                case KeyJournalTyp.Zurueckgegeben:
+                case KeyJournalTyp.Rueckgabe:
                     journal.IntFeld1 = anzahl;
                     journal.IntFeld2 = zylinder.Bestand + anzahl;
                     break;
                 case KeyJournalTyp.WaechterKontrolle:
                     break;
-                case KeyJournalTyp.Erstellt:
+                case KeyJournalTyp.Zugang:
                     break;
 
                 case KeyJournalTyp.Gelaendern:

@@ -86,7 +86,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 			}
 
 			// Alle Zuordnungen vom Typ Lageplan (old)
-			var zuordnungLageplanOld = dbZuordnung.AlleZuordnungenEinesTyps(KeyMatrix.Lageplan);
+			var zuordnungLageplanOld = dbZuordnung.AlleZuordnungenEinesTyps(KeyMatrix.LageplanObjekt);
 			if (zuordnungLageplanOld == null)
 			{
 				LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Die übergebene Zuordnung ist null.");
@@ -95,7 +95,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 			}
 
 			// Konvertierung
-			var zuordnungLageplanNeu = DatenbankHelper.MigriereZuordnungen(zuordnungLageplanOld, alleZuordnungenOld, KeyMatrix.ObjektLageplan);
+			var zuordnungLageplanNeu = DatenbankHelper.MigriereZuordnungen(zuordnungLageplanOld, alleZuordnungenOld, KeyMatrix.LageplanAnlage);
 			return dbLageplan.LeseLageplanAusZuordnungen(zuordnungLageplanNeu);
 		}
 

@@ -47,7 +47,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 
             // Person-to-cylinder assignments form the base set; if they cannot be read, nothing is
             // merged and null is returned.
-            var resultPerson = myZuordnung.AlleZuordnungenEinesTyps(KeyMatrix.PersonZylinder);
+            var resultPerson = myZuordnung.AlleZuordnungenEinesTyps(KeyMatrix.Schliessplan);
             if (resultPerson == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(),
@@ -56,7 +56,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             }
 
             // Both reads share one Mongo object, so an error from either one ends up in LastError.
-            var resultSchluessel = myZuordnung.AlleZuordnungenEinesTyps(KeyMatrix.PersonSchluessel);
+            var resultSchluessel = myZuordnung.AlleZuordnungenEinesTyps(KeyMatrix.ZylinderTuer);
 
             if (resultSchluessel == null)
             {
@@ -64,10 +64,10 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                     "Die übergebene Zuordnung ist null.");
                 return null;
             }
-            // The merged assignments are tagged as PersonNutzerschluessel, which makes door keys
+            // The merged assignments are tagged as SchluesselTuer, which makes door keys
             // the first level of the chain.
             var result = DatenbankHelper.MigriereZuordnungen(resultPerson, resultSchluessel,
-                KeyMatrix.PersonNutzerschluessel);
+                KeyMatrix.SchluesselTuer);
 
             return result;
         }
@@ -94,7 +94,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             MongoKeyZuordnung myZuordnung = new MongoKeyZuordnung();
             myZuordnung.ErrorFired += Daten_ErrorFired;
 
-            var resultKasten = myZuordnung.AlleZuordnungenEinesTyps(KeyMatrix.PersonKasten);
+            var resultKasten = myZuordnung.AlleZuordnungenEinesTyps(KeyMatrix.TuerObjekt);
             if (resultKasten == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(),
@@ -103,9 +103,9 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             }
 
             // Cabinet assignments are merged onto the door keys and tagged
-            // PersonNutzerschluesselschrank.
+            // SchluesselObjekt.
             var result = DatenbankHelper.MigriereZuordnungen(alleTueren, resultKasten,
-                KeyMatrix.PersonNutzerschluesselschrank);
+                KeyMatrix.SchluesselObjekt);
             return result;
         }
 
@@ -129,7 +129,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             MongoKeyZuordnung myZuordnung = new MongoKeyZuordnung();
             myZuordnung.ErrorFired += Daten_ErrorFired;
 
-            var resultAnlage = myZuordnung.AlleZuordnungenEinesTyps(KeyMatrix.PersonAnlage);
+            var resultAnlage = myZuordnung.AlleZuordnungenEinesTyps(KeyMatrix.ObjektAnlage);
             if (resultAnlage == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(),
@@ -137,9 +137,9 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 return null;
             }
 
-            // Site assignments are merged last and tagged PersonNutzeranlagenschluessel.
+            // Site assignments are merged last and tagged SchluesselAnlage.
             var result = DatenbankHelper.MigriereZuordnungen(alleObjekte, resultAnlage,
-                KeyMatrix.PersonNutzeranlagenschluessel);
+                KeyMatrix.SchluesselAnlage);
             return result;
         }
     }

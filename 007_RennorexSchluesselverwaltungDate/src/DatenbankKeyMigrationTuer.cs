@@ -49,24 +49,24 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             MongoKeyZuordnung mongo = new MongoKeyZuordnung();
             mongo.ErrorFired += Daten_ErrorFired;
 
-            // Assignments of type Abschnitt are loaded first and then those of type Anlage. If
+            // Assignments of type TuerObjekt are loaded first and then those of type ObjektAnlage. If
             // either one is null, the method logs it and returns null before anything is merged.
-            KeyZuordnungCollection zuordnungenTuer = mongo.AlleZuordnungenEinesTyps(KeyMatrix.Abschnitt);
+            KeyZuordnungCollection zuordnungenTuer = mongo.AlleZuordnungenEinesTyps(KeyMatrix.TuerObjekt);
             if (zuordnungenTuer == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Die übergebene Zuordnung ist null.");
                 return null;
             }
 
-            KeyZuordnungCollection zuordnungenEtage = mongo.AlleZuordnungenEinesTyps(KeyMatrix.Anlage);
+            KeyZuordnungCollection zuordnungenEtage = mongo.AlleZuordnungenEinesTyps(KeyMatrix.ObjektAnlage);
             if (zuordnungenEtage == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Die übergebene Zuordnung ist null.");
                 return null;
             }
 
-            // Both lists are merged into assignments of type AnlageAbschnitt.
-            return DatenbankHelper.MigriereZuordnungen(zuordnungenTuer, zuordnungenEtage, KeyMatrix.AnlageAbschnitt);
+            // Both lists are merged into assignments of type TuerenAnlage.
+            return DatenbankHelper.MigriereZuordnungen(zuordnungenTuer, zuordnungenEtage, KeyMatrix.TuerenAnlage);
         }
     }
 }

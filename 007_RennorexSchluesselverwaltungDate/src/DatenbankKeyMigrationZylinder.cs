@@ -55,9 +55,9 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 return null;
             }
 
-            // Site assignments are read through PersonAnlage and merged onto the object result
+            // Site assignments are read through ObjektAnlage and merged onto the object result
             // below.
-            var result = myZuordnung.AlleZuordnungenEinesTyps(KeyMatrix.PersonAnlage);
+            var result = myZuordnung.AlleZuordnungenEinesTyps(KeyMatrix.ObjektAnlage);
 
             if (result == null)
             {
@@ -66,10 +66,9 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 return null;
             }
 
-            // The merge is tagged PersonNutzerschluesselschrank, the same tag the object key merge
-            // uses for cabinets.
+            // The merge is tagged ZylinderAnlage.
             var newResult = DatenbankHelper.MigriereZuordnungen(resultAlleObjekte, result,
-                KeyMatrix.PersonNutzerschluesselschrank);
+                KeyMatrix.ZylinderAnlage);
 
             return newResult;
         }
@@ -86,7 +85,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 
             // Person-key and cabinet assignments are the two inputs for the object-level cylinder
             // merge.
-            var resultPerson = myZuordnung.AlleZuordnungenEinesTyps(KeyMatrix.PersonSchluessel);
+            var resultPerson = myZuordnung.AlleZuordnungenEinesTyps(KeyMatrix.ZylinderTuer);
             if (resultPerson == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(),
@@ -94,7 +93,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 return null;
             }
 
-            var resultKasten = myZuordnung.AlleZuordnungenEinesTyps(KeyMatrix.PersonKasten);
+            var resultKasten = myZuordnung.AlleZuordnungenEinesTyps(KeyMatrix.TuerObjekt);
             if (resultKasten == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(),
@@ -102,9 +101,9 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 return null;
             }
 
-            // The result is tagged PersonNutzerschluessel.
+            // The result is tagged ZylinderObjekt.
             var result = DatenbankHelper.MigriereZuordnungen(resultPerson, resultKasten,
-                KeyMatrix.PersonNutzerschluessel);
+                KeyMatrix.ZylinderObjekt);
             return result;
         }
     }

@@ -139,7 +139,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Die übergebene Zuordnung ist null.");
                 return null;
             }
-            KeyZuordnungCollection zuordnungenAlle = zuordnung.AlleZuordnungenEinesTyps(KeyMatrix.Anlage);
+            KeyZuordnungCollection zuordnungenAlle = zuordnung.AlleZuordnungenEinesTyps(KeyMatrix.ObjektAnlage);
             if (zuordnungenAlle == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Die übergebene Zuordnung ist null.");

@@ -165,7 +165,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             }
 
             // dann alle OE
-            KeyZuordnungCollection oeListe = mkz.AlleZuordnungenEinesTyps(KeyMatrix.Organisationseinheit);
+            KeyZuordnungCollection oeListe = mkz.AlleZuordnungenEinesTyps(KeyMatrix.ObjektPerson);
 
             if (oeListe == null)
             {
@@ -174,7 +174,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             }
 
             // dann die OE auf die Objekt-Ebene migrieren
-            KeyZuordnungCollection listeMigriert = DatenbankHelper.MigriereZuordnungen(oeListe, objektListe, KeyMatrix.Personenreferenz);
+            KeyZuordnungCollection listeMigriert = DatenbankHelper.MigriereZuordnungen(oeListe, objektListe, KeyMatrix.ObjektPerson);
 
             // mit den migrierten Zuordnungen die Personenliste erzeugen
             return mkp.LesePersonenAusZuordnungen(listeMigriert);

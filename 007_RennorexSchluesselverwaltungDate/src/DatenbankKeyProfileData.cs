@@ -3,6 +3,7 @@
 using System.Reflection;
 using Rennorex.Schluesselverwaltung.Entitaeten;
 using Rennorex.Schluesselverwaltung.Logging;
+using Rennorex.Schluesselverwaltung.Mongo;
 
 #endregion
 

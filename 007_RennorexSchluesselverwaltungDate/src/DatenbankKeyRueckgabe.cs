@@ -30,7 +30,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 // Keeps generating key return codes until no loan record carries the code. A null
                 // result from the lookup also ends the loop. LastError is not cleared first, so an
                 // earlier error can still be present afterwards.
-                returnValue = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.RueckgabeSchluessel);
+                returnValue = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.SchluesselRueckgabe);
                 // A new data object and handler are created on every attempt. Each collision
                 // therefore costs one more database lookup.
                 MongoKeyEntleihe daten = new MongoKeyEntleihe();
@@ -51,7 +51,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             do
             {
                 // Works like the key version, but generates codes in cylinder return mode.
-                returnValue = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.RueckgabeZylinder);
+                returnValue = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.ZylinderRueckgabe);
                 MongoKeyEntleihe daten = new MongoKeyEntleihe();
                 daten.ErrorFired += Daten_ErrorFired;
                 checkValue = daten.CheckForBarcode(returnValue);

@@ -117,7 +117,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 			z.ErrorFired += Daten_ErrorFired;
 
 			// First set: assignments of the given site. Second set: all assignments of type
-			// Schliessanlage. Both must be present before they are combined.
+			// SchliessanlageObjekt. Both must be present before they are combined.
 			var zuordnungenAnlage = z.ObjekteEinerAnlage(anlage);
 
 			// A null result ends the lookup with null; an empty collection continues and yields
@@ -128,16 +128,16 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 				return null;
 			}
 
-			var zuordnungenTyp = z.AlleZuordnungenEinesTyps(KeyMatrix.Schliessanlage);
+			var zuordnungenTyp = z.AlleZuordnungenEinesTyps(KeyMatrix.SchliessanlageObjekt);
 			if (zuordnungenTyp is null)
 			{
 				LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Die übergebene Zuordnung ist null.");
 				return null;
 			}
 
-			// Combines the assignments of type Schliessanlage with those of the site, matched over
-			// KeyMatrix.Anlage, so only locking systems linked to this site are read.
-			var zuordnungen = DatenbankHelper.MigriereZuordnungen(zuordnungenTyp, zuordnungenAnlage, KeyMatrix.Anlage);
+			// Combines the assignments of type SchliessanlageObjekt with those of the site, matched over
+			// the object, so only locking systems linked to this site are read.
+			var zuordnungen = DatenbankHelper.MigriereZuordnungen(zuordnungenTyp, zuordnungenAnlage, KeyMatrix.SchliessanlageAnlage);
 			return schliessanlage.LeseSchliessanlagenAusZuordnungen(zuordnungen);
 		}
 

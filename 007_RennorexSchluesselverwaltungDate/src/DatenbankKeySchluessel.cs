@@ -137,9 +137,9 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 				return null;
 			}
 
-			// Each lookup passes its own matrix type to the migration helper: ZUO21 here, ZUO22
-			// for properties and ZUO13 for doors.
-			var migratedZuordnungen = DatenbankHelper.MigriereZuordnungen(allMigratedZuordnung, zuordnungen, KeyMatrix.ZUO21);
+			// Each lookup passes its own matrix type to the migration helper: SchluesselAnlage here, SchluesselLiegenschaft
+			// for properties and SchluesselTuer for doors.
+			var migratedZuordnungen = DatenbankHelper.MigriereZuordnungen(allMigratedZuordnung, zuordnungen, KeyMatrix.SchluesselAnlage);
 			return ksdb.LeseSchluesselAusZuordnungen(migratedZuordnungen);
 		}
 
@@ -170,7 +170,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 return null;
             }
 
-            var migratedZuordnungen = DatenbankHelper.MigriereZuordnungen(allMigratedZuordnung, zuordnungen, KeyMatrix.ZUO22);
+            var migratedZuordnungen = DatenbankHelper.MigriereZuordnungen(allMigratedZuordnung, zuordnungen, KeyMatrix.SchluesselLiegenschaft);
             return ksdb.LeseSchluesselAusZuordnungen(migratedZuordnungen);
         }
 
@@ -201,7 +201,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         }
 
         /// <summary>
-        /// The migration input here comes from the assignment store by type ZUO1, not from
+        /// The migration input here comes from the assignment store by type Schliessplan, not from
         /// DatenbankKeyMigrationSchluessel.
         /// </summary>
         public static KeySchluesselCollection AlleSchluesselEinerTuer(KeyTuer tuer)
@@ -224,14 +224,14 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 return null;
             }
 
-            var allMigratedZuordnung = zdb.AlleZuordnungenEinesTyps(KeyMatrix.ZUO1);
+            var allMigratedZuordnung = zdb.AlleZuordnungenEinesTyps(KeyMatrix.Schliessplan);
             if (allMigratedZuordnung == null)
             {
                 LogMain.LogError(MethodInfo.GetCurrentMethod().DeclaringType.ToString(), "Die übergebene Zuordnung ist null.");
                 return null;
             }
 
-            var migratedZuordnungen = DatenbankHelper.MigriereZuordnungen(allMigratedZuordnung, zuordnungen, KeyMatrix.ZUO13);
+            var migratedZuordnungen = DatenbankHelper.MigriereZuordnungen(allMigratedZuordnung, zuordnungen, KeyMatrix.SchluesselTuer);
             return ksdb.LeseSchluesselAusZuordnungen(migratedZuordnungen);
         }
 
@@ -631,7 +631,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 
 		    // The key is already written at this point, so false here means only the history entry
 		    // failed.
-		    if (!DatenbankHistorieHelper.ErstelleHistorie(oldSchl, schl, KeyEintragstyp.HIS))
+		    if (!DatenbankHistorieHelper.ErstelleHistorie(oldSchl, schl, KeyEintragstyp.EintragstypVeraenderung))
 			    return false;
 			
 		    return true;

@@ -95,8 +95,8 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             }
 
             // Step two collects all cabinet assignments. The helper then links them to the plant
-            // assignments through the ANLAGE type before the cabinets are read.
-            KeyZuordnungCollection type = zu.AlleZuordnungenEinesTyps(KeyMatrix.SCHLUESSELKASTEN);
+            // assignments through the object before the cabinets are read.
+            KeyZuordnungCollection type = zu.AlleZuordnungenEinesTyps(KeyMatrix.SchluesselkastenObjekt);
             if (type is null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Die übergebene Zuordnung ist null.");
@@ -105,7 +105,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 
             // Both inputs must be non-null here. Only cabinets that survive the combination are
             // returned.
-            KeyZuordnungCollection newzu = DatenbankHelper.MigriereZuordnungen(type, zuall, KeyMatrix.ANLAGE);
+            KeyZuordnungCollection newzu = DatenbankHelper.MigriereZuordnungen(type, zuall, KeyMatrix.SchluesselkastenAnlage);
             return schlk.LeseSchluesselkastenAusZuordnungen(newzu);
         }
 

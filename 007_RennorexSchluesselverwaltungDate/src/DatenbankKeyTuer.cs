@@ -94,15 +94,15 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Die übergebene Zuordnung ist null.");
                 return null;
             }
-            var zuordnungenAll = mongoZuordnung.AlleZuordnungenEinesTyps(KeyMatrix.KeyTuer);
+            var zuordnungenAll = mongoZuordnung.AlleZuordnungenEinesTyps(KeyMatrix.TuerObjekt);
             if (zuordnungenAll == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Die übergebene Zuordnung ist null.");
                 return null;
             }
             // Both assignment sets are combined by DatenbankHelper into assignments of type
-            // KeyTuerAnlage, which are then used to read the doors.
-            var zuordnungen = DatenbankHelper.MigriereZuordnungen(zuordnungenAll, zuordnungenAnlage, KeyMatrix.KeyTuerAnlage);
+            // TuerenAnlage, which are then used to read the doors.
+            var zuordnungen = DatenbankHelper.MigriereZuordnungen(zuordnungenAll, zuordnungenAnlage, KeyMatrix.TuerenAnlage);
 
             return mongoDb.LeseTuerenAusZuordnungen(zuordnungen);
         }
@@ -141,8 +141,8 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 return null;
             }
             // The plant assignments of the property are combined with all door-to-plant links into
-            // KeyTuerLiegenschaft assignments.
-            var zuordnungen = DatenbankHelper.MigriereZuordnungen(allTuerZuAnlage, anlagenZuordnung, KeyMatrix.KeyTuerLiegenschaft);
+            // TuerenLiegenschaft assignments.
+            var zuordnungen = DatenbankHelper.MigriereZuordnungen(allTuerZuAnlage, anlagenZuordnung, KeyMatrix.TuerenLiegenschaft);
 
             return mongoDb.LeseTuerenAusZuordnungen(zuordnungen);
         }

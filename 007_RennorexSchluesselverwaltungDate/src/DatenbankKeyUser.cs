@@ -227,7 +227,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             datenUser.SchreibeKeyUser(user, false);
 
             // Erstelle eine Historie.
-            DatenbankHistorieHelper.ErstelleHistorie(null, user, KeyEintragstyp.NeuerBenutzer);
+            DatenbankHistorieHelper.ErstelleHistorie(null, user, KeyEintragstyp.EintragstypNeuAnlage);
 
             return user;
         }

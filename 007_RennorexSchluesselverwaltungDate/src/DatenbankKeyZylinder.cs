@@ -113,7 +113,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             MongoKeyZylinder daten = new MongoKeyZylinder();
             daten.ErrorFired += Daten_ErrorFired;
             // The site's cylinders are found in two steps: the objects assigned to the site, then
-            // every object-to-cylinder assignment. The two are combined with the Türen_Objekt type
+            // every object-to-cylinder assignment. The two are combined with the ZylinderAnlage type
             // before the cylinders are read.
             MongoKeyZuordnung zuordnung = new MongoKeyZuordnung();
             zuordnung.ErrorFired += Daten_ErrorFired;
@@ -135,7 +135,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             }
             // The order of the arguments matters: the full assignment list comes first, and the
             // site-specific list filters it.
-            KeyZuordnungCollection liste3 = DatenbankHelper.MigriereZuordnungen(liste2, liste, KeyMatrix.Türen_Objekt);
+            KeyZuordnungCollection liste3 = DatenbankHelper.MigriereZuordnungen(liste2, liste, KeyMatrix.ZylinderAnlage);
             return daten.LeseZylinderAusZuordnungen(liste3);
         }
 
@@ -193,7 +193,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             MongoKeyZuordnung zuordnung = new MongoKeyZuordnung();
             zuordnung.ErrorFired += Daten_ErrorFired;
             // This works like AlleZylinderEinerAnlage, one level higher: property to sites, then
-            // all site-to-cylinder assignments, combined with the Türen_Anlage type.
+            // all site-to-cylinder assignments, combined with the ZylinderLiegenschaft type.
             KeyZuordnungCollection liste = zuordnung.AnlagenEinerLiegenschaft(liegenschaft);
             if (liste == null)
             {
@@ -206,7 +206,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Die übergebene Zuordnung ist null.");
                 return null;
             }
-            KeyZuordnungCollection liste3 = DatenbankHelper.MigriereZuordnungen(liste2, liste, KeyMatrix.Türen_Anlage);
+            KeyZuordnungCollection liste3 = DatenbankHelper.MigriereZuordnungen(liste2, liste, KeyMatrix.ZylinderLiegenschaft);
             return daten.LeseZylinderAusZuordnungen(liste3);
         }
 
@@ -281,21 +281,21 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             daten.ErrorFired += Daten_ErrorFired;
             MongoKeyZuordnung zuordnung = new MongoKeyZuordnung();
             zuordnung.ErrorFired += Daten_ErrorFired;
-            // The doors of the object are combined with every assignment of type Türen_Tür, and
-            // the result is read as Türen_Zylinder. All door assignments are loaded for each call.
+            // The doors of the object are combined with every assignment of type ZylinderTuer, and
+            // the result is read as ZylinderObjekt. All door assignments are loaded for each call.
             KeyZuordnungCollection liste = zuordnung.TuerenEinesObjekts(objekt);
             if (liste == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Die übergebene Zuordnung ist null.");
                 return null;
             }
-            KeyZuordnungCollection liste2 = zuordnung.AlleZuordnungenEinesTyps(KeyMatrix.Türen_Tür);
+            KeyZuordnungCollection liste2 = zuordnung.AlleZuordnungenEinesTyps(KeyMatrix.ZylinderTuer);
             if (liste2 == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Die übergebene Zuordnung ist null.");
                 return null;
             }
-            KeyZuordnungCollection liste3 = DatenbankHelper.MigriereZuordnungen(liste2, liste, KeyMatrix.Türen_Zylinder);
+            KeyZuordnungCollection liste3 = DatenbankHelper.MigriereZuordnungen(liste2, liste, KeyMatrix.ZylinderObjekt);
             return daten.LeseZylinderAusZuordnungen(liste3);
         }
 
@@ -556,7 +556,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             // The record is written before the history entry is created. If the history step
             // fails, the method returns false, but the changed lending state is already saved.
             daten.SchreibeKeyZylinder(zyl, false);
-            if (!DatenbankHistorieHelper.ErstelleHistorie(alterZylinder, zyl, KeyEintragstyp.Sperrung))
+            if (!DatenbankHistorieHelper.ErstelleHistorie(alterZylinder, zyl, KeyEintragstyp.EintragstypVeraenderung))
             {
                 return false;
             }

@@ -40,8 +40,8 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         public Datenfunktionen()
         {
             var appFolder = PathAndFiles.AppFolder;
-            // The application path is set to the assembly's base directory, so all PathAndFiles
-            // paths resolve relative to the installation folder.
+            // The application path is set to the assembly's base directory, so the config folder
+            // and the Source* files resolve relative to the installation folder; the user files lie in AppFolder.
             PathAndFiles.SetAppath(AppDomain.CurrentDomain.BaseDirectory);
         }
 

@@ -298,7 +298,11 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
             /// <summary>
             /// Barcode steht für einen Lageplan
             /// </summary>
-            Lageplan
+            Lageplan,
+            /// <summary>
+            /// Barcode eines Journaleintrags (DatenbankKeyJournal); GenerateCode hat dafür keinen Fall
+            /// </summary>
+            NewCode
         }
 
         /// <summary>

@@ -18,6 +18,17 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
         Gestohlen,
         Defekt,
         AusBigkey,
+        // Modes of the 007 journal (DatenbankKeyJournal.ConvertToJournal) with no member above.
+        Ausgeliehen,
+        Einstellung,
+        WaechterKontrolle,
+        Gelaendern,
+        GelaendernAuftrag,
+        GelaendernErledigt,
+        CheckNeuAnlegen,
+        CheckKorrigieren,
+        CheckLoeschen,
+        Gefunden,
 
     }
 
