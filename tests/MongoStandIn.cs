@@ -14,7 +14,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
     /// the database as the program does: Zugang.Verbinden with a settings file and the client
     /// certificate from the config folder beside the program.
     /// </summary>
-    public sealed class MongoStandIn : IDisposable
+    public class MongoStandIn : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid().ToString("N"));
         private Process server;
@@ -23,7 +23,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
         {
             Directory.CreateDirectory(folder);
             Start();
-            BaseSingle.SetCurrentUser(new KeyUserContext(true));
         }
 
         /// <summary>
@@ -55,9 +54,18 @@ namespace Rennorex.Schluesselverwaltung.Tests
             });
             Assert.StartsWith("listening", server.StandardOutput.ReadLine());
 
+            Verbinden($"mongodb://127.0.0.1:{port}");
+        }
+
+        /// <summary>
+        /// Opens the database at the given address: Zugang with a settings file in the data folder.
+        /// </summary>
+        protected virtual void Verbinden(string url)
+        {
             string presetFile = Path.Combine(folder, "dbpreset.yml");
-            File.WriteAllText(presetFile, $"TxtModus: ATLAS\nTxtUrl: mongodb://127.0.0.1:{port}\n");
+            File.WriteAllText(presetFile, $"TxtModus: ATLAS\nTxtUrl: {url}\n");
             new Zugang(long.MaxValue, presetFile, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config"), true).Verbinden();
+            BaseSingle.SetCurrentUser(new KeyUserContext(true));
         }
 
         private void Stop()
@@ -66,7 +74,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
             server.WaitForExit();
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             Stop();
             Directory.Delete(folder, true);

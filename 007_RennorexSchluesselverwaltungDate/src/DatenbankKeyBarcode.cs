@@ -725,6 +725,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             if (kpd == null)
             {
                 CreateBarcodeKeyIfnotExists();
+                kpd = mkpd.LeseProfil("{F0179C34-A567-4F9F-B123-9B57DDA8FAA0}");
             }
             //hole Daten  falls key neu erzeugt wird.
             if (kpd != null)
