@@ -82,7 +82,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         /// SchreibeAnlage and LoescheAnlage. For a delete, pass the stored object as alt and null
         /// as neu.
         /// </summary>
-        public static bool ErstelleHistorie(KeyAnlage alt, KeyAnlage neu, KeyEintragstyp typ)
+        public static bool ErstelleHistorie<T>(T alt, T neu, KeyEintragstyp typ) where T : KeyAnlage
         {
             // Vorbereiten für Löschung
             if ((neu == null) && (typ != KeyEintragstyp.EintragstypLoeschung)) { return true; }
