@@ -447,6 +447,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             if (kpd == null)
             {
                 CreateBarcodeKeyIfnotExists();
+                kpd = mkpd.LeseProfil("{F0179C34-A567-4F9F-B123-9B57DDA8FAA0}");
             }
             //hole Daten  falls key neu erzeugt wird.
             if (kpd != null)
@@ -516,6 +517,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             if (kpd == null)
             {
                 CreateBarcodeKeyIfnotExists();
+                kpd = mkpd.LeseProfil("{F0179C34-A567-4F9F-B123-9B57DDA8FAA0}");
             }
             //hole Daten  falls key neu erzeugt wird.
             if (kpd != null)
@@ -601,6 +603,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             if (kpd == null)
             {
                 CreateBarcodeKeyIfnotExists();
+                kpd = mkpd.LeseProfil("{F0179C34-A567-4F9F-B123-9B57DDA8FAA0}");
             }
             //hole Daten  falls key neu erzeugt wird.
             if (kpd != null)
@@ -617,7 +620,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 byte[] iv = rsafunc.DecryptFromBase64(kpd.TxtFeld1);
                 if (iv == Array.Empty<byte>())
                 {
-                    ErrorFired(this, new KeyErrorEventArg(1462, ""));
+                    ErrorFired(this, new KeyErrorEventArg(1463, ""));
                     return;
                 }
 

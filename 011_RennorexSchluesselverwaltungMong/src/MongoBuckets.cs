@@ -615,6 +615,8 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                     {
                         Filename = file.Filename,
                         FileId = file.Id.ToString(),
+                        // Listed files are deleted and exported by Id (BusinessFunktionen).
+                        Id = file.Id.ToString(),
                         FileTime = file.UploadDateTime.ToShortDateString() + " " + file.UploadDateTime.ToShortTimeString(),
                         Length = file.Length,
                         Hash = null,

@@ -1,0 +1,314 @@
+using System;
+using System.Linq;
+using Rennorex.Schluesselverwaltung.Datenbank;
+using Rennorex.Schluesselverwaltung.Entitaeten;
+using Rennorex.Schluesselverwaltung.Mongo;
+using Xunit;
+
+namespace Rennorex.Schluesselverwaltung.Tests
+{
+    /// <summary>
+    /// The lending bookkeeping of part 007 as BusinessSchluesselBewegung and
+    /// BusinessZylinderBewegung (005) use it: loans with barcode and journal entry, returns,
+    /// return dates, rebooking, the lists of a person and of an item, due dates and stock lists.
+    /// </summary>
+    [Collection("Datenbank")]
+    public class DatenbankEntleiheTests
+    {
+        private static readonly DateTime Heute = new DateTime(2025, 3, 10, 9, 0, 0, DateTimeKind.Utc);
+
+        public DatenbankEntleiheTests(DatenbankStandIn standIn)
+        {
+        }
+
+        private static string Unique()
+        {
+            return Guid.NewGuid().ToString("N").Substring(0, 12);
+        }
+
+        private static KeyPerson NeuePerson()
+        {
+            var person = new KeyPerson { Anrede = "Frau" };
+            person.Adresse.Name1 = "Muster " + Unique();
+            Assert.True(DatenbankKeyPerson.SchreibePerson(person, false));
+            return person;
+        }
+
+        private static KeySchluessel NeuerSchluessel(int bestand)
+        {
+            var schluessel = new KeySchluessel { Bezeichnung = "Schluessel " + Unique(), Bestand = bestand, Ausleihbar = true };
+            Assert.True(DatenbankKeySchluessel.SchreibeSchluessel(schluessel, false));
+            return schluessel;
+        }
+
+        private static KeyZylinder NeuerZylinder(int bestand)
+        {
+            var zylinder = new KeyZylinder { Bezeichnung = "Zylinder " + Unique(), Bestand = bestand, Ausleihbar = true };
+            Assert.True(DatenbankKeyZylinder.SchreibeZylinder(zylinder, false));
+            return zylinder;
+        }
+
+        /// <summary>
+        /// Writes a loan as SchluesselAnMitarbeiter / ZylinderAnMitarbeiter do.
+        /// </summary>
+        private static KeyEntleihe Verleihe(KeyCompound artikel, KeyPerson person, int anzahl, int tage = 14)
+        {
+            bool schluessel = artikel is KeySchluessel;
+            var entleihe = new KeyEntleihe(schluessel ? AusleihTyp.Schluessel : AusleihTyp.Zylinder)
+            {
+                AusleihDatum = Heute,
+                AusgeliehenAn = person.Id,
+                RueckgabeDatum = Heute.AddDays(tage),
+                AusgeliehenerArtikel = artikel.Id,
+                Anzahl = anzahl,
+                Bemerkung = "Test",
+                Barcode = schluessel ? DatenbankKeyEntleihe.CreateUniqueBarcodeForSchluesselEntleihe()
+                    : DatenbankKeyEntleihe.CreateUniqueBarcodeForZylinderEntleihe(),
+            };
+            Assert.True(DatenbankKeyEntleihe.SchreibeEntleihe(entleihe, false, KeyJournalTyp.Abgang));
+            return entleihe;
+        }
+
+        /// <summary>
+        /// Writes the return record as SchluesselVonMitarbeiter / ZylinderVonMitarbeiter do.
+        /// </summary>
+        private static KeyRueckgabe Zurueck(KeyEntleihe leihe, int anzahl, string barcode)
+        {
+            var rueckgabe = new KeyRueckgabe
+            {
+                Anzahl = anzahl,
+                AusleihDatum = leihe.AusleihDatum,
+                AusleihTyp = leihe.AusleihTyp,
+                BetroffenerArtikel = leihe.AusgeliehenerArtikel,
+                RueckgabeDatum = Heute.AddDays(3),
+                RueckgabeVon = leihe.AusgeliehenAn,
+                Barcode = barcode,
+            };
+            Assert.True(DatenbankKeyRueckgabe.SchreibeRueckgabe(rueckgabe, false));
+            return rueckgabe;
+        }
+
+        private static int[] JournalTypen(KeyCompound satz)
+        {
+            return DatenbankKeyJournal.AlleKeyJournalEinerEntity(satz.Id).Select(j => j.IntFeld5).OrderBy(t => t).ToArray();
+        }
+
+        [Fact]
+        public void Entleihe_AKeyLentToAPersonIsWrittenWithJournalEntryAndAUniqueBarcode()
+        {
+            var person = NeuePerson();
+            var schluessel = NeuerSchluessel(5);
+
+            var entleihe = Verleihe(schluessel, person, 2);
+
+            Assert.StartsWith("SE", entleihe.Barcode);
+            Assert.NotEqual(entleihe.Barcode, DatenbankKeyEntleihe.CreateUniqueBarcodeForSchluesselEntleihe());
+            Assert.StartsWith("ZE", DatenbankKeyEntleihe.CreateUniqueBarcodeForZylinderEntleihe());
+            Assert.Equal(entleihe.Id, DatenbankKeyEntleihe.CheckForBarcode(entleihe.Barcode).Single().Id);
+            var gelesen = DatenbankKeyEntleihe.LeseEntleihe(entleihe.Id);
+            Assert.Equal(2, gelesen.Anzahl);
+            Assert.Equal(Heute.AddDays(14), gelesen.RueckgabeDatum);
+            var leihe = DatenbankKeySchluesselEntleihe.AlleSchluesselEntleihenEinerPerson(person).Single();
+            Assert.Equal(schluessel.Bezeichnung, leihe.BetroffenerSchluessel.Bezeichnung);
+            Assert.Equal(person.AnredeName, leihe.BetroffenePerson.AnredeName);
+            Assert.Contains(DatenbankKeySchluesselEntleihe.AlleSchluesselEntleihen(), e => e.Id == entleihe.Id);
+            var journal = DatenbankKeyJournal.AlleKeyJournalEinerEntity(person.Id).Single();
+            Assert.Equal((int)KeyJournalTyp.Abgang, journal.IntFeld5);
+            Assert.Equal(schluessel.Id, journal.TxtFeld2);
+            Assert.Equal(0, DatenbankKeyEntleihe.LastError.FehlerCode);
+        }
+
+        [Fact]
+        public void Rueckgabe_APartialReturnLeavesTheRemainderAndAFullReturnDeletesTheLoan()
+        {
+            var person = NeuePerson();
+            var schluessel = NeuerSchluessel(5);
+            var zylinder = NeuerZylinder(5);
+            var entleihe = Verleihe(schluessel, person, 3);
+            Verleihe(zylinder, person, 2);
+            var schluesselLeihe = DatenbankKeySchluesselEntleihe.AlleSchluesselEntleihenEinerPerson(person).Single();
+            var zylinderLeihe = DatenbankKeyZylinderEntleihe.AlleZylinderEntleihenEinerPerson(person).Single();
+
+            Assert.True(DatenbankKeyEntleihe.AnzahlEntleiheVeraendern(schluesselLeihe, 1));
+            var rs = Zurueck(schluesselLeihe, 1, DatenbankKeyRueckgabe.CreateUniqueBarcodeForSchluesselRueckgabe());
+            Assert.Equal(2, DatenbankKeyEntleihe.LeseEntleihe(entleihe.Id).Anzahl);
+            // More than is still on loan is refused and changes nothing.
+            Assert.False(DatenbankKeyEntleihe.AnzahlEntleiheVeraendern(schluesselLeihe, 3));
+            Assert.True(DatenbankKeyEntleihe.AnzahlEntleiheVeraendern(zylinderLeihe, 2));
+            var rz = Zurueck(zylinderLeihe, 2, DatenbankKeyRueckgabe.CreateUniqueBarcodeForZylinderRueckgabe());
+            Assert.Null(DatenbankKeyEntleihe.LeseEntleihe(zylinderLeihe.Id));
+            Assert.False(DatenbankKeyEntleihe.AnzahlEntleiheVeraendern(zylinderLeihe, 2));
+
+            Assert.Equal(2, DatenbankKeyEntleihe.AlleEntleihenEinerPerson(person.Id).Single().Anzahl);
+            Assert.StartsWith("RS", DatenbankKeyRueckgabe.LeseRueckgabe(rs.Id).Barcode);
+            Assert.StartsWith("RZ", DatenbankKeyRueckgabe.LeseRueckgabe(rz.Id).Barcode);
+            var schluesselZurueck = DatenbankKeySchluesselRueckgabe.AlleSchluesselRueckgabenEinerPerson(person).Single();
+            Assert.Equal(1, schluesselZurueck.Anzahl);
+            Assert.Equal(schluessel.Bezeichnung, schluesselZurueck.BetroffenerSchluessel.Bezeichnung);
+            var zylinderZurueck = DatenbankKeyZylinderRueckgabe.AlleZylinderRueckgabenEinerPerson(person).Single();
+            Assert.Equal(2, zylinderZurueck.Anzahl);
+            Assert.Equal(zylinder.Bezeichnung, zylinderZurueck.BetroffenerZylinder.Bezeichnung);
+            Assert.Contains(DatenbankKeySchluesselRueckgabe.AlleSchluesselRueckgaben(), r => r.Id == rs.Id);
+            Assert.Contains(DatenbankKeyZylinderRueckgabe.AlleZylinderRueckgaben(), r => r.Id == rz.Id);
+            Assert.Equal(new[] { (int)KeyJournalTyp.AnzahlVeraendert, (int)KeyJournalTyp.Abgang, (int)KeyJournalTyp.Abgang }.OrderBy(t => t), JournalTypen(person));
+        }
+
+        [Fact]
+        public void Entleihe_TheReturnDateIsChangedOrTheLoanMadePermanent()
+        {
+            var person = NeuePerson();
+            var entleihe = Verleihe(NeuerSchluessel(4), person, 1);
+
+            Assert.True(DatenbankKeyEntleihe.RueckgabedatumVeraendern(entleihe, Heute.AddDays(30), false));
+            // No date, or one before the loan date, is refused.
+            Assert.False(DatenbankKeyEntleihe.RueckgabedatumVeraendern(entleihe, DateTime.MinValue, false));
+            Assert.False(DatenbankKeyEntleihe.RueckgabedatumVeraendern(entleihe, Heute.AddDays(-1), false));
+            Assert.Equal(Heute.AddDays(30), DatenbankKeyEntleihe.LeseEntleihe(entleihe.Id).RueckgabeDatum);
+            Assert.Contains(DatenbankKeyEntleihe.Terminliste(), e => e.Id == entleihe.Id);
+
+            Assert.True(DatenbankKeyEntleihe.RueckgabedatumVeraendern(entleihe, Heute.AddDays(60), true));
+            var dauer = DatenbankKeyEntleihe.LeseEntleihe(entleihe.Id);
+            Assert.True(dauer.Dauerleihe);
+            Assert.Equal(DateTime.MinValue, dauer.RueckgabeDatum);
+            Assert.Contains(DatenbankKeyEntleihe.AlleDauerEntleihen(), e => e.Id == entleihe.Id);
+            Assert.Contains(DatenbankKeyEntleiheInformationen.AlleDauerEntleihen(), e => e.Person.Id == person.Id);
+            Assert.DoesNotContain(DatenbankKeyEntleihe.Terminliste(), e => e.Id == entleihe.Id);
+            Assert.False(DatenbankKeyEntleihe.RueckgabedatumVeraendern(null, Heute, false));
+            Assert.Equal(new[] { (int)KeyJournalTyp.DatumRueckgabe, (int)KeyJournalTyp.DatumRueckgabe, (int)KeyJournalTyp.Abgang }.OrderBy(t => t), JournalTypen(person));
+        }
+
+        [Fact]
+        public void Umbuchen_TheLoansOfAPersonAreMovedToAnother()
+        {
+            var von = NeuePerson();
+            var an = NeuePerson();
+            Verleihe(NeuerSchluessel(3), von, 1);
+            Verleihe(NeuerZylinder(3), von, 2);
+
+            foreach (var leihe in DatenbankKeySchluesselEntleihe.AlleSchluesselEntleihenEinerPerson(von))
+            {
+                Assert.True(DatenbankKeyEntleihe.EntleiheUmbuchen(leihe, an));
+            }
+            foreach (var leihe in DatenbankKeyZylinderEntleihe.AlleZylinderEntleihenEinerPerson(von))
+            {
+                Assert.True(DatenbankKeyEntleihe.EntleiheUmbuchen(leihe, an));
+            }
+
+            Assert.Empty(DatenbankKeyEntleihe.AlleEntleihenEinerPerson(von.Id));
+            Assert.Equal(an.Id, DatenbankKeySchluesselEntleihe.AlleSchluesselEntleihenEinerPerson(an).Single().BetroffenePerson.Id);
+            Assert.Equal(2, DatenbankKeyZylinderEntleihe.AlleZylinderEntleihenEinerPerson(an).Single().Anzahl);
+            Assert.Equal(new[] { (int)KeyJournalTyp.Umbuchung, (int)KeyJournalTyp.Umbuchung }, JournalTypen(an));
+            Assert.False(DatenbankKeyEntleihe.EntleiheUmbuchen(null, an));
+            Assert.False(DatenbankKeyEntleihe.EntleiheUmbuchen(new KeyEntleihe { Id = Unique() }, an));
+        }
+
+        [Fact]
+        public void Entleihe_TheLoansOfAPersonAndOfAnItemAreListedWithItemAndPerson()
+        {
+            var person = NeuePerson();
+            var schluessel = NeuerSchluessel(6);
+            var zylinder = NeuerZylinder(6);
+            Verleihe(schluessel, person, 2);
+            Verleihe(schluessel, NeuePerson(), 3);
+            Verleihe(zylinder, person, 1);
+
+            Assert.Equal(5, DatenbankKeyEntleihe.BerechnetAlleEntleihenEinerEntitaet(schluessel.Id));
+            Assert.Equal(2, DatenbankKeyEntleihe.AlleEntleihenEinerEntitaet(schluessel.Id).Count);
+            Assert.Equal(2, DatenbankKeyEntleihe.AlleEntleihenEinerPerson(person.Id).Count);
+            Assert.Equal(schluessel.Id, DatenbankKeyEntleihe.AlleSchluesselEntleihenEinerPerson(person).Single().AusgeliehenerArtikel);
+            Assert.Equal(zylinder.Id, DatenbankKeyEntleihe.AlleZylinderEntleihenEinerPerson(person).Single().AusgeliehenerArtikel);
+
+            var vonSchluessel = DatenbankKeyEntleiheInformationen.AlleEntleihenVonSchluesselX(schluessel);
+            Assert.Equal(new[] { 2, 3 }, vonSchluessel.Select(e => e.Anzahl).OrderBy(a => a));
+            Assert.All(vonSchluessel, e => Assert.Equal(schluessel.Bezeichnung, e.SchluesselBezeichnung));
+            var vonZylinder = DatenbankKeyEntleiheInformationen.AlleEntleihenVonZylinderX(zylinder).Single();
+            Assert.Equal(zylinder.Bezeichnung, vonZylinder.ZylinderBezeichnung);
+            Assert.Equal(person.AnredeName, vonZylinder.PersonAnredeName);
+            Assert.Equal(schluessel.Bezeichnung, DatenbankKeyEntleiheInformationen.AlleSchluesselEntleihenEinerPerson(person).Single().SchluesselBezeichnung);
+            Assert.Equal(zylinder.Bezeichnung, DatenbankKeyEntleiheInformationen.AlleZylinderEntleihenEinerPerson(person).Single().ZylinderBezeichnung);
+            Assert.Equal(2, DatenbankKeyEntleiheInformationen.AlleEntleihenEinerPerson(person.Id).Count);
+            Assert.Equal(2, DatenbankKeyEntleiheInformationen.AlleEntleihenEinerEntitaet(schluessel.Id).Count);
+            Assert.Contains(DatenbankKeyZylinderEntleihe.AlleZylinderEntleihen(), e => e.BetroffenerZylinder?.Id == zylinder.Id);
+        }
+
+        [Fact]
+        public void EntleiheTermin_DueDatesInTheSpanAreListedWithItemAndPersonAndTurnBackIntoLoans()
+        {
+            var person = NeuePerson();
+            var schluessel = NeuerSchluessel(5);
+            var zylinder = NeuerZylinder(5);
+            Verleihe(schluessel, person, 1, 5);
+            Verleihe(zylinder, person, 1, 7);
+            Verleihe(schluessel, person, 1, 40);
+
+            var termine = DatenbankKeyEntleiheTermin.AlleEntleiheTermine(Heute.AddDays(5), Heute.AddDays(7))
+                .Where(t => t.AusgeliehenAn == person.Id).OrderBy(t => t.RueckgabeDatum).ToList();
+
+            Assert.Equal(new[] { schluessel.Bezeichnung, zylinder.Bezeichnung }, termine.Select(t => t.ElementBezeichnung));
+            Assert.All(termine, t => Assert.Equal(person.AnredeName, t.AnredeName));
+            var schluesselLeihe = DatenbankKeySchluesselEntleihe.ConvertSchluesselFromTermin(termine[0]);
+            Assert.Equal(schluessel.Id, schluesselLeihe.BetroffenerSchluessel.Id);
+            Assert.Equal(person.Id, schluesselLeihe.BetroffenePerson.Id);
+            Assert.Equal(termine[0].Id, schluesselLeihe.Id);
+            var zylinderLeihe = DatenbankKeyZylinderEntleihe.ConvertZylinderFromTermin(termine[1]);
+            Assert.Equal(zylinder.Id, zylinderLeihe.BetroffenerZylinder.Id);
+            Assert.Equal(termine[1].Barcode, zylinderLeihe.Barcode);
+        }
+
+        [Fact]
+        public void Bestand_TheStockListsCountWhatIsLentOutPerKeyAndCylinder()
+        {
+            var schluessel = NeuerSchluessel(4);
+            var zylinder = NeuerZylinder(2);
+            var person = NeuePerson();
+            Verleihe(schluessel, person, 2);
+            Verleihe(schluessel, person, 1);
+            Verleihe(zylinder, person, 3);
+            Assert.True(DatenbankKeyExternalData.SchreibeExternalData(new KeyExternalData(schluessel.Id, 1, 2, 3), true));
+            var datenbank = BaseSingle.GetDatabase();
+            long saetze = datenbank.NumberOfDataSets;
+            // The free edition lists only the first 15 keys and cylinders; other tests add more.
+            datenbank.NumberOfDataSets = long.MaxValue;
+            try
+            {
+                var s = DatenbankKeyBestandElement.BestandslisteSchluessel().Single(e => e.Entitaet == schluessel.Id);
+                Assert.Equal(new[] { 3, 4, 1, 2, 3, 13 }, new[] { s.Entliehen, s.Bestand, s.Verloren, s.Defekt, s.Gestohlen, s.GesamtBestand });
+                var z = DatenbankKeyBestandElement.BestandslisteZylinder().Single(e => e.Entitaet == zylinder.Id);
+                Assert.Equal(new[] { 3, 2, 5 }, new[] { z.Entliehen, z.Bestand, z.GesamtBestand });
+            }
+            finally
+            {
+                datenbank.NumberOfDataSets = saetze;
+            }
+            Assert.Equal(0, DatenbankKeyBestandElement.LastError.FehlerCode);
+        }
+
+        [Fact]
+        public void Entleihe_MissingOrInvalidLoansAndReturnsAreRefusedWithoutAWrite()
+        {
+            long entleihen = DatenbankKeyEntleihe.CountAllEntleihe();
+            long rueckgaben = DatenbankKeyRueckgabe.CountAllRueckgabe();
+            var person = NeuePerson();
+            // A loan needs its item and a return date after the loan date; a return needs its item.
+            var ohneArtikel = new KeyEntleihe(AusleihTyp.Schluessel) { AusgeliehenAn = person.Id, AusleihDatum = Heute, RueckgabeDatum = Heute.AddDays(1), Anzahl = 1 };
+            var rueckwaerts = new KeyEntleihe(AusleihTyp.Schluessel) { AusgeliehenAn = person.Id, AusgeliehenerArtikel = Unique(), AusleihDatum = Heute, RueckgabeDatum = Heute, Anzahl = 1 };
+
+            Assert.False(DatenbankKeyEntleihe.SchreibeEntleihe(null, false, KeyJournalTyp.Abgang));
+            Assert.False(DatenbankKeyEntleihe.SchreibeEntleihe(ohneArtikel, false, KeyJournalTyp.Abgang));
+            Assert.False(DatenbankKeyEntleihe.SchreibeEntleihe(rueckwaerts, false, KeyJournalTyp.Abgang));
+            Assert.False(DatenbankKeyRueckgabe.SchreibeRueckgabe(new KeyRueckgabe { RueckgabeVon = person.Id, AusleihDatum = Heute, Anzahl = 1 }, false));
+            Assert.False(DatenbankKeyRueckgabe.SchreibeRueckgabe(null, false));
+            Assert.Null(DatenbankKeyEntleihe.LeseEntleihe(""));
+            Assert.Null(DatenbankKeyEntleihe.LeseEntleihe(Unique()));
+            Assert.Null(DatenbankKeyRueckgabe.LeseRueckgabe(Unique()));
+            Assert.False(DatenbankKeyEntleihe.LoescheEntleihe(null));
+            Assert.False(DatenbankKeyEntleihe.AnzahlEntleiheVeraendern(null, 1));
+            Assert.Null(DatenbankKeySchluesselEntleihe.AlleSchluesselEntleihenEinerPerson(null));
+            Assert.Null(DatenbankKeyZylinderEntleihe.AlleZylinderEntleihenEinerPerson(null));
+
+            Assert.Equal(entleihen, DatenbankKeyEntleihe.CountAllEntleihe());
+            Assert.Equal(rueckgaben, DatenbankKeyRueckgabe.CountAllRueckgabe());
+            Assert.Empty(DatenbankKeyJournal.AlleKeyJournalEinerEntity(person.Id));
+        }
+    }
+}
