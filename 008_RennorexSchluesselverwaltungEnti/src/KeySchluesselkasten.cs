@@ -142,6 +142,8 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten {
 			bestand = PropertyHelper.AddToCollection(bestand, tmpColl);
 
 			tmpColl = myverantwortlich.Vergleiche(value?.Verantwortlich, rotate);
+			// The person's Bemerkung, SyncId, address and compound fields share the box's names; prefixed to stay unique.
+			foreach (KeyHistorieData feld in tmpColl ?? new KeyHistorieDataCollection()) feld.FieldName = "Verantwortlich_" + feld.FieldName;
 			bestand = PropertyHelper.AddToCollection(bestand, tmpColl);
 			KeyHistorieDataCollection tmpCollBase = PropertyHelper.VergleicheCompound(this, value, rotate);
 			bestand = PropertyHelper.AddToCollection(bestand, tmpCollBase);
