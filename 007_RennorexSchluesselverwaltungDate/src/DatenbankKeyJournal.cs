@@ -484,7 +484,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             }
 
             doc.Add("Abteilung", person.Abteilung);
-            doc.Add("Anrede", person.Anrede);
+            doc.Add("Anrede", person.Anrede ?? string.Empty);
             doc.Add("Personalnummer", person.Personalnummer);
             doc.Add("Name1", person.Adresse.Name1);
             doc.Add("Name2", person.Adresse.Name2);
