@@ -4,6 +4,7 @@ using Rennorex.Schluesselverwaltung.Datenbank;
 using Rennorex.Schluesselverwaltung.Entitaeten;
 using Rennorex.Schluesselverwaltung.Mongo;
 using Xunit;
+using static Rennorex.Schluesselverwaltung.Tests.TestDaten;
 
 namespace Rennorex.Schluesselverwaltung.Tests
 {
@@ -19,11 +20,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
 
         public DatenbankEntleiheTests(DatenbankStandIn standIn)
         {
-        }
-
-        private static string Unique()
-        {
-            return Guid.NewGuid().ToString("N").Substring(0, 12);
         }
 
         private static KeyPerson NeuePerson()

@@ -7,6 +7,7 @@ using Rennorex.Schluesselverwaltung.Datenbank;
 using Rennorex.Schluesselverwaltung.Entitaeten;
 using Rennorex.Schluesselverwaltung.Entitaeten.Liste;
 using Xunit;
+using static Rennorex.Schluesselverwaltung.Tests.TestDaten;
 
 namespace Rennorex.Schluesselverwaltung.Tests
 {
@@ -15,11 +16,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
     {
         public DatenbankKastenTests(DatenbankStandIn standIn)
         {
-        }
-
-        private static string Unique()
-        {
-            return Guid.NewGuid().ToString("N").Substring(0, 12);
         }
 
         private static KeySchluesselkasten NeuerKasten()

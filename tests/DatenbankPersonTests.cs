@@ -4,6 +4,7 @@ using MongoDB.Bson;
 using Rennorex.Schluesselverwaltung.Datenbank;
 using Rennorex.Schluesselverwaltung.Entitaeten;
 using Xunit;
+using static Rennorex.Schluesselverwaltung.Tests.TestDaten;
 
 namespace Rennorex.Schluesselverwaltung.Tests
 {
@@ -12,11 +13,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
     {
         public DatenbankPersonTests(DatenbankStandIn standIn)
         {
-        }
-
-        private static string Unique()
-        {
-            return Guid.NewGuid().ToString("N").Substring(0, 12);
         }
 
         /// <summary>

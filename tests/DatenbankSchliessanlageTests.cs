@@ -3,6 +3,7 @@ using System.Linq;
 using Rennorex.Schluesselverwaltung.Datenbank;
 using Rennorex.Schluesselverwaltung.Entitaeten;
 using Xunit;
+using static Rennorex.Schluesselverwaltung.Tests.TestDaten;
 
 namespace Rennorex.Schluesselverwaltung.Tests
 {
@@ -15,11 +16,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
     {
         public DatenbankSchliessanlageTests(DatenbankStandIn standIn)
         {
-        }
-
-        private static string Unique()
-        {
-            return Guid.NewGuid().ToString("N").Substring(0, 12);
         }
 
         /// <summary>

@@ -5,6 +5,7 @@ using Rennorex.Schluesselverwaltung.Entitaeten;
 using Rennorex.Schluesselverwaltung.Entitaeten.Liste;
 using Rennorex.Schluesselverwaltung.Mongo;
 using Xunit;
+using static Rennorex.Schluesselverwaltung.Tests.TestDaten;
 
 namespace Rennorex.Schluesselverwaltung.Tests
 {
@@ -13,11 +14,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
     {
         public DatenbankStammdatenTests(DatenbankStandIn standIn)
         {
-        }
-
-        private static string Unique()
-        {
-            return Guid.NewGuid().ToString("N").Substring(0, 12);
         }
 
         /// <summary>

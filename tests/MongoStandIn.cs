@@ -81,6 +81,17 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
     }
 
+    internal static class TestDaten
+    {
+        /// <summary>
+        /// A short random name, so that records of one test are told apart in the shared database.
+        /// </summary>
+        public static string Unique()
+        {
+            return Guid.NewGuid().ToString("N").Substring(0, 12);
+        }
+    }
+
     [CollectionDefinition("Mongo")]
     public class MongoCollection : ICollectionFixture<MongoStandIn>
     {

@@ -7,6 +7,7 @@ using MongoDB.Bson;
 using Rennorex.Schluesselverwaltung.Entitaeten;
 using Rennorex.Schluesselverwaltung.Mongo;
 using Xunit;
+using static Rennorex.Schluesselverwaltung.Tests.TestDaten;
 
 namespace Rennorex.Schluesselverwaltung.Tests
 {
@@ -31,11 +32,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
         private void Fehler(object sender, KeyErrorEventArg e)
         {
             errors.Add(e);
-        }
-
-        private static string Unique()
-        {
-            return Guid.NewGuid().ToString("N").Substring(0, 12);
         }
 
         [Fact]
