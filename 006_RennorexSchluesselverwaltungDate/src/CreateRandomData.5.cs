@@ -149,7 +149,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
 			// Each loan gets a fresh GUID as its id, independent of the article and person ids
 			// passed in.
 			erg.Id = Guid.NewGuid().ToString();
-			erg.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Entleihe);
+			erg.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.SchluesselEntleihe);
 			erg.Anzahl = 1;
 			erg.Dauerleihe = false;
 			erg.AusgeliehenerArtikel = artikel;
@@ -169,7 +169,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
 		{
 			KeyEntleihe erg = new KeyEntleihe(AusleihTyp.Schluessel);
 			erg.Id = Guid.NewGuid().ToString();
-			erg.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Entleihe);
+			erg.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.SchluesselEntleihe);
 			erg.Anzahl = anzahl;
 			erg.Dauerleihe = true;
 			erg.AusgeliehenerArtikel = artikel;
@@ -186,7 +186,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
 			// mode, so they stay apart from key loans.
 			KeyEntleihe erg = new KeyEntleihe(AusleihTyp.Zylinder);
 			erg.Id = Guid.NewGuid().ToString();
-			erg.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.EntleiheZylinder);
+			erg.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.ZylinderEntleihe);
 			erg.Anzahl = 1;
 			erg.Dauerleihe = true;
 			erg.AusgeliehenerArtikel = artikel;

@@ -72,7 +72,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
         myNachrichten.Add("Writing data for " + onePerson.AnredeName);
         DatenbankKeyPerson.SchreibePerson(
             onePerson,
-            schreibeHistorie: true// Without history there is no history entry
+            create: true
             );
         // LastError is read right after the write. Any call to the same database class in between
         // could replace it, so this must stay directly after SchreibePerson.
@@ -88,11 +88,11 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
           myNachrichten.Add("Cannot find dataset for " + onePerson.Adresse.Name1 + " Syncid " + onePerson.SyncId);
         }
         // A separate "new" history entry is created for each person, in addition to the write made
-        // with schreibeHistorie set.
+        // with create set.
         if (!DatenbankHistorieHelper.ErstelleHistorie(
             null,
             onePerson,
-            KeyEintragstyp.Neu
+            KeyEintragstyp.EintragstypNeuAnlage
             ))
         {
           myNachrichten.Add("Cannot create history for " + onePerson.Id);
@@ -110,7 +110,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
         myNachrichten.Add("Writing data for " + oneCyl.Bezeichnung);
         DatenbankKeyZylinder.SchreibeZylinder(
             oneCyl,
-            schreibeHistorie: true// Without history there is no history entry
+            create: true
             );
         KeyErrorEventArg theError = DatenbankKeyZylinder.LastError;
         if (theError.FehlerCode != 0)
@@ -124,7 +124,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
         if (!DatenbankHistorieHelper.ErstelleHistorie(
             null,
             oneCyl,
-            KeyEintragstyp.Neu
+            KeyEintragstyp.EintragstypNeuAnlage
             ))
         {
           myNachrichten.Add("Cannot create history for " + oneCyl.Id);
@@ -142,7 +142,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
         myNachrichten.Add("Writing data for " + oneAnlage.Bezeichnung);
         DatenbankKeySchliessanlage.SchreibeSchliessanlage(
             oneAnlage,
-            schreibeHistorie: true// Without history there is no history entry
+            create: true
             );
         KeyErrorEventArg theError = DatenbankKeySchliessanlage.LastError;
         if (theError.FehlerCode != 0)
@@ -156,7 +156,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
         if (!DatenbankHistorieHelper.ErstelleHistorie(
             null,
             oneAnlage,
-            KeyEintragstyp.Neu
+            KeyEintragstyp.EintragstypNeuAnlage
             ))
         {
           myNachrichten.Add("Cannot create history for " + oneAnlage.Id);
@@ -175,7 +175,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
         myNachrichten.Add("Writing data for " + oneKey.Nummer);
         DatenbankKeySchluessel.SchreibeSchluessel(
             oneKey,
-            schreibeHistorie: true// Without history there is no history entry
+            create: true
             );
         KeyErrorEventArg theError = DatenbankKeySchluessel.LastError;
         if (theError.FehlerCode != 0)
@@ -189,7 +189,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
         if (!DatenbankHistorieHelper.ErstelleHistorie(
             null,
             oneKey,
-            KeyEintragstyp.Neu
+            KeyEintragstyp.EintragstypNeuAnlage
             ))
         {
           myNachrichten.Add("Cannot create history for " + oneKey.Id);
@@ -210,8 +210,8 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
         // KeyJournalTyp.Entleihe marks the journal entry of this write as a loan.
         DatenbankKeyEntleihe.SchreibeEntleihe(
             oneEntleihe,
-            schreibeHistorie: true,
-            journalTyp: KeyJournalTyp.Entleihe);
+            create: true,
+            mode: KeyJournalTyp.Entleihe);
         KeyErrorEventArg theError = DatenbankKeyEntleihe.LastError;
         if (theError.FehlerCode != 0)
         {
@@ -233,7 +233,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
         myNachrichten.Add("Writing data for " + oneSK.Id);
         DatenbankKeySchluesselkasten.SchreibeSchluesselkasten(
             oneSK,
-            schreibeHistorie: true// Without history there is no history entry
+            create: true
             );
         KeyErrorEventArg theError = DatenbankKeySchluesselkasten.LastError;
         if (theError.FehlerCode != 0)
@@ -247,7 +247,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
         if (!DatenbankHistorieHelper.ErstelleHistorie(
             null,
             oneSK,
-            KeyEintragstyp.Neu
+            KeyEintragstyp.EintragstypNeuAnlage
             ))
         {
           myNachrichten.Add("Cannot create history for " + oneSK.Id);
@@ -269,7 +269,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
           myNachrichten.Add("Writing data for " + oneTuer.Id);
           DatenbankKeyTuer.SchreibeTuer(
               oneTuer,
-              schreibeHistorie: true// Without history there is no history entry
+              create: true
               );
           KeyErrorEventArg theError = DatenbankKeyTuer.LastError;
           if (theError.FehlerCode != 0)
@@ -283,7 +283,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
           if (!DatenbankHistorieHelper.ErstelleHistorie(
             null,
             oneTuer,
-            KeyEintragstyp.Neu
+            KeyEintragstyp.EintragstypNeuAnlage
             ))
           {
             myNachrichten.Add("Cannot create history for " + oneTuer.Id);
@@ -301,7 +301,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
           myNachrichten.Add("Writing data for " + one.Id);
           DatenbankKeyObjekt.SchreibeObjekt(
               one,
-              schreibeHistorie: true// Without history there is no history entry
+              create: true
               );
           KeyErrorEventArg theError = DatenbankKeyObjekt.LastError;
           if (theError.FehlerCode != 0)
@@ -315,7 +315,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
           if (!DatenbankHistorieHelper.ErstelleHistorie(
             null,
             one,
-            KeyEintragstyp.Neu
+            KeyEintragstyp.EintragstypNeuAnlage
             ))
           {
             myNachrichten.Add("Cannot create history for " + one.Id);
@@ -334,7 +334,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
           myNachrichten.Add("Writing data for " + one.Id);
           DatenbankKeyAnlage.SchreibeAnlage(
               one,
-              schreibeHistorie: true// Without history there is no history entry
+              create: true
               );
           KeyErrorEventArg theError = DatenbankKeyAnlage.LastError;
           if (theError.FehlerCode != 0)
@@ -348,7 +348,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
           if (!DatenbankHistorieHelper.ErstelleHistorie(
             null,
             one,
-            KeyEintragstyp.Neu
+            KeyEintragstyp.EintragstypNeuAnlage
             ))
           {
             myNachrichten.Add("Cannot create history for " + one.Id);
@@ -366,7 +366,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
           myNachrichten.Add("Writing data for " + one.Id);
           DatenbankKeyLiegenschaft.SchreibeLiegenschaft(
               one,
-              schreibeHistorie: true// Without history there is no history entry
+              create: true
               );
           KeyErrorEventArg theError = DatenbankKeyLiegenschaft.LastError;
           if (theError.FehlerCode != 0)
@@ -380,7 +380,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
           if (!DatenbankHistorieHelper.ErstelleHistorie(
             null,
             one,
-            KeyEintragstyp.Neu
+            KeyEintragstyp.EintragstypNeuAnlage
             ))
           {
             myNachrichten.Add("Cannot create history for " + one.Id);
@@ -401,7 +401,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
           myNachrichten.Add("Writing data for " + one.Id);
           DatenbankKeyZuordnung.SchreibeZuordnung(
               one,
-              schreibeHistorie: true// Without history there is no history entry
+              create: true
               );
           KeyErrorEventArg theError = DatenbankKeyZuordnung.LastError;
           if (theError.FehlerCode != 0)
@@ -430,7 +430,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
         myNachrichten.Add("Writing data for " + one.Id);
         DatenbankKeyZuordnung.SchreibeZuordnung(
             one,
-            schreibeHistorie: true// Without history there is no history entry
+            create: true
             );
         KeyErrorEventArg theError = DatenbankKeyZuordnung.LastError;
         if (theError.FehlerCode != 0)

@@ -993,7 +993,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                     }
                     if ((z != null) && (s != null))
                     {
-                        KeyZuordnung zuord = new KeyZuordnung(KeyMatrix.ZylinderSchluessel) { RechterWert = s.Id, LinkerWert = z.Id, Id = Guid.NewGuid().ToString(), Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Schluesselkasten) };
+                        KeyZuordnung zuord = new KeyZuordnung(KeyMatrix.Schliessplan) { RechterWert = s.Id, LinkerWert = z.Id, Id = Guid.NewGuid().ToString(), Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Schluesselkasten) };
                         if (!FindDataset(zuord, retval))
                         {
                             retval.Add(zuord);
@@ -1194,7 +1194,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                     // record[0] is used without a null check. A null there throws, and the whole
                     // read then returns null.
                     myNachrichten.Add("Lese Datensatz mit ID "+record[0].ToString()+" ein");
-                    KeyEntleihe entlei = new KeyEntleihe(AusleihTyp.Einzelvergabe) { Id = Guid.NewGuid().ToString(), Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Entleihung), Anzahl = 1, Dauerleihe = false };
+                    KeyEntleihe entlei = new KeyEntleihe(AusleihTyp.Schluessel) { Id = Guid.NewGuid().ToString(), Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.SchluesselEntleihe), Anzahl = 1, Dauerleihe = false };
 
                     if (record[1] != null)
                     {
@@ -1388,7 +1388,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                     myNachrichten.Add("Cannot find dataset for " + t.Adresse.Name1 + " Syncid " + t.SyncId);
                 }
 
-                if (!DatenbankHistorieHelper.ErstelleHistorie(null, t, KeyEintragstyp.ImportBigKey))
+                if (!DatenbankHistorieHelper.ErstelleHistorie(null, t, KeyEintragstyp.EintragstypNeuAnlage))
                 {
                     myNachrichten.Add("Cannot create history for " + t.Id);
                 }
@@ -1419,7 +1419,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                     myNachrichten.Add("Cannot find dataset for " + b.Bezeichnung + " Syncid " + b.SyncId);
                 }
 
-                if (!DatenbankHistorieHelper.ErstelleHistorie(null, b, KeyEintragstyp.ImportBigKey))
+                if (!DatenbankHistorieHelper.ErstelleHistorie(null, b, KeyEintragstyp.EintragstypNeuAnlage))
                 {
                     myNachrichten.Add("Cannot create history for " + b.Id);
                 }
@@ -1437,11 +1437,11 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             foreach (KeySchluesselBigKey s in schliessung)
             {
 
-                Schluessel_eintragen(null, s.Schluessel, KeyEintragstyp.ImportBigKey, true);
+                Schluessel_eintragen(null, s.Schluessel, KeyEintragstyp.EintragstypNeuAnlage, true);
 
                 // The first journal entry books the full stock (Bestand equals Total at this
                 // point), dated with the key's creation date when one was read.
-                KeyJournal neu = DatenbankKeyJournal.ConvertToJournal(s.Schluessel, s.Schluessel.Bestand, null, KeyJournalTyp.BigKeyImport, s.Angelegt);
+                KeyJournal neu = DatenbankKeyJournal.ConvertToJournal(s.Schluessel, s.Schluessel.Bestand, null, KeyJournalTyp.AusBigkey, s.Angelegt);
                 if (neu != null)
                 {
                     DatenbankKeyJournal.SchreibeKeyJournal(neu, true);
@@ -1462,7 +1462,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                 // Issued keys are taken off stock here. The loans written later do not reduce the
                 // stock again in this method.
                 s.Schluessel.Bestand -= s.Ausgegeben;
-                Schluessel_eintragen(vorher, s.Schluessel, KeyEintragstyp.Rueckgabe, false);
+                Schluessel_eintragen(vorher, s.Schluessel, KeyEintragstyp.EintragstypRueckgabe, false);
 
                 // Lost and defective keys are only booked when their count is positive. Negative
                 // counts from the source are not applied.
@@ -1470,9 +1470,9 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                 {
                     KeySchluessel vor = s.Schluessel.Copy();
                     s.Schluessel.Bestand -= s.Verloren;
-                    Schluessel_eintragen(vor, s.Schluessel, KeyEintragstyp.Verloren, false);
+                    Schluessel_eintragen(vor, s.Schluessel, KeyEintragstyp.EintragstypAbgangVerloren, false);
 
-                    neu = DatenbankKeyJournal.ConvertToJournal(s.Schluessel, s.Verloren, null, KeyJournalTyp.ErstattungsabgabUnbekannt, s.Angelegt);
+                    neu = DatenbankKeyJournal.ConvertToJournal(s.Schluessel, s.Verloren, null, KeyJournalTyp.Verloren, s.Angelegt);
                     if (neu != null)
                     {
                         DatenbankKeyJournal.SchreibeKeyJournal(neu, true);
@@ -1482,8 +1482,8 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                 {
                     KeySchluessel vor = s.Schluessel.Copy();
                     s.Schluessel.Bestand -= s.Defekt;
-                    Schluessel_eintragen(vor, s.Schluessel, KeyEintragstyp.Defekt, false);
-                    neu = DatenbankKeyJournal.ConvertToJournal(s.Schluessel, s.Defekt, null, KeyJournalTyp.ReparaturAbgabeUnbekannt, s.Angelegt);
+                    Schluessel_eintragen(vor, s.Schluessel, KeyEintragstyp.EintragstypAbgangDefekt, false);
+                    neu = DatenbankKeyJournal.ConvertToJournal(s.Schluessel, s.Defekt, null, KeyJournalTyp.Defekt, s.Angelegt);
                     if (neu != null)
                     {
                         DatenbankKeyJournal.SchreibeKeyJournal(neu, true);
@@ -1517,7 +1517,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                     myNachrichten.Add("Cannot find dataset for " + z.Bezeichnung + " Syncid " + z.SyncId);
                 }
 
-                if (!DatenbankHistorieHelper.ErstelleHistorie(null, z, KeyEintragstyp.ImportBigKey))
+                if (!DatenbankHistorieHelper.ErstelleHistorie(null, z, KeyEintragstyp.EintragstypNeuAnlage))
                 {
                     myNachrichten.Add("Cannot create history for " + z.Id);
                 }
@@ -1543,7 +1543,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                     myNachrichten.Add("Cannot find dataset for " + z.Bezeichnung + " Syncid " + z.SyncId);
                 }
 
-                if (!DatenbankHistorieHelper.ErstelleHistorie(null, z, KeyEintragstyp.ImportBigKey))
+                if (!DatenbankHistorieHelper.ErstelleHistorie(null, z, KeyEintragstyp.EintragstypNeuAnlage))
                 {
                     myNachrichten.Add("Cannot create history for " + z.Id);
                 }
@@ -1569,7 +1569,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                     myNachrichten.Add("Cannot find dataset for " + z.Bezeichnung + " Syncid " + z.SyncId);
                 }
 
-                if (!DatenbankHistorieHelper.ErstelleHistorie(null, z, KeyEintragstyp.ImportBigKey))
+                if (!DatenbankHistorieHelper.ErstelleHistorie(null, z, KeyEintragstyp.EintragstypNeuAnlage))
                 {
                     myNachrichten.Add("Cannot create history for " + z.Id);
                 }
@@ -1595,7 +1595,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                 // journal entry dated on the return day.
                 if (e.RueckgabeDatum == DateTime.MinValue)
                 {
-                    DatenbankKeyEntleihe.SchreibeEntleihe(e, true, KeyJournalTyp.BigKeyAusgabe, e.AusleihDatum);
+                    DatenbankKeyEntleihe.SchreibeEntleihe(e, true, KeyJournalTyp.Entleihe, e.AusleihDatum);
                     KeyErrorEventArg fehler = DatenbankKeyEntleihe.LastError;
                     if (fehler.FehlerCode != 0)
                     {
@@ -1630,7 +1630,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                         myNachrichten.Add("Cannot write return dataset for " + e.Id);
                     }
 
-                    KeyJournal jour = DatenbankKeyJournal.ConvertToJournal(key, e.Anzahl, pers, KeyJournalTyp.BigKeyUmverteilung, e.RueckgabeDatum);
+                    KeyJournal jour = DatenbankKeyJournal.ConvertToJournal(key, e.Anzahl, pers, KeyJournalTyp.Umbuchung, e.RueckgabeDatum);
                     if (jour != null)
                     {
                         DatenbankKeyJournal.SchreibeKeyJournal(jour, true);

@@ -138,7 +138,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 foreach (KeyEntleihe entleihe in l)
                 {
-                    if (!DatenbankKeyEntleihe.SchreibeEntleihe(entleihe, true, KeyJournalTyp.Import))
+                    if (!DatenbankKeyEntleihe.SchreibeEntleihe(entleihe, true, KeyJournalTyp.Entleihe))
                     {
                         return;
                     }

@@ -70,7 +70,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                     {
                         return;
                     }
-                    if (!DatenbankHistorieHelper.ErstelleHistorie(null, lageplan, KeyEintragstyp.DatenImport))
+                    if (!DatenbankHistorieHelper.ErstelleHistorie(null, lageplan, KeyEintragstyp.EintragstypNeuAnlage))
                     {
                         return;
                     }

@@ -115,7 +115,7 @@ namespace  Rennorex.Schluesselverwaltung.Datenaustausch
                         return;
                     }
 
-                    if (!DatenbankHistorieHelper.ErstelleHistorie (null, item, KeyEintragstyp.Import))
+                    if (!DatenbankHistorieHelper.ErstelleHistorie (null, item, KeyEintragstyp.EintragstypNeuAnlage))
                     {
                         return;
                     }

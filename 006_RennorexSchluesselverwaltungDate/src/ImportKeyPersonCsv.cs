@@ -192,7 +192,7 @@ namespace  Rennorex.Schluesselverwaltung.Datenaustausch
                         return;
                     }
 
-                    if (!DatenbankHistorieHelper.ErstelleHistorie (null, item, KeyEintragstyp.Import))
+                    if (!DatenbankHistorieHelper.ErstelleHistorie (null, item, KeyEintragstyp.EintragstypNeuAnlage))
                     {
                         return;
                     }

@@ -102,7 +102,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                     }
                     // The history entry has no previous state, marking the record as newly
                     // imported.
-                    if (!DatenbankHistorieHelper.ErstelleHistorie(null, schliessanlage, KeyEintragstyp.DatenImport))
+                    if (!DatenbankHistorieHelper.ErstelleHistorie(null, schliessanlage, KeyEintragstyp.EintragstypNeuAnlage))
                     {
                         return;
                     }

@@ -244,7 +244,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                         }
 
                         // A null old value marks the history entry as a new key created by import.
-                        if (!DatenbankHistorieHelper.ErstelleHistorie((KeySchluessel)null, schluessel, KeyEintragstyp.Import))
+                        if (!DatenbankHistorieHelper.ErstelleHistorie((KeySchluessel)null, schluessel, KeyEintragstyp.EintragstypNeuAnlage))
                         {
                             return;
                         }

@@ -62,7 +62,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                     {
                         return;
                     }
-                    if (!DatenbankHistorieHelper.ErstelleHistorie(null, gruppe, KeyEintragstyp.DatenImport))
+                    if (!DatenbankHistorieHelper.ErstelleHistorie(null, gruppe, KeyEintragstyp.EintragstypNeuAnlage))
                     {
                         return;
                     }

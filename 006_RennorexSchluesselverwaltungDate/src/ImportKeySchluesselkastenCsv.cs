@@ -99,7 +99,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                     {
                         return;
                     }
-                    if (!DatenbankHistorieHelper.ErstelleHistorie(null, kasten, KeyEintragstyp.DatenImport))
+                    if (!DatenbankHistorieHelper.ErstelleHistorie(null, kasten, KeyEintragstyp.EintragstypNeuAnlage))
                     {
                         return;
                     }

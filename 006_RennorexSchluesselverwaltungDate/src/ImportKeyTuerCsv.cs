@@ -102,7 +102,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                     }
                     // A failed history entry also stops, though the door itself is already
                     // written.
-                    if (!DatenbankHistorieHelper.ErstelleHistorie(null, tuer, KeyEintragstyp.DatenImport))
+                    if (!DatenbankHistorieHelper.ErstelleHistorie(null, tuer, KeyEintragstyp.EintragstypNeuAnlage))
                     {
                         return;
                     }

@@ -45,31 +45,31 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
         public override void ImportFromCsvOldVersion(DataRecord record)
         {
             KeyZuordnung zuordnung = null;
-            // Older exports wrote a separate file per matrix; SchliesstAn and SchliessungObjekt
+            // Older exports wrote a separate file per matrix; ZylinderTuer and SchliessanlageObjekt
             // keep column order, the others swap columns 1 and 2 into left and right.
             switch (PlanMatrix)
             {
-                case KeyMatrix.SchliesstAn:
+                case KeyMatrix.ZylinderTuer:
                     zuordnung = new KeyZuordnung {Id = record[0], LinkerWert = record[1], RechterWert = record[2],
                                                   Zuordnung = (int)PlanMatrix};
                     break;
-                case KeyMatrix.GehoertZu:
+                case KeyMatrix.ZylinderSchliessanlage:
                     zuordnung = new KeyZuordnung {Id = record[0], LinkerWert = record[2], RechterWert = record[1],
                                                   Zuordnung = (int)PlanMatrix};
                     break;
-                case KeyMatrix.ObjektObjekt:
+                case KeyMatrix.ObjektAnlage:
                     zuordnung = new KeyZuordnung { Id = record[0], LinkerWert = record[2], RechterWert = record[1],
                                                    Zuordnung= (int) PlanMatrix};
                     break;
-                case KeyMatrix.SchlossSchluessel:
+                case KeyMatrix.Schliessplan:
                     zuordnung = new KeyZuordnung { Id = record[0], LinkerWert = record[2], RechterWert = record[1],
                                                    Zuordnung= (int) PlanMatrix };
                     break;
-                case KeyMatrix.SchluesselSchluss:
+                case KeyMatrix.SchluesselSchliessanlage:
                     zuordnung = new KeyZuordnung { Id = record[0], LinkerWert = record[2], RechterWert = record[1],
                                                    Zuordnung= (int) PlanMatrix };
                     break;
-                case KeyMatrix.SchliessungObjekt:
+                case KeyMatrix.SchliessanlageObjekt:
                     {
                         zuordnung = new KeyZuordnung {Id = record[0], LinkerWert = record[1], RechterWert = record[2],
                                                       Zuordnung = (int)PlanMatrix};
@@ -79,7 +79,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                         if (!string.IsNullOrEmpty(record[3]))   //  Oberobjekt, hat zwei Matrix Eintraege, wenn vorhanden
                         {
                             KeyZuordnung zua = new KeyZuordnung { Id = Guid.NewGuid().ToString(), LinkerWert = record[3], RechterWert = record[1],
-                                                                            Zuordnung= (int) KeyMatrix.ObjektSchliessung };
+                                                                            Zuordnung= (int) KeyMatrix.SchliessanlageAnlage };
                             // Always true right after construction; the check has no effect.
                             if (zua != null)
                             {
@@ -93,7 +93,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                             }
 
                             KeyZuordnung zuo = new KeyZuordnung { Id = Guid.NewGuid().ToString(), LinkerWert = record[3], RechterWert = record[2],
-                                                                            Zuordnung= (int) KeyMatrix.OberobjektObjekt };
+                                                                            Zuordnung= (int) KeyMatrix.ObjektAnlage };
                             if (zuo != null)
                             {
                                 AddToDone();

@@ -211,7 +211,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                     {
                         return;
                     }
-                    if (!DatenbankHistorieHelper.ErstelleHistorie(null, zylinder, KeyEintragstyp.DatenImport))
+                    if (!DatenbankHistorieHelper.ErstelleHistorie(null, zylinder, KeyEintragstyp.EintragstypNeuAnlage))
                     {
                         return;
                     }

@@ -40,7 +40,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 LinkerWert = sheet[row, 55].Value,
                 RechterWert = sheet[row, 54].Value,
-                Zuordnung = EnKeyZuordnung.TuerZylinder
+                Zuordnung = (int)KeyMatrix.ZylinderTuer
             };
             return zuo;
         }
@@ -67,7 +67,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 LinkerWert = sheet[row, 65].Value,
                 RechterWert = sheet[row, 54].Value,
-                Zuordnung = EnKeyZuordnung.SchliessanlageZylinder
+                Zuordnung = (int)KeyMatrix.ZylinderSchliessanlage
             };
             return zuo;
         }
@@ -95,7 +95,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 LinkerWert = sheet[row, 63].Value,
                 RechterWert = sheet[row, 55].Value,
-                Zuordnung = EnKeyZuordnung.ObjektTuer
+                Zuordnung = (int)KeyMatrix.TuerObjekt
             };
             return zuo;
         }
@@ -136,7 +136,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 RechterWert = sheet[start, col].Value,
                 LinkerWert = sheet[8, 65].Value,
-                Zuordnung = EnKeyZuordnung.SchliessanlageSchluessel
+                Zuordnung = (int)KeyMatrix.SchluesselSchliessanlage
             };
             return zuo;
         }

@@ -329,13 +329,13 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                     t = ImportAnlagen(daten, canOverwrite);
                     break;
                 case "3a0edc95-8d77-4ef4-9c3e-9899f9224831":
-                    t = ImportZuordnung(daten, canOverwrite, KeyMatrix.SchliessAnlageZylinder);
+                    t = ImportZuordnung(daten, canOverwrite, KeyMatrix.ZylinderSchliessanlage);
                     break;
                 case "da02bcd2-bffa-40ca-803d-9d32b85d94c2":
                     t = ImportEntleihe(daten, canOverwrite);
                     break;
                 case "aaed62b7-b106-4829-8034-d675482fb3a5":
-                    t = ImportZuordnung(daten, canOverwrite, KeyMatrix.SchliessAnlageObjekt);
+                    t = ImportZuordnung(daten, canOverwrite, KeyMatrix.SchliessanlageObjekt);
                     break;
                 case "c35d21d9-0ef5-4805-bb95-a7886316656c":
                     t = ImportLiegenschaften(daten, canOverwrite);
@@ -350,7 +350,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                     t = ImportPersonen(daten, canOverwrite);
                     break;
                 case "17d5ce28-e4b1-4be5-9321-36a91048f16f":
-                    t = ImportZuordnung(daten, canOverwrite, KeyMatrix.PersonSchluessel);
+                    t = ImportZuordnung(daten, canOverwrite, KeyMatrix.Schliessplan);
                     break;
                 case "b7de665ec-0b7e-415c-8814-5f35e49cc82":
                     t = ImportSchliessanlagen(daten, canOverwrite);
@@ -362,13 +362,13 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                     t = ImportSchluesselkasten(daten, canOverwrite);
                     break;
                 case "2363f288-b0dc-404e-b40e-dfc3e4943671":
-                    t = ImportZuordnung(daten, canOverwrite, KeyMatrix.SchliessanlageSchluessel);
+                    t = ImportZuordnung(daten, canOverwrite, KeyMatrix.SchluesselSchliessanlage);
                     break;
                 case "aedc2c04-8fd2-443e-864b-658b36b106b7":
                     t = ImportTueren(daten, canOverwrite);
                     break;
                 case "f60d9df5-b57e-441f-ba18-de596ec6f4a8":
-                    t = ImportZuordnung(daten, canOverwrite, KeyMatrix.TuerZylinder);
+                    t = ImportZuordnung(daten, canOverwrite, KeyMatrix.ZylinderTuer);
                     break;
                 case "0723701f-2922-42f7-8648-35d43dc422c3":
                     t = ImportZylinder(daten, canOverwrite);

@@ -302,7 +302,11 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
             /// <summary>
             /// Barcode eines Journaleintrags (DatenbankKeyJournal); GenerateCode hat dafür keinen Fall
             /// </summary>
-            NewCode
+            NewCode,
+            /// <summary>
+            /// Barcode ohne Typ (Zuordnungen, Objekte), ohne Prefix
+            /// </summary>
+            Barcode
         }
 
         /// <summary>
@@ -345,6 +349,11 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
         /// </summary>
         /// <param name="mode"></param>
         /// <returns></returns>
+        public static string GenerateCode()
+        {
+            return GenerateCode(BarcodeMode.Barcode);
+        }
+
         public static string GenerateCode(BarcodeMode mode)
         {
             // Stays null for None and for any value outside the listed cases.
@@ -414,6 +423,9 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
                     break;
                 case BarcodeMode.Lageplan: // Lageplan
                     resultat = GenerateId("LP", null);
+                    break;
+                case BarcodeMode.Barcode: // Barcode ohne Typ
+                    resultat = GenerateId(null, null);
                     break;
             }
 
