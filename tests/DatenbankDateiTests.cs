@@ -190,8 +190,9 @@ namespace Rennorex.Schluesselverwaltung.Tests
         {
             if (!UriParser.IsKnownScheme("pack"))
             {
-                // Registered by WPF in the program; the menu entries carry pack:// image addresses.
-                UriParser.Register(new GenericUriParser(GenericUriParserOptions.GenericAuthority), "pack", -1);
+                // Registered by WPF in the program; the menu entries carry pack:// image addresses. An empty
+                // authority is allowed, as the XLSX package code under it creates "pack://" itself.
+                UriParser.Register(new GenericUriParser(GenericUriParserOptions.GenericAuthority | GenericUriParserOptions.AllowEmptyAuthority), "pack", -1);
             }
             var reports = new DatenbankKeyReports();
             Func<int[]> anzahl = () => new[]

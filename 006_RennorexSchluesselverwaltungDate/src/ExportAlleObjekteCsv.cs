@@ -28,19 +28,20 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
 				{
 					cw.ForceDelimit = true;
 					cw.ValueSeparator = KeyStandardSettings.StandardExportCsvChar;
-					// The header names must stay in the same order as the four fields in each
+					// The header names must stay in the same order as the five fields in each
 					// record below.
-					cw.WriteRecord(new string[] { "objektbezeichnung", "objektkurzbezeichnung", "objektbemerkung", "objektsyncid" });
+					cw.WriteRecord(new string[] { "objektbezeichnung", "objektkurzbezeichnung", "objektbemerkung", "objektsyncid", "objekttyp" });
 					foreach (KeyObjekt element in Liste as KeyObjektCollection)
 					{
-						// This path counts no progress and leaves out the address and Typ.
+						// This path counts no progress and leaves out the address.
 						if (element.IsValid() == true)
 						{
 							cw.WriteRecord(new string[]{
 element.Bezeichnung,
 element.Kurzbezeichnung,
 element.Bemerkung,
-element.SyncId});
+element.SyncId,
+element.Typ});
 						}
 					}
 				}

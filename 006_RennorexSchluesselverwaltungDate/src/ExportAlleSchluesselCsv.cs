@@ -29,9 +29,9 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
 				{
 					cw.ForceDelimit = true;
 					cw.ValueSeparator = KeyStandardSettings.StandardExportCsvChar;
-					// The ten header names must stay in the same order as the fields in each
+					// The eleven header names must stay in the same order as the fields in each
 					// record below.
-					cw.WriteRecord(new string[] { "schluesselart", "schluesselausleihbar", "schluesselbemerkung", "schluesselbestand", "schluesselbezeichnung", "schluesselpraegung", "schluesselleihfrist", "schluesselsuffix", "schluesselsyncid", "schluesseltyp" });
+					cw.WriteRecord(new string[] { "schluesselart", "schluesselausleihbar", "schluesselbemerkung", "schluesselbestand", "schluesselbezeichnung", "schluesselpraegung", "schluesselleihfrist", "schluesselsuffix", "schluesselsyncid", "schluesseltyp", "schluesselnummer" });
 					foreach (KeySchluessel element in Liste as KeySchluesselCollection)
 					{
 						if (element.IsValid() == true)
@@ -48,7 +48,8 @@ element.Praegung,
 element.Leihfrist.ToString(CultureInfo.CurrentCulture),
 element.Suffix,
 element.SyncId,
-element.Typ});
+element.Typ,
+element.Nummer});
 						}
 					}
 				}
@@ -77,7 +78,7 @@ element.Typ});
                 {
                     if (element.IsValid() == true)
                     {
-                        // This path adds Id, Nummer and Schluesselgruppe, and its column order
+                        // This path adds Id and Schluesselgruppe, and its column order
                         // differs from the headed file.
                         cw.WriteRecord(new string[]{ element.Art,
 element.Ausleihbar.ToString(),

@@ -62,28 +62,29 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
         }
 
         /// <summary>
-        /// Positional layout with the address in columns 4 to 11; this layout carries no
-        /// Kurzbezeichnung.
+        /// Positional layout as ExportKeyCsv.WriteAllElements writes it: Kurzbezeichnung in column 3,
+        /// SyncId in 4 and the address in columns 5 to 12.
         /// </summary>
         public override void ImportFromCsvAll (DataRecord record)
         {
             var myelement = new KeyAnlage
             {
                 Adresse = new KeyAdresse {
-                    Adresse1 = record[4],
-                    Adresse2 = record[5],
-                    Id = record[6],
-                    Land = record[7],
-                    Name1 = record[8],
-                    Name2 = record[9],
-                    Ort = record[10],
-                    Postleitzahl = record[11]
+                    Adresse1 = record[5],
+                    Adresse2 = record[6],
+                    Id = record[7],
+                    Land = record[8],
+                    Name1 = record[9],
+                    Name2 = record[10],
+                    Ort = record[11],
+                    Postleitzahl = record[12]
 
                 },
-                SyncId = record[3],
+                SyncId = record[4],
                 Bemerkung = record[0],
                 Bezeichnung = record[1],
                 Id = record[2],
+                Kurzbezeichnung = record[3],
             };
 
             // Counted before validation, so DoneSets includes records that are later dropped.
