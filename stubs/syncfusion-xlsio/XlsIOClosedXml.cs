@@ -1,5 +1,8 @@
 // Stand-in for Syncfusion.XlsIO, written from the program's callers: the implementation of the
 // interfaces in XlsIO.cs, handing the real work on to ClosedXML. All types here are internal.
+// The XLSX-to-PDF converter stand-in reads the cell texts through Workbook.UsedCellTexts.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Syncfusion.ExcelToPdfConverter")]
+
 namespace Syncfusion.XlsIO.Internal
 {
     using System;
@@ -237,6 +240,36 @@ namespace Syncfusion.XlsIO.Internal
         TimeSpan IBuiltInDocumentProperties.EditTime
         {
             get { return this.editTime; }
+        }
+
+        /// <summary>For the XLSX-to-PDF converter stand-in: sheet by sheet, the displayed texts of
+        /// the used range's cells, row by row ("" for an empty cell).</summary>
+        internal List<List<string[]>> UsedCellTexts()
+        {
+            var sheets = new List<List<string[]>>();
+            foreach (var ws in this.Xl.Worksheets)
+            {
+                var rows = new List<string[]>();
+                var used = ws.RangeUsed();
+                if (used != null)
+                {
+                    foreach (var row in used.Rows())
+                    {
+                        var texts = new string[row.CellCount()];
+                        for (int i = 0; i < texts.Length; i++)
+                        {
+                            var cell = row.Cell(i + 1);
+                            texts[i] = CellRange.DisplayText(cell, CellRange.ValueOf(cell));
+                        }
+
+                        rows.Add(texts);
+                    }
+                }
+
+                sheets.Add(rows);
+            }
+
+            return sheets;
         }
 
         internal DrawingColor ToDrawing(XLColor color)

@@ -523,7 +523,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen.Belege
 
                 // The document set is created before the barcode, because the barcode is derived
                 // from its id. A null id ends the build before any file is written.
-                var docId = DatenbankKeyDocument.CreateNewDocumentSet(KeyBarcodeHelper.BarcodeMode.KeyDocument, keyMergeData);
+                var docId = DatenbankKeyDocument.CreateNewDocumentSet(KeyBarcodeHelper.BarcodeMode.Bericht, keyMergeData);
                 if (docId == null)
                 {
                     this.ErrorFired(this, new KeyErrorEventArg(ErrorCode.IDS_DOCUMENT_CREATE_ERROR, "No Docid"));

@@ -391,7 +391,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen.Belege
                 KeyMergeData mergeData = new KeyMergeData(reportName, username, SuchKriterium as string);
                 // A document record is created before filling so its id can go into the QR code;
                 // later failures leave this record behind.
-                string docid = DatenbankKeyDocument.CreateNewDocumentSet(KeyBarcodeHelper.BarcodeMode.XlsxPlan, mergeData);
+                string docid = DatenbankKeyDocument.CreateNewDocumentSet(KeyBarcodeHelper.BarcodeMode.Schliessplan, mergeData);
                 if (docid == null)
                 {
                     return false;
@@ -433,12 +433,12 @@ namespace Rennorex.Schluesselverwaltung.Abfragen.Belege
             myFehlerCode = DokumentenFehlercode.None;
             // Rows and columns are numbered from 3, because rows 1-2 and columns 1-2 hold ids and
             // names.
-            rows = DictionaryHelper.Create(DataListRow as KeySchluesselCollection, 3);
-            columns = DictionaryHelper.Create(DataListColumn as KeyZylinderCollection, 3);
+            rows = Entitaeten.DictionaryHelper.Create(DataListRow as KeySchluesselCollection, 3);
+            columns = Entitaeten.DictionaryHelper.Create(DataListColumn as KeyZylinderCollection, 3);
             // FindMax gives the last used row and column; they bound the editable area and place
             // the QR code.
-            int maxRows = DictionaryHelper.FindMax(rows);
-            int maxColumns = DictionaryHelper.FindMax(columns);
+            int maxRows = Entitaeten.DictionaryHelper.FindMax(rows);
+            int maxColumns = Entitaeten.DictionaryHelper.FindMax(columns);
 
             // Berichtsname eintragen
             sheet.SetText(1, 1, reportname);
