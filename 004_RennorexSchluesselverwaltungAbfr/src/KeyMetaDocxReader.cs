@@ -13,7 +13,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
 
         /// <summary>
         /// Returns an empty document unless the extension check reports 2, the file exists and
-        /// DocIO can load it; load failures raise error 0x660.
+        /// DocIO can load it; load failures raise AbfragenDocxMetaError.
         /// </summary>
         public BsonDocument ReadProperties(string fileName)
         {
@@ -50,7 +50,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
                 {
                     // ErrorFired has no null check; without a subscriber this line throws out of
                     // the catch block.
-                    this.ErrorFired(this, new KeyErrorEventArg(0x660, ex.Message));
+                    this.ErrorFired(this, new KeyErrorEventArg(AbfragenErrorClasses.AbfragenDocxMetaError, ex.Message));
                     return new BsonDocument();
                 }
                 return retval;

@@ -65,9 +65,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
                 }
                 catch (Exception ex)
                 {
-                    // The error code matches the Word and PDF readers, so a handler cannot tell
-                    // which format failed by code alone.
-                    this.ErrorFired(this, new KeyErrorEventArg(0x660, ex.Message));
+                    this.ErrorFired(this, new KeyErrorEventArg(AbfragenErrorClasses.AbfragenXlsxMetaError, ex.Message));
                     return new BsonDocument();
                 }
                 return retval;

@@ -59,6 +59,12 @@ namespace Syncfusion.DocIO.DLS
         public WordDocument(string path, Syncfusion.DocIO.FormatType formatType)
         {
             this.Reopen(File.ReadAllBytes(path));
+            if (this.Package.MainDocumentPart == null)
+            {
+                // Mono's packaging opens any bytes as an empty editable package; DocIO rejects them.
+                throw new IOException("Not a Word document: " + path);
+            }
+
             this.Init();
         }
 

@@ -69,7 +69,9 @@ namespace Rennorex.Schluesselverwaltung.Abfragen.Belege
 
 				// The merged value for "dokumentid" is reportid, not docid, so the QR code carries
 				// the encrypted id.
-				KeyMergeData data = dmh.GenderData("frau", daten, reportid);
+				// The greeting follows the recipient's "anrede" (none: the neutral greeting).
+				int anrede = Array.IndexOf(daten.FieldNames, "anrede");
+				KeyMergeData data = dmh.GenderData(anrede < 0 ? string.Empty : daten.FieldValues[anrede], daten, reportid);
 
 				if (data != null)
 				{
