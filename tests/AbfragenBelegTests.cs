@@ -14,6 +14,7 @@ using Rennorex.Schluesselverwaltung.Datenbank;
 using Rennorex.Schluesselverwaltung.Entitaeten;
 using Xunit;
 using ZXing;
+using static Rennorex.Schluesselverwaltung.Tests.AbfragenDaten;
 using static Rennorex.Schluesselverwaltung.Tests.TestDaten;
 using Ext = DocumentFormat.OpenXml.ExtendedProperties;
 using W = DocumentFormat.OpenXml.Wordprocessing;
@@ -28,18 +29,8 @@ namespace Rennorex.Schluesselverwaltung.Tests
     [Collection("Datenbank")]
     public class AbfragenBelegTests
     {
-        private static readonly DateTime Heute = new DateTime(2025, 3, 10, 9, 0, 0, DateTimeKind.Utc);
-
         public AbfragenBelegTests(DatenbankStandIn standIn)
         {
-        }
-
-        /// <summary>
-        /// The template's path as BusinessVoreinstellungen.GetTemplateFolder() builds it.
-        /// </summary>
-        private static string Vorlage(string name)
-        {
-            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "vorlagen", name);
         }
 
         private static KeyPerson NeuePerson(string anrede)
@@ -48,23 +39,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
             person.Adresse.Name1 = "Muster " + Unique();
             Assert.True(DatenbankKeyPerson.SchreibePerson(person, false));
             return person;
-        }
-
-        /// <summary>
-        /// Writes a loan as SchluesselAnMitarbeiter / ZylinderAnMitarbeiter do.
-        /// </summary>
-        private static KeyEntleihe Verleihe(KeyCompound artikel, KeyPerson person, int anzahl)
-        {
-            bool schluessel = artikel is KeySchluessel;
-            var entleihe = new KeyEntleihe(schluessel ? AusleihTyp.Schluessel : AusleihTyp.Zylinder)
-            {
-                AusleihDatum = Heute, AusgeliehenAn = person.Id, RueckgabeDatum = Heute.AddDays(14),
-                AusgeliehenerArtikel = artikel.Id, Anzahl = anzahl,
-                Barcode = schluessel ? DatenbankKeyEntleihe.CreateUniqueBarcodeForSchluesselEntleihe()
-                    : DatenbankKeyEntleihe.CreateUniqueBarcodeForZylinderEntleihe(),
-            };
-            Assert.True(DatenbankKeyEntleihe.SchreibeEntleihe(entleihe, false, KeyJournalTyp.Abgang));
-            return entleihe;
         }
 
         /// <summary>

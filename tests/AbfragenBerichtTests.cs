@@ -15,6 +15,7 @@ using PdfSharp.Pdf.Content.Objects;
 using PdfSharp.Pdf.IO;
 using Syncfusion.Pdf.Parsing;
 using Xunit;
+using static Rennorex.Schluesselverwaltung.Tests.AbfragenDaten;
 using static Rennorex.Schluesselverwaltung.Tests.TestDaten;
 
 namespace Rennorex.Schluesselverwaltung.Tests
@@ -28,7 +29,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
     [Collection("Datenbank")]
     public class AbfragenBerichtTests : IDisposable
     {
-        private static readonly DateTime Heute = new DateTime(2025, 3, 10, 9, 0, 0, DateTimeKind.Utc);
         private readonly string ordner = Path.Combine(Path.GetTempPath(), "berichte-" + Unique());
         private readonly List<KeyErrorEventArg> fehler = new List<KeyErrorEventArg>();
 
@@ -40,14 +40,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
         public void Dispose()
         {
             Directory.Delete(ordner, true);
-        }
-
-        /// <summary>
-        /// The template as BusinessVoreinstellungen.GetTemplateFolder() finds it: vorlagen beside the program.
-        /// </summary>
-        private static string Vorlage(string name)
-        {
-            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "vorlagen", name);
         }
 
         private string Ziel()
@@ -166,24 +158,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
             Assert.True(DatenbankKeyZuordnung.SchreibeZuordnung(new KeyZuordnung(matrix) { LinkerWert = eltern.Id, RechterWert = kind.Id }, true));
         }
 
-        /// <summary>
-        /// Writes a loan as SchluesselAnMitarbeiter / ZylinderAnMitarbeiter do.
-        /// </summary>
-        private static void Verleihe(KeyCompound artikel, KeyPerson person, int anzahl)
-        {
-            bool schluessel = artikel is KeySchluessel;
-            var entleihe = new KeyEntleihe(schluessel ? AusleihTyp.Schluessel : AusleihTyp.Zylinder)
-            {
-                AusleihDatum = Heute,
-                AusgeliehenAn = person.Id,
-                RueckgabeDatum = Heute.AddDays(14),
-                AusgeliehenerArtikel = artikel.Id,
-                Anzahl = anzahl,
-                Barcode = schluessel ? DatenbankKeyEntleihe.CreateUniqueBarcodeForSchluesselEntleihe()
-                    : DatenbankKeyEntleihe.CreateUniqueBarcodeForZylinderEntleihe(),
-            };
-            Assert.True(DatenbankKeyEntleihe.SchreibeEntleihe(entleihe, false, KeyJournalTyp.Entleihe));
-        }
         [Fact]
         public void AlleListen_KeysCylindersAndPersonsAreListedUnderTheTemplateTitlesAndTheReportIsStored()
         {
@@ -428,6 +402,39 @@ namespace Rennorex.Schluesselverwaltung.Tests
             // The PDF, not the workbook, is uploaded and registered.
             Assert.Contains(DatenbankKeyDocument.AlleKeyDocuments(), d => d.Filename == pdf && !string.IsNullOrEmpty(d.Uploadid));
             Assert.Empty(fehler);
+        }
+    }
+
+    /// <summary>
+    /// Templates and loans for the tests of part 004.
+    /// </summary>
+    internal static class AbfragenDaten
+    {
+        internal static readonly DateTime Heute = new DateTime(2025, 3, 10, 9, 0, 0, DateTimeKind.Utc);
+
+        /// <summary>
+        /// The template's path as BusinessVoreinstellungen.GetTemplateFolder() builds it.
+        /// </summary>
+        internal static string Vorlage(string name)
+        {
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "vorlagen", name);
+        }
+
+        /// <summary>
+        /// Writes a loan through the data layer, booked in the journal as Entleihe.
+        /// </summary>
+        internal static KeyEntleihe Verleihe(KeyCompound artikel, KeyPerson person, int anzahl)
+        {
+            bool schluessel = artikel is KeySchluessel;
+            var entleihe = new KeyEntleihe(schluessel ? AusleihTyp.Schluessel : AusleihTyp.Zylinder)
+            {
+                AusleihDatum = Heute, AusgeliehenAn = person.Id, RueckgabeDatum = Heute.AddDays(14),
+                AusgeliehenerArtikel = artikel.Id, Anzahl = anzahl,
+                Barcode = schluessel ? DatenbankKeyEntleihe.CreateUniqueBarcodeForSchluesselEntleihe()
+                    : DatenbankKeyEntleihe.CreateUniqueBarcodeForZylinderEntleihe(),
+            };
+            Assert.True(DatenbankKeyEntleihe.SchreibeEntleihe(entleihe, false, KeyJournalTyp.Entleihe));
+            return entleihe;
         }
     }
 }
