@@ -17,7 +17,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
     /// mandant, files and icons, barcode keys read, backed up and verified. The user's files are
     /// put back as they were afterwards.
     /// </summary>
-    public sealed class DatenbankStandIn : MongoStandIn
+    public class DatenbankStandIn : MongoStandIn
     {
         private List<DateiSicherung> sicherungen;
 
@@ -42,7 +42,11 @@ namespace Rennorex.Schluesselverwaltung.Tests
             }
             File.WriteAllText(PathAndFiles.DbPresetFile, $"TxtModus: ATLAS\nTxtUrl: {url}\n");
             File.Delete(PathAndFiles.BarcodeBackupFile);
+            Starten();
+        }
 
+        protected virtual void Starten()
+        {
             Setup = new DatenSetup();
             Setup.LoadEssentials();
             Details = Setup.GetDetails();

@@ -36,6 +36,9 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
         ZylinderAnlage,
         ZylinderLiegenschaft,
         TuerenLiegenschaft,
+        // Doors of a locking system and of a key cabinet (BusinessZuordnungenTuer).
+        TuerSchliessanlage,
+        TuerSchluesselkasten,
 
     }
 }

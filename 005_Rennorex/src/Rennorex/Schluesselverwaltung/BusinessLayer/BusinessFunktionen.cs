@@ -1035,9 +1035,9 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         {
             if (personen == null) return false;
             if (objekt == null) return false;
-            var zuordnungen = BusinessPerson.ConvertToZuordnung(personen, objekt.Id, KeyMatrix.PersonObjekt);
+            var zuordnungen = BusinessPerson.ConvertToZuordnung(personen, objekt.Id, KeyMatrix.ObjektPerson);
             if (zuordnungen == null) return false;
-            if (DatenbankKeyZuordnung.LoescheZuordnungEinesSatzesEinesTyps(objekt.Id, KeyMatrix.PersonObjekt) == false)
+            if (DatenbankKeyZuordnung.LoescheZuordnungEinesSatzesEinesTyps(objekt.Id, KeyMatrix.ObjektPerson) == false)
                 return false;
             if (DatenbankKeyZuordnung.SchreibeZuordnungenListe(zuordnungen) == false)
                 return false;
@@ -1109,9 +1109,9 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             if (schluessel == null) return false;
             if (zylinder == null) return false;
             var zuordnungen = BusinessSchluessel.ConvertToZuordnung(schluessel, zylinder.Id,
-                KeyMatrix.SchluesselZylinder);
+                KeyMatrix.Schliessplan);
             if (zuordnungen == null) return false;
-            if (DatenbankKeyZuordnung.LoescheZuordnungEinesSatzesEinesTyps(zylinder.Id, KeyMatrix.SchluesselZylinder) == false)
+            if (DatenbankKeyZuordnung.LoescheZuordnungEinesSatzesEinesTyps(zylinder.Id, KeyMatrix.Schliessplan) == false)
                 return false;
             if (DatenbankKeyZuordnung.SchreibeZuordnungenListe(zuordnungen) == false)
                 return false;

@@ -76,7 +76,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
                 KeyMergeData mergeData = new KeyMergeData(information);
                 // The first document that cannot be created ends the run with false. Receipts
                 // created before it are kept and have already been opened.
-                string fileName = new DocxTextMerge().CreateBeleg(templateFileName, null, mergeData, KeyBarcodeHelper.BarcodeMode.SchluesselAusgabe, createPdf);
+                string fileName = new DocxTextMerge().CreateBeleg(templateFileName, null, mergeData, KeyBarcodeHelper.BarcodeMode.AusgabeBeleg, createPdf);
                 if (string.IsNullOrEmpty(fileName))
                 {
                     return false;
@@ -155,16 +155,16 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
 
         public bool AlleSchluesselUmbuchen(KeyPerson von, KeyPerson an)
         {
-            myFehlercode = BuchungFehlerCode.Fehler_Nichts;
+            myFehlercode = BuchungFehlerCode.None;
             if (von == null)
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Keine_Quelle_Angegeben;
+                myFehlercode = BuchungFehlerCode.NoPersonEntleihe;
                 LogFehler();
                 return false;
             }
             if (an == null)
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Keine_Quelle_Angegeben;
+                myFehlercode = BuchungFehlerCode.NoPersonEntleihe;
                 LogFehler();
                 return false;
             }
@@ -173,13 +173,13 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             KeySchluesselEntleiheCollection schluessel = DatenbankKeySchluesselEntleihe.AlleSchluesselEntleihenEinerPerson(von);
             if (schluessel == null)
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Keine_Information_Angegeben;
+                myFehlercode = BuchungFehlerCode.NoInfoEntleihe;
                 LogFehler();
                 return false;
             }
             if (schluessel.Count == 0)
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Keine_Schluesselentleihen_Vorhanden;
+                myFehlercode = BuchungFehlerCode.NoEntleiheKey;
                 LogFehler();
                 return false;
             }
@@ -198,10 +198,10 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         public bool AlleSchluesselVonMitarbeiter(KeyPerson person)
         {
             Laden language = new Laden();
-            myFehlercode = BuchungFehlerCode.Fehler_Nichts;
+            myFehlercode = BuchungFehlerCode.None;
             if (person == null)
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Keine_Quelle_Angegeben;
+                myFehlercode = BuchungFehlerCode.NoPersonEntleihe;
                 LogFehler();
                 return false;
             }
@@ -209,13 +209,13 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             KeySchluesselEntleiheCollection schluessel = DatenbankKeySchluesselEntleihe.AlleSchluesselEntleihenEinerPerson(person);
             if (schluessel == null)
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Keine_Information_Angegeben;
+                myFehlercode = BuchungFehlerCode.NoInfoEntleihe;
                 LogFehler();
                 return false;
             }
             if (schluessel.Count == 0)
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Keine_Schluesselentleihen_Vorhanden;
+                myFehlercode = BuchungFehlerCode.NoEntleiheKey;
                 LogFehler();
                 return false;
             }
@@ -327,16 +327,16 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         public bool SchluesselAbgang(KeyBewegungInformationen informationen)
         {
             BusinessSchluesselBuchung buchung = GetSchluesselBuchung();
-            myFehlercode = BuchungFehlerCode.Fehler_Nichts;
+            myFehlercode = BuchungFehlerCode.None;
             if (informationen == null)
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Kein_Vorfallobjekt;
+                myFehlercode = BuchungFehlerCode.KeyBewegungInformationenNull;
                 LogFehler();
                 return false;
             }
             if (!informationen.IsValid(true))
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Nicht_Vollstaendige_Informationen;
+                myFehlercode = BuchungFehlerCode.KeyBewegungInformationenInvalid;
                 LogFehler();
                 return false;
             }
@@ -344,7 +344,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             // zero passes and is booked as a removal of nothing.
             if (informationen.Anzahl > 0)
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Aenderungsanzahl_Falsch;
+                myFehlercode = BuchungFehlerCode.AbgangBeyondZero;
                 LogFehler();
                 return false;
             }
@@ -355,9 +355,9 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
                 LogFehler();
                 return false;
             }
-            if (!DatenbankKeySchluessel.SchreibeSchluessel(schluessel))
+            if (!DatenbankKeySchluessel.SchreibeSchluessel(schluessel, false))
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Schluessel_Konnte_Nicht_Neu_Geschrieben_Werden;
+                myFehlercode = BuchungFehlerCode.ErrorOnWritingKeySchluessel;
                 LogFehler();
                 return false;
             }
@@ -365,7 +365,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             // fails, the stock change remains stored.
             if (!UpdateSchluesselExternal(schluessel.Id, informationen.Anzahl, informationen.AbgangGrund))
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Schluessel_Konnte_Nicht_Neu_Geschrieben_Werden;
+                myFehlercode = BuchungFehlerCode.ErrorOnWritingKeySchluessel;
                 LogFehler();
                 return false;
             }
@@ -376,26 +376,26 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             switch(informationen.AbgangGrund)
             {
                 default:
-                    ereignisTyp = KeyEintragstyp.Zugang_Sonstige;
+                    ereignisTyp = KeyEintragstyp.EintragstypAbgang;
                     break;
                 case 1:
-                    ereignisTyp = KeyEintragstyp.Zugang_Sonstige;
+                    ereignisTyp = KeyEintragstyp.EintragstypAbgang;
                     break;
                 case 2:
-                    ereignisTyp = KeyEintragstyp.Zugang_Ausgetauscht;
+                    ereignisTyp = KeyEintragstyp.EintragstypAbgang;
                     break;
                 case 3:
-                    ereignisTyp = KeyEintragstyp.Zugang_Reparatur;
+                    ereignisTyp = KeyEintragstyp.EintragstypAbgangDefekt;
                     break;
                 case 4:
-                    ereignisTyp = KeyEintragstyp.Zugang_Neuverwaltung;
+                    ereignisTyp = KeyEintragstyp.EintragstypAbgang;
                     break;
             }
                 
 
             if (!DatenbankHistorieHelper.ErstelleHistorie(informationen.Schluessel, schluessel, ereignisTyp ))
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Keine_Historie_Schreiben;
+                myFehlercode = BuchungFehlerCode.ErrorOnWritingKeyHistorie;
                 LogFehler();
                 return false;
             }
@@ -404,19 +404,19 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             switch (informationen.AbgangGrund)
             {
                 default:
-                    journalTyp = KeyJournalTyp.Zugang_Sonstige;
+                    journalTyp = KeyJournalTyp.Abgang;
                     break;
                 case 1:
-                    journalTyp = KeyJournalTyp.Zugang_Sonstige;
+                    journalTyp = KeyJournalTyp.Abgang;
                     break;
                 case 2:
-                    journalTyp = KeyJournalTyp.Zugang_Ausgetauscht;
+                    journalTyp = KeyJournalTyp.Abgang;
                     break;
                 case 3:
-                    journalTyp = KeyJournalTyp.Zugang_Reparatur;
+                    journalTyp = KeyJournalTyp.Defekt;
                     break;
                 case 4:
-                    journalTyp = KeyJournalTyp.Zugang_Neuverwaltung;
+                    journalTyp = KeyJournalTyp.Abgang;
                     break;
             }
             
@@ -426,7 +426,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             // checked, so the booking still counts as successful.
             if (journal != null)
             {
-                DatenbankKeyJournal.SchreibeKeyJournal(journal);
+                DatenbankKeyJournal.SchreibeKeyJournal(journal, true);
             }
             return true;
         }
@@ -434,29 +434,29 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         public bool SchluesselAnMitarbeiter(KeyEntleiheInformationen informationen, KeyPerson person)
         {
             BusinessSchluesselBuchung buchung = GetSchluesselBuchung();
-            myFehlercode = BuchungFehlerCode.Fehler_Nichts;
+            myFehlercode = BuchungFehlerCode.None;
             if (informationen == null)
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Keine_Information_Angegeben;
+                myFehlercode = BuchungFehlerCode.NoInfoEntleihe;
                 LogFehler();
                 return false;
             }
             if (!informationen.IsValid(true))
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Informationen_Ungueltig;
+                myFehlercode = BuchungFehlerCode.EntleiheInvalid;
                 LogFehler();
                 return false;
             }
             if (person == null)
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Keine_Quelle_Angegeben;
+                myFehlercode = BuchungFehlerCode.NoPersonEntleihe;
                 LogFehler();
                 return false;
             }
             // People marked as having left cannot receive keys.
             if (person.Ausgetreten)
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Person_Ausgetreten;
+                myFehlercode = BuchungFehlerCode.PersonNotActiv;
                 LogFehler();
                 return false;
             }
@@ -474,13 +474,13 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             int anzahl = informationen.Schluessel.Bestand - schluessel.Bestand;
             if (anzahl <= 0)
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Ungueltige_Anzahl;
+                myFehlercode = BuchungFehlerCode.IllegalCountOnGroupkey;
                 LogFehler();
                 return false;
             }
-            if (!DatenbankKeySchluessel.SchreibeSchluessel(schluessel))
+            if (!DatenbankKeySchluessel.SchreibeSchluessel(schluessel, false))
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Schluessel_Konnte_Nicht_Neu_Geschrieben_Werden;
+                myFehlercode = BuchungFehlerCode.ErrorOnWritingKeySchluessel;
                 LogFehler();
                 return false;
             }
@@ -494,22 +494,22 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             entleihe.Bemerkung = informationen.Bemerkung;
             // Every loan gets its own barcode so that its receipt can be matched back to it.
             entleihe.Barcode = DatenbankKeyEntleihe.CreateUniqueBarcodeForSchluesselEntleihe();
-            if (!DatenbankKeyEntleihe.SchreibeEntleihe(entleihe, false, KeyJournalTyp.Abgang))
+            if (!DatenbankKeyEntleihe.SchreibeEntleihe(entleihe, false, KeyJournalTyp.Entleihe))
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Entleihe_Konnte_Nicht_Neu_Geschrieben_Werden;
+                myFehlercode = BuchungFehlerCode.ErrorOnWritingKeyEntleihe;
                 LogFehler();
                 return false;
             }
             // Two history entries are written: one for the stock change and one for the new loan.
-            if (!DatenbankHistorieHelper.ErstelleHistorie(informationen.Schluessel, schluessel, KeyEintragstyp.Abgang))
+            if (!DatenbankHistorieHelper.ErstelleHistorie(informationen.Schluessel, schluessel, KeyEintragstyp.EintragstypAbgang))
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Keine_Historie_Schreiben;
+                myFehlercode = BuchungFehlerCode.ErrorOnWritingKeyHistorie;
                 LogFehler();
                 return false;
             }
-            if (!DatenbankHistorieHelper.ErstelleHistorie(entleihe, KeyEintragstyp.Entleihe))
+            if (!DatenbankHistorieHelper.ErstelleHistorie(entleihe, KeyEintragstyp.EintragstypEntleihe))
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Keine_Historie_Schreiben;
+                myFehlercode = BuchungFehlerCode.ErrorOnWritingKeyHistorie;
                 LogFehler();
                 return false;
             }
@@ -521,19 +521,19 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             BusinessSchluesselBuchung buchung = new BusinessSchluesselBuchung();
             if (entleihe == null)
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Keine_Schluesselentleihen_Vorhanden;
+                myFehlercode = BuchungFehlerCode.NoEntleiheKey;
                 LogFehler();
                 return false;
             }
             if (neu == null)
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Kein_Vorfallobjekt;
+                myFehlercode = BuchungFehlerCode.KeyBewegungInformationenNull;
                 LogFehler();
                 return false;
             }
             if (entleihe.BetroffenerSchluessel == null)
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Keine_Schluesselentleihen_Vorhanden;
+                myFehlercode = BuchungFehlerCode.NoEntleiheKey;
                 LogFehler();
                 return false;
             }
@@ -542,7 +542,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             KeySchluessel basis = DatenbankKeySchluessel.LeseSchluessel(entleihe.BetroffenerSchluessel.Id);
             if (basis == null)
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Kein_Schluessel_Vorhanden;
+                myFehlercode = BuchungFehlerCode.KeyContainsNull;
                 LogFehler();
                 return false;
             }
@@ -550,7 +550,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             // is written.
             if (neu.Anzahl <= 0)
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Keine_Schluesselmenge_Angegeben;
+                myFehlercode = BuchungFehlerCode.ZugangBelowZero;
                 LogFehler();
                 return false;
             }
@@ -568,15 +568,15 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
                 LogFehler();
                 return false;
             }
-            if (!DatenbankKeySchluessel.SchreibeSchluessel(schluessel))
+            if (!DatenbankKeySchluessel.SchreibeSchluessel(schluessel, false))
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Schluessel_Konnte_Nicht_Neu_Geschrieben_Werden;
+                myFehlercode = BuchungFehlerCode.ErrorOnWritingKeySchluessel;
                 LogFehler();
                 return false;
             }
-            if (!DatenbankHistorieHelper.ErstelleHistorie(basis, schluessel, KeyEintragstyp.Zugang ))
+            if (!DatenbankHistorieHelper.ErstelleHistorie(basis, schluessel, KeyEintragstyp.EintragstypZugang ))
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Keine_Historie_Schreiben;
+                myFehlercode = BuchungFehlerCode.ErrorOnWritingKeyHistorie;
                 LogFehler();
                 return false;
             }
@@ -584,7 +584,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             // fails, the stock already shows the keys as returned.
             if (!DatenbankKeyEntleihe.AnzahlEntleiheVeraendern(entleihe, neu.Anzahl))
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Anzahl_Der_Entleihe_Konnte_Nicht_Aktualisiert_Werden;
+                myFehlercode = BuchungFehlerCode.CouldNotEditEntleihe;
                 LogFehler();
                 return false;
             }
@@ -601,9 +601,9 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             rueckgabe.RueckgabeVon = entleihe.AusgeliehenAn;
             // Each return gets its own barcode, used on the return receipt.
             rueckgabe.Barcode = DatenbankKeyRueckgabe.CreateUniqueBarcodeForSchluesselRueckgabe();
-            if (!DatenbankKeyRueckgabe.SchreibeRueckgabe(rueckgabe))
+            if (!DatenbankKeyRueckgabe.SchreibeRueckgabe(rueckgabe, true))
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Konnte_Nicht_Zurueckbuchen;
+                myFehlercode = BuchungFehlerCode.CouldNotSaveTurnIn;
                 LogFehler();
                 return false;
             }
@@ -611,7 +611,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             // As in the other bookings, the journal entry does not decide the result.
             if (journal != null)
             {
-                DatenbankKeyJournal.SchreibeKeyJournal(journal);
+                DatenbankKeyJournal.SchreibeKeyJournal(journal, true);
             }
 
             return true;
@@ -620,16 +620,16 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         public bool SchluesselZugang(KeyBewegungInformationen informationen)
         {
             BusinessSchluesselBuchung buchung = GetSchluesselBuchung();
-            myFehlercode = BuchungFehlerCode.Fehler_Nichts;
+            myFehlercode = BuchungFehlerCode.None;
             if (informationen == null)
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Kein_Vorfallobjekt;
+                myFehlercode = BuchungFehlerCode.KeyBewegungInformationenNull;
                 LogFehler();
                 return false;
             }
             if (!informationen.IsValid(true))
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Nicht_Vollstaendige_Informationen;
+                myFehlercode = BuchungFehlerCode.KeyBewegungInformationenInvalid;
                 LogFehler();
                 return false;
             }
@@ -637,7 +637,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             // SchluesselAbgang.
             if (informationen.Anzahl < 0)
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Keine_Schluesselmenge_Angegeben;
+                myFehlercode = BuchungFehlerCode.ZugangBelowZero;
                 LogFehler();
                 return false;
             }
@@ -648,9 +648,9 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
                 LogFehler();
                 return false;
             }
-            if (!DatenbankKeySchluessel.SchreibeSchluessel(schluessel))
+            if (!DatenbankKeySchluessel.SchreibeSchluessel(schluessel, false))
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Schluessel_Konnte_Nicht_Neu_Geschrieben_Werden;
+                myFehlercode = BuchungFehlerCode.ErrorOnWritingKeySchluessel;
                 LogFehler();
                 return false;
             }
@@ -659,15 +659,15 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             // Here the journal is written before the history, unlike the other bookings. A history
             // failure therefore still leaves a journal entry behind.
             var journal = DatenbankKeyJournal.ConvertToJournal(informationen.Schluessel, informationen.Anzahl, null,
-                KeyJournalTyp.Zugang_Umbuchung);
+                KeyJournalTyp.Zugang);
             if (journal != null)
             {
-                DatenbankKeyJournal.SchreibeKeyJournal(journal);
+                DatenbankKeyJournal.SchreibeKeyJournal(journal, true);
             }
 
-            if (!DatenbankHistorieHelper.ErstelleHistorie(informationen.Schluessel, schluessel, KeyEintragstyp.Zugang_Korrektur ))
+            if (!DatenbankHistorieHelper.ErstelleHistorie(informationen.Schluessel, schluessel, KeyEintragstyp.EintragstypZugang ))
             {
-                myFehlercode = BuchungFehlerCode.Fehler_Keine_Historie_Schreiben;
+                myFehlercode = BuchungFehlerCode.ErrorOnWritingKeyHistorie;
                 LogFehler();
                 return false;
             }

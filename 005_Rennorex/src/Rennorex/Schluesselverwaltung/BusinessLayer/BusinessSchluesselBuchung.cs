@@ -41,10 +41,10 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         /// <returns>gibt den geänderten Schluessel zurück</returns>
         public KeySchluessel DisableSchluesselAusleihbar(KeySchluessel schluessel)
         {
-            this.fehlerCode = BuchungFehlerCode.BuchungOk;
+            this.fehlerCode = BuchungFehlerCode.None;
             if (schluessel == null)
             {
-                this.fehlerCode = BuchungFehlerCode.ParameterError;
+                this.fehlerCode = BuchungFehlerCode.KeyContainsNull;
                 return null;
             }
 
@@ -55,7 +55,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             {
                 // A key that is already not lendable is reported with this code; a second lock is
                 // refused and returns null.
-                this.fehlerCode = BuchungFehlerCode.SchluesselDeleted;
+                this.fehlerCode = BuchungFehlerCode.KeyAlreadyDisabled;
                 return null;
             }
 
@@ -71,10 +71,10 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         /// <returns>gibt den geänderten Schluessel zurück</returns>
         public KeySchluessel EnableSchluesselAusleihbar(KeySchluessel schluessel)
         {
-            this.fehlerCode = BuchungFehlerCode.BuchungOk;
+            this.fehlerCode = BuchungFehlerCode.None;
             if (schluessel == null)
             {
-                this.fehlerCode = BuchungFehlerCode.ParameterError;
+                this.fehlerCode = BuchungFehlerCode.KeyContainsNull;
                 return null;
             }
 
@@ -83,7 +83,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             {
                 // Enabling a key that is already lendable is refused, so each release must follow
                 // exactly one lock.
-                this.fehlerCode = BuchungFehlerCode.NichtZurueckgebucht;
+                this.fehlerCode = BuchungFehlerCode.KeyAlreadyEnabled;
                 return null;
             }
 
@@ -100,10 +100,10 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         /// <returns>gibt den veränderten Schluessel zurück</returns>
         public KeySchluessel SchluesselbestandVeraendern(KeySchluessel schluessel, int anzahl)
         {
-            this.fehlerCode = BuchungFehlerCode.BuchungOk;
+            this.fehlerCode = BuchungFehlerCode.None;
             if (schluessel == null)
             {
-                this.fehlerCode = BuchungFehlerCode.ParameterError;
+                this.fehlerCode = BuchungFehlerCode.KeyContainsNull;
                 return null;
             }
 
@@ -111,7 +111,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             // too-large count here.
             if (anzahl > KeyStandardSettings.MaxBestandSchluessel)
             {
-                this.fehlerCode = BuchungFehlerCode.WertZuHoch;
+                this.fehlerCode = BuchungFehlerCode.HandoutBeyondMaxStock;
                 return null;
             }
 
@@ -136,7 +136,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
                     // A locked key cannot lose stock, also in group mode.
                     if (!result.Ausleihbar)
                     {
-                        this.fehlerCode = BuchungFehlerCode.KeyLocked;
+                        this.fehlerCode = BuchungFehlerCode.NotAllowedToHandOutKey;
                         return null;
                     }
 
@@ -148,7 +148,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
                 }
 
                 // alle anderen Operationen bei gruppenfähigen Schlüsseln sind ungültig
-                this.fehlerCode = BuchungFehlerCode.NichtErlaubt;
+                this.fehlerCode = BuchungFehlerCode.IllegalCountOnGroupkey;
                 return null;
             }
 
@@ -161,7 +161,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
                 // whole, not capped at 10.
                 if (newBestand > KeyStandardSettings.MaxBestandSchluessel)
                 {
-                    this.fehlerCode = BuchungFehlerCode.KapazitaetUeberschritten;
+                    this.fehlerCode = BuchungFehlerCode.NewStockBeyondMaxStock;
                     return null;
                 }
 
@@ -175,14 +175,14 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
                 // schlüssel exklusiv, kann nicht verändert werden.
                 if (!result.Ausleihbar)
                 {
-                    this.fehlerCode = BuchungFehlerCode.KeyLocked;
+                    this.fehlerCode = BuchungFehlerCode.NotAllowedToHandOutKey;
                     return null;
                 }
 
                 // gibt es auch keinen Bestand mehr ist die umbuchung beendet
                 if (result.Bestand <= KeyStandardSettings.MinBestandSchluessel)
                 {
-                    this.fehlerCode = BuchungFehlerCode.NichtVorhanden;
+                    this.fehlerCode = BuchungFehlerCode.KeyBelowMinStock;
                     return null;
                 }
 
@@ -203,7 +203,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             }
 
             // An amount of zero is reported as no change and returns null, not the unchanged key.
-            this.fehlerCode = BuchungFehlerCode.KeineAenderung;
+            this.fehlerCode = BuchungFehlerCode.UnknownError;
             return null;
         }
 

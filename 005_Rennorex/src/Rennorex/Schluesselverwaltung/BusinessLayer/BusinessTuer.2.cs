@@ -8,7 +8,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
     /// <summary>
     /// Businesslayer für Methoden der Tuer.
     /// </summary>
-    public static class BusinessTuer
+    public static partial class BusinessTuer
     {
         #region Methoden
 

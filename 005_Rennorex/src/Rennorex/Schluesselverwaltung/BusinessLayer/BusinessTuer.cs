@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace Rennorex.Schluesselverwaltung.BusinessLayer
 {
-    public static class BusinessTuer
+    public static partial class BusinessTuer
     {
 		public static bool EinemSchliessanlageZuordnen(KeyTuer tuer, KeySchliessanlage schliessanlage)
 		{
@@ -24,6 +24,10 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
 			return zuo.TuerZuSchluesselkastenZuordnen(tuer, kasten);
 		}
 
+#if TUERMASSE
+		// Not built: these rest on door measures (Durchgangshoehe, TueranlageGegenueber, LengthString,
+		// Length, DatenbankPruefungen, DatenbankKeyTuer.ZeitraeumeZeigen) that no entity, data layer,
+		// dialog or import of the program holds, and nothing calls them (README).
 		/// <summary>
 		/// Clears the static ZeitraeumeZeigen flag before reading cylinders. The flag stays cleared
 		/// for later reads as well. Returns 0 when no cylinder list comes back.
@@ -87,32 +91,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
 				}
 			}
 		}
-
-
-		public static bool ErstelleDatensatzHistorie(KeyTuer alt, KeyTuer neu, KeyEintragstyp mode)
-		{
-			return DatenbankHistorieHelper.ErstelleHistorie(alt, neu, mode);
-		}
-
-		public static bool LoescheDatensatz(KeyCompound tuer)
-		{
-			if (tuer == null) return false;
-			return DatenbankKeyTuer.LoescheTuer(tuer.Id);
-		}
-
-		public static KeyTuer NeueTuer()
-		{
-			return new KeyTuer();
-		}
-
-		public static bool SchreibeDatensatz(KeyTuer tuer, bool create)
-		{
-			if (tuer == null) return false;
-			// The height is filled in before the write so that the stored record carries the
-			// inherited value.
-			AuffuellenHoehe(tuer);
-			return DatenbankKeyTuer.SchreibeTuer(tuer, create);
-		}
+#endif
 
 		public static KeyTuer LeseDatensatz(string id)
 		{
@@ -120,23 +99,5 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
 			return DatenbankKeyTuer.LeseTuer(id);
 		}
 
-		public static KeyZuordnungCollection ConvertToZuordnung(IEnumerable<KeyTuerChecked> daten, string assignTo, KeyMatrix typ)
-		{
-			KeyZuordnungCollection result = new KeyZuordnungCollection();
-			if (daten == null) return null;
-			foreach (var eintrag in daten)
-			{
-				if (eintrag.IsChecked)
-				{
-					KeyZuordnung entry = new KeyZuordnung(typ)
-					{
-						LinkerWert = assignTo,
-						RechterWert = eintrag.Id
-					};
-					result.Add(entry);
-				}
-			}
-			return result;
-		}
 	}
 }

@@ -37,15 +37,15 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         {
             // A null set is reported with the same code as a failed delete, so callers cannot tell
             // the two apart from Fehlercode alone.
-            if (satz == null) { myFehlercode = ZuordnungFehlercode.LoeschenInDatenbankNichtOk; LogFehler(); return false; }
+            if (satz == null) { myFehlercode = ZuordnungFehlercode.NotDeleted; LogFehler(); return false; }
 
             // Removes every assignment that involves the set, regardless of which side it stands
             // on or which KeyMatrix it uses.
-            if (DatenbankKeyZuordnung.LoescheZuordnungEinesSatzes(satz) == false) { myFehlercode = ZuordnungFehlercode.LoeschenInDatenbankNichtOk; LogFehler(); return false; }
+            if (DatenbankKeyZuordnung.LoescheZuordnungEinesSatzes(satz) == false) { myFehlercode = ZuordnungFehlercode.NotDeleted; LogFehler(); return false; }
 
             // Reset here so a success after an earlier failure does not leave the old error code
             // visible.
-            myFehlercode = ZuordnungFehlercode.KeinFehler;
+            myFehlercode = ZuordnungFehlercode.None;
             return true;
         }
 
@@ -97,17 +97,17 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         {
             // Checks run in parameter order, so with both null only the Liegenschaft code is
             // reported.
-            if (liegenschaft == null) { myFehlercode = ZuordnungFehlercode.LiegenschaftNichtVorhanden; LogFehler(); return null; }
-            if (anlage == null) { myFehlercode = ZuordnungFehlercode.AnlageNichtVorhanden; LogFehler(); return null; }
+            if (liegenschaft == null) { myFehlercode = ZuordnungFehlercode.LiegenschaftIsNull; LogFehler(); return null; }
+            if (anlage == null) { myFehlercode = ZuordnungFehlercode.AnlageIsNull; LogFehler(); return null; }
 
             // Only builds the assignment in memory; writing is left to AddZuordnungToDatabase.
-            KeyZuordnung entry = new KeyZuordnung(KeyMatrix.LiegenschaftAnlage);
+            KeyZuordnung entry = new KeyZuordnung(KeyMatrix.AnlageLiegenschaft);
             // Liegenschaft goes on the left and Anlage on the right; lookups that compare sides
             // depend on this order.
             entry.LinkerWert = liegenschaft.Id;
             entry.RechterWert = anlage.Id;
 
-            myFehlercode = ZuordnungFehlercode.KeinFehler;
+            myFehlercode = ZuordnungFehlercode.None;
             return entry;
         }
 
@@ -121,9 +121,9 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         {
             // A null Objekt is reported as PersonNichtVorhanden here, the same code the other
             // Objekt checks use.
-            if (objekt == null) { myFehlercode = ZuordnungFehlercode.PersonNichtVorhanden; LogFehler(); return null; }
+            if (objekt == null) { myFehlercode = ZuordnungFehlercode.PersonIsNull; LogFehler(); return null; }
             // Objekt is checked before Lageplan, so with both null only the Objekt code is logged.
-            if (lageplan == null) { myFehlercode = ZuordnungFehlercode.LageplanNichtVorhanden; LogFehler(); return null; }
+            if (lageplan == null) { myFehlercode = ZuordnungFehlercode.LageplanIsNull; LogFehler(); return null; }
 
             KeyZuordnung entry = new KeyZuordnung(KeyMatrix.LageplanObjekt);
             // The Objekt goes on the left and the Lageplan on the right, so the sides are the
@@ -131,7 +131,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             entry.LinkerWert = objekt.Id;
             entry.RechterWert = lageplan.Id;
 
-            myFehlercode = ZuordnungFehlercode.KeinFehler;
+            myFehlercode = ZuordnungFehlercode.None;
             return entry;
         }
 
@@ -144,12 +144,12 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         public bool LoescheZuordnung(string linkerWert, string rechterWert)
         {
             // Only null is rejected here; empty strings go on to IsValid.
-            if (linkerWert == null) { myFehlercode = ZuordnungFehlercode.UnzureichendeFelder; LogFehler(); return false; }
-            if (rechterWert == null) { myFehlercode = ZuordnungFehlercode.UnzureichendeFelder; LogFehler(); return false; }
+            if (linkerWert == null) { myFehlercode = ZuordnungFehlercode.ZuordnungIsNull; LogFehler(); return false; }
+            if (rechterWert == null) { myFehlercode = ZuordnungFehlercode.ZuordnungIsNull; LogFehler(); return false; }
 
-            // KeyMatrix.virtuell is used because the delete is matched on the two values, not on a
+            // KeyMatrix.None is used because the delete is matched on the two values, not on a
             // concrete assignment type.
-            KeyZuordnung keyZuordnung = new KeyZuordnung(KeyMatrix.virtuell)
+            KeyZuordnung keyZuordnung = new KeyZuordnung(KeyMatrix.None)
             {
                 LinkerWert = linkerWert,
                 RechterWert = rechterWert
@@ -162,19 +162,19 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             // the null checks.
             if (keyZuordnung.IsValid() == false)
             {
-                myFehlercode = ZuordnungFehlercode.UnzureichendeFelder;
+                myFehlercode = ZuordnungFehlercode.ZuordnungIsNull;
                 LogFehler();
                 return false;
             }
 
             if (DatenbankKeyZuordnung.LoescheZuordnung(keyZuordnung) == false)
             {
-                myFehlercode = ZuordnungFehlercode.LoeschenInDatenbankNichtOk;
+                myFehlercode = ZuordnungFehlercode.NotDeleted;
                 LogFehler();
                 return false;
             }
 
-            myFehlercode = ZuordnungFehlercode.KeinFehler;
+            myFehlercode = ZuordnungFehlercode.None;
             return true;
         }
 
@@ -188,16 +188,16 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         public KeyZuordnung ObjektAnlageZuordnen(KeyCompound objekt, KeyCompound anlage)
         {
             // Objekt is checked first, so with both null only PersonNichtVorhanden is logged.
-            if (objekt == null) { myFehlercode = ZuordnungFehlercode.PersonNichtVorhanden; LogFehler(); return null; }
-            if (anlage == null) { myFehlercode = ZuordnungFehlercode.AnlageNichtVorhanden; LogFehler(); return null; }
+            if (objekt == null) { myFehlercode = ZuordnungFehlercode.PersonIsNull; LogFehler(); return null; }
+            if (anlage == null) { myFehlercode = ZuordnungFehlercode.AnlageIsNull; LogFehler(); return null; }
 
-            KeyZuordnung entry = new KeyZuordnung(KeyMatrix.AnlageObjekt);
+            KeyZuordnung entry = new KeyZuordnung(KeyMatrix.ObjektAnlage);
             // Unlike LageplanObjektZuordnen, the Anlage is on the left and the Objekt on the
             // right.
             entry.LinkerWert = anlage.Id;
             entry.RechterWert = objekt.Id;
 
-            myFehlercode = ZuordnungFehlercode.KeinFehler;
+            myFehlercode = ZuordnungFehlercode.None;
             return entry;
         }
 
@@ -212,15 +212,15 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         {
             // The parameter roles differ from the codes: a null objekt logs PersonNichtVorhanden
             // and a null person logs ObjekteNichtVorhanden.
-            if (objekt == null) { myFehlercode = ZuordnungFehlercode.PersonNichtVorhanden; LogFehler(); return null; }
-            if (person == null) { myFehlercode = ZuordnungFehlercode.ObjekteNichtVorhanden; LogFehler(); return null; }
+            if (objekt == null) { myFehlercode = ZuordnungFehlercode.PersonIsNull; LogFehler(); return null; }
+            if (person == null) { myFehlercode = ZuordnungFehlercode.ObjektIsNull; LogFehler(); return null; }
 
             KeyZuordnung entry = new KeyZuordnung(KeyMatrix.ObjektPerson);
             // The Objekt is on the left and the Person on the right.
             entry.LinkerWert = objekt.Id;
             entry.RechterWert = person.Id;
 
-            myFehlercode = ZuordnungFehlercode.KeinFehler;
+            myFehlercode = ZuordnungFehlercode.None;
             return entry;
         }
 
@@ -234,16 +234,16 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         public KeyZuordnung SchliessanlageObjektZuordnen(KeyCompound objekt, KeyCompound schliessanlage)
         {
             // A null Objekt logs PersonNichtVorhanden, as in the other Objekt checks.
-            if (objekt == null) { myFehlercode = ZuordnungFehlercode.PersonNichtVorhanden; LogFehler(); return null; }
-            if (schliessanlage == null) { myFehlercode = ZuordnungFehlercode.SchliessanlageNichtGesetzt; LogFehler(); return null; }
+            if (objekt == null) { myFehlercode = ZuordnungFehlercode.PersonIsNull; LogFehler(); return null; }
+            if (schliessanlage == null) { myFehlercode = ZuordnungFehlercode.SchliessanlageIsNull; LogFehler(); return null; }
 
-            KeyZuordnung entry = new KeyZuordnung(KeyMatrix.ObjektSchliessanlage);
+            KeyZuordnung entry = new KeyZuordnung(KeyMatrix.SchliessanlageObjekt);
             // The Objekt is on the left and the Schliessanlage on the right, even though the
             // summary names the Schliessanlage as the higher unit.
             entry.LinkerWert = objekt.Id;
             entry.RechterWert = schliessanlage.Id;
 
-            myFehlercode = ZuordnungFehlercode.KeinFehler;
+            myFehlercode = ZuordnungFehlercode.None;
             return entry;
         }
 
@@ -257,16 +257,16 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         public KeyZuordnung SchluesselkastenObjektZuordnen(KeyCompound objekt, KeyCompound schluesselkasten)
         {
             // A null Objekt logs PersonNichtVorhanden.
-            if (objekt == null) { myFehlercode = ZuordnungFehlercode.PersonNichtVorhanden; LogFehler(); return null; }
-            if (schluesselkasten == null) { myFehlercode = ZuordnungFehlercode.SchluesselkastenNichtVorhanden; LogFehler(); return null; }
+            if (objekt == null) { myFehlercode = ZuordnungFehlercode.PersonIsNull; LogFehler(); return null; }
+            if (schluesselkasten == null) { myFehlercode = ZuordnungFehlercode.SchluesselkastenIsNull; LogFehler(); return null; }
 
-            // Uses KeyMatrix.Kastenschluessel with the Objekt on the left and the Schluesselkasten
+            // Uses KeyMatrix.SchluesselkastenObjekt with the Objekt on the left and the Schluesselkasten
             // on the right.
-            KeyZuordnung entry = new KeyZuordnung(KeyMatrix.Kastenschluessel);
+            KeyZuordnung entry = new KeyZuordnung(KeyMatrix.SchluesselkastenObjekt);
             entry.LinkerWert = objekt.Id;
             entry.RechterWert = schluesselkasten.Id;
 
-            myFehlercode = ZuordnungFehlercode.KeinFehler;
+            myFehlercode = ZuordnungFehlercode.None;
             return entry;
         }
 
@@ -279,16 +279,16 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         /// <returns></returns>
         public KeyZuordnung SchluesselSchliessanlageZuordnen(KeyCompound schluessel, KeyCompound schliessanlage)
         {
-            if (schluessel == null) { myFehlercode = ZuordnungFehlercode.SchluesselNichtVorhanden; LogFehler(); return null; }
-            if (schliessanlage == null) { myFehlercode = ZuordnungFehlercode.SchliessanlageNichtGesetzt; LogFehler(); return null; }
+            if (schluessel == null) { myFehlercode = ZuordnungFehlercode.KeyIsNull; LogFehler(); return null; }
+            if (schliessanlage == null) { myFehlercode = ZuordnungFehlercode.SchliessanlageIsNull; LogFehler(); return null; }
 
-            KeyZuordnung entry = new KeyZuordnung(KeyMatrix.SchliessanlageSchluessel);
-            // The Schluessel is on the left and the Schliessanlage on the right, the reverse of
-            // SchluesselkastenZuordnen and ZylinderZuordnen.
-            entry.LinkerWert = schluessel.Id;
-            entry.RechterWert = schliessanlage.Id;
+            KeyZuordnung entry = new KeyZuordnung(KeyMatrix.SchluesselSchliessanlage);
+            // The Schliessanlage is on the left and the Schluessel on the right, as the key lists
+            // of a locking system read them.
+            entry.LinkerWert = schliessanlage.Id;
+            entry.RechterWert = schluessel.Id;
 
-            myFehlercode = ZuordnungFehlercode.KeinFehler;
+            myFehlercode = ZuordnungFehlercode.None;
             return entry;
         }
 
@@ -301,15 +301,15 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         /// <returns></returns>
         public KeyZuordnung SchluesselSchluesselkastenZuordnen(KeyCompound schluessel, KeyCompound schluesselkasten)
         {
-            if (schluessel == null) { myFehlercode = ZuordnungFehlercode.SchluesselNichtVorhanden; LogFehler(); return null; }
-            if (schluesselkasten == null) { myFehlercode = ZuordnungFehlercode.SchluesselkastenNichtVorhanden; LogFehler(); return null; }
+            if (schluessel == null) { myFehlercode = ZuordnungFehlercode.KeyIsNull; LogFehler(); return null; }
+            if (schluesselkasten == null) { myFehlercode = ZuordnungFehlercode.SchluesselkastenIsNull; LogFehler(); return null; }
 
-            KeyZuordnung entry = new KeyZuordnung(KeyMatrix.KastenschluesselSchluessel);
+            KeyZuordnung entry = new KeyZuordnung(KeyMatrix.SchluesselSchluesselkasten);
             // The Schluesselkasten is on the left and the Schluessel on the right.
             entry.LinkerWert = schluesselkasten.Id;
             entry.RechterWert = schluessel.Id;
 
-            myFehlercode = ZuordnungFehlercode.KeinFehler;
+            myFehlercode = ZuordnungFehlercode.None;
             return entry;
         }
 
@@ -322,16 +322,16 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         /// <returns></returns>
         public KeyZuordnung SchluesselZylinderZuordnen(KeyCompound schluessel, KeyCompound zylinder)
         {
-            if (schluessel == null) { myFehlercode = ZuordnungFehlercode.SchluesselNichtVorhanden; LogFehler(); return null; }
-            if (zylinder == null) { myFehlercode = ZuordnungFehlercode.ZylinderNichtVorhanden; LogFehler(); return null; }
+            if (schluessel == null) { myFehlercode = ZuordnungFehlercode.KeyIsNull; LogFehler(); return null; }
+            if (zylinder == null) { myFehlercode = ZuordnungFehlercode.CylinderIsNull; LogFehler(); return null; }
 
-            KeyZuordnung entry = new KeyZuordnung(KeyMatrix.ZylinderNachSchluessel);
+            KeyZuordnung entry = new KeyZuordnung(KeyMatrix.Schliessplan);
             // The Zylinder is on the left and the Schluessel on the right, matching
-            // KeyMatrix.ZylinderNachSchluessel.
+            // KeyMatrix.Schliessplan.
             entry.LinkerWert = zylinder.Id;
             entry.RechterWert = schluessel.Id;
 
-            myFehlercode = ZuordnungFehlercode.KeinFehler;
+            myFehlercode = ZuordnungFehlercode.None;
             return entry;
         }
 
@@ -346,15 +346,15 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         {
             // Objekt is checked before Tuer even though tuer is the first parameter; a null Objekt
             // logs PersonNichtVorhanden.
-            if (objekt == null) { myFehlercode = ZuordnungFehlercode.PersonNichtVorhanden; LogFehler(); return null; }
-            if (tuer == null) { myFehlercode = ZuordnungFehlercode.TuerNichtVorhanden; LogFehler(); return null; }
+            if (objekt == null) { myFehlercode = ZuordnungFehlercode.PersonIsNull; LogFehler(); return null; }
+            if (tuer == null) { myFehlercode = ZuordnungFehlercode.TuerIsNull; LogFehler(); return null; }
 
-            KeyZuordnung entry = new KeyZuordnung(KeyMatrix.ObjektTuer);
+            KeyZuordnung entry = new KeyZuordnung(KeyMatrix.TuerObjekt);
             // The Objekt is on the left and the Tuer on the right.
             entry.LinkerWert = objekt.Id;
             entry.RechterWert = tuer.Id;
 
-            myFehlercode = ZuordnungFehlercode.KeinFehler;
+            myFehlercode = ZuordnungFehlercode.None;
             return entry;
         }
 
@@ -367,15 +367,15 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         /// <returns></returns>
         public KeyZuordnung ZylinderSchliessanlageZuordnen(KeyCompound zylinder, KeyCompound schliessanlage)
         {
-            if (zylinder == null) { myFehlercode = ZuordnungFehlercode.ZylinderNichtVorhanden; LogFehler(); return null; }
-            if (schliessanlage == null) { myFehlercode = ZuordnungFehlercode.SchliessanlageNichtGesetzt; LogFehler(); return null; }
+            if (zylinder == null) { myFehlercode = ZuordnungFehlercode.CylinderIsNull; LogFehler(); return null; }
+            if (schliessanlage == null) { myFehlercode = ZuordnungFehlercode.SchliessanlageIsNull; LogFehler(); return null; }
 
-            KeyZuordnung entry = new KeyZuordnung(KeyMatrix.SchliessanlageZylinder);
+            KeyZuordnung entry = new KeyZuordnung(KeyMatrix.ZylinderSchliessanlage);
             // The Schliessanlage is on the left and the Zylinder on the right.
             entry.LinkerWert = schliessanlage.Id;
             entry.RechterWert = zylinder.Id;
 
-            myFehlercode = ZuordnungFehlercode.KeinFehler;
+            myFehlercode = ZuordnungFehlercode.None;
             return entry;
         }
 
@@ -389,15 +389,15 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         public KeyZuordnung ZylinderTuerZuordnen(KeyCompound zylinder, KeyCompound tuer)
         {
             // Tuer is checked before Zylinder, against the parameter order.
-            if (tuer == null) { myFehlercode = ZuordnungFehlercode.TuerNichtVorhanden; LogFehler(); return null; }
-            if (zylinder == null) { myFehlercode = ZuordnungFehlercode.ZylinderNichtVorhanden; LogFehler(); return null; }
+            if (tuer == null) { myFehlercode = ZuordnungFehlercode.TuerIsNull; LogFehler(); return null; }
+            if (zylinder == null) { myFehlercode = ZuordnungFehlercode.CylinderIsNull; LogFehler(); return null; }
 
-            KeyZuordnung entry = new KeyZuordnung(KeyMatrix.TuerZylinder);
+            KeyZuordnung entry = new KeyZuordnung(KeyMatrix.ZylinderTuer);
             // The Tuer is on the left and the Zylinder on the right.
             entry.LinkerWert = tuer.Id;
             entry.RechterWert = zylinder.Id;
 
-            myFehlercode = ZuordnungFehlercode.KeinFehler;
+            myFehlercode = ZuordnungFehlercode.None;
             return entry;
         }
         #endregion
@@ -407,7 +407,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         /// </summary>
         private void LogFehler()
         {
-            if (myFehlercode == ZuordnungFehlercode.KeinFehler) { return; }
+            if (myFehlercode == ZuordnungFehlercode.None) { return; }
 
             string FehlerAlsString = EnumEx.GetEnumDescription(myFehlercode);
             // The source is taken from the declaring type, so every entry names

@@ -39,5 +39,27 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             // True also when the assignment already existed.
             return true;
         }
+
+        /// <summary>
+        /// Ordnet die Tuer der Schliessanlage zu; die Schliessanlage steht links, die Tuer rechts.
+        /// </summary>
+        public bool TuerZuSchliessanlageZuordnen(KeyTuer tuer, KeySchliessanlage schliessanlage)
+        {
+            return TuerZuordnen(tuer, schliessanlage, KeyMatrix.TuerSchliessanlage);
+        }
+
+        /// <summary>
+        /// Ordnet die Tuer dem Schluesselkasten zu; der Schluesselkasten steht links, die Tuer rechts.
+        /// </summary>
+        public bool TuerZuSchluesselkastenZuordnen(KeyTuer tuer, KeySchluesselkasten kasten)
+        {
+            return TuerZuordnen(tuer, kasten, KeyMatrix.TuerSchluesselkasten);
+        }
+
+        private static bool TuerZuordnen(KeyTuer tuer, KeyCompound wurzel, KeyMatrix typ)
+        {
+            var z = new KeyZuordnung(typ) { LinkerWert = wurzel.Id, RechterWert = tuer.Id };
+            return BusinessZuordnungen.AddZuordnungToDatabase(z, false);
+        }
     }
 }

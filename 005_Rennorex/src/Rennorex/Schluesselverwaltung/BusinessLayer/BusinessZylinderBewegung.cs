@@ -72,7 +72,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer {
             foreach (var info in kList) {
                 var mergeHelper = new DocxTextMerge();
 
-                var doc = mergeHelper.CreateBeleg(templateFileName, null, new KeyMergeData(info), KeyBarcodeHelper.BarcodeMode.ZylinderBewegung, createPdf);
+                var doc = mergeHelper.CreateBeleg(templateFileName, null, new KeyMergeData(info), KeyBarcodeHelper.BarcodeMode.AusgabeBeleg, createPdf);
 
                 // Stops at the first failed document. Receipts created before it have already been
                 // opened.
@@ -127,7 +127,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer {
             foreach (var info in kList) {
                 var mergeHelper = new DocxTextMerge();
 
-                var doc = mergeHelper.CreateBeleg(templateFileName, null, new KeyMergeData(info), KeyBarcodeHelper.BarcodeMode.ZylinderBewegung, createPdf);
+                var doc = mergeHelper.CreateBeleg(templateFileName, null, new KeyMergeData(info), KeyBarcodeHelper.BarcodeMode.ZylinderRueckgabe, createPdf);
 
                 if (string.IsNullOrEmpty(doc)) {
                     return false;
@@ -151,12 +151,12 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer {
             myFehlercode = 0;
 
             if (von == null) {
-                myFehlercode = BuchungFehlerCode.BuchungPersonUnbekannt;
+                myFehlercode = BuchungFehlerCode.NoPersonEntleihe;
                 return false;
             }
 
             if (an == null) {
-                myFehlercode = BuchungFehlerCode.BuchungPersonUnbekannt;
+                myFehlercode = BuchungFehlerCode.NoPersonEntleihe;
                 return false;
             }
 
@@ -164,13 +164,13 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer {
             var list = DatenbankKeyZylinderEntleihe.AlleZylinderEntleihenEinerPerson(von);
 
             if (list == null) {
-                myFehlercode = BuchungFehlerCode.BuchungDatenbank;
+                myFehlercode = BuchungFehlerCode.NoEntleiheAvailable;
                 return false;
             }
 
             // A person without loans is reported as an error, not as a successful move of nothing.
             if (list.Count == 0) {
-                myFehlercode = BuchungFehlerCode.BuchungKeineEntleihen;
+                myFehlercode = BuchungFehlerCode.NoEntleiheCylinder;
                 return false;
             }
 
@@ -194,7 +194,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer {
             myFehlercode = 0;
 
             if (person == null) {
-                myFehlercode = BuchungFehlerCode.BuchungPersonUnbekannt;
+                myFehlercode = BuchungFehlerCode.NoPersonEntleihe;
                 return false;
             }
 
@@ -202,12 +202,12 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer {
             var list = DatenbankKeyZylinderEntleihe.AlleZylinderEntleihenEinerPerson(person);
 
             if (list == null) {
-                myFehlercode = BuchungFehlerCode.BuchungDatenbank;
+                myFehlercode = BuchungFehlerCode.NoEntleiheAvailable;
                 return false;
             }
 
             if (list.Count == 0) {
-                myFehlercode = BuchungFehlerCode.BuchungKeineEntleihen;
+                myFehlercode = BuchungFehlerCode.NoEntleiheCylinder;
                 return false;
             }
 
@@ -251,7 +251,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer {
                 eInfos.Zylinder = z;
                 eInfos.Verfuegbar = z.Bestand;
 
-                if (eInfos.IsValid()) {
+                if (eInfos.IsValid(false)) {
                     col.Add(eInfos);
                 } else {
                     LogMain.LogError(MethodBase.GetCurrentMethod()?.DeclaringType?.ToString(), "Der übergebene Zylinder ist ungültig.");
@@ -276,19 +276,19 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer {
             myFehlercode = 0;
 
             if (informationen == null) {
-                myFehlercode = BuchungFehlerCode.BuchungUngueltigeInformationen;
+                myFehlercode = BuchungFehlerCode.KeyBewegungInformationenNull;
                 return false;
             }
 
-            if (!informationen.IsValid()) {
-                myFehlercode = BuchungFehlerCode.BuchungInformationenFehlerhaft;
+            if (!informationen.IsValid(false)) {
+                myFehlercode = BuchungFehlerCode.KeyBewegungInformationenInvalid;
                 return false;
             } else {
                 // A removal accepts only a zero or negative Anzahl, and that value is passed
                 // unchanged to the stock change. A positive value would be an addition and is
                 // rejected.
                 if (informationen.Anzahl > 0) {
-                    myFehlercode = BuchungFehlerCode.BuchungZugangVorhanden;
+                    myFehlercode = BuchungFehlerCode.AbgangBeyondZero;
                     return false;
                 }
             }
@@ -302,24 +302,24 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer {
 
             // The stock is written before the history entry. A failed history write leaves the
             // changed stock in place.
-            if (!DatenbankKeyZylinder.SchreibeZylinder(zylinder)) {
-                myFehlercode = BuchungFehlerCode.BuchungDatenbankZylinderSchreibenFehlgeschlagen;
+            if (!DatenbankKeyZylinder.SchreibeZylinder(zylinder, false)) {
+                myFehlercode = BuchungFehlerCode.ErrorOnWritingKeyZylinder;
                 return false;
             }
 
-            if (!DatenbankHistorieHelper.ErstelleHistorie(informationen.Zylinder, zylinder, KeyEintragstyp.BuchungAbgang)) {
-                myFehlercode = BuchungFehlerCode.BuchungDatenbankHistorieSchreibenFehlgeschlagen;
+            if (!DatenbankHistorieHelper.ErstelleHistorie(informationen.Zylinder, zylinder, KeyEintragstyp.EintragstypAbgang)) {
+                myFehlercode = BuchungFehlerCode.ErrorOnWritingKeyHistorie;
                 return false;
             }
 
             // Journal "kopieren" / Konvertieren
-            var journal = DatenbankKeyJournal.ConvertToJournal(informationen.Zylinder, informationen.Anzahl, null, KeyJournalTyp.Nachbuchung);
+            var journal = DatenbankKeyJournal.ConvertToJournal(informationen.Zylinder, informationen.Anzahl, null, KeyJournalTyp.Abgang);
 
             // The result of the journal write is not checked, so the method returns true whether
             // or not the journal entry was stored.
             if (journal != null) {
                 // Kopie des Journal in Datenbank schreiben
-                DatenbankKeyJournal.SchreibeKeyJournal(journal);
+                DatenbankKeyJournal.SchreibeKeyJournal(journal, true);
             }
 
             return true;
@@ -341,23 +341,23 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer {
             if (informationen == null) {
                 // A null argument is reported as BuchungDatenbank here, not as invalid
                 // information.
-                myFehlercode = BuchungFehlerCode.BuchungDatenbank;
+                myFehlercode = BuchungFehlerCode.NoEntleiheAvailable;
                 return false;
             }
 
-            if (!informationen.IsValid()) {
-                myFehlercode = BuchungFehlerCode.BuchungEntleiheInformationenFehlerhaft;
+            if (!informationen.IsValid(false)) {
+                myFehlercode = BuchungFehlerCode.EntleiheInvalid;
                 return false;
             }
 
             if (person == null) {
-                myFehlercode = BuchungFehlerCode.BuchungPersonUnbekannt;
+                myFehlercode = BuchungFehlerCode.NoPersonEntleihe;
                 return false;
             }
 
             // Staff who have left cannot receive cylinders.
             if (person.Ausgetreten) {
-                myFehlercode = BuchungFehlerCode.BuchungPersonAusgetreten;
+                myFehlercode = BuchungFehlerCode.PersonNotActiv;
                 return false;
             }
 
@@ -376,13 +376,13 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer {
             // Rejects the issue when the stock did not go down. In that case nothing has been
             // written yet.
             if (anzahl <= 0) {
-                myFehlercode = BuchungFehlerCode.BuchungZylinderKeinBestandVorhanden;
+                myFehlercode = BuchungFehlerCode.HandOutZeroStock;
                 return false;
             }
 
             // Zylinderbestand ändern
-            if (!DatenbankKeyZylinder.SchreibeZylinder(zylinder)) {
-                myFehlercode = BuchungFehlerCode.BuchungDatenbankZylinderSchreibenFehlgeschlagen;
+            if (!DatenbankKeyZylinder.SchreibeZylinder(zylinder, false)) {
+                myFehlercode = BuchungFehlerCode.ErrorOnWritingKeyZylinder;
                 return false;
             }
 
@@ -398,21 +398,21 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer {
             // The barcode identifies this loan on the issue receipt.
             entleihe.Barcode = DatenbankKeyEntleihe.CreateUniqueBarcodeForZylinderEntleihe();
 
-            if (!DatenbankKeyEntleihe.SchreibeEntleihe(entleihe)) {
-                myFehlercode = BuchungFehlerCode.BuchungDatenbankEntleiheSchreibenFehlgeschlagen;
+            if (!DatenbankKeyEntleihe.SchreibeEntleihe(entleihe, false, KeyJournalTyp.Entleihe)) {
+                myFehlercode = BuchungFehlerCode.ErrorOnWritingKeyEntleihe;
                 return false;
             }
 
             // Bestands- Historie anlegen
-            if (!DatenbankHistorieHelper.ErstelleHistorie(informationen.Zylinder, zylinder, KeyEintragstyp.BuchungEntleihe)) {
-                myFehlercode = BuchungFehlerCode.BuchungDatenbankHistorieSchreibenFehlgeschlagen;
+            if (!DatenbankHistorieHelper.ErstelleHistorie(informationen.Zylinder, zylinder, KeyEintragstyp.EintragstypEntleihe)) {
+                myFehlercode = BuchungFehlerCode.ErrorOnWritingKeyHistorie;
                 return false;
             }
 
             // The first history entry records the change in stock. This one records the new active
             // loan.
-            if (!DatenbankHistorieHelper.ErstelleHistorie(entleihe, KeyEintragstyp.BuchungBenutzerEntleiheAktiv)) {
-                myFehlercode = BuchungFehlerCode.BuchungDatenbankHistorieSchreibenFehlgeschlagen;
+            if (!DatenbankHistorieHelper.ErstelleHistorie(entleihe, KeyEintragstyp.EintragstypEntleihe)) {
+                myFehlercode = BuchungFehlerCode.ErrorOnWritingKeyHistorie;
                 return false;
             }
 
@@ -431,12 +431,12 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer {
             var zb = new BusinessZylinderBuchung();
 
             if (entleihe == null) {
-                myFehlercode = BuchungFehlerCode.BuchungKeineEntleihen;
+                myFehlercode = BuchungFehlerCode.NoEntleiheCylinder;
                 return false;
             }
 
             if (bewegung == null) {
-                myFehlercode = BuchungFehlerCode.BuchungUngueltigeInformationen;
+                myFehlercode = BuchungFehlerCode.KeyBewegungInformationenNull;
                 return false;
             }
 
@@ -445,13 +445,13 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer {
             var zylinder = DatenbankKeyZylinder.LeseZylinder(entleihe.BetroffenerZylinder.Id);
 
             if (zylinder == null) {
-                myFehlercode = BuchungFehlerCode.BuchungZylinderIdNichtVorhanden;
+                myFehlercode = BuchungFehlerCode.KeyContainsNull;
                 return false;
             }
 
             // Zero or negative amounts are rejected, because this path only adds to stock.
             if (bewegung.Anzahl <= 0) {
-                myFehlercode = BuchungFehlerCode.BuchungNegativerWert;
+                myFehlercode = BuchungFehlerCode.ZugangBelowZero;
                 return false;
             }
 
@@ -471,20 +471,20 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer {
             }
 
             // ersten die Datenbank zur Sicherheit durchreichen
-            if (!DatenbankKeyZylinder.SchreibeZylinder(nZylinder)) {
-                myFehlercode = BuchungFehlerCode.BuchungDatenbankSchreibenFehlgeschlagen;
+            if (!DatenbankKeyZylinder.SchreibeZylinder(nZylinder, false)) {
+                myFehlercode = BuchungFehlerCode.ErrorOnWritingKeyZylinder;
                 return false;
             }
 
             // aktuelle Bestands- Historie anlegen
-            if (!DatenbankHistorieHelper.ErstelleHistorie(zylinder, nZylinder, KeyEintragstyp.BuchungRueckgabe)) {
-                myFehlercode = BuchungFehlerCode.BuchungDatenbankHistorieSchreibenFehlgeschlagen;
+            if (!DatenbankHistorieHelper.ErstelleHistorie(zylinder, nZylinder, KeyEintragstyp.EintragstypRueckgabe)) {
+                myFehlercode = BuchungFehlerCode.ErrorOnWritingKeyHistorie;
                 return false;
             }
 
             // Anzahl physikalisch zurückgenommen, wenn Anzahl > aktuelle Anzahl
             if (!DatenbankKeyEntleihe.AnzahlEntleiheVeraendern(entleihe, bewegung.Anzahl)) {
-                myFehlercode = BuchungFehlerCode.Buchung;
+                myFehlercode = BuchungFehlerCode.CouldNotEditEntleihe;
                 return false;
             }
 
@@ -502,18 +502,18 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer {
             rueckgabe.Barcode = DatenbankKeyRueckgabe.CreateUniqueBarcodeForZylinderRueckgabe();
 
             // Rückgabe- Historie anlegen
-            if (!DatenbankKeyRueckgabe.SchreibeRueckgabe(rueckgabe)) {
-                myFehlercode = BuchungFehlerCode.BuchungDatenbankRueckgabeSchreibenFehlgeschlagen;
+            if (!DatenbankKeyRueckgabe.SchreibeRueckgabe(rueckgabe, true)) {
+                myFehlercode = BuchungFehlerCode.CouldNotSaveTurnIn;
                 return false;
             }
 
             // The journal uses the stock read before the change, together with the returned amount
             // and the person.
-            var journal = DatenbankKeyJournal.ConvertToJournal(zylinder, bewegung.Anzahl, entleihe.BetroffenePerson, KeyJournalTyp.RueckbuchungZylinderUser);
+            var journal = DatenbankKeyJournal.ConvertToJournal(zylinder, bewegung.Anzahl, entleihe.BetroffenePerson, KeyJournalTyp.Rueckgabe);
 
             if (journal != null) {
                 // Kopie des Journal in Datenbank schreiben
-                DatenbankKeyJournal.SchreibeKeyJournal(journal);
+                DatenbankKeyJournal.SchreibeKeyJournal(journal, true);
             }
 
             return true;
@@ -531,19 +531,19 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer {
             myFehlercode = 0;
 
             if (informationen == null) {
-                myFehlercode = BuchungFehlerCode.BuchungUngueltigeInformationen;
+                myFehlercode = BuchungFehlerCode.KeyBewegungInformationenNull;
                 return false;
             }
 
-            if (!informationen.IsValid()) {
-                myFehlercode = BuchungFehlerCode.BuchungInformationenFehlerhaft;
+            if (!informationen.IsValid(false)) {
+                myFehlercode = BuchungFehlerCode.KeyBewegungInformationenInvalid;
                 return false;
             }
 
             // An addition accepts only zero or a positive Anzahl, which is the opposite of
             // ZylinderAbgang.
             if (informationen.Anzahl < 0) {
-                myFehlercode = BuchungFehlerCode.BuchungNegativerWert;
+                myFehlercode = BuchungFehlerCode.ZugangBelowZero;
                 return false;
             }
 
@@ -554,22 +554,22 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer {
                 return false;
             }
 
-            if (!DatenbankKeyZylinder.SchreibeZylinder(zylinder)) {
-                myFehlercode = BuchungFehlerCode.BuchungDatenbankZylinderSchreibenFehlgeschlagen;
+            if (!DatenbankKeyZylinder.SchreibeZylinder(zylinder, false)) {
+                myFehlercode = BuchungFehlerCode.ErrorOnWritingKeyZylinder;
                 return false;
             }
 
-            if (!DatenbankHistorieHelper.ErstelleHistorie(informationen.Zylinder, zylinder, KeyEintragstyp.BuchungZugang)) {
-                myFehlercode = BuchungFehlerCode.BuchungDatenbankHistorieSchreibenFehlgeschlagen;
+            if (!DatenbankHistorieHelper.ErstelleHistorie(informationen.Zylinder, zylinder, KeyEintragstyp.EintragstypZugang)) {
+                myFehlercode = BuchungFehlerCode.ErrorOnWritingKeyHistorie;
                 return false;
             }
 
             // Journal "kopieren" / Konvertieren
-            var journal = DatenbankKeyJournal.ConvertToJournal(informationen.Zylinder, informationen.Anzahl, null, KeyJournalTyp.Rueckbuchung);
+            var journal = DatenbankKeyJournal.ConvertToJournal(informationen.Zylinder, informationen.Anzahl, null, KeyJournalTyp.Zugang);
 
             if (journal != null) {
                 // Kopie des Journal in Datenbank schreiben
-                DatenbankKeyJournal.SchreibeKeyJournal(journal);
+                DatenbankKeyJournal.SchreibeKeyJournal(journal, true);
             }
 
             return true;

@@ -21,10 +21,10 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
 
         public KeyZylinder DisableZylinderAusleihbar(KeyZylinder zylinder)
         {
-            fehlerCode = BuchungFehlerCode.KeineFehler;
+            fehlerCode = BuchungFehlerCode.None;
             if (zylinder == null)
             {
-                fehlerCode = BuchungFehlerCode.Zylinder_NichtVorhanden;
+                fehlerCode = BuchungFehlerCode.KeyContainsNull;
                 return null;
             }
 
@@ -35,7 +35,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             // unchanged copy.
             if (!ret.Ausleihbar)
             {
-                fehlerCode = BuchungFehlerCode.Zylinder_Nicht_Ausleihbar;
+                fehlerCode = BuchungFehlerCode.KeyAlreadyDisabled;
                 return null;
             }
 
@@ -45,17 +45,17 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
 
         public KeyZylinder DisableZylinderReserve(KeyZylinder zylinder)
         {
-            fehlerCode = BuchungFehlerCode.KeineFehler;
+            fehlerCode = BuchungFehlerCode.None;
             if (zylinder == null)
             {
-                fehlerCode = BuchungFehlerCode.Zylinder_NichtVorhanden;
+                fehlerCode = BuchungFehlerCode.KeyContainsNull;
                 return null;
             }
 
             KeyZylinder ret = zylinder.Clone<KeyZylinder>();
             if (!ret.Reserve)
             {
-                fehlerCode = BuchungFehlerCode.Zylinder_Nicht_Reserve;
+                fehlerCode = BuchungFehlerCode.KeyAlreadyFree;
                 return null;
             }
 
@@ -65,10 +65,10 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
 
         public KeyZylinder EnableZylinderAusleihbar(KeyZylinder zylinder)
         {
-            fehlerCode = BuchungFehlerCode.KeineFehler;
+            fehlerCode = BuchungFehlerCode.None;
             if (zylinder == null)
             {
-                fehlerCode = BuchungFehlerCode.Zylinder_NichtVorhanden;
+                fehlerCode = BuchungFehlerCode.KeyContainsNull;
                 return null;
             }
 
@@ -76,7 +76,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             // Turning on a flag that is already on counts as an error as well.
             if (ret.Ausleihbar)
             {
-                fehlerCode = BuchungFehlerCode.Zylinder_Ist_Ausleihbar;
+                fehlerCode = BuchungFehlerCode.KeyAlreadyEnabled;
                 return null;
             }
 
@@ -86,17 +86,17 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
 
         public KeyZylinder EnableZylinderReserve(KeyZylinder zylinder)
         {
-            fehlerCode = BuchungFehlerCode.KeineFehler;
+            fehlerCode = BuchungFehlerCode.None;
             if (zylinder == null)
             {
-                fehlerCode = BuchungFehlerCode.Zylinder_NichtVorhanden;
+                fehlerCode = BuchungFehlerCode.KeyContainsNull;
                 return null;
             }
 
             KeyZylinder ret = zylinder.Clone<KeyZylinder>();
             if (ret.Reserve)
             {
-                fehlerCode = BuchungFehlerCode.Zylinder_Ist_Reserve;
+                fehlerCode = BuchungFehlerCode.KeyAlreadyNotFree;
                 return null;
             }
 
@@ -110,10 +110,10 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         /// </summary>
         public KeyZylinder ZylinderbestandVeraendern(KeyZylinder zylinder, int anzahl)
         {
-            fehlerCode = BuchungFehlerCode.KeineFehler;
+            fehlerCode = BuchungFehlerCode.None;
             if (zylinder == null)
             {
-                fehlerCode = BuchungFehlerCode.Zylinder_NichtVorhanden;
+                fehlerCode = BuchungFehlerCode.KeyContainsNull;
                 return null;
             }
 
@@ -121,7 +121,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             // size passes this check.
             if (anzahl > KeyStandardSettings.MaxBestandZylinder)
             {
-                fehlerCode = BuchungFehlerCode.Anzahl_Fehler;
+                fehlerCode = BuchungFehlerCode.HandoutBeyondMaxStock;
                 return null;
             }
 
@@ -133,7 +133,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
                 // of 100, stock 95 plus 5 is allowed, but 95 plus 6 is rejected.
                 if (neuBestand > KeyStandardSettings.MaxBestandZylinder)
                 {
-                    fehlerCode = BuchungFehlerCode.Zylinder_Bestand_Max_Fehler;
+                    fehlerCode = BuchungFehlerCode.NewStockBeyondMaxStock;
                     return null;
                 }
 
@@ -146,7 +146,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
                 // Stock can only be booked out of a cylinder that is marked loanable.
                 if (!ret.Ausleihbar)
                 {
-                    fehlerCode = BuchungFehlerCode.Zylinder_Nicht_Buchbar;
+                    fehlerCode = BuchungFehlerCode.NotAllowedToHandOutKey;
                     return null;
                 }
 
@@ -154,31 +154,30 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
                 // at or below zero reports the minimum error, not Zylinder_Bestand_Null.
                 if (ret.Bestand <= KeyStandardSettings.MinBestandZylinder)
                 {
-                    fehlerCode = BuchungFehlerCode.Zylinder_Bestand_Min_Fehler;
+                    fehlerCode = BuchungFehlerCode.KeyBelowMinStock;
                     return null;
                 }
                 
                 if(ret.Bestand <= 0)
                 {
-                    fehlerCode = BuchungFehlerCode.Zylinder_Bestand_Null;
+                    fehlerCode = BuchungFehlerCode.HandOutZeroStock;
                     return null;
                 }
 
                 int abzug = anzahl * -1;
-                // After the minimum check above, verfuegbar is positive, so the adjustment below
-                // does not run and abzug stays equal to -anzahl. The stock can therefore end below
-                // the minimum. For example, stock 5, minimum 2 and anzahl -10 give a stock of -5.
+                // Only stock above the minimum can be removed. For example, stock 5, minimum 2 and
+                // anzahl -10 remove 3 and leave 2.
                 int verfuegbar = ret.Bestand - KeyStandardSettings.MinBestandZylinder;
-                if(verfuegbar < 0)
+                if(verfuegbar - abzug < 0)
                 {
-                    abzug = abzug - verfuegbar;
+                    abzug = verfuegbar;
                 }
 
                 ret.Bestand = ret.Bestand - abzug;
                 return ret;
             }
 
-            fehlerCode = BuchungFehlerCode.Anzahl_Null;
+            fehlerCode = BuchungFehlerCode.UnknownError;
             return null;
         }
     }

@@ -1,5 +1,5 @@
 using Rennorex.Schluesselverwaltung.Entitaeten;
-using QuickGraph;
+using QuikGraph;
 using System.ComponentModel;
 
 namespace Rennorex.Schluesselverwaltung.BusinessLayer.Graph

@@ -1,5 +1,5 @@
 using Rennorex.Schluesselverwaltung.Entitaeten;
-using QuickGraph;
+using QuikGraph;
 
 namespace Rennorex.Schluesselverwaltung.BusinessLayer.Graph
 {

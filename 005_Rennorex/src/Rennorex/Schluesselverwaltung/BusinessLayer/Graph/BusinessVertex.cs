@@ -1,0 +1,17 @@
+using Rennorex.Schluesselverwaltung.Entitaeten;
+
+namespace Rennorex.Schluesselverwaltung.BusinessLayer.Graph
+{
+    /// <summary>
+    /// Graph vertex for one entity, identified by the entity's Id.
+    /// </summary>
+    public class BusinessVertex
+    {
+        public BusinessVertex(KeyCompound element)
+        {
+            Id = element.Id;
+        }
+
+        public string Id { get; }
+    }
+}
