@@ -62,7 +62,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
         /// <summary>
         /// The data rows of a report, each as column title (sheet row 4) to cell text.
         /// </summary>
-        private static List<Dictionary<string, string>> Tabelle(string datei)
+        internal static List<Dictionary<string, string>> Tabelle(string datei)
         {
             using (var buch = new XLWorkbook(datei))
             {
@@ -86,7 +86,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
         /// <summary>
         /// Runs the action with the free edition's cap of 15 records lifted, as the shared database holds other tests' records.
         /// </summary>
-        private static void Unbegrenzt(Action aktion)
+        internal static void Unbegrenzt(Action aktion)
         {
             var datenbank = BaseSingle.GetDatabase();
             long saetze = datenbank.NumberOfDataSets;
@@ -104,7 +104,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
         /// <summary>
         /// The text shown in a PDF: the strings of its pages' text operators, read with PDFsharp.
         /// </summary>
-        private static string PdfText(string datei)
+        internal static string PdfText(string datei)
         {
             using (var pdf = PdfReader.Open(datei, PdfDocumentOpenMode.Import))
             {

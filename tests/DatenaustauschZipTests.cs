@@ -26,9 +26,9 @@ namespace Rennorex.Schluesselverwaltung.Tests
     [Collection("Datenaustausch Zip")]
     public class DatenaustauschZipTests : IDisposable
     {
-        private const string PasswortEintrag = "bd928aa7-2172-45f2-b46e-a2c0839b78f7";
-        private const string AltPersonen = "6bce588a-f192-43da-8380-d3aa85085191";
-        private const string AltSchluessel = "2dc91346-9084-49c1-beaf-a9f2cc190679";
+        internal const string PasswortEintrag = "bd928aa7-2172-45f2-b46e-a2c0839b78f7";
+        internal const string AltPersonen = "6bce588a-f192-43da-8380-d3aa85085191";
+        internal const string AltSchluessel = "2dc91346-9084-49c1-beaf-a9f2cc190679";
         private const string AltPersonenzuordnung = "17d5ce28-e4b1-4be5-9321-36a91048f16f";
 
         private readonly string ordner = Path.Combine(Path.GetTempPath(), "zip-" + Unique());
@@ -55,7 +55,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
         /// Encrypts as the previous version did (the layout AesThenHmac reads, no non-secret payload):
         /// Base64 of crypt salt, auth salt, IV, AES-CBC ciphertext and the HMAC-SHA256 over all of these.
         /// </summary>
-        private static string Verschluesseln(string text, string passwort)
+        internal static string Verschluesseln(string text, string passwort)
         {
             var zufall = new byte[32];
             new RNGCryptoServiceProvider().GetBytes(zufall);
@@ -73,7 +73,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
             return Convert.ToBase64String(nachricht.ToArray());
         }
 
-        private string Zip(params (string Name, string Inhalt)[] eintraege)
+        internal static string Zip(string ordner, params (string Name, string Inhalt)[] eintraege)
         {
             string datei = Path.Combine(ordner, Unique() + ".zip");
             using (var archiv = ZipFile.Open(datei, ZipArchiveMode.Create))
@@ -89,7 +89,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
             return datei;
         }
 
-        private static string Csv(params string[][] zeilen)
+        internal static string Csv(params string[][] zeilen)
         {
             return string.Join("\r\n", zeilen.Select(z => string.Join(KeyStandardSettings.StandardImportCsvChar.ToString(), z))) + "\r\n";
         }
@@ -99,7 +99,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
         /// Personalnummer, Bemerkung, -, -, Handy, Austritt, "Y" if departed, Name2, Adresse1,
         /// Adresse2, PLZ, Ort, Land, -, SyncId; Land and SyncId may be missing.
         /// </summary>
-        private static string[] AltePerson(string id, bool kurz = false)
+        internal static string[] AltePerson(string id, bool kurz = false)
         {
             var zeile = new[] { id, "Herr", "Name " + id, "Technik", "a@b.de", "0711", "P" + id, "alt", "", "", "0170", "2020-03-01", "Y",
                 "Name2", "Strasse 1", "", "70000", "Stuttgart", "DE", "", "sync" + id };
@@ -122,7 +122,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
         {
             const string passwort = "geheim-4711";
             string person = Unique(), kurz = Unique(), schluessel = Unique(), zuordnung = Unique();
-            string datei = Zip(
+            string datei = Zip(ordner,
                 (PasswortEintrag, passwort),
                 (AltPersonen, Verschluesseln(Csv(AltePerson(person), AltePerson(kurz, true)), passwort)),
                 (AltSchluessel, Verschluesseln(Csv(new[] { schluessel, "N-1", "", "P7", "3", "Art", "14", "N", "Bem", "", "Typ", "", "Sfx" }), passwort)),
@@ -182,7 +182,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
             import.OnProgress += (sender, e) => fortschritt.Add(e);
 
             // Without the password entry nothing is touched and the import reports EVENTTESTFEHLER.
-            string ohnePasswort = Zip((AltPersonen, Verschluesseln(Csv(AltePerson(person)), passwort)));
+            string ohnePasswort = Zip(ordner, (AltPersonen, Verschluesseln(Csv(AltePerson(person)), passwort)));
             Assert.True(import.ListZipContent(ohnePasswort));
             Assert.False(import.PrepareImport(ohnePasswort, import.Directory));
             Assert.Equal("EVENTTESTFEHLER", fehler.Single().FehlerResource);
@@ -195,7 +195,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
             string verfaelscht = Verschluesseln(Csv(new[] { schluessel, "N-1", "S", "", "1", "", "", "", "", "", "", "", "" }), passwort);
             var bytes = Convert.FromBase64String(verfaelscht);
             bytes[40] ^= 1;
-            string datei = Zip((PasswortEintrag, passwort), (AltPersonen, Verschluesseln(Csv(AltePerson(person)), "anderes")),
+            string datei = Zip(ordner, (PasswortEintrag, passwort), (AltPersonen, Verschluesseln(Csv(AltePerson(person)), "anderes")),
                 (AltSchluessel, Convert.ToBase64String(bytes)));
             Assert.True(import.ListZipContent(datei));
             Assert.True(import.PrepareImport(datei, import.Directory));

@@ -37,7 +37,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
                 sicherungen = new[]
                 {
                     PathAndFiles.DbPresetFile, PathAndFiles.PdfSignCertFileName, PathAndFiles.PdfSignDocxConfigFileName,
-                    PathAndFiles.PdfSignXlsxConfigFileName, PathAndFiles.PdfSignImage, PathAndFiles.BarcodeBackupFile,
+                    PathAndFiles.PdfSignXlsxConfigFileName, PathAndFiles.PdfSignImage, PathAndFiles.BarcodeBackupFile, PathAndFiles.ConfigSchluesselkastenDefFile,
                 }.Select(datei => new DateiSicherung(datei)).ToList();
             }
             File.WriteAllText(PathAndFiles.DbPresetFile, $"TxtModus: ATLAS\nTxtUrl: {url}\n");

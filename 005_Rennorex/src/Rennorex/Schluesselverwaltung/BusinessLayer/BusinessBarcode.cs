@@ -38,9 +38,10 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             // raised during that operation reach ErrorFired.
             db.ErrorFired += Daten_ErrorFired;
             // A null barcode returns false without touching the database, and no error event is
-            // raised.
+            // raised. The update mode inserts a record without an Id and replaces one the barcode
+            // window found for its element, so a changed barcode can be saved again.
             return (barcode != null) &&
-                   db.SchreibeBarcode(barcode, true);
+                   db.SchreibeBarcode(barcode, false);
         }
 
         public KeyBarcode LeseDatensatz(string barcode)

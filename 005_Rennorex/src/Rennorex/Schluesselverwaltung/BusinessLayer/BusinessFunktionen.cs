@@ -429,6 +429,8 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             Datenfunktionen.SetMongoUserContext(currentuser);
             //prüfe Files-Verzeichnis sowie  alle notwendigen Dateien vorhanden sind
             DatenbankDateiManagement.CreateFilesAndIcons();
+            // The key-cabinet layouts that the hook editor offers; written once, when the file is missing.
+            new DatenbankKeyLiteDb().CreateSchluesselkastenDefinitions();
             DatenbankKeyBarcode dkb = new DatenbankKeyBarcode();
             dkb.ErrorFired += Daten_ErrorFired;
             // Order: the keys are read into the singleton first, then backed up, then the backup
