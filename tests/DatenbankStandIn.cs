@@ -38,6 +38,9 @@ namespace Rennorex.Schluesselverwaltung.Tests
                 {
                     PathAndFiles.DbPresetFile, PathAndFiles.PdfSignCertFileName, PathAndFiles.PdfSignDocxConfigFileName,
                     PathAndFiles.PdfSignXlsxConfigFileName, PathAndFiles.PdfSignImage, PathAndFiles.BarcodeBackupFile, PathAndFiles.ConfigSchluesselkastenDefFile,
+                    // LiteDB leaves its log file beside the key-cabinet layouts under Mono.
+                    Path.Combine(Path.GetDirectoryName(PathAndFiles.ConfigSchluesselkastenDefFile),
+                        Path.GetFileNameWithoutExtension(PathAndFiles.ConfigSchluesselkastenDefFile) + "-log.db"),
                 }.Select(datei => new DateiSicherung(datei)).ToList();
             }
             File.WriteAllText(PathAndFiles.DbPresetFile, $"TxtModus: ATLAS\nTxtUrl: {url}\n");

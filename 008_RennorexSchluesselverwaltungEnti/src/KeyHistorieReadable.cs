@@ -32,8 +32,8 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
 
         /// <summary>
         /// Either alt or neu must be non-null, because SetEntity reads the Id of whichever is
-        /// present and prefers alt. A null alt means a new entity, and a null neu means a deleted
-        /// one.
+        /// present and prefers alt's (if it has one). A null alt means a new entity, and a null neu
+        /// means a deleted one.
         /// </summary>
         public KeyHistorieReadable(KeyHistorieDataCollection historie, KeyUser alt, KeyUser neu, KeyEintragstyp typ, string user )
         {
@@ -42,8 +42,8 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
             GroupId = "4711d46e-524d-49d8-84dc-7a8fec182d9b";
             Username = user;
             // When both alt and neu are given, the id is taken from alt, so an update is filed
-            // under the entity's existing id.
-            SetEntity = alt == null ? neu.Id : alt.Id;
+            // under the entity's existing id; a new record's blank template (no id yet) gives neu's.
+            SetEntity = alt?.Id ?? neu.Id;
             Entity = KeyEntityTyp.KeyUser;
             // When historie is null, only the header fields are set. Typ keeps its default value,
             // the BsonDocument properties stay null and no host lookup is made. Readers must
@@ -82,7 +82,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
             Version = 1;
             GroupId = "4711d46e-524d-49d8-84dc-7a8fec182d9b";
             Username = user;
-            SetEntity = alt == null ? neu.Id : alt.Id;
+            SetEntity = alt?.Id ?? neu.Id;
             Entity = KeyEntityTyp.KeyGroup;
             if (historie == null) return;
 
@@ -110,7 +110,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
             Version = 1;
             GroupId = "4711d46e-524d-49d8-84dc-7a8fec182d9b";
             Username = user;
-            SetEntity = alt == null ? neu.Id : alt.Id;
+            SetEntity = alt?.Id ?? neu.Id;
             Entity = KeyEntityTyp.KeyAnlage;
             if (historie == null) return;
 
@@ -138,7 +138,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
             Version = 1;
             GroupId = "4711d46e-524d-49d8-84dc-7a8fec182d9b";
             Username = user;
-            SetEntity = alt == null ? neu.Id : alt.Id;
+            SetEntity = alt?.Id ?? neu.Id;
             Entity = KeyEntityTyp.KeyLiegenschaft;
             if (historie == null) return;
 
@@ -166,7 +166,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
             Version = 1;
             GroupId = "4711d46e-524d-49d8-84dc-7a8fec182d9b";
             Username = user;
-            SetEntity = alt == null ? neu.Id : alt.Id;
+            SetEntity = alt?.Id ?? neu.Id;
             Entity = KeyEntityTyp.KeyObjekt;
             if (historie == null) return;
 
@@ -194,7 +194,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
             Version = 1;
             GroupId = "4711d46e-524d-49d8-84dc-7a8fec182d9b";
             Username = user;
-            SetEntity = alt == null ? neu.Id : alt.Id;
+            SetEntity = alt?.Id ?? neu.Id;
             Entity = KeyEntityTyp.KeyTuer;
             if (historie == null) return;
 
@@ -222,7 +222,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
             Version = 1;
             GroupId = "4711d46e-524d-49d8-84dc-7a8fec182d9b";
             Username = user;
-            SetEntity = alt == null ? neu.Id : alt.Id;
+            SetEntity = alt?.Id ?? neu.Id;
             Entity = KeyEntityTyp.KeyZylinder;
             if (historie == null) return;
             Typ = typ;
@@ -248,7 +248,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
             Version = 1;
             GroupId = "4711d46e-524d-49d8-84dc-7a8fec182d9b";
             Username = user;
-            SetEntity = alt == null ? neu.Id : alt.Id;
+            SetEntity = alt?.Id ?? neu.Id;
             Entity = KeyEntityTyp.KeySchluessel;
             if (historie == null) return;
 
@@ -276,7 +276,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
             Version = 1;
             GroupId = "4711d46e-524d-49d8-84dc-7a8fec182d9b";
             Username = user;
-            SetEntity = alt == null ? neu.Id : alt.Id;
+            SetEntity = alt?.Id ?? neu.Id;
             Entity = KeyEntityTyp.KeyPerson;
             if (historie == null) return;
 
@@ -303,7 +303,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
             Version = 1;
             GroupId = "4711d46e-524d-49d8-84dc-7a8fec182d9b";
             Username = user;
-            SetEntity = alt == null ? neu.Id : alt.Id;
+            SetEntity = alt?.Id ?? neu.Id;
             Entity = KeyEntityTyp.KeySchliessanlage;
             if (historie == null) return;
 
@@ -330,7 +330,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
             Version = 1;
             GroupId = "4711d46e-524d-49d8-84dc-7a8fec182d9b";
             Username = user;
-            SetEntity = alt == null ? neu.Id : alt.Id;
+            SetEntity = alt?.Id ?? neu.Id;
             Entity = KeyEntityTyp.KeySchluesselkasten;
             if (historie == null) return;
 
@@ -358,7 +358,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
             Version = 1;
             GroupId = "4711d46e-524d-49d8-84dc-7a8fec182d9b";
             Username = user;
-            SetEntity = alt == null ? neu.Id : alt.Id;
+            SetEntity = alt?.Id ?? neu.Id;
             Entity = KeyEntityTyp.KeyLageplan;
             if (historie == null) return;
 
@@ -385,7 +385,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
             Version = 1;
             GroupId = "4711d46e-524d-49d8-84dc-7a8fec182d9b";
             Username = user;
-            SetEntity = alt == null ? neu.Id : alt.Id;
+            SetEntity = alt?.Id ?? neu.Id;
             Entity = KeyEntityTyp.KeySchluesselgruppe;
             if (historie == null) return;
 

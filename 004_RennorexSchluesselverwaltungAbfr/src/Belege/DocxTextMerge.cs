@@ -16,7 +16,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen.Belege
 
 		private void Daten_ErrorFired(object sender, KeyErrorEventArg e)
 		{
-			ErrorFired(this, e);
+			ErrorFired?.Invoke(this, e);
 		}
 
 		public string CreateBeleg(string templateName, string newFileName, KeyMergeData daten, KeyBarcodeHelper.BarcodeMode mode)
@@ -39,7 +39,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen.Belege
 			string docid = DatenbankKeyDocument.CreateNewDocumentSet(mode, daten);
 			if (docid == null)
 			{
-				ErrorFired(this, new KeyErrorEventArg((int)HRESULTS.E_DOKUMENTID, "No Docid"));
+				ErrorFired?.Invoke(this, new KeyErrorEventArg((int)HRESULTS.E_DOKUMENTID, "No Docid"));
 				return null;
 			}
 
@@ -48,7 +48,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen.Belege
 			string reportid = db.EncryptBarcodeForReport(docid);
 			if (reportid == null)
 			{
-				ErrorFired(this, new KeyErrorEventArg((int)HRESULTS.E_BARCODE, ""));
+				ErrorFired?.Invoke(this, new KeyErrorEventArg((int)HRESULTS.E_BARCODE, ""));
 				return null;
 			}
 
@@ -96,12 +96,12 @@ namespace Rennorex.Schluesselverwaltung.Abfragen.Belege
 				}
 				catch (Exception ex)
 				{
-					ErrorFired(this, new KeyErrorEventArg((int)HRESULTS.E_PDF, ex.Message));
+					ErrorFired?.Invoke(this, new KeyErrorEventArg((int)HRESULTS.E_PDF, ex.Message));
 					return null;
 				}
 				if (String.IsNullOrEmpty(newFileName))
 				{
-					ErrorFired(this, new KeyErrorEventArg((int)HRESULTS.E_PDF, "No File"));
+					ErrorFired?.Invoke(this, new KeyErrorEventArg((int)HRESULTS.E_PDF, "No File"));
 					return null;
 				}
 			}

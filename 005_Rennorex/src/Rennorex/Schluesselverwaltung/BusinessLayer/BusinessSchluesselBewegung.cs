@@ -131,7 +131,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             {
                 KeyMergeData mergeData = new KeyMergeData(information);
                 // Stops at the first failed document, as for issue receipts.
-                string fileName = new DocxTextMerge().CreateBeleg(templateFileName, null, mergeData, KeyBarcodeHelper.BarcodeMode.SchluesselRueckgabe, createPdf);
+                string fileName = new DocxTextMerge().CreateBeleg(templateFileName, null, mergeData, KeyBarcodeHelper.BarcodeMode.Rueckgabebeleg, createPdf);
                 if (string.IsNullOrEmpty(fileName))
                 {
                     return false;

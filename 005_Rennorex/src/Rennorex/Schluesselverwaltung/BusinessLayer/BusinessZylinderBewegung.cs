@@ -127,7 +127,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer {
             foreach (var info in kList) {
                 var mergeHelper = new DocxTextMerge();
 
-                var doc = mergeHelper.CreateBeleg(templateFileName, null, new KeyMergeData(info), KeyBarcodeHelper.BarcodeMode.ZylinderRueckgabe, createPdf);
+                var doc = mergeHelper.CreateBeleg(templateFileName, null, new KeyMergeData(info), KeyBarcodeHelper.BarcodeMode.Rueckgabebeleg, createPdf);
 
                 if (string.IsNullOrEmpty(doc)) {
                     return false;
