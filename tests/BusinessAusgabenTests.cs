@@ -64,7 +64,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         /// <summary>
-        /// D: the key list and the Schliessplan as FunktionenAusgabe writes them, the list also as PDF
+        /// D: the key list and the Schliessplan as FunktionenAusgabe writes them, both also as PDF
         /// ("Berichte als PDF"): the workbook and the PDF list the new key, the plan marks the key under its cylinder.
         /// </summary>
         [Fact]
@@ -83,7 +83,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
             string liste = Datei(".xlsx"), plan = Datei(".xlsx");
 
             Unbegrenzt(() => ausgaben.XlsxAlleSchluesselAusgeben(liste, "Alle Schlüssel", false, false, true));
-            ausgaben.XlsxSchliessplanEinerSchließanlage(anlage, plan, "Schliessplan " + anlage.Bezeichnung, false, false, false);
+            ausgaben.XlsxSchliessplanEinerSchließanlage(anlage, plan, "Schliessplan " + anlage.Bezeichnung, false, false, true);
 
             var zeile = Tabelle(liste).Single(z => z["Bezeichnung"] == schluessel.Bezeichnung);
             Assert.Equal(new[] { schluessel.Nummer, "4" }, new[] { zeile["Nummer"], zeile["Bestand"] });
@@ -94,6 +94,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
                 Assert.Equal(new[] { "Schliessplan " + anlage.Bezeichnung, zylinder.Bezeichnung, schluessel.Bezeichnung, "X" },
                     new[] { blatt.Cell(1, 1).GetString(), blatt.Cell(2, 3).GetString(), blatt.Cell(3, 2).GetString(), blatt.Cell(3, 3).GetString() });
             }
+            Assert.Contains(zylinder.Bezeichnung, PdfText(Path.ChangeExtension(plan, ".pdf")));
             Assert.Empty(fehler);
         }
 

@@ -321,7 +321,8 @@ namespace Rennorex.Schluesselverwaltung.Tests
 
         /// <summary>
         /// Rules of the key Ausgabe: more than the stock lends what is there; an empty key, a count
-        /// that is not negative and a person who has left get nothing, with the codes given.
+        /// that is not negative and a person who has left get nothing, with the codes given; a lent
+        /// key is not deleted.
         /// </summary>
         [Fact]
         public void AusgabeRegeln_StockCountAndPerson()
@@ -332,6 +333,9 @@ namespace Rennorex.Schluesselverwaltung.Tests
 
             Assert.True(bewegung.SchluesselAnMitarbeiter(Ausgabe(schluessel, 5), person));
             Assert.Equal((0, 3), (Lese(schluessel).Bestand, Leihen(person).Single().Anzahl));
+            // A lent key cannot be deleted (the GUI's delete goes through BusinessSchluessel).
+            Assert.False(BusinessSchluessel.LoescheDatensatz(schluessel));
+            Assert.NotNull(Lese(schluessel));
             Assert.Null(funktionen.KonvertToKeyEntleiheInformationen(new[] { Lese(schluessel) }));
             var leer = new KeyEntleiheInformationen { Schluessel = Lese(schluessel), Verfuegbar = 1, Anzahl = -1, AusleihDatum = DateTime.Now, RueckgabeDatum = DateTime.Now.AddDays(1) };
             Abgelehnt(bewegung.SchluesselAnMitarbeiter(leer, person), bewegung.FehlerCode, BuchungFehlerCode.KeyBelowMinStock);

@@ -219,6 +219,19 @@ namespace Rennorex.Schluesselverwaltung.Abfragen.Belege
             {
                 return false;
             }
+            // With "Berichte als PDF" the plan is converted like the other reports, and the PDF is opened.
+            if (createPdf)
+            {
+                var converter = new XlsxToPdf();
+                converter.ErrorFired += Daten_ErrorFired;
+                fileName = converter.Execute(fileName);
+                if (string.IsNullOrEmpty(fileName))
+                {
+                    myFehlerCode = DokumentenFehlercode.ErrorPDFConvert;
+                    LogFehler();
+                    return false;
+                }
+            }
             // Only runs after a successful save and upload, so a failed report is never opened.
             if (startExcel) { Process.Start(fileName); }
 
