@@ -32,7 +32,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
         /// <summary>
         /// A row of the given width with values at the given column positions.
         /// </summary>
-        private static object[] Zeile(int breite, params (int Spalte, object Wert)[] werte)
+        internal static object[] Zeile(int breite, params (int Spalte, object Wert)[] werte)
         {
             var zeile = new object[breite];
             foreach (var (spalte, wert) in werte)
@@ -46,7 +46,9 @@ namespace Rennorex.Schluesselverwaltung.Tests
         /// Writes a dBASE III table. A column's type follows its first value: DateTime D, bool L,
         /// int or double N, else C; null is left blank.
         /// </summary>
-        private void Tabelle(string name, params object[][] zeilen)
+        private void Tabelle(string name, params object[][] zeilen) => Tabelle(ordner, name, zeilen);
+
+        internal static void Tabelle(string ordner, string name, params object[][] zeilen)
         {
             int breite = zeilen[0].Length;
             var typen = Enumerable.Range(0, breite).Select(i => zeilen.Select(z => z[i]).FirstOrDefault(w => w != null))
