@@ -371,7 +371,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             }
 
             KeyEintragstyp ereignisTyp;
-            // Reasons 1 and any unknown code are both recorded as Zugang_Sonstige. The journal
+            // Reasons 1 and any unknown code are both recorded as EintragstypAbgang. The journal
             // switch below follows the same mapping and must stay in step with this one.
             switch(informationen.AbgangGrund)
             {

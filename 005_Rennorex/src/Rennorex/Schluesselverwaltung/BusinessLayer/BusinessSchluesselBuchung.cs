@@ -125,7 +125,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
                 if (anzahl == 1 && result.Bestand == 0)
                 {
                     // With group features a key holds only 0 or 1: +1 from 0 gives 1, -1 from 1
-                    // gives 0; anything else ends with NichtErlaubt.
+                    // gives 0; anything else ends with IllegalCountOnGroupkey.
                     result.Bestand = 1;
                     return result;
                 }

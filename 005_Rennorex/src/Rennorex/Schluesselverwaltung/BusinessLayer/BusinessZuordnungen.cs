@@ -23,7 +23,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         /// </summary>
         public ZuordnungFehlercode Fehlercode
         {
-            // No setter, so callers can only read the code; it is reset to KeinFehler on each
+            // No setter, so callers can only read the code; it is reset to None on each
             // successful call.
             get { return myFehlercode; }
         }
@@ -119,7 +119,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         /// <returns></returns>
         public KeyZuordnung LageplanObjektZuordnen(KeyCompound lageplan, KeyCompound objekt)
         {
-            // A null Objekt is reported as PersonNichtVorhanden here, the same code the other
+            // A null Objekt is reported as PersonIsNull here, the same code the other
             // Objekt checks use.
             if (objekt == null) { myFehlercode = ZuordnungFehlercode.PersonIsNull; LogFehler(); return null; }
             // Objekt is checked before Lageplan, so with both null only the Objekt code is logged.
@@ -187,7 +187,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         /// <returns></returns>
         public KeyZuordnung ObjektAnlageZuordnen(KeyCompound objekt, KeyCompound anlage)
         {
-            // Objekt is checked first, so with both null only PersonNichtVorhanden is logged.
+            // Objekt is checked first, so with both null only PersonIsNull is logged.
             if (objekt == null) { myFehlercode = ZuordnungFehlercode.PersonIsNull; LogFehler(); return null; }
             if (anlage == null) { myFehlercode = ZuordnungFehlercode.AnlageIsNull; LogFehler(); return null; }
 
@@ -210,8 +210,8 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         /// <returns></returns>
         public KeyZuordnung PersonObjektZuordnen(KeyCompound objekt, KeyCompound person)
         {
-            // The parameter roles differ from the codes: a null objekt logs PersonNichtVorhanden
-            // and a null person logs ObjekteNichtVorhanden.
+            // The parameter roles differ from the codes: a null objekt logs PersonIsNull
+            // and a null person logs ObjektIsNull.
             if (objekt == null) { myFehlercode = ZuordnungFehlercode.PersonIsNull; LogFehler(); return null; }
             if (person == null) { myFehlercode = ZuordnungFehlercode.ObjektIsNull; LogFehler(); return null; }
 
@@ -233,7 +233,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         /// <returns></returns>
         public KeyZuordnung SchliessanlageObjektZuordnen(KeyCompound objekt, KeyCompound schliessanlage)
         {
-            // A null Objekt logs PersonNichtVorhanden, as in the other Objekt checks.
+            // A null Objekt logs PersonIsNull, as in the other Objekt checks.
             if (objekt == null) { myFehlercode = ZuordnungFehlercode.PersonIsNull; LogFehler(); return null; }
             if (schliessanlage == null) { myFehlercode = ZuordnungFehlercode.SchliessanlageIsNull; LogFehler(); return null; }
 
@@ -256,7 +256,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         /// <returns></returns>
         public KeyZuordnung SchluesselkastenObjektZuordnen(KeyCompound objekt, KeyCompound schluesselkasten)
         {
-            // A null Objekt logs PersonNichtVorhanden.
+            // A null Objekt logs PersonIsNull.
             if (objekt == null) { myFehlercode = ZuordnungFehlercode.PersonIsNull; LogFehler(); return null; }
             if (schluesselkasten == null) { myFehlercode = ZuordnungFehlercode.SchluesselkastenIsNull; LogFehler(); return null; }
 
@@ -345,7 +345,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         public KeyZuordnung TuerObjektZuordnen(KeyCompound tuer, KeyCompound objekt)
         {
             // Objekt is checked before Tuer even though tuer is the first parameter; a null Objekt
-            // logs PersonNichtVorhanden.
+            // logs PersonIsNull.
             if (objekt == null) { myFehlercode = ZuordnungFehlercode.PersonIsNull; LogFehler(); return null; }
             if (tuer == null) { myFehlercode = ZuordnungFehlercode.TuerIsNull; LogFehler(); return null; }
 
@@ -403,7 +403,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         #endregion
 
         /// <summary>
-        /// Logs the current Fehlercode as its enum description; on KeinFehler nothing is logged.
+        /// Logs the current Fehlercode as its enum description; on None nothing is logged.
         /// </summary>
         private void LogFehler()
         {

@@ -27,7 +27,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         {
             // A fresh builder is used so that no error state remains from an earlier call.
             zuordnungen = new BusinessZuordnungen();
-            // The Schluessel ends up on the left and the Schliessanlage on the right.
+            // The Schliessanlage ends up on the left and the Schluessel on the right.
             KeyZuordnung z = zuordnungen.SchluesselSchliessanlageZuordnen(schluessel, schliessanlage);
             // Null means a missing argument, already logged.
             if (z == null) { return false; }
@@ -50,8 +50,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         public bool SchluesselZuSchluesselkastenZuordnen(KeySchluessel schluessel, KeySchluesselkasten schluesselkasten)
         {
             zuordnungen = new BusinessZuordnungen();
-            // Here the Schluesselkasten is stored on the left, so the Schluessel does not always
-            // come first.
+            // The Schluesselkasten is stored on the left, the Schluessel on the right.
             KeyZuordnung z = zuordnungen.SchluesselSchluesselkastenZuordnen(schluessel, schluesselkasten);
             // Null means a missing argument, already logged.
             if (z == null) { return false; }

@@ -151,7 +151,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
                 }
 
                 // This check comes before the zero check, so with a minimum of zero or more, stock
-                // at or below zero reports the minimum error, not Zylinder_Bestand_Null.
+                // at or below zero reports the minimum error, not HandOutZeroStock.
                 if (ret.Bestand <= KeyStandardSettings.MinBestandZylinder)
                 {
                     fehlerCode = BuchungFehlerCode.KeyBelowMinStock;
