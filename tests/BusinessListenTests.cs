@@ -44,17 +44,9 @@ namespace Rennorex.Schluesselverwaltung.Tests
 
         private static T Unbegrenzt<T>(Func<T> lesen)
         {
-            var datenbank = BaseSingle.GetDatabase();
-            long saetze = datenbank.NumberOfDataSets;
-            datenbank.NumberOfDataSets = long.MaxValue;
-            try
-            {
-                return lesen();
-            }
-            finally
-            {
-                datenbank.NumberOfDataSets = saetze;
-            }
+            T ergebnis = default(T);
+            AbfragenBerichtTests.Unbegrenzt(() => ergebnis = lesen());
+            return ergebnis;
         }
 
         private static KeyPerson Person(string name, bool ausgetreten = false)

@@ -8,6 +8,7 @@ using Rennorex.Schluesselverwaltung.Entitaeten;
 using Rennorex.Schluesselverwaltung.Mongo;
 using Xunit;
 using Code = Rennorex.Schluesselverwaltung.Entitaeten.ZuordnungFehlercode;
+using static Rennorex.Schluesselverwaltung.Tests.AbfragenBerichtTests;
 using static Rennorex.Schluesselverwaltung.Tests.TestDaten;
 
 namespace Rennorex.Schluesselverwaltung.Tests
@@ -73,24 +74,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         private static string[] Ids(params KeyCompound[] saetze) => Ids((IEnumerable<KeyCompound>)saetze);
-
-        /// <summary>
-        /// Runs the action with the free edition's cap of 15 records lifted, as the checked lists show all records of a type.
-        /// </summary>
-        private static void Unbegrenzt(Action aktion)
-        {
-            var datenbank = BaseSingle.GetDatabase();
-            long saetze = datenbank.NumberOfDataSets;
-            datenbank.NumberOfDataSets = long.MaxValue;
-            try
-            {
-                aktion();
-            }
-            finally
-            {
-                datenbank.NumberOfDataSets = saetze;
-            }
-        }
 
         /// <summary>
         /// New, change and delete of one entity type as Funktionen‹X› runs them: Neue‹X›, the dialog's copy saved with
