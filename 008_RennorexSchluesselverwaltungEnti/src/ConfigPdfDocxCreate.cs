@@ -2,19 +2,15 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
 {
     /// <summary>
     /// Settings for creating and signing the PDF files made from documents, serialized to
-    /// pdfdocxsign.yml.
+    /// pdfdocxsign.yml: the spreadsheet settings plus bookmarks and the signature image's place.
+    /// Keys missing from the YAML keep their defaults: no bookmarks, the image at the page origin.
     /// </summary>
-    public class ConfigPdfDocxCreate
+    public class ConfigPdfDocxCreate : ConfigPdfXlsxCreate
     {
         /// <summary>
         /// Gets or sets a value indicating whether the document's headings become PDF bookmarks.
         /// </summary>
         public bool HeadingsToBookmarks { get; set; }
-
-        /// <summary>
-        /// Gets or sets a value indicating whether the source document is attached to the PDF.
-        /// </summary>
-        public bool AddAttachment { get; set; }
 
         /// <summary>
         /// Gets or sets the x position, in points, of the signature image on the last page.
@@ -25,54 +21,5 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
         /// Gets or sets the y position, in points, of the signature image on the last page.
         /// </summary>
         public int SignatureY { get; set; }
-
-        /// <summary>
-        /// Gets or sets the contact information stored in the signature.
-        /// </summary>
-        public string SignatureContact { get; set; }
-
-        /// <summary>
-        /// Gets or sets the location stored in the signature.
-        /// </summary>
-        public string SignatureLocation { get; set; }
-
-        /// <summary>
-        /// Gets or sets the reason stored in the signature.
-        /// </summary>
-        public string SignatureReason { get; set; }
-
-        /// <summary>
-        /// Gets or sets a value indicating whether the viewer shows the validation appearance of
-        /// the signature.
-        /// </summary>
-        public bool SignatureAppearance { get; set; }
-
-        /// <summary>
-        /// Gets or sets a value indicating whether long-term validation data is embedded.
-        /// </summary>
-        public bool EnableLTV { get; set; }
-
-        /// <summary>
-        /// Gets or sets the URL of the time stamp server; empty means no time stamp.
-        /// </summary>
-        public string TimeStampServer { get; set; }
-
-        /// <summary>
-        /// Gets or sets a value indicating whether the signature uses CAdES instead of CMS.
-        /// </summary>
-        public bool UseCADES { get; set; }
-
-        /// <summary>
-        /// Keys missing from the YAML keep these defaults: no bookmarks, no attachment, the image
-        /// at the page origin, empty texts, no time stamp, and validation appearance, long-term
-        /// validation and CAdES switched off.
-        /// </summary>
-        public ConfigPdfDocxCreate()
-        {
-            SignatureContact = string.Empty;
-            SignatureLocation = string.Empty;
-            SignatureReason = string.Empty;
-            TimeStampServer = string.Empty;
-        }
     }
 }

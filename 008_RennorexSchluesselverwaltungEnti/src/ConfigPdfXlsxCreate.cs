@@ -1,7 +1,8 @@
 namespace Rennorex.Schluesselverwaltung.Entitaeten
 {
     /// <summary>
-    /// Settings for signing the PDF files made from spreadsheets, serialized to pdfxlsxsign.yml.
+    /// Settings for signing the PDF files made from spreadsheets, serialized to pdfxlsxsign.yml
+    /// (and the base of the document settings).
     /// </summary>
     public class ConfigPdfXlsxCreate
     {
