@@ -33,7 +33,7 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
             {
                 // A new record gets a fresh property barcode.
                 this.myDatenLiegenschaft = new KeyLiegenschaft();
-                this.myDatenLiegenschaft.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.LIEGENSCHAFT);
+                this.myDatenLiegenschaft.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Liegenschaft);
             }
             else
             {
@@ -41,7 +41,7 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
                 // keeps it even if the dialog is cancelled.
                 if (string.IsNullOrEmpty(liegenschaft.Barcode))
                 {
-                    liegenschaft.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.LIEGENSCHAFT);
+                    liegenschaft.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Liegenschaft);
                 }
                 // The dialog edits a copy. Other changes reach the caller only through
                 // AusgabeLiegenschaft.

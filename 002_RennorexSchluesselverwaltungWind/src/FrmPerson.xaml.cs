@@ -38,7 +38,7 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
             if (person == null)
             {
                 this.myDatenPerson = new KeyPerson();
-                this.myDatenPerson.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Code128B);
+                this.myDatenPerson.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Person);
             }
             else
             {
@@ -47,7 +47,7 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
                 // cancelled.
                 if (string.IsNullOrEmpty(person.Barcode))
                 {
-                    person.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Code128B);
+                    person.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Person);
                 }
 
                 // Edits go to a clone, so the passed person stays unchanged until the caller takes

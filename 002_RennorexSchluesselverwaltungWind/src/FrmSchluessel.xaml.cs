@@ -33,7 +33,7 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
             if (schluessel == null)
             {
                 this.myDatenSchluessel = new KeySchluessel();
-                this.myDatenSchluessel.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Random);
+                this.myDatenSchluessel.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Schluessel);
             }
             else
             {
@@ -41,7 +41,7 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
                 {
                     // An empty barcode is filled in on the caller's own object, before cloning. It
                     // stays set even if the dialog is cancelled.
-                    schluessel.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Random);
+                    schluessel.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Schluessel);
                 }
                 // The bindings edit the object returned by FrmHelper.Clone, not the argument.
                 this.myDatenSchluessel = FrmHelper.Clone(schluessel);

@@ -39,9 +39,9 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
             if (schluesselkasten == null)
             {
                 // Without an input a new cabinet is created, and it always gets a freshly
-                // generated EAN128_Schluesselkasten barcode.
+                // generated Schluesselkasten barcode.
                 myDatenSchluesselkasten = new KeySchluesselkasten();
-                myDatenSchluesselkasten.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.EAN128_Schluesselkasten);
+                myDatenSchluesselkasten.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Schluesselkasten);
             }
             else
             {
@@ -49,7 +49,7 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
                 {
                     // The generated code is assigned to the passed object itself, before cloning,
                     // so the caller sees it even if the dialog is cancelled.
-                    schluesselkasten.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.EAN128_Schluesselkasten);
+                    schluesselkasten.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Schluesselkasten);
                 }
                 // All bindings work on the object returned by FrmHelper.Clone, not on the passed
                 // one.

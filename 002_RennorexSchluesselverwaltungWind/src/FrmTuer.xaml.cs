@@ -44,17 +44,17 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
             if (tuer == null)
             {
                 // A missing door is replaced by a new one that always carries a generated
-                // Datamatrix_Tuer barcode.
+                // Tuer barcode.
                 myDatenTuer = new KeyTuer();
-                myDatenTuer.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Datamatrix_Tuer);
+                myDatenTuer.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Tuer);
             }
             else
             {
                 if (string.IsNullOrEmpty(tuer.Barcode))
                 {
-                    // The new Datamatrix_Tuer code is written into the passed door before cloning,
+                    // The new Tuer code is written into the passed door before cloning,
                     // so the caller keeps it even after cancelling.
-                    tuer.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Datamatrix_Tuer);
+                    tuer.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Tuer);
                 }
                 // Edits go to the object returned by FrmHelper.Clone, not to the passed door.
                 myDatenTuer = FrmHelper.Clone(tuer) ;

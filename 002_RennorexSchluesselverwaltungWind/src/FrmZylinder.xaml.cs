@@ -44,7 +44,7 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
             if (zylinder == null)
             {
                 myDatenZylinder = new Rennorex.Schluesselverwaltung.Entitaeten.KeyZylinder();
-                myDatenZylinder.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Cylinder);
+                myDatenZylinder.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Zylinder);
             }
             else
             {
@@ -52,7 +52,7 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
                 // instance keeps the new code even if the dialog is cancelled.
                 if (string.IsNullOrEmpty( zylinder.Barcode))
                 {
-                    zylinder.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Cylinder);
+                    zylinder.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Zylinder);
                 }
                 
                 // Only the clone is edited, so Cancel leaves the caller's data as it was, apart

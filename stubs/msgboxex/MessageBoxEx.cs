@@ -1,0 +1,57 @@
+// Stand-in for MsgBoxEx (namespace MsgBoxEx), written from part 002's MsgBoxService: a message box
+// with details and a link. Plain stand-in: WPF's own message box shows the message, then the
+// details and the link's name and address as text.
+using System;
+using System.Windows;
+using System.Windows.Media;
+
+namespace MsgBoxEx
+{
+    public enum MessageBoxButtonEx { OK, YesNo }
+
+    public enum MessageBoxResultEx { None, OK, Yes, No }
+
+    public enum MessageBoxButtonDefault { Button3 }
+
+    public class MsgBoxUrl
+    {
+        public Uri URL { get; set; }
+
+        public string DisplayName { get; set; }
+
+        public Color Foreground { get; set; }
+    }
+
+    public class MsgBoxExtendedFunctionality
+    {
+        public MsgBoxUrl URL { get; set; }
+
+        public string DetailsText { get; set; }
+
+        public MessageBoxButtonDefault ButtonDefault { get; set; }
+    }
+
+    public static class MessageBoxEx
+    {
+        public static MessageBoxResultEx ShowEx(string message, string title, MessageBoxButtonEx buttons, MessageBoxImage image, MsgBoxExtendedFunctionality extended)
+        {
+            MessageBoxResult result = ShowEx(message, title, buttons == MessageBoxButtonEx.YesNo ? MessageBoxButton.YesNo : MessageBoxButton.OK, image, MessageBoxResult.None, extended);
+            return result == MessageBoxResult.Yes ? MessageBoxResultEx.Yes : result == MessageBoxResult.No ? MessageBoxResultEx.No
+                : result == MessageBoxResult.OK ? MessageBoxResultEx.OK : MessageBoxResultEx.None;
+        }
+
+        public static MessageBoxResult ShowEx(string message, string title, MessageBoxButton buttons, MessageBoxImage image, MessageBoxResult defaultResult, MsgBoxExtendedFunctionality extended)
+        {
+            string text = message;
+            if (!string.IsNullOrEmpty(extended?.DetailsText))
+            {
+                text += Environment.NewLine + Environment.NewLine + extended.DetailsText;
+            }
+            if (extended?.URL?.URL != null)
+            {
+                text += Environment.NewLine + Environment.NewLine + extended.URL.DisplayName + ": " + extended.URL.URL;
+            }
+            return MessageBox.Show(text, title, buttons, image, defaultResult);
+        }
+    }
+}
