@@ -24,6 +24,13 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
 
         public DiagramVM ViewModel { get; set; }
 
+        public FrmAssignTo()
+        {
+            InitializeComponent();
+            ViewModel = new DiagramVM();
+            DataContext = ViewModel;
+        }
+
         /// <summary>
         /// Forwards to ViewModel, which must be set before this is used.
         /// </summary>

@@ -26,9 +26,9 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
         {
           this.InitializeComponent();
           // The window binds to itself, so the XAML reads Servername, UserName and LicenseVersion
-          // from these properties.
-          this.DataContext = this;
+          // from these properties; Details is set first, as they read through it.
           Details = details;
+          this.DataContext = this;
         }
 
         #endregion Constructors 

@@ -72,9 +72,12 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
             }
             else
             {
-                // An existing plan also gets a new code each time the dialog opens, written to the
-                // caller's object before cloning.
-                lageplan.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Lageplan);
+                // An existing plan without a barcode gets one, written to the caller's object
+                // before cloning.
+                if (string.IsNullOrEmpty(lageplan.Barcode))
+                {
+                    lageplan.Barcode = KeyBarcodeHelper.GenerateCode(KeyBarcodeHelper.BarcodeMode.Lageplan);
+                }
                 myDatenLageplan = FrmHelper.Clone<KeyLageplan>(lageplan);
             }
             // Bindings edit the clone, so cancelling leaves the caller's plan as the clone was

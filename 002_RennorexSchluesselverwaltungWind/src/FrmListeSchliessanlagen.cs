@@ -32,7 +32,7 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
 
             DatenListe.Columns.Add(new GridTextColumn() { HeaderText = "Bezeichnung", MappingName = "Bezeichnung" });
             DatenListe.Columns.Add(new GridTextColumn() { HeaderText = "Kundennummer", MappingName = "Kundennummer" });
-            DatenListe.Columns.Add(new GridTextColumn() { HeaderText = "Anlagennummer", MappingName = "Anlagennummer" });
+            DatenListe.Columns.Add(new GridTextColumn() { HeaderText = "Anlagennummer", MappingName = "AnlagenNummer" });
             DatenListe.Columns.Add(new GridTextColumn() { HeaderText = "Barcode", MappingName = "Barcode" });
 
             // ELementTags

@@ -226,10 +226,11 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
         #region Methoden
 
         /// <summary>
-        /// Überschreibbare Methode
+        /// Überschreibbare Methode. Checks every record that the search shows.
         /// </summary>
         public virtual void CheckAll()
         {
+            this.SetzeIsChecked(true);
         }
 
         /// <summary>
@@ -261,7 +262,9 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
         /// </summary>
         public void SetRueckgabe()
         {
-            this.myRueckgabe = this.DatenListe.Items;
+            // The whole list: the callers replace the assignments with the checked records, so
+            // records hidden by the search keep their state.
+            this.myRueckgabe = this.Liste;
         }
 
         /// <summary>
@@ -300,10 +303,11 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
         }
 
         /// <summary>
-        /// Überschreibbare Methode
+        /// Überschreibbare Methode. Unchecks every record that the search shows.
         /// </summary>
         public virtual void UNCheckAll()
         {
+            this.SetzeIsChecked(false);
         }
 
         /// <summary>
@@ -545,6 +549,20 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
             if (this.PropertyChanged != null)
             {
                 this.PropertyChanged(this, new PropertyChangedEventArgs(info));
+            }
+        }
+
+        /// <summary>
+        /// Sets IsChecked, which every Key*Checked record has, on the records that pass the search.
+        /// </summary>
+        private void SetzeIsChecked(bool wert)
+        {
+            foreach (object item in (System.Collections.IEnumerable)this.Liste ?? new object[0])
+            {
+                if (this.FindeSuchbegriff(this.tbSuche.Text, item))
+                {
+                    item.GetType().GetProperty("IsChecked")?.SetValue(item, wert);
+                }
             }
         }
 
