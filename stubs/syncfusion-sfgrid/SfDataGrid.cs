@@ -27,7 +27,7 @@ namespace Syncfusion.UI.Xaml.Grid
     {
     }
 
-    public class SfDataGrid : DataGrid
+    public class SfDataGrid : Helpers.VisualContainer
     {
         public SfDataGrid()
         {
@@ -327,23 +327,16 @@ namespace Syncfusion.UI.Xaml.Grid.Helpers
     {
         public static VisualContainer GetVisualContainer(SfDataGrid grid)
         {
-            return new VisualContainer(grid);
+            return grid;
         }
     }
 
-    /// <summary>The grid's cell area; a point in it resolves to the cell under it.</summary>
-    public class VisualContainer : Decorator
+    /// <summary>The grid's cell area, here the grid itself; a point in it resolves to the cell under it.</summary>
+    public class VisualContainer : DataGrid
     {
-        private readonly SfDataGrid grid;
-
-        public VisualContainer(SfDataGrid grid)
-        {
-            this.grid = grid;
-        }
-
         public RowColumnIndex PointToCellRowColumnIndex(Point point, bool allowRowColumnIndexForHeaderRow)
         {
-            DependencyObject hit = grid.InputHitTest(point) as DependencyObject;
+            DependencyObject hit = InputHitTest(point) as DependencyObject;
             while (hit != null && !(hit is DataGridCell) && !(hit is DataGridColumnHeader))
             {
                 hit = VisualTreeHelper.GetParent(hit);
@@ -354,7 +347,7 @@ namespace Syncfusion.UI.Xaml.Grid.Helpers
             }
             if (hit is DataGridCell cell)
             {
-                int row = grid.Items.IndexOf(cell.DataContext);
+                int row = Items.IndexOf(cell.DataContext);
                 return row < 0 ? RowColumnIndex.Empty : new RowColumnIndex(row + 1, cell.Column.DisplayIndex);
             }
             return RowColumnIndex.Empty;
