@@ -32,7 +32,7 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
 
         private Task<CollectionTask> myListenTask;
 
-        private object myRueckgabe;
+        private System.Collections.IList myRueckgabe;
 
         private string mySortField;
 
@@ -187,7 +187,7 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
         /// <summary>
         /// Gets or sets the rueckgabe tabellen objekte.
         /// </summary>
-        public object Rueckgabe
+        public System.Collections.IList Rueckgabe
         {
             get
             {

@@ -119,10 +119,10 @@ namespace Rennorex.Schluesselverwaltung.Gui
         public static RoutedUICommand SonstigeSelectDatei => MySonstigeSelectDatei;
 
         /// <summary>
-        /// The owner type is CommandLibraryStammdaten, not this class. Anything that groups
+        /// The owner type is CommandLibraryDaten (the master data), not this class. Anything that groups
         /// commands by OwnerType will list this one there.
         /// </summary>
-        private static readonly RoutedUICommand MySonstigeSelectDatei = new RoutedUICommand("SonstigeSelectDatei", "SonstigeSelectDatei", typeof(CommandLibraryStammdaten));
+        private static readonly RoutedUICommand MySonstigeSelectDatei = new RoutedUICommand("SonstigeSelectDatei", "SonstigeSelectDatei", typeof(CommandLibraryDaten));
         #endregion
 
         #region Sprachen
@@ -158,9 +158,9 @@ namespace Rennorex.Schluesselverwaltung.Gui
         public static RoutedUICommand SonstigeMigrate => MySonstigeMigrate;
 
         /// <summary>
-        /// The owner type is CommandLibraryStammdaten, the same as SonstigeSelectDatei.
+        /// The owner type is CommandLibraryDaten, the same as SonstigeSelectDatei.
         /// </summary>
-        private static readonly RoutedUICommand MySonstigeMigrate = new RoutedUICommand("SonstigeMigrate", "SonstigeMigrate", typeof(CommandLibraryStammdaten));
+        private static readonly RoutedUICommand MySonstigeMigrate = new RoutedUICommand("SonstigeMigrate", "SonstigeMigrate", typeof(CommandLibraryDaten));
         #endregion
     }
 }

@@ -29,6 +29,11 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
         private DatenSingleton() { }
 
+        /// <summary>
+        /// Absender der Aktualisierungsnachrichten der Oberfläche (wie die 1 der übrigen Absender).
+        /// </summary>
+        public const int UpdateSenderGUI = 1;
+
         public static bool StartViewer
         {
             get { return myStartViewer; }

@@ -114,7 +114,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                     }
 
                     if (!BusinessSchluesselgruppe.ErstelleDatensatzHistorie(schluesselgruppe, null,
-                        KeyEintragstyp.esEntfernen))
+                        KeyEintragstyp.EintragstypLoeschung))
                     {
                         MessageHelper.FehlerMeldungLog();
                         break;
@@ -347,7 +347,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                     }
 
                     if (!BusinessSchluesselkasten.ErstelleDatensatzHistorie(schluesselkasten, null,
-                        KeyEintragstyp.esEntfernen))
+                        KeyEintragstyp.EintragstypLoeschung))
                     {
                         MessageHelper.FehlerMeldungLog();
                         break;
@@ -387,9 +387,9 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
             // The history type depends on neu, so a created cabinet is logged as esNeu and an
             // edited one as esBearbeitung.
-            var evt = KeyEintragstyp.esBearbeitung;
+            var evt = KeyEintragstyp.EintragstypVeraenderung;
             if (neu)
-                evt = KeyEintragstyp.esNeu;
+                evt = KeyEintragstyp.EintragstypNeuAnlage;
             // Both the original and the edited object are handed over, so the history can record
             // before and after.
             if (!BusinessSchluesselkasten.ErstelleDatensatzHistorie(schluesselkasten, fenster.AusgabeSchluesselkasten,

@@ -208,7 +208,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                         }
                         // The deletion history entry has no after-state, so null is passed as the
                         // new record.
-                        if (!BusinessAnlage.ErstelleDatensatzHistorie(auswahl, null, KeyEintragstyp.Löschen))
+                        if (!BusinessAnlage.ErstelleDatensatzHistorie(auswahl, null, KeyEintragstyp.EintragstypLoeschung))
                         {
                             _ = MessageHelper.FehlerMeldungLog();
                             break;
@@ -245,10 +245,10 @@ namespace Rennorex.Schluesselverwaltung.Gui
                     _ = MessageHelper.FehlerMeldungLog();
                     return false;
                 }
-                var eintragstyp = KeyEintragstyp.Aktualisierung;
+                var eintragstyp = KeyEintragstyp.EintragstypVeraenderung;
                 if (neu)
                 {
-                    eintragstyp = KeyEintragstyp.Neuerfassung;
+                    eintragstyp = KeyEintragstyp.EintragstypNeuAnlage;
                 }
                 // Logs the original record next to the edited copy, so the history keeps both the
                 // before and after state.

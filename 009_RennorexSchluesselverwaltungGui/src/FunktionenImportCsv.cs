@@ -216,7 +216,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
 			// The listing is read after the button is already disabled, and before the selection
 			// dialog opens.
-			string[] items = funktionen.ImportListingVorherigeVersion(filename);
+			var items = funktionen.ImportListingVorherigeVersion(filename);
 			var formInput = new FormInputAlt {Liste = items};
 			formInput.ShowDialog();
 			// A null Rueckgabe means the selection dialog produced no choice. In that case nothing

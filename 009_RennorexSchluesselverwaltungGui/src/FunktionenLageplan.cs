@@ -172,7 +172,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
                         // The deletion history gets null as the new state, because nothing follows
                         // a deleted record.
-                        if (!BusinessLageplan.ErstelleDatensatzHistorie(lageplan, null, KeyEintragstyp.Loeschung))
+                        if (!BusinessLageplan.ErstelleDatensatzHistorie(lageplan, null, KeyEintragstyp.EintragstypLoeschung))
                         {
                             MessageHelper.FehlerMeldungLog();
                             break;
@@ -239,11 +239,11 @@ namespace Rennorex.Schluesselverwaltung.Gui
                 return false;
             }
 
-            KeyEintragstyp eintragstyp = KeyEintragstyp.Aenderung;
+            KeyEintragstyp eintragstyp = KeyEintragstyp.EintragstypVeraenderung;
 
             if (neu)
             {
-                eintragstyp = KeyEintragstyp.Neu;
+                eintragstyp = KeyEintragstyp.EintragstypNeuAnlage;
             }
 
             // History receives both states: the original plan as before and the dialog output as

@@ -140,7 +140,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                         }
 
                         // Die Aktion Löschen wird im Auditlog protokolliert.
-                        if (!BusinessLiegenschaft.ErstelleDatensatzHistorie(keyLiegenschaft, null, KeyEintragstyp.LOESCHEN))
+                        if (!BusinessLiegenschaft.ErstelleDatensatzHistorie(keyLiegenschaft, null, KeyEintragstyp.EintragstypLoeschung))
                         {
                             // The record is already deleted at this point; a failed audit entry
                             // stops further deletions but does not restore it.
@@ -197,11 +197,11 @@ namespace Rennorex.Schluesselverwaltung.Gui
             }
 
             // Aktion für das Audit-Log bestimmen.
-            var eintragstyp = KeyEintragstyp.AENDERN;
+            var eintragstyp = KeyEintragstyp.EintragstypVeraenderung;
             // Any record not flagged as new is logged as a change, never as a deletion.
             if (neu)
             {
-                eintragstyp = KeyEintragstyp.NEU;
+                eintragstyp = KeyEintragstyp.EintragstypNeuAnlage;
             }
 
             // Die Aktion wird im Auditlog protokolliert.

@@ -233,7 +233,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                         }
                     }
 
-                    if (!BusinessObjekt.ErstelleDatensatzHistorie(anlage, null, KeyEintragstyp.Geloescht))
+                    if (!BusinessObjekt.ErstelleDatensatzHistorie(anlage, null, KeyEintragstyp.EintragstypLoeschung))
                     {
                         MessageHelper.FehlerMeldungLog();
                         break;
@@ -664,10 +664,10 @@ namespace Rennorex.Schluesselverwaltung.Gui
             {
                 // The default entry type is Geaendert, and it is replaced by Neu only for newly
                 // created records.
-                KeyEintragstyp typ = KeyEintragstyp.Geaendert;
+                KeyEintragstyp typ = KeyEintragstyp.EintragstypVeraenderung;
                 if (neu)
                 {
-                    typ = KeyEintragstyp.Neu;
+                    typ = KeyEintragstyp.EintragstypNeuAnlage;
                 }
 
                 // The history gets the record as passed in (before the edit) together with the

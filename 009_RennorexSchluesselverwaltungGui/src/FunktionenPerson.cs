@@ -27,7 +27,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
         /// Static and shared by all instances. It holds the most recent error raised by any data
         /// layer this class subscribed to. It starts as None with an empty text.
         /// </summary>
-        public static KeyErrorEventArg LastError = new KeyErrorEventArg(KeyErrorType.None, String.Empty);
+        public static KeyErrorEventArg LastError = new KeyErrorEventArg(0, String.Empty);
 
         #endregion Fields 
 
@@ -139,7 +139,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                         }
                     }
 
-                    if (!BusinessPerson.ErstelleDatensatzHistorie(person, null, KeyEintragstyp.PersonenDatenGeloescht))
+                    if (!BusinessPerson.ErstelleDatensatzHistorie(person, null, KeyEintragstyp.EintragstypLoeschung))
                     {
                         MessageHelper.FehlerMeldungLog();
                         break;
@@ -191,10 +191,10 @@ namespace Rennorex.Schluesselverwaltung.Gui
                 return false;
             }
 
-            var editArt = KeyEintragstyp.PersonenDatenGeaendert;
+            var editArt = KeyEintragstyp.EintragstypVeraenderung;
             if (neu)
             {
-                editArt = KeyEintragstyp.PersonenDatenNeu;
+                editArt = KeyEintragstyp.EintragstypNeuAnlage;
             }
 
             // Gets both the record as passed in and the edited output, so the entry can hold the

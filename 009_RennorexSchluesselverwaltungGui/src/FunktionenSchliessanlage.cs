@@ -26,7 +26,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
         /// <summary>
         /// Static and shared by all instances, apart from the LastError in FunktionenPerson.
         /// </summary>
-        public static KeyErrorEventArg LastError = new KeyErrorEventArg(KeyErrorType.None, String.Empty);
+        public static KeyErrorEventArg LastError = new KeyErrorEventArg(0, String.Empty);
 
         #endregion Fields 
 
@@ -212,10 +212,10 @@ namespace Rennorex.Schluesselverwaltung.Gui
                 return false;
             }
 
-            var editArt = KeyEintragstyp.PersonenDatenGeaendert;
+            var editArt = KeyEintragstyp.EintragstypVeraenderung;
             if (neu)
             {
-                editArt = KeyEintragstyp.PersonenDatenNeu;
+                editArt = KeyEintragstyp.EintragstypNeuAnlage;
             }
 
             // Receives the original record and the edited output, so the entry can hold both

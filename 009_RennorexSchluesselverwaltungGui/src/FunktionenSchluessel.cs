@@ -193,7 +193,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
             }
           }
 
-          if (!BusinessSchluessel.ErstelleDatensatzHistorie(iSchluessel, null, KeyEintragstyp.Delete))
+          if (!BusinessSchluessel.ErstelleDatensatzHistorie(iSchluessel, null, KeyEintragstyp.EintragstypLoeschung))
           {
             MessageHelper.FehlerMeldungLog();
             break;
@@ -476,10 +476,10 @@ namespace Rennorex.Schluesselverwaltung.Gui
         return false;
       }
 
-      var eintrag = KeyEintragstyp.Change;
+      var eintrag = KeyEintragstyp.EintragstypVeraenderung;
       if (neu)
       {
-        eintrag = KeyEintragstyp.New;
+        eintrag = KeyEintragstyp.EintragstypNeuAnlage;
       }
 
       // The record passed in is the state before editing and the dialog output is the state after.

@@ -132,7 +132,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
                     // Runs only after a successful delete, so every logged deletion is one that
                     // happened; a failed delete has already left the loop above.
-                    if (result == MessageBoxResult.Yes && !BusinessTuer.ErstelleDatensatzHistorie(tuer, null, KeyEintragstyp.TuerGeloescht))
+                    if (result == MessageBoxResult.Yes && !BusinessTuer.ErstelleDatensatzHistorie(tuer, null, KeyEintragstyp.EintragstypLoeschung))
                     {
                         MessageHelper.FehlerMeldungLog();
                         break;
@@ -178,11 +178,11 @@ namespace Rennorex.Schluesselverwaltung.Gui
             }
             else
             {
-                KeyEintragstyp eintragstyp = KeyEintragstyp.TuerUpdate;
+                KeyEintragstyp eintragstyp = KeyEintragstyp.EintragstypVeraenderung;
 
                 if (neu)
                 {
-                    eintragstyp = KeyEintragstyp.TuerNeu;
+                    eintragstyp = KeyEintragstyp.EintragstypNeuAnlage;
                 }
 
                 // The history receives both the state passed in and the edited result, so before

@@ -197,7 +197,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
                         // A deletion has no new state, so null is passed as the second record. If
                         // this fails, the cylinder is already deleted and the loop stops.
-                        if (BusinessZylinder.ErstelleDatensatzHistorie(lZyl, null, KeyEintragstyp.Deleted) == false)
+                        if (BusinessZylinder.ErstelleDatensatzHistorie(lZyl, null, KeyEintragstyp.EintragstypLoeschung) == false)
                         {
                             MessageHelper.FehlerMeldungLog();
                             break;
@@ -365,10 +365,10 @@ namespace Rennorex.Schluesselverwaltung.Gui
                 return false;
             }
 
-            var lHistorie = KeyEintragstyp.Save;
+            var lHistorie = KeyEintragstyp.EintragstypVeraenderung;
             if (neu)
             {
-                lHistorie = KeyEintragstyp.New;
+                lHistorie = KeyEintragstyp.EintragstypNeuAnlage;
             }
 
             // The history receives the object passed to the dialog and the dialog's output. The

@@ -190,13 +190,13 @@ namespace Rennorex.Schluesselverwaltung.Gui
         /// <param name="UnitH">UnitHeight.</param>
         /// <param name="UnitW">UnitWidth.</param>
         /// <param name="Angle">Rotation angle.</param>
-        public void AddPolygon(KeySchluessel schluessel, double OffsetX, double OffsetY, double UnitH, double UnitW, double Angle)
+        public void AddPolygon(KeySchluessel schluessel, double OffsetX = 100, double OffsetY = 100, double UnitH = 80, double UnitW = 150, double Angle = 0)
         {
             // Null is ignored and the Modified flag stays as it was.
             if (schluessel != null)
             {
                 myModified = true;
-                CreatePolygon(KeyEntityTyp.Schluessel, OffsetX, OffsetY, schluessel.AnzeigeNummerSuffix, schluessel.Bezeichnung, schluessel.Praegung, schluessel, schluessel.Id, UnitH, UnitW, Angle);
+                CreatePolygon(KeyEntityTyp.KeySchluessel, OffsetX, OffsetY, schluessel.AnzeigeNummerSuffix, schluessel.Bezeichnung, schluessel.Praegung, schluessel, schluessel.Id, UnitH, UnitW, Angle);
             }
         }
 
@@ -209,12 +209,12 @@ namespace Rennorex.Schluesselverwaltung.Gui
         /// <param name="UnitH">UnitHeight.</param>
         /// <param name="UnitW">UnitWidth.</param>
         /// <param name="Angle">Rotation angle.</param>
-        public void AddPolygon(KeyLiegenschaft liegenschaft, double OffsetX, double OffsetY, double UnitH, double UnitW, double Angle)
+        public void AddPolygon(KeyLiegenschaft liegenschaft, double OffsetX = 100, double OffsetY = 100, double UnitH = 80, double UnitW = 150, double Angle = 0)
         {
             if (liegenschaft != null)
             {
                 myModified = true;
-                CreatePolygon(KeyEntityTyp.Liegenschaft, OffsetX, OffsetY, liegenschaft.Bezeichnung, liegenschaft.Kurzbezeichnung, string.Empty, liegenschaft, liegenschaft.Id, UnitH, UnitW, Angle);
+                CreatePolygon(KeyEntityTyp.KeyLiegenschaft, OffsetX, OffsetY, liegenschaft.Bezeichnung, liegenschaft.Kurzbezeichnung, string.Empty, liegenschaft, liegenschaft.Id, UnitH, UnitW, Angle);
             }
         }
 
@@ -227,12 +227,12 @@ namespace Rennorex.Schluesselverwaltung.Gui
         /// <param name="UnitH">UnitHeight.</param>
         /// <param name="UnitW">UnitWidth.</param>
         /// <param name="Angle">Rotation angle.</param>
-        public void AddPolygon(KeyAnlage anlage, double OffsetX, double OffsetY, double UnitH, double UnitW, double Angle)
+        public void AddPolygon(KeyAnlage anlage, double OffsetX = 100, double OffsetY = 100, double UnitH = 80, double UnitW = 150, double Angle = 0)
         {
             if (anlage != null)
             {
                 myModified = true;
-                CreatePolygon(KeyEntityTyp.Anlage, OffsetX, OffsetY, anlage.Bezeichnung, anlage.Kurzbezeichnung, string.Empty, anlage, anlage.Id, UnitH, UnitW, Angle);
+                CreatePolygon(KeyEntityTyp.KeyAnlage, OffsetX, OffsetY, anlage.Bezeichnung, anlage.Kurzbezeichnung, string.Empty, anlage, anlage.Id, UnitH, UnitW, Angle);
             }
         }
 
@@ -245,12 +245,12 @@ namespace Rennorex.Schluesselverwaltung.Gui
         /// <param name="UnitH">UnitHeight.</param>
         /// <param name="UnitW">UnitWidth.</param>
         /// <param name="Angle">Rotation angle.</param>
-        public void AddPolygon(KeyObjekt objekt, double OffsetX, double OffsetY, double UnitH, double UnitW, double Angle)
+        public void AddPolygon(KeyObjekt objekt, double OffsetX = 100, double OffsetY = 100, double UnitH = 80, double UnitW = 150, double Angle = 0)
         {
             if (objekt != null)
             {
                 myModified = true;
-                CreatePolygon(KeyEntityTyp.Objekt, OffsetX, OffsetY, objekt.Bezeichnung, objekt.Kurzbezeichnung, string.Empty, objekt, objekt.Id, UnitH, UnitW, Angle);
+                CreatePolygon(KeyEntityTyp.KeyObjekt, OffsetX, OffsetY, objekt.Bezeichnung, objekt.Kurzbezeichnung, string.Empty, objekt, objekt.Id, UnitH, UnitW, Angle);
             }
         }
 
@@ -263,12 +263,12 @@ namespace Rennorex.Schluesselverwaltung.Gui
         /// <param name="UnitH">UnitHeight.</param>
         /// <param name="UnitW">UnitWidth.</param>
         /// <param name="Angle">Rotation angle.</param>
-        public void AddPolygon(KeyTuer tuer, double OffsetX, double OffsetY, double UnitH, double UnitW, double Angle)
+        public void AddPolygon(KeyTuer tuer, double OffsetX = 100, double OffsetY = 100, double UnitH = 80, double UnitW = 150, double Angle = 0)
         {
             if (tuer != null)
             {
                 myModified = true;
-                CreatePolygon(KeyEntityTyp.Tuer, OffsetX, OffsetY, tuer.Bezeichnung, tuer.Kurzbezeichnung, string.Empty, tuer, tuer.Id, UnitH, UnitW, Angle);
+                CreatePolygon(KeyEntityTyp.KeyTuer, OffsetX, OffsetY, tuer.Bezeichnung, tuer.Kurzbezeichnung, string.Empty, tuer, tuer.Id, UnitH, UnitW, Angle);
             }
         }
 
@@ -281,13 +281,13 @@ namespace Rennorex.Schluesselverwaltung.Gui
         /// <param name="UnitH">UnitHeight.</param>
         /// <param name="UnitW">UnitWidth.</param>
         /// <param name="Angle">Rotation angle.</param>
-        public void AddPolygon(KeySchluesselkasten schluesselkasten, double OffsetX, double OffsetY, double UnitH, double UnitW, double Angle)
+        public void AddPolygon(KeySchluesselkasten schluesselkasten, double OffsetX = 100, double OffsetY = 100, double UnitH = 80, double UnitW = 150, double Angle = 0)
         {
             if (schluesselkasten != null)
             {
                 myModified = true;
                 // Standort must be set here; the address is shown as the second text.
-                CreatePolygon(KeyEntityTyp.SchluesselKasten, OffsetX, OffsetY, schluesselkasten.Bezeichnung, schluesselkasten.Standort.Adresse1, string.Empty, schluesselkasten, schluesselkasten.Id, UnitH, UnitW, Angle);
+                CreatePolygon(KeyEntityTyp.KeySchluesselkasten, OffsetX, OffsetY, schluesselkasten.Bezeichnung, schluesselkasten.Standort.Adresse1, string.Empty, schluesselkasten, schluesselkasten.Id, UnitH, UnitW, Angle);
             }
         }
 
@@ -300,13 +300,13 @@ namespace Rennorex.Schluesselverwaltung.Gui
         /// <param name="UnitH">UnitHeight.</param>
         /// <param name="UnitW">UnitWidth.</param>
         /// <param name="Angle">Rotation angle.</param>
-        public void AddPolygon(KeySchluesselgruppe schluesselgruppe, double OffsetX, double OffsetY, double UnitH, double UnitW, double Angle)
+        public void AddPolygon(KeySchluesselgruppe schluesselgruppe, double OffsetX = 100, double OffsetY = 100, double UnitH = 80, double UnitW = 150, double Angle = 0)
         {
             if (schluesselgruppe != null)
             {
                 myModified = true;
                 // Key groups show only their name.
-                CreatePolygon(KeyEntityTyp.Schluesselgruppe, OffsetX, OffsetY, schluesselgruppe.Bezeichnung, string.Empty, string.Empty, schluesselgruppe, schluesselgruppe.Id, UnitH, UnitW, Angle);
+                CreatePolygon(KeyEntityTyp.KeySchluesselgruppe, OffsetX, OffsetY, schluesselgruppe.Bezeichnung, string.Empty, string.Empty, schluesselgruppe, schluesselgruppe.Id, UnitH, UnitW, Angle);
             }
         }
 
@@ -319,12 +319,12 @@ namespace Rennorex.Schluesselverwaltung.Gui
         /// <param name="UnitH">UnitHeight.</param>
         /// <param name="UnitW">UnitWidth.</param>
         /// <param name="Angle">Rotation angle.</param>
-        public void AddPolygon(KeyLageplan lageplan, double OffsetX, double OffsetY, double UnitH, double UnitW, double Angle)
+        public void AddPolygon(KeyLageplan lageplan, double OffsetX = 100, double OffsetY = 100, double UnitH = 80, double UnitW = 150, double Angle = 0)
         {
             if (lageplan != null)
             {
                 myModified = true;
-                CreatePolygon(KeyEntityTyp.Lageplan, OffsetX, OffsetY, lageplan.Bezeichnung, lageplan.Bemerkung, string.Empty, lageplan, lageplan.Id, UnitH, UnitW, Angle);
+                CreatePolygon(KeyEntityTyp.KeyLageplan, OffsetX, OffsetY, lageplan.Bezeichnung, lageplan.Bemerkung, string.Empty, lageplan, lageplan.Id, UnitH, UnitW, Angle);
             }
         }
 
@@ -337,12 +337,12 @@ namespace Rennorex.Schluesselverwaltung.Gui
         /// <param name="UnitH">UnitHeight.</param>
         /// <param name="UnitW">UnitWidth.</param>
         /// <param name="Angle">Rotation angle.</param>
-        public void AddPolygon(KeySchliessanlage schliessanlage, double OffsetX, double OffsetY, double UnitH, double UnitW, double Angle)
+        public void AddPolygon(KeySchliessanlage schliessanlage, double OffsetX = 100, double OffsetY = 100, double UnitH = 80, double UnitW = 150, double Angle = 0)
         {
             if (schliessanlage != null)
             {
                 myModified = true;
-                CreatePolygon(KeyEntityTyp.Schliessanlage, OffsetX, OffsetY, schliessanlage.Bezeichnung, schliessanlage.AnlagenNummer, schliessanlage.Kundennummer, schliessanlage, schliessanlage.Id, UnitH, UnitW, Angle);
+                CreatePolygon(KeyEntityTyp.KeySchliessanlage, OffsetX, OffsetY, schliessanlage.Bezeichnung, schliessanlage.AnlagenNummer, schliessanlage.Kundennummer, schliessanlage, schliessanlage.Id, UnitH, UnitW, Angle);
             }
         }
 
@@ -355,13 +355,13 @@ namespace Rennorex.Schluesselverwaltung.Gui
         /// <param name="UnitH">UnitHeight.</param>
         /// <param name="UnitW">UnitWidth.</param>
         /// <param name="Angle">Rotation angle.</param>
-        public void AddPolygon(KeyZylinder zylinder, double OffsetX, double OffsetY, double UnitH, double UnitW, double Angle)
+        public void AddPolygon(KeyZylinder zylinder, double OffsetX = 100, double OffsetY = 100, double UnitH = 80, double UnitW = 150, double Angle = 0)
         {
             if (zylinder != null)
             {
                 myModified = true;
                 // Cylinders show colouring and type as the second and third text.
-                CreatePolygon(KeyEntityTyp.Zylinder, OffsetX, OffsetY, zylinder.Bezeichnung, zylinder.Faerbung, zylinder.Typ, zylinder, zylinder.Id, UnitH, UnitW, Angle);
+                CreatePolygon(KeyEntityTyp.KeyZylinder, OffsetX, OffsetY, zylinder.Bezeichnung, zylinder.Faerbung, zylinder.Typ, zylinder, zylinder.Id, UnitH, UnitW, Angle);
             }
         }
 
@@ -525,25 +525,25 @@ namespace Rennorex.Schluesselverwaltung.Gui
             // through and return false.
             switch ((KeyEntityTyp)element.EntityTyp)
             {
-                case KeyEntityTyp.Schluessel:
+                case KeyEntityTyp.KeySchluessel:
                     return LoadAndAddSchluesselPolygon(element);
-                case KeyEntityTyp.Liegenschaft:
+                case KeyEntityTyp.KeyLiegenschaft:
                     return LoadAndAddLiegenschaftPolygon(element);
-                case KeyEntityTyp.Anlage:
+                case KeyEntityTyp.KeyAnlage:
                     return LoadAndAddAnlagePolygon(element);
-                case KeyEntityTyp.Objekt:
+                case KeyEntityTyp.KeyObjekt:
                     return LoadAndAddObjektPolygon(element);
-                case KeyEntityTyp.Tuer:
+                case KeyEntityTyp.KeyTuer:
                     return LoadAndAddTuerPolygon(element);
-                case KeyEntityTyp.Schliessanlage:
+                case KeyEntityTyp.KeySchliessanlage:
                     return LoadAndAddSchliessanlagePolygon(element);
-                case KeyEntityTyp.Schluesselgruppe:
+                case KeyEntityTyp.KeySchluesselgruppe:
                     return LoadAndAddSchluesselgruppePolygon(element);
-                case KeyEntityTyp.SchluesselKasten:
+                case KeyEntityTyp.KeySchluesselkasten:
                     return LoadAndAddSchluesselkastenPolygon(element);
-                case KeyEntityTyp.Lageplan:
+                case KeyEntityTyp.KeyLageplan:
                     return LoadAndAddLageplanPolygon(element);
-                case KeyEntityTyp.Zylinder:
+                case KeyEntityTyp.KeyZylinder:
                     return LoadAndAddZylinderPolygon(element);
             }
 
@@ -643,7 +643,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
             // A type not handled below gets a menu with no items.
             var diagramMenu = new DiagramMenu { MenuItems = new ObservableCollection<DiagramMenuItem>() };
 
-            if (typ == KeyEntityTyp.Schluessel)
+            if (typ == KeyEntityTyp.KeySchluessel)
             {
                 diagramMenu.MenuItems.Add(
                     new DiagramMenuItem
@@ -705,7 +705,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                 }
             }
 
-            if (typ == KeyEntityTyp.Zylinder)
+            if (typ == KeyEntityTyp.KeyZylinder)
             {
                 diagramMenu.MenuItems.Add(
                     new DiagramMenuItem
@@ -765,7 +765,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
             }
 
             // Properties, facilities, objects and doors only get the header entry.
-            if (typ == KeyEntityTyp.Liegenschaft)
+            if (typ == KeyEntityTyp.KeyLiegenschaft)
             {
                 diagramMenu.MenuItems.Add(
                     new DiagramMenuItem
@@ -778,7 +778,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                     });
             }
 
-            if (typ == KeyEntityTyp.Anlage)
+            if (typ == KeyEntityTyp.KeyAnlage)
             {
                 diagramMenu.MenuItems.Add(
                     new DiagramMenuItem
@@ -791,7 +791,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                         });
             }
 
-            if (typ == KeyEntityTyp.Objekt)
+            if (typ == KeyEntityTyp.KeyObjekt)
             {
                 diagramMenu.MenuItems.Add(
                     new DiagramMenuItem
@@ -804,7 +804,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                     });
             }
 
-            if (typ == KeyEntityTyp.Tuer)
+            if (typ == KeyEntityTyp.KeyTuer)
             {
                 diagramMenu.MenuItems.Add(
                     new DiagramMenuItem
@@ -817,7 +817,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                     });
             }
 
-            if (typ == KeyEntityTyp.Schliessanlage)
+            if (typ == KeyEntityTyp.KeySchliessanlage)
             {
                 diagramMenu.MenuItems.Add(
                     new DiagramMenuItem
@@ -842,7 +842,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                 }
             }
 
-            if (typ == KeyEntityTyp.SchluesselKasten)
+            if (typ == KeyEntityTyp.KeySchluesselkasten)
             {
                 diagramMenu.MenuItems.Add(
                     new DiagramMenuItem
@@ -867,7 +867,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                 }
             }
 
-            if (typ == KeyEntityTyp.Lageplan)
+            if (typ == KeyEntityTyp.KeyLageplan)
             {
                 diagramMenu.MenuItems.Add(
                     new DiagramMenuItem

@@ -129,11 +129,11 @@ namespace Rennorex.Schluesselverwaltung.Gui
         /// <summary>
         /// Nachricht beim Schreiben eines Logs aus einem Fehlerfall.
         /// </summary>
-        public static void FehlerMeldungLog()
+        public static System.Windows.MessageBoxResult FehlerMeldungLog()
         {
             // Loads its texts through a different resource class than the other messages here.
             Rennorex.Schluesselverwaltung.Texte.Laden loadText = new Texte.Laden();
-            Xceed.Wpf.Toolkit.MessageBox.Show(
+            return Xceed.Wpf.Toolkit.MessageBox.Show(
                             loadText.LokalisierterText("MessageFehlerLogText"),
                             loadText.LokalisierterText("MessageFehlerLogTitel"),
                             System.Windows.MessageBoxButton.OK,

@@ -20,7 +20,7 @@ using Rennorex.Schluesselverwaltung.BusinessLayer.Graph;
 using Rennorex.Schluesselverwaltung.Datenbank;
 using Rennorex.Schluesselverwaltung.Entitaeten;
 using Rennorex.Schluesselverwaltung.Entitaeten.Liste;
-using Rennorex.Schluesselverwaltung.TinyMessenger;
+using TinyMessenger;
 using Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs;
 using WPFLocalizeExtension.Engine;
 using Path = System.IO.Path;

@@ -1,6 +1,8 @@
-// Stand-in for MsgBoxEx (namespace MsgBoxEx), written from part 002's MsgBoxService: a message box
-// with details and a link. Plain stand-in: WPF's own message box shows the message, then the
-// details and the link's name and address as text.
+// Stand-in for MsgBoxEx (namespace MsgBoxEx), written from part 002's MsgBoxService and part 009's
+// main window: a message box with details and a link. Plain stand-in: WPF's own message box, owned
+// by the parent window, shows the message, then the details and the link's name and address as
+// text; WPF's message box takes no font, colours, button template or width, so those settings are
+// kept and not applied.
 using System;
 using System.Windows;
 using System.Windows.Media;
@@ -33,6 +35,37 @@ namespace MsgBoxEx
 
     public static class MessageBoxEx
     {
+        public static Window ParentWindow { get; set; }
+
+        public static void SetFont(string family, double size)
+        {
+        }
+
+        public static void SetMessageForeground(Color color)
+        {
+        }
+
+        public static void SetMessageBackground(Color color)
+        {
+        }
+
+        public static void SetButtonBackground(Color color)
+        {
+        }
+
+        public static void SetButtonTemplateName(string name)
+        {
+        }
+
+        public static void SetMaxFormWidth(double width)
+        {
+        }
+
+        public static Color ColorFromString(string color)
+        {
+            return (Color)ColorConverter.ConvertFromString(color);
+        }
+
         public static MessageBoxResultEx ShowEx(string message, string title, MessageBoxButtonEx buttons, MessageBoxImage image, MsgBoxExtendedFunctionality extended)
         {
             MessageBoxResult result = ShowEx(message, title, buttons == MessageBoxButtonEx.YesNo ? MessageBoxButton.YesNo : MessageBoxButton.OK, image, MessageBoxResult.None, extended);
@@ -51,7 +84,8 @@ namespace MsgBoxEx
             {
                 text += Environment.NewLine + Environment.NewLine + extended.URL.DisplayName + ": " + extended.URL.URL;
             }
-            return MessageBox.Show(text, title, buttons, image, defaultResult);
+            return ParentWindow != null ? MessageBox.Show(ParentWindow, text, title, buttons, image, defaultResult)
+                : MessageBox.Show(text, title, buttons, image, defaultResult);
         }
     }
 }
