@@ -388,25 +388,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                 true,
                 "FrmRelationHelpMessageRueckgabeSchluessel",
                 null);
-            if (liste == null)
-            {
-                return;
-            }
-
-            foreach (var entleihe in liste)
-            {
-                var ergebnis = this.SchluesselEntleiheZuruecknehmen(entleihe);
-                if (ergebnis == null)
-                {
-                    break;
-                }
-
-                if (ergebnis == false)
-                {
-                    MessageHelper.FehlerMeldungLog();
-                    break;
-                }
-            }
+            FuerJedeEntleihe(liste, e => this.SchluesselEntleiheZuruecknehmen(e));
         }
 
         /// <summary>
@@ -420,25 +402,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                 true,
                 "FrmRelationHelpMessageRueckgabeZylinder",
                 null);
-            if (liste == null)
-            {
-                return;
-            }
-
-            foreach (var entleihe in liste)
-            {
-                var ergebnis = this.ZylinderEntleiheZuruecknehmen(entleihe);
-                if (ergebnis == null)
-                {
-                    break;
-                }
-
-                if (ergebnis == false)
-                {
-                    MessageHelper.FehlerMeldungLog();
-                    break;
-                }
-            }
+            FuerJedeEntleihe(liste, e => this.ZylinderEntleiheZuruecknehmen(e));
         }
 
         /// <summary>
@@ -640,25 +604,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                 true,
                 "FrmRelationHelpMessageRueckgabedatumSchluessel",
                 null);
-            if (liste == null)
-            {
-                return;
-            }
-
-            foreach (var entleihe in liste)
-            {
-                var ergebnis = this.RueckgabeDatumAendern(entleihe, entleihe.BetroffenerSchluessel, null, entleihe.BetroffenePerson);
-                if (ergebnis == null)
-                {
-                    break;
-                }
-
-                if (ergebnis == false)
-                {
-                    MessageHelper.FehlerMeldungLog();
-                    break;
-                }
-            }
+            FuerJedeEntleihe(liste, e => this.RueckgabeDatumAendern(e, e.BetroffenerSchluessel, null, e.BetroffenePerson));
         }
 
         /// <summary>
@@ -672,25 +618,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                 true,
                 "FrmRelationHelpMessageRueckgabedatumZylinder",
                 null);
-            if (liste == null)
-            {
-                return;
-            }
-
-            foreach (var entleihe in liste)
-            {
-                var ergebnis = this.RueckgabeDatumAendern(entleihe, null, entleihe.BetroffenerZylinder, entleihe.BetroffenePerson);
-                if (ergebnis == null)
-                {
-                    break;
-                }
-
-                if (ergebnis == false)
-                {
-                    MessageHelper.FehlerMeldungLog();
-                    break;
-                }
-            }
+            FuerJedeEntleihe(liste, e => this.RueckgabeDatumAendern(e, null, e.BetroffenerZylinder, e.BetroffenePerson));
         }
 
         #endregion
@@ -699,103 +627,46 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
         public void SchluesselSperren()
         {
-            var liste = this.Auswaehlen<KeySchluessel>(
+            this.Sperrung<KeySchluessel>(
                 new FrmListeSchluessel { SortField = "Bezeichnung", ItemTemplate = "KeySchluesselTemplate" },
                 this.myBusinessData.GetTaskDatenAlleFreigebeneSchluessel,
-                true,
                 "FrmRelationHelpMessageSchluesselsperren",
-                null);
-            if (liste == null)
-            {
-                return;
-            }
-
-            // Disabled before the task starts, so the command cannot start a second run.
-            this.CanLockKey = false;
-            var task = BusinessSchluessel.CollectionSperren(liste);
-            if (task != null)
-            {
-                task.ContinueWith(t => this.ResetCanLockKey(t.Result), TaskScheduler.FromCurrentSynchronizationContext());
-            }
-            else
-            {
-                this.CanLockKey = true;
-            }
+                BusinessSchluessel.CollectionSperren,
+                frei => this.CanLockKey = frei,
+                true);
         }
 
         public void SchluesselFreigeben()
         {
-            var liste = this.Auswaehlen<KeySchluessel>(
+            this.Sperrung<KeySchluessel>(
                 new FrmListeSchluessel { SortField = "Bezeichnung", ItemTemplate = "KeySchluesselTemplate" },
                 this.myBusinessData.GetTaskDatenAlleGesperrteSchluessel,
-                true,
                 "FrmRelationHelpMessageFreigabeSchluessel",
-                null);
-            if (liste == null)
-            {
-                return;
-            }
-
-            this.CanUnlockKey = false;
-            var task = BusinessSchluessel.CollectionFreigeben(liste);
-            if (task != null)
-            {
-                task.ContinueWith(t => this.ResetCanUnlockKey(t.Result), TaskScheduler.FromCurrentSynchronizationContext());
-            }
-            else
-            {
-                this.CanUnlockKey = true;
-            }
+                BusinessSchluessel.CollectionFreigeben,
+                frei => this.CanUnlockKey = frei,
+                true);
         }
 
         public void ZylinderSperren()
         {
-            var liste = this.Auswaehlen<KeyZylinder>(
+            this.Sperrung<KeyZylinder>(
                 new FrmListeZylinder { SortField = "Bezeichnung", ItemTemplate = "KeyZylinderTemplate" },
                 this.myBusinessData.GetTaskDatenAlleFreigegebenenZylinder,
-                true,
                 "FrmRelationHelpMessageZylinderSperren",
-                null);
-            if (liste == null)
-            {
-                return;
-            }
-
-            this.CanLockCylinder = false;
-            var task = BusinessZylinder.CollectionSperren(liste);
-            if (task != null)
-            {
-                task.ContinueWith(t => this.ResetCanLockCylinder(t.Result), TaskScheduler.FromCurrentSynchronizationContext());
-            }
-            else
-            {
-                this.CanLockCylinder = true;
-            }
+                BusinessZylinder.CollectionSperren,
+                frei => this.CanLockCylinder = frei,
+                false);
         }
 
         public void ZylinderFreigeben()
         {
-            var liste = this.Auswaehlen<KeyZylinder>(
+            this.Sperrung<KeyZylinder>(
                 new FrmListeZylinder { SortField = "Bezeichnung", ItemTemplate = "KeyZylinderTemplate" },
                 this.myBusinessData.GetTaskDatenAlleGesperrteZylinder,
-                true,
                 "FrmRelationHelpMessageZylinderFreigeben",
-                null);
-            if (liste == null)
-            {
-                return;
-            }
-
-            this.CanUnlockCylinder = false;
-            var task = BusinessZylinder.CollectionFreigeben(liste);
-            if (task != null)
-            {
-                task.ContinueWith(t => this.ResetCanUnlockCylinder(t.Result), TaskScheduler.FromCurrentSynchronizationContext());
-            }
-            else
-            {
-                this.CanUnlockCylinder = true;
-            }
+                BusinessZylinder.CollectionFreigeben,
+                frei => this.CanUnlockCylinder = frei,
+                false);
         }
 
         #endregion
@@ -1119,46 +990,66 @@ namespace Rennorex.Schluesselverwaltung.Gui
         }
 
         /// <summary>
-        /// The flags are restored before the result is checked, so a failed run re-enables the
-        /// command too.
+        /// Sperrt oder gibt die ausgewählten Datensätze im Hintergrund frei. The command's flag is
+        /// cleared while the task runs, so the command cannot start a second run, and restored
+        /// before the result is checked, so a failed run re-enables the command too.
         /// </summary>
-        private void ResetCanLockKey(bool result)
+        private void Sperrung<T>(FrmRelations frm, Task<CollectionTask> daten, string hilfe, Func<List<T>, Task<bool>> buchung, Action<bool> setzeFlag, bool schluessel)
         {
-            this.CanLockKey = true;
-            this.NachSperrung(result, true);
-        }
-
-        private void ResetCanUnlockKey(bool result)
-        {
-            this.CanUnlockKey = true;
-            this.NachSperrung(result, true);
-        }
-
-        private void ResetCanLockCylinder(bool result)
-        {
-            this.CanLockCylinder = true;
-            this.NachSperrung(result, false);
-        }
-
-        private void ResetCanUnlockCylinder(bool result)
-        {
-            this.CanUnlockCylinder = true;
-            this.NachSperrung(result, false);
-        }
-
-        private void NachSperrung(bool result, bool schluessel)
-        {
-            // The flags are read by CanExecute handlers, which WPF asks again only on a requery.
-            CommandManager.InvalidateRequerySuggested();
-            if (!result)
+            var liste = this.Auswaehlen<T>(frm, daten, true, hilfe, null);
+            if (liste == null)
             {
-                MessageHelper.FehlerMeldungLog();
+                return;
             }
 
-            // Locked keys leave the list of lendable keys.
-            if (schluessel)
+            setzeFlag(false);
+            var task = buchung(liste);
+            if (task == null)
             {
-                Aktualisieren(TinyUpdateMode.UpdateSchluesselliste);
+                setzeFlag(true);
+                return;
+            }
+
+            task.ContinueWith(
+                t =>
+                {
+                    setzeFlag(true);
+                    // The flags are read by CanExecute handlers, which WPF asks again only on a
+                    // requery.
+                    CommandManager.InvalidateRequerySuggested();
+                    if (!t.Result)
+                    {
+                        MessageHelper.FehlerMeldungLog();
+                    }
+
+                    // Locked keys leave the list of lendable keys.
+                    if (schluessel)
+                    {
+                        Aktualisieren(TinyUpdateMode.UpdateSchluesselliste);
+                    }
+                },
+                TaskScheduler.FromCurrentSynchronizationContext());
+        }
+
+        /// <summary>
+        /// Bucht die ausgewählten Entleihen nacheinander (null: nothing chosen). A cancelled dialog
+        /// (null) ends the run without an error, a failed booking (false) with the log message.
+        /// </summary>
+        private static void FuerJedeEntleihe<T>(List<T> liste, Func<T, bool?> buchung)
+        {
+            foreach (var entleihe in liste ?? new List<T>())
+            {
+                var ergebnis = buchung(entleihe);
+                if (ergebnis == null)
+                {
+                    break;
+                }
+
+                if (ergebnis == false)
+                {
+                    MessageHelper.FehlerMeldungLog();
+                    break;
+                }
             }
         }
 
