@@ -124,6 +124,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
             //Hauptfenster starten
             this.window = new HauptFenster(this.reporting);
+            this.window.ErrorFired += new EventHandler<KeyErrorEventArg>(this.Business_ErrorFired);
             // ShowDialog blocks here until the main window is closed.
             this.window.ShowDialog();
         }

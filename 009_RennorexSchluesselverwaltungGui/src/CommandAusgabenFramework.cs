@@ -65,8 +65,14 @@ namespace Rennorex.Schluesselverwaltung.Gui
       CommandBinding myLageplanShowSchliessplan = new CommandBinding(CommandLibraryDaten.LageplanShowSchliessplan, DoLageplanShowSchliessplan, CanLageplanShowSchliessplan);
       System.Windows.Input.CommandManager.RegisterClassCommandBinding(typeof(Window), myLageplanShowSchliessplan);
 
-      CommandBinding mySonstigeAnnotateImage = new CommandBinding(CommandLibrarySonstige.SonstigeMigrate, DoAnnotateImage, CanAnnotateImage);
-      System.Windows.Input.CommandManager.RegisterClassCommandBinding(typeof(Window), mySonstigeAnnotateImage);
+      CommandBinding mySonstigeMigrate = new CommandBinding(CommandLibrarySonstige.SonstigeMigrate, DoSonstigeMigrate, CanReportSelect);
+      System.Windows.Input.CommandManager.RegisterClassCommandBinding(typeof(Window), mySonstigeMigrate);
+
+      CommandBinding myBerichtAlleSchluesselgruppen = new CommandBinding(CommandLibraryBericht.BerichtAlleSchluesselgruppen, (s, e) => myAusgaben.XlsxBerichtAlleSchluesselgruppen(), CanReportSelect);
+      System.Windows.Input.CommandManager.RegisterClassCommandBinding(typeof(Window), myBerichtAlleSchluesselgruppen);
+
+      CommandBinding myBerichtAlleSchluesselkasten = new CommandBinding(CommandLibraryBericht.BerichtAlleSchluesselkasten, (s, e) => myAusgaben.XlsxBerichtAlleSchluesselkasten(), CanReportSelect);
+      System.Windows.Input.CommandManager.RegisterClassCommandBinding(typeof(Window), myBerichtAlleSchluesselkasten);
 
 
       // Created after all bindings are registered; a command executed before this line would find
@@ -88,6 +94,8 @@ namespace Rennorex.Schluesselverwaltung.Gui
       var wdw = new FrmAnnotateImage();
       wdw.ShowDialog();
     }
+
+    private void DoSonstigeMigrate(object sender, ExecutedRoutedEventArgs e) => FunktionenSonstige.Migrate();
 
 
 

@@ -18,6 +18,8 @@ namespace Rennorex.Schluesselverwaltung.Gui
         {
             var CommandBindingExportSelect = new CommandBinding(CommandLibraryExport.ExportSelect, DoExportSelect, CanExportSelect);
             CommandManager.RegisterClassCommandBinding(typeof(Window), CommandBindingExportSelect);
+            var CommandBindingExportSchluesselgruppen = new CommandBinding(CommandLibraryExport.ExportAlleSchluesselgruppenCsv, (s, e) => myExport.ExportAlleSchluesselgruppenCsv(), (s, e) => e.CanExecute = myExport.EnableExportAlleSchluesselgruppenCsv);
+            CommandManager.RegisterClassCommandBinding(typeof(Window), CommandBindingExportSchluesselgruppen);
             myExport = new FunktionenExportCsv();
         }
 

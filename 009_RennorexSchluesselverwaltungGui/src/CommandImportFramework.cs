@@ -22,6 +22,8 @@ namespace Rennorex.Schluesselverwaltung.Gui
         {
             var CommandBindingImportSelect = new CommandBinding(CommandLibraryImport.ImportSelect, DoImportSelect, CanImportSelect);
             CommandManager.RegisterClassCommandBinding(typeof(Window), CommandBindingImportSelect);
+            var CommandBindingImportSchluesselgruppen = new CommandBinding(CommandLibraryImport.ImportAlleSchluesselgruppenCsv, (s, e) => import.ImportSchluesselgruppenCsv(), (s, e) => e.CanExecute = import.EnableImportSchluesselgruppenCsv);
+            CommandManager.RegisterClassCommandBinding(typeof(Window), CommandBindingImportSchluesselgruppen);
             import = new FunktionenImportCsv();
             import.OnProgress += ImportProgress;
         }

@@ -27,6 +27,10 @@ namespace Rennorex.Schluesselverwaltung.Gui {
             var importExportDatei = new CommandBinding(CommandLibrarySonstige.SonstigeExportDatei, DoSonstigeExportDatei, CanSonstigeExportDatei);
             CommandManager.RegisterClassCommandBinding(typeof(Window), importExportDatei);
 
+            // A stored file is chosen in the same file explorer.
+            var sonstigeSelectDatei = new CommandBinding(CommandLibrarySonstige.SonstigeSelectDatei, DoSonstigeExportDatei, CanSonstigeExportDatei);
+            CommandManager.RegisterClassCommandBinding(typeof(Window), sonstigeSelectDatei);
+
             var sonstigeDeleteDatei = new CommandBinding(CommandLibrarySonstige.SonstigeDeleteDatei, DoSonstigeDeleteDatei, CanSonstigeDeleteDatei);
             CommandManager.RegisterClassCommandBinding(typeof(Window), sonstigeDeleteDatei);
 

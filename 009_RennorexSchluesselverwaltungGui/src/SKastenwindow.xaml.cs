@@ -599,6 +599,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
             {
                 case TinyUpdateMode.EditorEffect:
                     break;
+                case TinyUpdateMode.UpdateHakendarstellung:
                 case TinyUpdateMode.KeyBoard:
                         // Nodes are deleted before reloading, so the reload finds no existing
                         // nodes and rebuilds every stored hook.

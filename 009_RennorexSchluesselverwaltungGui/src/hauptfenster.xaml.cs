@@ -301,6 +301,12 @@ namespace Rennorex.Schluesselverwaltung.Gui
             set
             {
                 mySelectedReport = value;
+                // Choosing a gallery entry runs its command with the entry as parameter.
+                if (value != null)
+                {
+                    CommandLibraryDaten.ReportSelect.Execute(value, this);
+                }
+
                 // The selection is stored first, so RemoveSelectedReport sees the new value.
                 RemoveSelectedReport();
                 NotifyPropertyChanged("SelectedReport");
@@ -313,6 +319,12 @@ namespace Rennorex.Schluesselverwaltung.Gui
             set
             {
                 mySelectedImport = value;
+                // Choosing a gallery entry runs its command with the entry as parameter.
+                if (value != null)
+                {
+                    CommandLibraryImport.ImportSelect.Execute(value, this);
+                }
+
                 RemoveSelectedImport();
                 NotifyPropertyChanged("SelectedImport");
             }
@@ -324,6 +336,12 @@ namespace Rennorex.Schluesselverwaltung.Gui
             set
             {
                 mySelectedExport = value;
+                // Choosing a gallery entry runs its command with the entry as parameter.
+                if (value != null)
+                {
+                    CommandLibraryExport.ExportSelect.Execute(value, this);
+                }
+
                 RemoveSelectedExport();
                 NotifyPropertyChanged("SelectedExport");
             }
@@ -1609,7 +1627,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
             FunktionenBewegung bewegung = new FunktionenBewegung();
             // Processing stops at the first failure. Any remaining selected appointments are left
             // unchanged.
-            foreach (KeyEntleiheTermin termin in ListViewTermine.SelectedItems)
+            foreach (KeyEntleiheTermin termin in ListViewTermine.SelectedItems.Cast<KeyEntleiheTermin>().ToList())
             {
                 bool funktionOk = bewegung.RueckgabeDatumAusTerminliste(termin);
                 if (!funktionOk)
@@ -1623,7 +1641,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
         private void MnuPersonenAusgabeClick(object sender, RoutedEventArgs e)
         {
             FunktionenBewegung bewegung = new FunktionenBewegung();
-            foreach (KeyPerson person in ListViewPersonen.SelectedItems)
+            foreach (KeyPerson person in ListViewPersonen.SelectedItems.Cast<KeyPerson>().ToList())
             {
                 // The person is issued with no key given. Processing stops at the first failure.
                 bool funktionOk = bewegung.SchluesselAusgeben(person, null);
@@ -1638,7 +1656,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
         private void MnuReturnItemClick(object sender, RoutedEventArgs e)
         {
             FunktionenBewegung bewegung = new FunktionenBewegung();
-            foreach (KeyEntleiheTermin termin in ListViewTermine.SelectedItems)
+            foreach (KeyEntleiheTermin termin in ListViewTermine.SelectedItems.Cast<KeyEntleiheTermin>().ToList())
             {
                 bool funktionOk = bewegung.RueckgabeAusTerminliste(termin);
                 if (!funktionOk)
@@ -1652,7 +1670,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
         private void MnuSchluesselAusgabeClick(object sender, RoutedEventArgs e)
         {
             FunktionenBewegung bewegung = new FunktionenBewegung();
-            foreach (KeySchluesselExtended key in ListViewSchluessel.SelectedItems)
+            foreach (KeySchluesselExtended key in ListViewSchluessel.SelectedItems.Cast<KeySchluesselExtended>().ToList())
             {
                 // The key is issued with no person given. Processing stops at the first failure.
                 bool funktionOk = bewegung.SchluesselAusgeben(null, key.Schluessel);
@@ -1680,16 +1698,20 @@ namespace Rennorex.Schluesselverwaltung.Gui
             // Modes not listed here are ignored.
             switch (tinyUpdateMessage.Content.Mode)
             {
+                case TinyUpdateMode.DEFAULT_MESSAGE:
                 case TinyUpdateMode.ShowLageplan:
                     TcDaten.SelectedItem = (TabItem)TcDaten.FindName("tbFloorplan");
                     break;
+                case TinyUpdateMode.MODULPLANUNGSWAHL:
                 case TinyUpdateMode.LoadLageplan:
                     myLageplan.TryLoadingLastLageplan();
                     TcDaten.SelectedItem = (TabItem)TcDaten.FindName("tbFloorplan");
                     break;
+                case TinyUpdateMode.Change:
                 case TinyUpdateMode.ShowGraph:
                     ShowGraph(tinyUpdateMessage.Content.Daten);
                     break;
+                case TinyUpdateMode.esNeu:
                 case TinyUpdateMode.ShowStatistik:
                     BargraphDaten = DatenSingleton.BargraphDaten;
                     TcDaten.SelectedItem = (TabItem)TcDaten.FindName("TabStatistik");
@@ -1700,14 +1722,19 @@ namespace Rennorex.Schluesselverwaltung.Gui
                     // well.
                     DoUpdateNullBestand();
                     break;
+                case TinyUpdateMode.Datenbankversion:
                 case TinyUpdateMode.UpdatePersonenliste:
                     DoUpdatePersonenliste();
                     break;
+                case TinyUpdateMode.FrmMenueReset:
+                case TinyUpdateMode.Datensatz:
                 case TinyUpdateMode.UpdateSchluesselliste:
                     DoUpdateSchluesselliste();
                     // Key changes can also change stock, so the zero-stock list is reloaded too.
                     DoUpdateNullBestand();
                     break;
+                case TinyUpdateMode.Fehlermeldung:
+                case TinyUpdateMode.UpdateAnlagenStatus:
                 case TinyUpdateMode.Nachricht:
                     AddMessage(tinyUpdateMessage);
                     break;
@@ -1796,6 +1823,9 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
         private void ShowGraph(string daten)
         {
+            lblGraphTitel.Text = daten;
+            ListViewGraph.ItemsSource = graph.Graph?.Edges.ToList();
+            TcDaten.SelectedItem = TabGraph;
         }
 
         #endregion

@@ -2,8 +2,11 @@
 // written from its callers in part 002 (FrmAssignTo, Model/CustomNode) and part 009
 // (LageplanZeichnen, SKastenwindow): the diagram control with its node collection, page, scroll and
 // layout settings, constraints, selector, commands and events, the node, menu and annotation view
-// models and the event arguments. A plain stand-in: the control draws nothing, the view models
-// keep their values; select-all and delete act on the node collection.
+// models and the event arguments. A plain stand-in: the control shows its page, a Canvas with the
+// page background and size, on which each node is its content in its template, centred on its
+// offset, sized and rotated; a right-click opens the node's menu as a WPF ContextMenu. Connectors
+// are not drawn, the view models keep their values; select-all and delete act on the node
+// collection.
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -35,16 +38,36 @@ namespace Syncfusion.UI.Xaml.Diagram.Layout
 
 namespace Syncfusion.UI.Xaml.Diagram
 {
-    public class SfDiagram : Control
+    public class SfDiagram : ContentControl
     {
         private readonly GraphInfo info;
+
+        private object nodes;
 
         public SfDiagram()
         {
             this.info = new GraphInfo(this);
+            this.Content = this.Page;
         }
 
-        public object Nodes { get; set; }
+        // The page is redrawn when Nodes is set and when its collection changes.
+        public object Nodes
+        {
+            get => this.nodes;
+            set
+            {
+                if (this.nodes is NodeCollection old)
+                {
+                    old.CollectionChanged -= this.OnNodesChanged;
+                }
+                this.nodes = value;
+                if (value is NodeCollection added)
+                {
+                    added.CollectionChanged += this.OnNodesChanged;
+                }
+                this.Refresh();
+            }
+        }
 
         public object Connectors { get; set; }
 
@@ -66,7 +89,52 @@ namespace Syncfusion.UI.Xaml.Diagram
 
         public void Refresh()
         {
-            this.InvalidateVisual();
+            var page = (Canvas)this.Page;
+            page.Background = this.PageSettings.PageBackground;
+            page.Width = this.PageSettings.PageWidth > 0 ? this.PageSettings.PageWidth : double.NaN;
+            page.Height = this.PageSettings.PageHeight > 0 ? this.PageSettings.PageHeight : double.NaN;
+            page.Children.Clear();
+            foreach (NodeViewModel node in this.Nodes as NodeCollection ?? Enumerable.Empty<NodeViewModel>())
+            {
+                // Syncfusion's offset is the node's centre (pivot 0.5, 0.5), the rotation turns
+                // around it.
+                var element = new ContentPresenter
+                {
+                    Content = node.Content,
+                    ContentTemplate = node.ContentTemplate,
+                    Width = node.UnitWidth,
+                    Height = node.UnitHeight,
+                    RenderTransformOrigin = new Point(0.5, 0.5),
+                    RenderTransform = new RotateTransform(node.RotateAngle),
+                };
+                Canvas.SetLeft(element, node.OffsetX - node.UnitWidth / 2);
+                Canvas.SetTop(element, node.OffsetY - node.UnitHeight / 2);
+                element.MouseRightButtonUp += (sender, e) => e.Handled = OpenMenu(element, node.Menu);
+                page.Children.Add(element);
+            }
+        }
+
+        // The menu is read at the click, as callers set it after adding the node. A separator item
+        // is the menu's title: an inactive entry. The node is the placement target, so the routed
+        // commands reach the window.
+        private static bool OpenMenu(UIElement element, DiagramMenu menu)
+        {
+            if (menu?.MenuItems == null || menu.MenuItems.Count == 0)
+            {
+                return false;
+            }
+            var contextMenu = new ContextMenu { PlacementTarget = element };
+            foreach (var item in menu.MenuItems)
+            {
+                contextMenu.Items.Add(new MenuItem { Header = item.Content, Command = item.Command, CommandParameter = item.CommandParameter, IsEnabled = !item.IsSeparator });
+            }
+            contextMenu.IsOpen = true;
+            return true;
+        }
+
+        private void OnNodesChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
+        {
+            this.Refresh();
         }
 
         private class GraphInfo : IGraphInfo

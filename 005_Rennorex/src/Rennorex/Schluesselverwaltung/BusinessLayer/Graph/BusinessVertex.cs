@@ -10,8 +10,14 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer.Graph
         public BusinessVertex(KeyCompound element)
         {
             Id = element.Id;
+            Element = element;
         }
 
         public string Id { get; }
+
+        /// <summary>
+        /// The entity itself, so the overview can show its name.
+        /// </summary>
+        public KeyCompound Element { get; }
     }
 }
