@@ -99,6 +99,32 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         /// <summary>
+        /// D: the lists of all key groups and all key cabinets, which the Berichte tab's own buttons
+        /// write, each hold the new record.
+        /// </summary>
+        [Fact]
+        public void Bericht_KeyGroupAndKeyCabinetListsHoldTheirRecords()
+        {
+            var gruppe = BusinessSchluesselgruppe.NeueSchluesselgruppe();
+            gruppe.Bezeichnung = "Gruppe " + Unique();
+            Assert.True(BusinessSchluesselgruppe.SchreibeDatensatz(gruppe, true));
+            var kasten = BusinessSchluesselkasten.NeueSchluesselkasten();
+            kasten.Bezeichnung = "Kasten " + Unique();
+            Assert.True(BusinessSchluesselkasten.SchreibeDatensatz(kasten, true));
+            var ausgaben = new BusinessAusgaben();
+            var fehler = new List<object>();
+            ausgaben.ErrorFired += (sender, e) => fehler.Add(e);
+            string gruppen = Datei(".xlsx"), kaesten = Datei(".xlsx");
+
+            Unbegrenzt(() => ausgaben.XlsxAlleSchluesselgruppenAusgeben(gruppen, "Alle Schlüsselgruppen", false, false, false));
+            Unbegrenzt(() => ausgaben.XlsxAlleSchluesselkastenAusgeben(kaesten, "Alle Schlüsselkästen", false, false, false));
+
+            Assert.Contains(Tabelle(gruppen), z => z.ContainsValue(gruppe.Bezeichnung));
+            Assert.Contains(Tabelle(kaesten), z => z.ContainsValue(kasten.Bezeichnung));
+            Assert.Empty(fehler);
+        }
+
+        /// <summary>
         /// D errors: a report that fails reaches the caller through BusinessAusgaben, the lists through
         /// ErrorFired with the facade as sender, the Schliessplan through OnError only; no file is written.
         /// </summary>
