@@ -453,6 +453,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                 Filter = text2.LokalisierterText("FunktionenBelegeGetMigFilter"),
                 Title = text2.LokalisierterText("FunktionenBelegeGetMigTitle"),
                 DefaultExt = ".mig", // Default file extension
+                CheckFileExists = false, // the export writes a new file
                 FileName = "5500.mig"
             };
 

@@ -301,10 +301,11 @@ namespace Rennorex.Schluesselverwaltung.Gui
             set
             {
                 mySelectedReport = value;
-                // Choosing a gallery entry runs its command with the entry as parameter.
+                // Choosing a gallery entry runs its command with the entry as parameter, once the
+                // gallery has finished its selection.
                 if (value != null)
                 {
-                    CommandLibraryDaten.ReportSelect.Execute(value, this);
+                    Dispatcher.BeginInvoke(new Action(() => CommandLibraryDaten.ReportSelect.Execute(value, this)));
                 }
 
                 // The selection is stored first, so RemoveSelectedReport sees the new value.
@@ -319,10 +320,11 @@ namespace Rennorex.Schluesselverwaltung.Gui
             set
             {
                 mySelectedImport = value;
-                // Choosing a gallery entry runs its command with the entry as parameter.
+                // Choosing a gallery entry runs its command with the entry as parameter, once the
+                // gallery has finished its selection.
                 if (value != null)
                 {
-                    CommandLibraryImport.ImportSelect.Execute(value, this);
+                    Dispatcher.BeginInvoke(new Action(() => CommandLibraryImport.ImportSelect.Execute(value, this)));
                 }
 
                 RemoveSelectedImport();
@@ -336,10 +338,11 @@ namespace Rennorex.Schluesselverwaltung.Gui
             set
             {
                 mySelectedExport = value;
-                // Choosing a gallery entry runs its command with the entry as parameter.
+                // Choosing a gallery entry runs its command with the entry as parameter, once the
+                // gallery has finished its selection.
                 if (value != null)
                 {
-                    CommandLibraryExport.ExportSelect.Execute(value, this);
+                    Dispatcher.BeginInvoke(new Action(() => CommandLibraryExport.ExportSelect.Execute(value, this)));
                 }
 
                 RemoveSelectedExport();
@@ -1979,6 +1982,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
         private void MnuPersonenHatWelcheSchluesselClick(object sender, RoutedEventArgs e)
         {
             FunktionenListenUebersicht funktionUebersicht = new FunktionenListenUebersicht();
+            funktionUebersicht.ErrorFired += Daten_ErrorFired;
             foreach (KeyPerson person in ListViewPersonen.SelectedItems)
             {
                 funktionUebersicht.PersonHatWelcheSchluessel(person);
@@ -1988,6 +1992,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
         private void MnuPersonenHatWelcheZylinderClick(object sender, RoutedEventArgs e)
         {
             FunktionenListenUebersicht funktionUebersicht = new FunktionenListenUebersicht();
+            funktionUebersicht.ErrorFired += Daten_ErrorFired;
             foreach (KeyPerson person in ListViewPersonen.SelectedItems)
             {
                 funktionUebersicht.PersonHatWelcheZylinder(person);
@@ -1997,6 +2002,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
         private void MnuSchluesselWerHatSchluesselXClick(object sender, RoutedEventArgs e)
         {
             FunktionenListenUebersicht funktionUebersicht = new FunktionenListenUebersicht();
+            funktionUebersicht.ErrorFired += Daten_ErrorFired;
             foreach (KeySchluesselExtended schl in ListViewSchluessel.SelectedItems)
             {
                 funktionUebersicht.WerHatSchluesselX(schl.Schluessel);
@@ -2009,6 +2015,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
         private void MnuSchluesselWerHatSchluesselXClick1(object sender, RoutedEventArgs e)
         {
             FunktionenListenUebersicht funktionUebersicht = new FunktionenListenUebersicht();
+            funktionUebersicht.ErrorFired += Daten_ErrorFired;
             foreach (KeySchluessel schl in ListViewNullBestand.SelectedItems)
             {
                 funktionUebersicht.WerHatSchluesselX(schl);
@@ -2027,6 +2034,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
         private void MnuSchluesselSchliesstWelcheZylinderClick(object sender, RoutedEventArgs e)
         {
             FunktionenListenUebersicht funktionUebersicht = new FunktionenListenUebersicht();
+            funktionUebersicht.ErrorFired += Daten_ErrorFired;
             foreach (KeySchluesselExtended schl in ListViewSchluessel.SelectedItems)
             {
                 funktionUebersicht.SchluesselSchliesstWelcheZylinder(schl.Schluessel);
@@ -2036,6 +2044,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
         private void MnuSchluesselSchliesstWelcheZylinderClick1(object sender, RoutedEventArgs e)
         {
             FunktionenListenUebersicht funktionUebersicht = new FunktionenListenUebersicht();
+            funktionUebersicht.ErrorFired += Daten_ErrorFired;
             foreach (KeySchluessel schl in ListViewNullBestand.SelectedItems)
             {
                 funktionUebersicht.SchluesselSchliesstWelcheZylinder(schl);
@@ -2072,6 +2081,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
         private void MnuSchluesselJournal_Click(object sender, RoutedEventArgs e)
         {
             FunktionenAusgabe funktionUebersicht = new FunktionenAusgabe();
+            funktionUebersicht.ErrorFired += Daten_ErrorFired;
             foreach (KeySchluesselExtended schl in ListViewSchluessel.SelectedItems)
             {
                 // The journal is identified by the key's Id and titled with its Bezeichnung.
@@ -2082,6 +2092,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
         private void MnuSchluesselHistorie_Click(object sender, RoutedEventArgs e)
         {
             FunktionenAusgabe funktionUebersicht = new FunktionenAusgabe();
+            funktionUebersicht.ErrorFired += Daten_ErrorFired;
             foreach (KeySchluesselExtended schl in ListViewSchluessel.SelectedItems)
             {
                 funktionUebersicht.XlsxHistorieEntity(schl.Schluessel.Id, schl.Bezeichnung);
@@ -2091,6 +2102,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
         private void MnuPersonHistorie_Click(object sender, RoutedEventArgs e)
         {
             FunktionenAusgabe funktionUebersicht = new FunktionenAusgabe();
+            funktionUebersicht.ErrorFired += Daten_ErrorFired;
             foreach (KeyPerson person in ListViewPersonen.SelectedItems)
             {
                 // For persons, AnredeName is passed as the title.
@@ -2101,6 +2113,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
         private void MnuPersonJournal_Click(object sender, RoutedEventArgs e)
         {
             FunktionenAusgabe funktionUebersicht = new FunktionenAusgabe();
+            funktionUebersicht.ErrorFired += Daten_ErrorFired;
             foreach (KeyPerson person in ListViewPersonen.SelectedItems)
             {
                 funktionUebersicht.XlsxJournalEntity(person.Id, person.AnredeName);
