@@ -75,6 +75,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
             CommandStatistikFramework oCmdStatistik = new CommandStatistikFramework();
             CommandUebersichtFramework oCmdUebersicht = new CommandUebersichtFramework();
+            oCmdUebersicht.ErrorFired += new EventHandler<KeyErrorEventArg>(this.Business_ErrorFired);
 
         }
 

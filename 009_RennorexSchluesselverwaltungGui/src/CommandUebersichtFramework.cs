@@ -68,7 +68,13 @@ namespace Rennorex.Schluesselverwaltung.Gui
             // Executed later, on the dispatcher, after this constructor has returned. Any query
             // during construction would find the field still null.
             uebersicht = new FunktionenUebersicht();
+            uebersicht.ErrorFired += (sender, e) => ErrorFired(this, e);
         }
+
+        /// <summary>
+        /// Passes on the errors of the overviews, with this framework as the sender.
+        /// </summary>
+        public event System.EventHandler<Entitaeten.KeyErrorEventArg> ErrorFired;
 
         #region Methode ausführbar: Übersicht Anlagen->Liegenschaft
 
