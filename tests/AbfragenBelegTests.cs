@@ -106,6 +106,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
             Assert.Contains("Prägung: -", text);
             Assert.Contains("Anzahl: 2", text);
             Assert.Contains("Ausgabedatum: " + Heute.ToShortDateString(), text);
+            Assert.Contains("Rückgabedatum: " + Heute.AddDays(14).ToShortDateString(), text);
             Assert.DoesNotContain("«", text);
             Assert.True(nurLesen);
             var satz = Dokumentsatz(datei);
@@ -144,6 +145,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
             var (text, codes, nurLesen) = LeseDocx(Path.ChangeExtension(datei, ".docx"));
             Assert.Contains("Sehr geehrte Frau " + person.Adresse.Name1 + ",", text);
             Assert.Contains("Zylinder: " + zylinder.Bezeichnung, text);
+            Assert.Contains("Rückgabedatum: " + Heute.AddDays(3).ToShortDateString(), text);
             Assert.Equal(rueckgabe.Barcode, codes[0]);
             Assert.Equal(2, codes.Count);
             Assert.True(nurLesen);

@@ -120,7 +120,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
         /// <summary>
         /// Rueckgabe (C3): a partial return leaves the rest on loan; asking for more than is still lent
         /// returns only that much and ends the loan. Each return is stored for the person and journalled
-        /// (AnzahlVeraendert on the loan, Zugang on the key).
+        /// (AnzahlVeraendert on the loan, Rueckgabe with its count on the key).
         /// </summary>
         [Fact]
         public void Rueckgabe_PartlyThenMoreThanLentEndsTheLoan()
@@ -141,7 +141,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
             var rueckgaben = DatenbankKeySchluesselRueckgabe.AlleSchluesselRueckgabenEinerPerson(person);
             Assert.Equal(new[] { 1, 2 }, rueckgaben.Select(r => r.Anzahl).OrderBy(a => a));
             Assert.All(rueckgaben, r => Assert.Equal(schluessel.Id, r.BetroffenerSchluessel.Id));
-            Assert.Equal(new[] { (KeyJournalTyp.Entleihe, 3), (KeyJournalTyp.AnzahlVeraendert, 0), (KeyJournalTyp.Zugang, 0), (KeyJournalTyp.Zugang, 0) },
+            Assert.Equal(new[] { (KeyJournalTyp.Entleihe, 3), (KeyJournalTyp.Rueckgabe, 1), (KeyJournalTyp.Rueckgabe, 2), (KeyJournalTyp.AnzahlVeraendert, 0) },
                 Journal(schluessel));
         }
 

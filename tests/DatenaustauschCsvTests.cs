@@ -229,6 +229,8 @@ namespace Rennorex.Schluesselverwaltung.Tests
             File.Delete(datei);
             Assert.Equal(1, import.Anzahl);
             Assert.Equal(2, import.DoneSets);
+            // Details, which the import message reads, give the saved records of the rows read.
+            Assert.Equal((1, 2), (import.Details.AnzahlBearbeitet, import.Details.AnzahlGesamt));
             var schluessel = DatenbankKeySchluessel.ListeAllerSchluessel().Single(s => s.Bezeichnung == bezeichnung);
             Assert.Equal(-1, schluessel.Leihfrist);
             Assert.Equal(0, schluessel.Bestand);

@@ -106,6 +106,8 @@ namespace Rennorex.Schluesselverwaltung.Tests
             Zuordnen(KeyMatrix.ZylinderTuer, tuer, zylinder);
             Zuordnen(KeyMatrix.Schliessplan, zylinder, schluessel, schliessanlage);
             Zuordnen(KeyMatrix.SchluesselObjekt, objekt, objektSchluessel);
+            // Reached through the door's cylinder as well, the key is still listed once for the object.
+            Zuordnen(KeyMatrix.SchluesselObjekt, objekt, schluessel);
             Zuordnen(KeyMatrix.SchliessanlageObjekt, objekt, schliessanlage);
             Zuordnen(KeyMatrix.SchluesselSchliessanlage, schliessanlage, schluessel);
             Zuordnen(KeyMatrix.ZylinderSchliessanlage, schliessanlage, zylinder);

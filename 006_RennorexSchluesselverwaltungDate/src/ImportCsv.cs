@@ -28,9 +28,9 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
 
         #region Properties
         /// <summary>
-        /// Built new on every read, reporting records processed against records saved.
+        /// Built new on every read, reporting records saved against rows read.
         /// </summary>
-        public TaskDetails Details => new TaskDetails (DoneSets, Anzahl);
+        public TaskDetails Details => new TaskDetails (Anzahl, DoneSets);
         public int Anzahl => myAnzahl;
         public int DoneSets => myDoneSets;
         public object Liste => myListe;

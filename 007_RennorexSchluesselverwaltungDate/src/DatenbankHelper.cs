@@ -90,14 +90,14 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 newlist.Add(item);
             }
 
-            // A right entry is added only if no left entry has the same left value; left always
-            // wins.
+            // A right entry is added only if no left entry has the same right value (the record
+            // the lists read); left always wins.
             foreach (var item in rechts)
             {
                 var found = false;
                 foreach (var item2 in links)
                 {
-                    if (item2.LinkerWert == item.LinkerWert)
+                    if (item2.RechterWert == item.RechterWert)
                         found = true;
                 }
                 if (!found)

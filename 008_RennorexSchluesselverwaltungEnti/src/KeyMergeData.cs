@@ -172,12 +172,11 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
 					values[size] = entleihe.AusleihDatum.ToShortDateString();
 					size++;
 
-					// Unless the loan is permanent, the return date shows the issue date
-					// (AusleihDatum), not a separate date.
+					// Unless the loan is permanent, the return date shows the loan's return date.
 					names[size] = "rueckgabedatum";
 					if (!entleihe.Dauerleihe)
 					{
-						values[size] = entleihe.AusleihDatum.ToShortDateString();
+						values[size] = entleihe.RueckgabeDatum.ToShortDateString();
 					}
 					else
 					{
@@ -225,7 +224,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
 					names[size] = "##rueckgabedatum";
 					if (!entleihe.Dauerleihe)
 					{
-						values[size] = entleihe.AusleihDatum.ToShortDateString();
+						values[size] = entleihe.RueckgabeDatum.ToShortDateString();
 					}
 					else
 					{
@@ -261,7 +260,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
 					names[size] = "rueckgabedatum";
 					if (!entleihe.Dauerleihe)
 					{
-						values[size] = entleihe.AusleihDatum.ToShortDateString();
+						values[size] = entleihe.RueckgabeDatum.ToShortDateString();
 					}
 					else
 					{
@@ -297,7 +296,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
 					names[size] = "##rueckgabedatum";
 					if (!entleihe.Dauerleihe)
 					{
-						values[size] = entleihe.AusleihDatum.ToShortDateString();
+						values[size] = entleihe.RueckgabeDatum.ToShortDateString();
 					}
 					else
 					{
@@ -418,8 +417,8 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
 					size++;
 
 					names[size] = "rueckgabedatum";
-					// The return date is taken from AusleihDatum as well.
-					values[size] = rueckgabe.AusleihDatum.ToShortDateString();
+					// The return date is the day of this return.
+					values[size] = rueckgabe.RueckgabeDatum.ToShortDateString();
 					size++;
 
 					names[size] = "suchid";
@@ -439,7 +438,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
 					size++;
 
 					names[size] = "##rueckgabedatum";
-					values[size] = rueckgabe.AusleihDatum.ToShortDateString();
+					values[size] = rueckgabe.RueckgabeDatum.ToShortDateString();
 					size++;
 
 					names[size] = "##suchid";
@@ -471,7 +470,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
 					size++;
 
 					names[size] = "rueckgabedatum";
-					values[size] = rueckgabe.AusleihDatum.ToShortDateString();
+					values[size] = rueckgabe.RueckgabeDatum.ToShortDateString();
 					size++;
 
 					names[size] = "suchid";
@@ -491,7 +490,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
 					size++;
 
 					names[size] = "##rueckgabedatum";
-					values[size] = rueckgabe.AusleihDatum.ToShortDateString();
+					values[size] = rueckgabe.RueckgabeDatum.ToShortDateString();
 					size++;
 
 					names[size] = "##suchid";

@@ -25,6 +25,10 @@ namespace Rennorex.Schluesselverwaltung.Gui
 				#endregion
 			}
 		}
+		public Visibility IsGruppenkey
+		{
+			get { return Entitaeten.KeyMainVorgaben.HasGroupFeatures ? Visibility.Visible : Visibility.Collapsed; }
+		}
 		public FrmLageplanZeichnung()
 		{
 			this.InitializeComponent();

@@ -123,6 +123,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
             ausgabe             = new FunktionenAusgabe();
             ausgabe.OnError    += XlsxError;
+            ausgabe.ErrorFired += (sender, fehler) => StatusBarFade(fehler.FehlerText);
 
             laden               = new OwnTextResource();
         }

@@ -113,15 +113,14 @@ namespace Rennorex.Schluesselverwaltung.Gui
                         }
                     }
 
-                    if (!BusinessSchluesselgruppe.ErstelleDatensatzHistorie(schluesselgruppe, null,
+                    if (messageBoxResult == MessageBoxResult.Yes && !BusinessSchluesselgruppe.ErstelleDatensatzHistorie(schluesselgruppe, null,
                         KeyEintragstyp.EintragstypLoeschung))
                     {
                         MessageHelper.FehlerMeldungLog();
                         break;
                     }
 
-                    // Cancel is checked only after the history step for the current group. It ends
-                    // the loop, so the remaining groups are never asked about.
+                    // Cancel ends the loop, so the remaining groups are never asked about.
                     if (messageBoxResult == MessageBoxResult.Cancel)
                         break;
                 }
@@ -328,8 +327,8 @@ namespace Rennorex.Schluesselverwaltung.Gui
                 var list = (IList) frm.Rueckgabe;
                 var collection = list.Cast<KeySchluesselkasten>();
 
-                // Each selected cabinet is confirmed on its own. Yes deletes it, and Cancel ends
-                // the loop once the current cabinet's history step has run.
+                // Each selected cabinet is confirmed on its own. Yes deletes it and writes its
+                // history, and Cancel ends the loop.
                 foreach (var schluesselkasten in collection)
                 {
                     var messageBoxResult = MessageBox.Show(
@@ -346,7 +345,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                         }
                     }
 
-                    if (!BusinessSchluesselkasten.ErstelleDatensatzHistorie(schluesselkasten, null,
+                    if (messageBoxResult == MessageBoxResult.Yes && !BusinessSchluesselkasten.ErstelleDatensatzHistorie(schluesselkasten, null,
                         KeyEintragstyp.EintragstypLoeschung))
                     {
                         MessageHelper.FehlerMeldungLog();

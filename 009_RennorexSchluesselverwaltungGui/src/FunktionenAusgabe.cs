@@ -21,8 +21,9 @@ namespace Rennorex.Schluesselverwaltung.Gui
         ///</summary>
         public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
         /// <summary>
-        /// This event is only raised from EinFehler, and therefore only through XlsxError.
-        /// Business-layer errors arrive on ErrorFired instead.
+        /// This event is only raised from EinFehler, and therefore only through XlsxError, which
+        /// hears the locking plan's errors (BusinessAusgaben.OnError). Other business-layer errors
+        /// arrive on ErrorFired instead.
         /// </summary>
         public event EventHandler<FehlerEventArgs> OnError;
         /// <summary>
@@ -67,6 +68,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
             // This subscription lasts as long as this instance, so errors from every report
             // written through ausgaben reach ErrorFired.
             ausgaben.ErrorFired += Daten_ErrorFired;
+            ausgaben.OnError += XlsxError;
         }
 
         /// <summary>
@@ -81,7 +83,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
             // The title is passed through as is, with no record name formatted into it, because
             // this report covers all loans.
             ausgaben.XlsxAlleEntliehenenSchluesselAusgeben(filename, laden.LokalisierterText("TitelXlsxBerichtAlleSchluesselEntleihen"), false,
-                DatenSingleton.StartViewer, DatenSingleton.UsePdfDocuments);
+                DatenSingleton.StartViewer, DatenSingleton.UsePdfReports);
         }
 
         /// <summary>

@@ -156,7 +156,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
             {
                 Title = string.Format(CultureInfo.CurrentCulture, laden.LokalisierterText("FRMTITLESCHLIESSTZYLINDER"), schluessel.Bezeichnung),
                 Liste = task.Result.OwnCollection as KeyZylinderCollection,
-                SortField = "ZylinderBezeichnung",
+                SortField = "Bezeichnung",
                 ItemTemplate = "KeyZylinderTemplate",
                 InfoObject = schluessel,
             };

@@ -233,7 +233,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                         }
                     }
 
-                    if (!BusinessObjekt.ErstelleDatensatzHistorie(anlage, null, KeyEintragstyp.EintragstypLoeschung))
+                    if (erg == System.Windows.MessageBoxResult.Yes && !BusinessObjekt.ErstelleDatensatzHistorie(anlage, null, KeyEintragstyp.EintragstypLoeschung))
                     {
                         MessageHelper.FehlerMeldungLog();
                         break;

@@ -139,14 +139,13 @@ namespace Rennorex.Schluesselverwaltung.Gui
                         }
                     }
 
-                    if (!BusinessPerson.ErstelleDatensatzHistorie(person, null, KeyEintragstyp.EintragstypLoeschung))
+                    if (result == System.Windows.MessageBoxResult.Yes && !BusinessPerson.ErstelleDatensatzHistorie(person, null, KeyEintragstyp.EintragstypLoeschung))
                     {
                         MessageHelper.FehlerMeldungLog();
                         break;
                     }
 
-                    // Checked after the delete and history steps, so Cancel only stops the people
-                    // that follow.
+                    // Cancel only stops the people that follow.
                     if (result == System.Windows.MessageBoxResult.Cancel)
                     {
                         break;

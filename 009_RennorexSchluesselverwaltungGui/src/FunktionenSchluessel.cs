@@ -177,8 +177,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
         var castList = returnList.Cast<KeySchluessel>();
         foreach (var iSchluessel in castList)
         {
-          // Yes deletes this key, No keeps it, and Cancel ends the loop once this key's history
-          // step has run.
+          // Yes deletes this key and writes its history, No keeps it, and Cancel ends the loop.
           var messageBoxResult = Xceed.Wpf.Toolkit.MessageBox.Show(
             string.Format(CultureInfo.CurrentCulture, lade.LokalisierterText("DatensatzLoeschenFrage"),
               iSchluessel.Bezeichnung),
@@ -193,13 +192,12 @@ namespace Rennorex.Schluesselverwaltung.Gui
             }
           }
 
-          if (!BusinessSchluessel.ErstelleDatensatzHistorie(iSchluessel, null, KeyEintragstyp.EintragstypLoeschung))
+          if (messageBoxResult == MessageBoxResult.Yes && !BusinessSchluessel.ErstelleDatensatzHistorie(iSchluessel, null, KeyEintragstyp.EintragstypLoeschung))
           {
             MessageHelper.FehlerMeldungLog();
             break;
           }
 
-          // Cancel is checked after the history step, so the key shown last still gets its entry.
           if (messageBoxResult == MessageBoxResult.Cancel)
           {
             break;

@@ -295,6 +295,14 @@ namespace Rennorex.Schluesselverwaltung.Gui
             }
         }
 
+        /// <summary>
+        /// Key-group elements follow the group features, as the Objekt elements follow IsObjektkey.
+        /// </summary>
+        public Visibility IsGruppenkey
+        {
+            get { return KeyMainVorgaben.HasGroupFeatures ? Visibility.Visible : Visibility.Collapsed; }
+        }
+
         public KeyGalleryListItem SelectedReport
         {
             get { return mySelectedReport; }

@@ -607,7 +607,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
                 LogFehler();
                 return false;
             }
-            var journal = DatenbankKeyJournal.ConvertToJournal(basis, neu.Anzahl, entleihe.BetroffenePerson, KeyJournalTyp.Zugang);
+            var journal = DatenbankKeyJournal.ConvertToJournal(basis, neu.Anzahl, entleihe.BetroffenePerson, KeyJournalTyp.Rueckgabe);
             // As in the other bookings, the journal entry does not decide the result.
             if (journal != null)
             {
