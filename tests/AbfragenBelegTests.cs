@@ -78,45 +78,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         /// <summary>
-        /// An issue receipt of a key, built as ErstellenSchluesselAusgabeBelegFromCollection builds it
-        /// from the person's loan: the saved .docx holds the person's and the key's data and the
-        /// greeting for "Herr" from genderdata.xlsx, no merge field is left, the two QR codes carry
-        /// the loan's barcode and the encrypted id of the registered document set, and the file is
-        /// read-only.
-        /// </summary>
-        [Fact]
-        public void Ausgabebeleg_AKeyLoanIsMergedIntoTheTemplateAndRegistered()
-        {
-            var person = NeuePerson("Herr");
-            var schluessel = new KeySchluessel { Bezeichnung = "Haupteingang " + Unique(), Nummer = "N-17", Bestand = 3, Ausleihbar = true };
-            Assert.True(DatenbankKeySchluessel.SchreibeSchluessel(schluessel, false));
-            var entleihe = Verleihe(schluessel, person, 2);
-            var info = new KeyAusgabeBelegInformationen { Person = person };
-            info.SchluesselEntleihen.Add(DatenbankKeySchluesselEntleihe.AlleSchluesselEntleihenEinerPerson(person).Single());
-
-            string datei = new DocxTextMerge().CreateBeleg(Vorlage("templateausgabeschluessel.docx"), null, new KeyMergeData(info),
-                KeyBarcodeHelper.BarcodeMode.AusgabeBeleg, false);
-
-            Assert.EndsWith(".docx", datei);
-            var (text, codes, nurLesen) = LeseDocx(datei);
-            Assert.Contains("Sehr geehrter Herr " + person.Adresse.Name1 + ",", text);
-            Assert.Contains("Abteilung: " + person.Abteilung, text);
-            Assert.Contains("Schlüssel: " + schluessel.Bezeichnung, text);
-            Assert.Contains("Nummer: N-17", text);
-            Assert.Contains("Prägung: -", text);
-            Assert.Contains("Anzahl: 2", text);
-            Assert.Contains("Ausgabedatum: " + Heute.ToShortDateString(), text);
-            Assert.Contains("Rückgabedatum: " + Heute.AddDays(14).ToShortDateString(), text);
-            Assert.DoesNotContain("«", text);
-            Assert.True(nurLesen);
-            var satz = Dokumentsatz(datei);
-            Assert.Equal(new[] { entleihe.Barcode, satz.Meta["##reportid"].AsString }, codes);
-            Assert.Equal(person.Id, satz.Meta["##PersonId"].AsString);
-            Assert.Equal(schluessel.Id, satz.Meta["##entityId"].AsString);
-            File.Delete(datei);
-        }
-
-        /// <summary>
         /// A return receipt of a cylinder with createPdf, as ErstellenZylinderRueckgabeBelegFromCollection
         /// makes it: the .docx is merged (greeting for "Frau"), the PDF beside it holds its text, is
         /// signed with the user's pdfsign.pfx and is the file that is registered.

@@ -159,41 +159,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         [Fact]
-        public void AlleListen_KeysCylindersAndPersonsAreListedUnderTheTemplateTitlesAndTheReportIsStored()
-        {
-            var kasten = new KeySchluesselkasten { Bezeichnung = "Kasten " + Unique() };
-            Assert.True(DatenbankKeySchluesselkasten.SchreibeSchluesselkasten(kasten, false));
-            var schluessel = NeuerSchluessel(4);
-            Zuordnen(KeyMatrix.SchluesselSchluesselkasten, kasten, schluessel);
-            var zylinder = NeuerZylinder(3);
-            var person = NeuePerson();
-            string datei = null;
-            List<Dictionary<string, string>> schluesselListe = null, zylinderListe = null, personenListe = null;
-
-            Unbegrenzt(() =>
-            {
-                datei = Erstelle(new XlsxAusgabeAlleSchluessel(), "templatereportschluessel.xlsx");
-                schluesselListe = Tabelle(datei);
-                zylinderListe = Tabelle(Erstelle(new XlsxAusgabeAlleZylinder(), "templatereportzylinder.xlsx"));
-                personenListe = Tabelle(Erstelle(new XlsxAusgabeAllePersonen(), "templatereportpersonen.xlsx"));
-            });
-
-            var s = Zeile(schluesselListe, "Bezeichnung", schluessel.Bezeichnung);
-            Assert.Equal(new[] { schluessel.Nummer, "PR", kasten.Bezeichnung, "4", "Ja" }, new[] { s["Nummer"], s["Prägung"], s["Schlüsselkasten"], s["Bestand"], s["Ausleihbar"] });
-            var z = Zeile(zylinderListe, "Bezeichnung", zylinder.Bezeichnung);
-            Assert.Equal(new[] { "Doppel", "3", "Ja" }, new[] { z["Typ"], z["Bestand"], z["Ausleihbar"] });
-            var p = Zeile(personenListe, "Personalnummer", person.Personalnummer);
-            Assert.Equal(new[] { person.Adresse.Name1, "Max" }, new[] { p["Name"], p["Vorname"] });
-            using (var buch = new XLWorkbook(datei))
-            {
-                Assert.Equal("Bericht templatereportschluessel.xlsx", buch.Worksheet(1).Cell(1, 1).GetString());
-            }
-            // The report is registered as a document and its file uploaded.
-            Assert.Contains(DatenbankKeyDocument.AlleKeyDocuments(), d => d.Filename == datei && !string.IsNullOrEmpty(d.Uploadid));
-            Assert.Empty(fehler);
-        }
-
-        [Fact]
         public void EinesElternteils_OnlyTheKeysAndCylindersAssignedToTheLockingSystemOrDoorAreListed()
         {
             var anlage = NeueSchliessanlage();
@@ -278,77 +243,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
             var z = Zeile(zylinderBestand, "Bezeichnung", zylinder.Bezeichnung);
             Assert.Equal(new[] { "Doppel", "3", "2", "1" }, new[] { z["Typ"], z["Gesamt"], z["Verfügbar"], z["Entliehen"] });
             Assert.Empty(fehler);
-        }
-
-        [Fact]
-        public void JournalUndHistorie_TheBookingsAndChangesOfARecordAndOfAllRecordsAreListed()
-        {
-            var person = NeuePerson();
-            var schluessel = NeuerSchluessel();
-            Verleihe(schluessel, person, 2);
-            Assert.True(DatenbankHistorieHelper.ErstelleHistorie(null, schluessel, KeyEintragstyp.EintragstypNeuAnlage));
-            List<Dictionary<string, string>> journal = null, historie = null;
-
-            var journalDerPerson = Tabelle(Erstelle(new XlsxAusgabeJournalEntity { SuchKriterium = person.Id }, "templatereportjournal.xlsx"));
-            var historieDesSchluessels = Tabelle(Erstelle(new XlsxAusgabeHistorieEntity { SuchKriterium = schluessel.Id }, "templatereporthistorie.xlsx"));
-            Unbegrenzt(() =>
-            {
-                journal = Tabelle(Erstelle(new XlsxAusgabeAlleJournal(), "templatereportjournal.xlsx"));
-                historie = Tabelle(Erstelle(new XlsxAusgabeAlleHistorie(), "templatereporthistorie.xlsx"));
-            });
-
-            var buchung = journalDerPerson.Single();
-            Assert.Equal(new[] { person.Adresse.Name1, schluessel.Bezeichnung, "Entleihe", "2" },
-                new[] { buchung["Person"], buchung["Schlüssel/Zylinder"], buchung["Tätigkeit"], buchung["Anzahl"] });
-            Assert.Equal(buchung["Datum"], Zeile(journal, "Person", person.Adresse.Name1)["Datum"]);
-            var eintrag = historieDesSchluessels.Single();
-            Assert.Equal(schluessel.Bezeichnung, eintrag["Eintrag"]);
-            Assert.Equal(PropertyHelper.GetDescription(KeyEintragstyp.EintragstypNeuAnlage), eintrag["Tätigkeit"]);
-            Assert.Equal(PropertyHelper.GetDescription(KeyEntityTyp.KeySchluessel), Zeile(historie, "Eintrag", schluessel.Bezeichnung)["Typ"]);
-            Assert.Empty(fehler);
-        }
-
-        [Fact]
-        public void Schliessplan_KeysAreRowsCylindersColumnsAndAnXMarksEachLockingPlanAssignment()
-        {
-            var anlage = NeueSchliessanlage();
-            var schluessel = new[] { NeuerSchluessel(), NeuerSchluessel() };
-            var zylinder = new[] { NeuerZylinder(), NeuerZylinder() };
-            foreach (var s in schluessel)
-            {
-                Zuordnen(KeyMatrix.SchluesselSchliessanlage, anlage, s);
-            }
-            foreach (var z in zylinder)
-            {
-                Zuordnen(KeyMatrix.ZylinderSchliessanlage, anlage, z);
-            }
-            Zuordnen(KeyMatrix.Schliessplan, zylinder[0], schluessel[0]);
-            Zuordnen(KeyMatrix.Schliessplan, zylinder[1], schluessel[0]);
-            Zuordnen(KeyMatrix.Schliessplan, zylinder[1], schluessel[1]);
-            string datei = Ziel();
-            var plan = new XlsxSchliessplan();
-            var planFehler = new List<FehlerEventArgs>();
-            plan.OnError += (sender, e) => planFehler.Add(e);
-
-            Assert.True(plan.BerichtErstellen(anlage, Vorlage("templateschliessplan.xlsx"), datei, "Schliessplan", false, false, false));
-
-            using (var buch = new XLWorkbook(datei))
-            {
-                var blatt = buch.Worksheet(1);
-                Assert.Equal("Schliessplan", blatt.Cell(1, 1).GetString());
-                var spalten = Enumerable.Range(3, 2).ToDictionary(s => blatt.Cell(2, s).GetString());
-                var zeilen = Enumerable.Range(3, 2).ToDictionary(z => blatt.Cell(z, 2).GetString());
-                Assert.Equal(zylinder.Select(z => z.Bezeichnung).OrderBy(b => b), spalten.Keys.OrderBy(b => b));
-                Assert.Equal(schluessel.Select(s => s.Bezeichnung).OrderBy(b => b), zeilen.Keys.OrderBy(b => b));
-                Func<int, int, string> zelle = (s, z) => blatt.Cell(zeilen[schluessel[s].Bezeichnung], spalten[zylinder[z].Bezeichnung]).GetString();
-                Assert.Equal(new[] { "X", "X", "", "X" }, new[] { zelle(0, 0), zelle(0, 1), zelle(1, 0), zelle(1, 1) });
-                // The hidden first row and column hold the ids the plan is mapped back with.
-                Assert.Equal(schluessel[0].Id, blatt.Cell(zeilen[schluessel[0].Bezeichnung], 1).GetString());
-                Assert.Equal(zylinder[0].Id, blatt.Cell(1, spalten[zylinder[0].Bezeichnung]).GetString());
-            }
-            Assert.Contains(DatenbankKeyDocument.AlleKeyDocuments(), d => d.Filename == datei && !string.IsNullOrEmpty(d.Uploadid));
-            Assert.Equal(DokumentenFehlercode.None, plan.FehlerCode);
-            Assert.Empty(planFehler);
         }
 
         [Fact]

@@ -65,7 +65,8 @@ namespace Rennorex.Schluesselverwaltung.Tests
 
         /// <summary>
         /// D: the key list and the Schliessplan as FunktionenAusgabe writes them, both also as PDF
-        /// ("Berichte als PDF"): the workbook and the PDF list the new key, the plan marks the key under its cylinder.
+        /// ("Berichte als PDF"): the workbook and the PDF list the new key with its cabinet, the plan marks the key
+        /// under its cylinder, holds their ids in its hidden first row and column and is stored as a document.
         /// </summary>
         [Fact]
         public void Bericht_KeyListAndLockingPlanAreWrittenWithTheirRecords()
@@ -73,6 +74,10 @@ namespace Rennorex.Schluesselverwaltung.Tests
             var anlage = Schliessanlage();
             var schluessel = Schluessel(4);
             var zylinder = Zylinder();
+            var kasten = BusinessSchluesselkasten.NeueSchluesselkasten();
+            kasten.Bezeichnung = "Kasten " + Unique();
+            Assert.True(BusinessSchluesselkasten.SchreibeDatensatz(kasten, true));
+            Assert.True(BusinessSchluessel.EinemSchluesselkastenZuordnen(schluessel, kasten));
             Assert.True(BusinessFunktionen.SchluesselEinerSchliessanlageZuordnen(schluessel, anlage));
             Assert.True(BusinessFunktionen.ZylinderEinerSchliessanlageZuordnen(zylinder, anlage));
             Assert.True(BusinessFunktionen.SchluesselEinemZylinderZuordnen(schluessel, zylinder));
@@ -86,14 +91,17 @@ namespace Rennorex.Schluesselverwaltung.Tests
             ausgaben.XlsxSchliessplanEinerSchließanlage(anlage, plan, "Schliessplan " + anlage.Bezeichnung, false, false, true);
 
             var zeile = Tabelle(liste).Single(z => z["Bezeichnung"] == schluessel.Bezeichnung);
-            Assert.Equal(new[] { schluessel.Nummer, "4" }, new[] { zeile["Nummer"], zeile["Bestand"] });
+            Assert.Equal(new[] { schluessel.Nummer, "4", kasten.Bezeichnung }, new[] { zeile["Nummer"], zeile["Bestand"], zeile["Schlüsselkasten"] });
             Assert.Contains(schluessel.Bezeichnung, PdfText(Path.ChangeExtension(liste, ".pdf")));
             using (var buch = new XLWorkbook(plan))
             {
                 var blatt = buch.Worksheet(1);
                 Assert.Equal(new[] { "Schliessplan " + anlage.Bezeichnung, zylinder.Bezeichnung, schluessel.Bezeichnung, "X" },
                     new[] { blatt.Cell(1, 1).GetString(), blatt.Cell(2, 3).GetString(), blatt.Cell(3, 2).GetString(), blatt.Cell(3, 3).GetString() });
+                // The hidden first row and column hold the ids the plan is mapped back with.
+                Assert.Equal(new[] { zylinder.Id, schluessel.Id }, new[] { blatt.Cell(1, 3).GetString(), blatt.Cell(3, 1).GetString() });
             }
+            Assert.Contains(DatenbankKeyDocument.AlleKeyDocuments(), d => d.Filename == plan && !string.IsNullOrEmpty(d.Uploadid));
             Assert.Contains(zylinder.Bezeichnung, PdfText(Path.ChangeExtension(plan, ".pdf")));
             Assert.Empty(fehler);
         }
@@ -306,17 +314,20 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         /// <summary>
-        /// E-prev: ImportListingVorherigeVersion lists the archive's entries and ImportPrepareVorherigeVersion
-        /// imports them, reporting progress per entry through BusinessFunktionen.OnProgress. The import
+        /// E-prev: ImportListingVorherigeVersion lists the archive's known entries (not the password entry or an unknown
+        /// one) and ImportPrepareVorherigeVersion imports them in the previous version's layout, reporting progress per
+        /// entry through BusinessFunktionen.OnProgress: a departed person ("Y"), a row that ends after Ort, a key marked
+        /// not lendable ("N") named by its number, and the key plan's assignment with its sides swapped. The import
         /// removes all assignments, so they are put back afterwards.
         /// </summary>
         [Fact]
         public void VorherigeVersion_TheListedEntriesAreImported()
         {
             const string passwort = "geheim-0815";
-            string person = Unique(), schluessel = Unique();
-            string datei = Zip(ordner, (PasswortEintrag, passwort), (AltPersonen, Verschluesseln(Csv(AltePerson(person)), passwort)),
-                (AltSchluessel, Verschluesseln(Csv(new[] { schluessel, "N-7", "", "P7", "3", "Art", "14", "J", "Bem", "", "Typ", "", "Sfx" }), passwort)));
+            string person = Unique(), kurz = Unique(), schluessel = Unique(), zuordnung = Unique();
+            string datei = Zip(ordner, (PasswortEintrag, passwort), (AltPersonen, Verschluesseln(Csv(AltePerson(person), AltePerson(kurz, true)), passwort)),
+                (AltSchluessel, Verschluesseln(Csv(new[] { schluessel, "N-7", "", "P7", "3", "Art", "14", "N", "Bem", "", "Typ", "", "Sfx" }), passwort)),
+                (AltPersonenzuordnung, Verschluesseln(Csv(new[] { zuordnung, "rechts", "links" }), passwort)), ("unbekannt.txt", "x"));
             var funktionen = new BusinessFunktionen();
             var fehler = new List<FehlerEventArgs>();
             var fortschritt = new List<ProgressEventArgs>();
@@ -327,14 +338,21 @@ namespace Rennorex.Schluesselverwaltung.Tests
             try
             {
                 var liste = funktionen.ImportListingVorherigeVersion(datei);
-                Assert.Equal(new[] { AltPersonen, AltSchluessel }, liste.Select(c => c.Dateiname));
+                Assert.Equal(new[] { AltPersonen, AltSchluessel, AltPersonenzuordnung }, liste.Select(c => c.Dateiname));
                 Assert.True(funktionen.ImportPrepareVorherigeVersion(datei, liste).Result);
 
                 Assert.Empty(fehler);
                 Assert.Equal(liste.Select(c => c.Titel), fortschritt.Select(p => p.Modul));
-                Assert.Equal("Name " + person, DatenbankKeyPerson.LesePerson(person).Adresse.Name1);
+                var alt = DatenbankKeyPerson.LesePerson(person);
+                Assert.Equal(("Name " + person, true, new DateTime(2020, 3, 1), "DE", "sync" + person),
+                    (alt.Adresse.Name1, alt.Ausgetreten, alt.Austritt.Date, alt.Adresse.Land, alt.SyncId));
+                var ohneLand = DatenbankKeyPerson.LesePerson(kurz);
+                Assert.Equal("Stuttgart||", string.Join("|", ohneLand.Adresse.Ort, ohneLand.Adresse.Land, ohneLand.SyncId));
                 var key = DatenbankKeySchluessel.LeseSchluessel(schluessel);
-                Assert.Equal(("N-7", 3), (key.Bezeichnung, key.Bestand));
+                Assert.Equal(("N-7", 3, false), (key.Bezeichnung, key.Bestand, key.Ausleihbar));
+                var plan = DatenbankKeyZuordnung.LeseZuordnung(zuordnung);
+                Assert.Equal(((int)KeyMatrix.Schliessplan, "links", "rechts"), (plan.Zuordnung, plan.LinkerWert, plan.RechterWert));
+                Assert.True(DatenbankKeyZuordnung.LoescheZuordnung(zuordnung));
             }
             finally
             {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using DocumentFormat.OpenXml.Packaging;
 using Rennorex.Schluesselverwaltung.BusinessLayer;
 using Rennorex.Schluesselverwaltung.Datenbank;
 using Rennorex.Schluesselverwaltung.Entitaeten;
@@ -131,6 +132,8 @@ namespace Rennorex.Schluesselverwaltung.Tests
 
             Assert.True(funktionen.SchluesselVonMitarbeiter(Leihen(person).Single(), Bewegung(null, 1)));
             Assert.Equal(2, Lese(schluessel).Bestand);
+            // Below the business layer's cap, the data layer refuses more than the stored loan holds and changes nothing.
+            Assert.False(DatenbankKeyEntleihe.AnzahlEntleiheVeraendern(Leihen(person).Single(), 3));
             Assert.Equal(2, Leihen(person).Single().Anzahl);
 
             var rest = Bewegung(null, 5);
@@ -164,6 +167,9 @@ namespace Rennorex.Schluesselverwaltung.Tests
             Assert.Equal(new[] { 1, 4 }, Leihen(an).Select(l => l.Anzahl).OrderBy(a => a));
             Assert.Equal((2, 1), (Lese(eins).Bestand, Lese(zwei).Bestand));
             Assert.Equal(an.Id, DatenbankKeyJournal.AlleKeyJournalEinerEntity(zwei.Id).Single(j => j.IntFeld5 == (int)KeyJournalTyp.Umbuchung).TxtFeld1);
+            // The data layer rebooks no loan that is missing or not stored.
+            Assert.False(DatenbankKeyEntleihe.EntleiheUmbuchen(null, an));
+            Assert.False(DatenbankKeyEntleihe.EntleiheUmbuchen(new KeyEntleihe { Id = Unique() }, an));
 
             Assert.True(funktionen.AlleSchluesselVonMitarbeiter(an));
             Assert.Empty(Leihen(an));
@@ -171,7 +177,10 @@ namespace Rennorex.Schluesselverwaltung.Tests
             Assert.Equal(new[] { 1, 4 }, DatenbankKeySchluesselRueckgabe.AlleSchluesselRueckgabenEinerPerson(an).Select(r => r.Anzahl).OrderBy(a => a));
         }
 
-        /// <summary>Rueckgabedatum (C6): the loan gets the new due date, journalled as DatumRueckgabe.</summary>
+        /// <summary>
+        /// Rueckgabedatum (C6): the loan gets the new due date, journalled as DatumRueckgabe; no date is refused
+        /// unless the loan is made permanent, which keeps no due date; no loan is refused.
+        /// </summary>
         [Fact]
         public void RueckgabeDatumVeraendern_SetsTheNewDueDate()
         {
@@ -181,9 +190,15 @@ namespace Rennorex.Schluesselverwaltung.Tests
             var neu = new DateTime(2031, 5, 6, 0, 0, 0, DateTimeKind.Utc);
 
             Assert.True(BusinessFunktionen.RueckgabeDatumVeraendern(Leihen(person).Single(), neu, false));
+            Assert.False(BusinessFunktionen.RueckgabeDatumVeraendern(Leihen(person).Single(), DateTime.MinValue, false));
 
             Assert.Equal(neu, Leihen(person).Single().RueckgabeDatum.ToUniversalTime());
             Assert.Contains((KeyJournalTyp.DatumRueckgabe, 0), Journal(schluessel));
+
+            Assert.True(BusinessFunktionen.RueckgabeDatumVeraendern(Leihen(person).Single(), neu, true));
+            var dauer = Leihen(person).Single();
+            Assert.Equal((true, DateTime.MinValue), (dauer.Dauerleihe, dauer.RueckgabeDatum));
+            Assert.False(BusinessFunktionen.RueckgabeDatumVeraendern(null, neu, false));
         }
 
         /// <summary>
@@ -275,9 +290,9 @@ namespace Rennorex.Schluesselverwaltung.Tests
 
         /// <summary>
         /// Issue and return receipts (C10, C11) with the standard templates, as FunktionenBelege calls
-        /// them: one receipt per person, stored and uploaded as a document set of the receipt type
-        /// (Process.Start of the file fails here, which the code ignores); no template or no list
-        /// gives false.
+        /// them: one receipt per person with every merge field filled, stored and uploaded as a document
+        /// set of the receipt type (Process.Start of the file fails here, which the code ignores); no
+        /// template or no list gives false.
         /// </summary>
         [Fact]
         public void Belege_OneReceiptPerPersonIsStored()
@@ -306,6 +321,18 @@ namespace Rennorex.Schluesselverwaltung.Tests
                 DatenbankKeyZylinderRueckgabe.AlleZylinderRueckgabenEinerPerson(anna), BusinessVoreinstellungen.GetStandardZylinderRueckgabeBeleg, false));
 
             var neu = DatenbankKeyDocument.AlleKeyDocuments().Where(d => !vorher.Contains(d.Id)).ToList();
+            // Every merge field of the template is filled; an issue receipt shows the loan's return date
+            // (the key's 31 or the cylinder's 30 days), a return receipt the day of the return.
+            Assert.All(neu, d =>
+            {
+                using (var docx = WordprocessingDocument.Open(d.Filename, false))
+                {
+                    string text = docx.MainDocumentPart.Document.Body.InnerText;
+                    Assert.DoesNotContain("«", text);
+                    var tage = (KeyBarcodeHelper.BarcodeMode)d.ElementTyp == KeyBarcodeHelper.BarcodeMode.AusgabeBeleg ? new[] { 31, 30 } : new[] { 0 };
+                    Assert.Contains(tage, t => text.Contains("Rückgabedatum: " + DateTime.Today.AddDays(t).ToShortDateString()));
+                }
+            });
             neu.ForEach(d => File.Delete(d.Filename));
             Assert.Equal(new[] { "AusgabeBeleg", "AusgabeBeleg", "AusgabeBeleg", "Rueckgabebeleg", "Rueckgabebeleg" },
                 neu.Select(d => ((KeyBarcodeHelper.BarcodeMode)d.ElementTyp).ToString()).OrderBy(t => t));

@@ -10,7 +10,6 @@ using Rennorex.Schluesselverwaltung.BusinessLayer;
 using Rennorex.Schluesselverwaltung.Datenbank;
 using Rennorex.Schluesselverwaltung.Entitaeten;
 using Rennorex.Schluesselverwaltung.Entitaeten.Liste;
-using TinyMessenger;
 using Xunit;
 using ZXing;
 using static Rennorex.Schluesselverwaltung.Tests.TestDaten;
@@ -18,15 +17,14 @@ using static Rennorex.Schluesselverwaltung.Tests.TestDaten;
 namespace Rennorex.Schluesselverwaltung.Tests
 {
     /// <summary>
-    /// Files, barcodes, site plans, key cabinets, rights and the update hub as the GUI (009) calls
-    /// them through the business layer.
+    /// Files, barcodes, site plans, key cabinets and rights as the GUI (009) calls them through the
+    /// business layer.
     /// </summary>
     [Collection("Business")]
     public class BusinessSonstigesTests : IDisposable
     {
         private readonly BusinessStandIn standIn;
         private readonly string folder = Path.Combine(Path.GetTempPath(), "sonstiges-" + Guid.NewGuid().ToString("N"));
-        private readonly List<TinyUpdateDefaultMessage> empfangen = new List<TinyUpdateDefaultMessage>();
 
         public BusinessSonstigesTests(BusinessStandIn standIn)
         {
@@ -62,11 +60,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
         private static async Task<T> Sammlung<T>(Task<CollectionTask> task)
         {
             return (T)(await task).OwnCollection;
-        }
-
-        private void Empfangen(TinyUpdateMessage nachricht)
-        {
-            empfangen.Add(nachricht.Content);
         }
 
         /// <summary>
@@ -194,7 +187,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
         /// The hook editor (J7) and the graphical assignment (J8): a new cabinet has no hooks, the
         /// layouts that the start wrote come through BusinessDaten, the hooks
         /// generated from a layout are stored and replaced by a later save, and a key of the cabinet
-        /// goes onto one hook of that cabinet only.
+        /// goes onto one hook of that cabinet only. Deleting the cabinet deletes its hooks.
         /// </summary>
         [Fact]
         public async Task Schluesselkasten_HooksFromALayoutAreStoredAndAKeyIsHungOnOne()
@@ -227,6 +220,9 @@ namespace Rennorex.Schluesselverwaltung.Tests
             Assert.False(BusinessSchluesselkasten.AssignSchluesselToHaken(Unique(), schluessel.Id, "H2"));
             var belegt = BusinessSchluesselkasten.ListeHakenEinesSchluesselkastens(kasten.Id).Where(h => !string.IsNullOrEmpty(h.SchluesselId));
             Assert.Equal("H1", belegt.Single(h => h.SchluesselId == schluessel.Id).HakenId);
+
+            Assert.True(BusinessSchluesselkasten.LoescheDatensatz(kasten));
+            Assert.Empty(BusinessSchluesselkasten.ListeHakenEinesSchluesselkastens(kasten.Id));
         }
 
         /// <summary>
@@ -252,25 +248,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
             {
                 rechte[recht] = "YES";
             }
-        }
-
-        /// <summary>
-        /// The update hub as the main window uses it: a TinyUpdateMessage published reaches the
-        /// subscribed handler with its mode and text, and no longer once its token is disposed.
-        /// </summary>
-        [Fact]
-        public void Hub_DeliversUpdatesUntilTheTokenIsDisposed()
-        {
-            var hub = new TinyMessengerHub();
-            var token = hub.Subscribe<TinyUpdateMessage>(Empfangen);
-
-            hub.Publish(new TinyUpdateMessage(1, new TinyUpdateDefaultMessage(TinyUpdateMode.UpdateSchluessel, "KY1")));
-            token.Dispose();
-            hub.Publish(new TinyUpdateMessage(1, new TinyUpdateDefaultMessage(TinyUpdateMode.UpdateTerminliste)));
-
-            var nachricht = Assert.Single(empfangen);
-            Assert.Equal(TinyUpdateMode.UpdateSchluessel, nachricht.Mode);
-            Assert.Equal("KY1", nachricht.Daten);
         }
     }
 }

@@ -90,21 +90,40 @@ namespace Rennorex.Schluesselverwaltung.Tests
 
             var geaendert = PropertyHelper.Clone(alt);
             Setze(geaendert, "Bemerkung", "geaendert");
+            if (geaendert is KeySchluesselkasten kasten)
+            {
+                // The responsible person's remark keeps a history field of its own.
+                kasten.Verantwortlich.Bemerkung = "geaendert";
+            }
             Assert.True(schreibe(geaendert, false));
             Assert.True(historie(alt, geaendert, KeyEintragstyp.EintragstypVeraenderung));
             Assert.Equal("geaendert", Lies(lade(satz.Id), "Bemerkung"));
+            // A save without a change, and no new state outside a delete, record nothing.
+            Assert.True(historie(geaendert, PropertyHelper.Clone(geaendert), KeyEintragstyp.EintragstypVeraenderung));
+            Assert.True(historie(geaendert, null, KeyEintragstyp.EintragstypVeraenderung));
 
             Assert.True(loesche(geaendert));
             Assert.True(historie(geaendert, null, KeyEintragstyp.EintragstypLoeschung));
             Assert.Null(lade(satz.Id));
+            var eintraege = DatenbankKeyHistorie.AlleHistorienMit(satz.Id);
             Assert.Equal(new[] { KeyEintragstyp.EintragstypLoeschung, KeyEintragstyp.EintragstypVeraenderung, KeyEintragstyp.EintragstypNeuAnlage },
-                DatenbankKeyHistorie.AlleHistorienMit(satz.Id).Select(h => h.Typ).OrderBy(t => t).ToArray());
+                eintraege.Select(h => h.Typ).OrderBy(t => t).ToArray());
+            // Each entry carries the user and a barcode of its own; the change holds the changed fields only,
+            // the delete no new state.
+            Assert.All(eintraege, h => Assert.Equal(Datenfunktionen.GetCurrentUserName(), h.Username));
+            Assert.Equal(3, eintraege.Select(h => h.Barcode).Distinct().Count());
+            var aenderung = eintraege.Single(h => h.Typ == KeyEintragstyp.EintragstypVeraenderung);
+            Assert.Equal(geaendert is KeySchluesselkasten ? new[] { "HistorieFeldBemerkung", "Verantwortlich_HistorieFeldBemerkung" } : new[] { "HistorieFeldBemerkung" },
+                aenderung.After.Names.ToArray());
+            Assert.Equal("geaendert", aenderung.After["HistorieFeldBemerkung"].AsString);
+            Assert.Empty(eintraege.Single(h => h.Typ == KeyEintragstyp.EintragstypLoeschung).SetAfter);
         }
 
         /// <summary>
         /// Every master-data type: a new record is stored, changed and gone after delete, and its history holds the
         /// new, change and delete entries under its Id (the new entry although the GUI passes Neue‹X›'s blank record as
-        /// the old state).
+        /// the old state), each with the user, its own barcode and only the changed fields; a save without a change
+        /// records nothing.
         /// </summary>
         [Fact]
         public void Stammdaten_WerdenAngelegtGeaendertUndGeloeschtMitHistorie()

@@ -172,20 +172,58 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         /// <summary>
-        /// The previous version's BigKey import through BusinessFunktionen.DoImportFromBigKey: the holders
-        /// of the tables are written, and BusinessImport writes the import's messages to a Word document in
+        /// The previous version's BigKey import through BusinessFunktionen.DoImportFromBigKey, from the tables of
+        /// DatenaustauschBigKeyTests.Tabellen: the holders, the box, the keys with their stock reduced by issued, lost
+        /// and defective keys (with history, journal and external data), cylinder, door and locking system, the open
+        /// loan and the return are written and linked as the data layer reads assignments (parent left, child right);
+        /// the loan of an unknown key is skipped. BusinessImport writes the import's messages to a Word document in
         /// the temp folder (opening it fails here and is ignored).
         /// </summary>
         [Fact]
         public void BigKey_ImportUeberDenBusinessLayerSchreibtSaetzeUndProtokoll()
         {
-            string name = "Alt " + Unique();
-            Tabelle(ordner, "TRAEGER.DBF", Zeile(12, (0, 1), (1, name)));
+            string u = Unique();
+            Tabellen(ordner, u);
             var vorher = Directory.GetFiles(Path.GetTempPath(), "*.docx");
 
             BusinessFunktionen.DoImportFromBigKey(ordner);
 
-            Assert.Single(DatenbankKeyPerson.AllePersonenMit(name));
+            var anna = DatenbankKeyPerson.AllePersonenMit("Anna " + u).Single();
+            var lager = DatenbankKeyPerson.AllePersonenMit("####Lager " + u).Single();
+            var kasten = DatenbankKeySchluesselkasten.AlleSchluesselkastenMit("Kasten " + u).Single();
+            var schluessel = DatenbankKeySchluessel.AlleSchluesselMit("Haupt " + u).Single();
+            var zylinder = DatenbankKeyZylinder.AlleZylinderMit("Zyl " + u).Single();
+            var tuer = DatenbankKeyTuer.AlleTuerenMit("Eingang " + u).Single();
+            var anlage = DatenbankKeySchliessanlage.AlleSchliessanlagenMit(u).Single();
+            Assert.Equal("P-1", anna.Personalnummer);
+            Assert.Equal(4, schluessel.Bestand);
+            Assert.Equal(2, DatenbankKeySchluessel.AlleSchluesselMit("PR-" + u).Single().Bestand);
+            Assert.Equal(4, zylinder.Bestand);
+            Assert.Equal("Zyl " + u, tuer.Kurzbezeichnung);
+
+            Assert.Equal(new[] { KeyEintragstyp.EintragstypNeuAnlage, KeyEintragstyp.EintragstypRueckgabe, KeyEintragstyp.EintragstypAbgangVerloren, KeyEintragstyp.EintragstypAbgangDefekt }.OrderBy(t => t),
+                DatenbankKeyHistorie.AlleHistorienMit(schluessel.Id).Select(h => h.Typ).OrderBy(t => t));
+            var journal = DatenbankKeyJournal.AlleKeyJournalEinerEntity(schluessel.Id);
+            Assert.Equal(new[] { (int)KeyJournalTyp.AusBigkey, (int)KeyJournalTyp.Verloren, (int)KeyJournalTyp.Defekt, (int)KeyJournalTyp.Umbuchung }.OrderBy(t => t),
+                journal.Where(j => j.IntFeld5 != (int)KeyJournalTyp.Entleihe).Select(j => j.IntFeld5).OrderBy(t => t));
+            var extra = DatenbankKeyExternalData.LeseExternalDataFromKeyId(schluessel.Id);
+            Assert.Equal(new[] { 1, 2 }, new[] { extra.IntFeld1, extra.IntFeld2 });
+
+            var offen = DatenbankKeyEntleihe.AlleEntleihenEinerPerson(anna.Id).Single();
+            Assert.Equal((schluessel.Id, Tag, true), (offen.AusgeliehenerArtikel, offen.AusleihDatum.ToLocalTime().Date, offen.Dauerleihe));
+            Assert.Empty(DatenbankKeyEntleihe.AlleEntleihenEinerPerson(lager.Id));
+            var rueckgabe = DatenbankKeyRueckgabe.ListeAllerRueckgaben().Single(r => r.RueckgabeVon == lager.Id);
+            Assert.Equal((schluessel.Id, Tag.AddDays(-2)), (rueckgabe.BetroffenerArtikel, rueckgabe.RueckgabeDatum.ToLocalTime().Date));
+
+            var links = DatenbankKeyZuordnung.AlleZuordnungenMit(schluessel.Id).Concat(DatenbankKeyZuordnung.AlleZuordnungenMit(zylinder.Id))
+                .Select(z => ((KeyMatrix)z.Zuordnung, z.LinkerWert, z.RechterWert)).Distinct().OrderBy(z => z.ToString());
+            Assert.Equal(new[]
+            {
+                (KeyMatrix.SchluesselSchluesselkasten, kasten.Id, schluessel.Id), (KeyMatrix.Schliessplan, zylinder.Id, schluessel.Id),
+                (KeyMatrix.SchluesselSchliessanlage, anlage.Id, schluessel.Id), (KeyMatrix.ZylinderTuer, tuer.Id, zylinder.Id),
+                (KeyMatrix.ZylinderSchliessanlage, anlage.Id, zylinder.Id),
+            }.OrderBy(z => z.ToString()), links);
+
             // Named by a bare Guid, unlike the receipts ("reportid###Guid.docx") other jobs leave there.
             string protokoll = Directory.GetFiles(Path.GetTempPath(), "*.docx").Except(vorher)
                 .Single(datei => Guid.TryParse(Path.GetFileNameWithoutExtension(datei), out _));
@@ -196,7 +234,10 @@ namespace Rennorex.Schluesselverwaltung.Tests
                 {
                     string xml = text.ReadToEnd();
                     Assert.Contains("Starting Import form Bigkey project", xml);
-                    Assert.Contains("BEREICH.DBF", xml);
+                    // SyncIds are the run's token and the record number.
+                    string token = anna.SyncId.Substring(0, anna.SyncId.Length - 1);
+                    Assert.Contains("Keinen Schlüssel mit ID " + token + "99gefunden", xml);
+                    Assert.All(new[] { "Error", "Cannot", "Catched", "Fehler" }, fehlertext => Assert.DoesNotContain(fehlertext, xml));
                 }
             }
             finally

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using Rennorex.Schluesselverwaltung.Datenaustausch;
 using Rennorex.Schluesselverwaltung.Datenbank;
-using Rennorex.Schluesselverwaltung.Entitaeten;
 using Xunit;
 using static Rennorex.Schluesselverwaltung.Tests.TestDaten;
 
@@ -20,7 +19,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
     {
         private readonly string ordner = Path.Combine(Path.GetTempPath(), "bigkey-" + Unique());
         private readonly string u = Unique();
-        private static readonly DateTime Tag = new DateTime(2020, 3, 14);
+        internal static readonly DateTime Tag = new DateTime(2020, 3, 14);
 
         public DatenaustauschBigKeyTests(DatenbankStandIn standIn)
         {
@@ -92,80 +91,28 @@ namespace Rennorex.Schluesselverwaltung.Tests
         /// and door of key 11 in box 7, locking system u), and loans of key 11: open to holder 1,
         /// returned by holder 2, and one of an unknown key. Further POSITION rows may be given.
         /// </summary>
-        private void Tabellen(params object[][] positionen)
+        private void Tabellen(params object[][] positionen) => Tabellen(ordner, u, positionen);
+
+        internal static void Tabellen(string ordner, string u, params object[][] positionen)
         {
-            Tabelle("TRAEGER.DBF",
+            Tabelle(ordner, "TRAEGER.DBF",
                 Zeile(23, (0, 1), (1, "Anna " + u), (2, "P-1"), (3, "Technik"), (6, "0301"), (7, "Weg 1"), (9, "Chefin"),
                     (10, Tag.AddYears(-2)), (11, Tag.AddYears(-1)), (20, "anna@example.org"), (22, Tag)),
                 Zeile(23, (0, 2), (3, "Lager " + u)));
-            Tabelle("BEREICH.DBF", Zeile(3, (0, 7), (1, "Kasten " + u), (2, Tag)));
-            Tabelle("SCHLIESS.DBF",
+            Tabelle(ordner, "BEREICH.DBF", Zeile(3, (0, 7), (1, "Kasten " + u), (2, Tag)));
+            Tabelle(ordner, "SCHLIESS.DBF",
                 Zeile(38, (0, 11), (3, "N-" + u), (4, "PR-1"), (5, "Haupt " + u), (10, 10), (11, 3), (13, 1), (14, 2),
                     (33, Tag.AddDays(-1)), (34, Tag), (36, u), (37, 5)),
                 Zeile(38, (0, 12), (4, "PR-" + u), (10, 2)));
-            Tabelle("POSITION.DBF", new[]
+            Tabelle(ordner, "POSITION.DBF", new[]
             {
                 Zeile(26, (0, 21), (2, 11), (3, 7), (5, "Zyl " + u), (6, "Eingang " + u), (7, "4"), (8, "PZ"), (9, "rot"),
                     (10, 30.5), (11, 35), (15, "Bem"), (16, Tag.AddDays(-5)), (17, Tag), (25, u)),
             }.Concat(positionen).ToArray());
-            Tabelle("KEYLIST.DBF",
+            Tabelle(ordner, "KEYLIST.DBF",
                 Zeile(8, (0, 1), (1, 11), (2, 1), (6, Tag)),
                 Zeile(8, (0, 2), (1, 11), (2, 2), (6, Tag.AddDays(-9)), (7, Tag.AddDays(-2))),
                 Zeile(8, (0, 3), (1, 99), (2, 1), (6, Tag)));
-        }
-
-        /// <summary>
-        /// The import as BusinessImport.ImportFromBigKey runs it writes the holders, the box, the
-        /// keys with their stock reduced by issued, lost and defective keys (with history, journal
-        /// and external data), cylinder, door and locking system, the open loan and the return, and
-        /// links them as the data layer reads assignments (parent left, child right).
-        /// </summary>
-        [Fact]
-        public void BigKey_ImportWritesAllRecordsWithStockLoansAndLinks()
-        {
-            Tabellen();
-            var import = new DoExportBigKey();
-            import.SetBigKeyFolder(ordner);
-            import.StartImportBigKey();
-            Assert.DoesNotContain(import.Nachrichten, n => n.Contains("Error") || n.Contains("Cannot") || n.Contains("Catched") || n.Contains("Fehler"));
-            var anna = DatenbankKeyPerson.AllePersonenMit("Anna " + u).Single();
-            // The loan of the unknown key 99 is skipped; SyncIds are the run's token and the record number.
-            string token = anna.SyncId.Substring(0, anna.SyncId.Length - 1);
-            Assert.Contains("Keinen Schlüssel mit ID " + token + "99gefunden", import.Nachrichten);
-            var lager = DatenbankKeyPerson.AllePersonenMit("####Lager " + u).Single();
-            var kasten = DatenbankKeySchluesselkasten.AlleSchluesselkastenMit("Kasten " + u).Single();
-            var schluessel = DatenbankKeySchluessel.AlleSchluesselMit("Haupt " + u).Single();
-            var zylinder = DatenbankKeyZylinder.AlleZylinderMit("Zyl " + u).Single();
-            var tuer = DatenbankKeyTuer.AlleTuerenMit("Eingang " + u).Single();
-            var anlage = DatenbankKeySchliessanlage.AlleSchliessanlagenMit(u).Single();
-            Assert.Equal("P-1", anna.Personalnummer);
-            Assert.Equal(4, schluessel.Bestand);
-            Assert.Equal(2, DatenbankKeySchluessel.AlleSchluesselMit("PR-" + u).Single().Bestand);
-            Assert.Equal(4, zylinder.Bestand);
-            Assert.Equal("Zyl " + u, tuer.Kurzbezeichnung);
-
-            Assert.Equal(new[] { KeyEintragstyp.EintragstypNeuAnlage, KeyEintragstyp.EintragstypRueckgabe, KeyEintragstyp.EintragstypAbgangVerloren, KeyEintragstyp.EintragstypAbgangDefekt }.OrderBy(t => t),
-                DatenbankKeyHistorie.AlleHistorienMit(schluessel.Id).Select(h => h.Typ).OrderBy(t => t));
-            var journal = DatenbankKeyJournal.AlleKeyJournalEinerEntity(schluessel.Id);
-            Assert.Equal(new[] { (int)KeyJournalTyp.AusBigkey, (int)KeyJournalTyp.Verloren, (int)KeyJournalTyp.Defekt, (int)KeyJournalTyp.Umbuchung }.OrderBy(t => t),
-                journal.Where(j => j.IntFeld5 != (int)KeyJournalTyp.Entleihe).Select(j => j.IntFeld5).OrderBy(t => t));
-            var extra = DatenbankKeyExternalData.LeseExternalDataFromKeyId(schluessel.Id);
-            Assert.Equal(new[] { 1, 2 }, new[] { extra.IntFeld1, extra.IntFeld2 });
-
-            var offen = DatenbankKeyEntleihe.AlleEntleihenEinerPerson(anna.Id).Single();
-            Assert.Equal((schluessel.Id, Tag, true), (offen.AusgeliehenerArtikel, offen.AusleihDatum.ToLocalTime().Date, offen.Dauerleihe));
-            Assert.Empty(DatenbankKeyEntleihe.AlleEntleihenEinerPerson(lager.Id));
-            var rueckgabe = DatenbankKeyRueckgabe.ListeAllerRueckgaben().Single(r => r.RueckgabeVon == lager.Id);
-            Assert.Equal((schluessel.Id, Tag.AddDays(-2)), (rueckgabe.BetroffenerArtikel, rueckgabe.RueckgabeDatum.ToLocalTime().Date));
-
-            var links = DatenbankKeyZuordnung.AlleZuordnungenMit(schluessel.Id).Concat(DatenbankKeyZuordnung.AlleZuordnungenMit(zylinder.Id))
-                .Select(z => ((KeyMatrix)z.Zuordnung, z.LinkerWert, z.RechterWert)).Distinct().OrderBy(z => z.ToString());
-            Assert.Equal(new[]
-            {
-                (KeyMatrix.SchluesselSchluesselkasten, kasten.Id, schluessel.Id), (KeyMatrix.Schliessplan, zylinder.Id, schluessel.Id),
-                (KeyMatrix.SchluesselSchliessanlage, anlage.Id, schluessel.Id), (KeyMatrix.ZylinderTuer, tuer.Id, zylinder.Id),
-                (KeyMatrix.ZylinderSchliessanlage, anlage.Id, zylinder.Id),
-            }.OrderBy(z => z.ToString()), links);
         }
 
         /// <summary>

@@ -145,34 +145,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         /// <summary>
-        /// Persons survive export, emptied table and import with their fields and address; the
-        /// importer reports rows read and saved in Details, which the program returns.
-        /// </summary>
-        [Fact]
-        public void Person_RoundTrip()
-        {
-            var person = new KeyPerson { Abteilung = W("PA"), Anrede = W("PR"), Email = W("PE"), Handy = W("PH"), Personalnummer = W("PN"), Telefon = W("PT"), SyncId = W("PS") };
-            person.Adresse.Name1 = W("N1");
-            person.Adresse.Name2 = W("N2");
-            person.Adresse.Adresse1 = W("A1");
-            person.Adresse.Adresse2 = W("A2");
-            person.Adresse.Postleitzahl = W("PLZ");
-            person.Adresse.Ort = W("Ort");
-            person.Adresse.Land = W("Land");
-            Assert.True(DatenbankKeyPerson.SchreibePerson(person, false));
-
-            var personen = DatenbankKeyPerson.ListeAllerPersonen();
-            var import = RundReise(new ExportAllePersonenCsv(), personen, DatenbankKeyPerson.RemoveAll, new ImportKeyPersonCsv());
-            Assert.Equal(personen.Count, import.Details.AnzahlBearbeitet);
-            Assert.Equal(personen.Count, import.Details.AnzahlGesamt);
-            Gleich(personen, DatenbankKeyPerson.ListeAllerPersonen(), x => new object[]
-            {
-                x.Abteilung, x.Anrede, x.Email, x.Handy, x.Personalnummer, x.Telefon, x.SyncId,
-                x.Adresse.Name1, x.Adresse.Name2, x.Adresse.Adresse1, x.Adresse.Adresse2, x.Adresse.Postleitzahl, x.Adresse.Ort, x.Adresse.Land,
-            });
-        }
-
-        /// <summary>
         /// Schluesselkaesten and Lageplaene survive export, emptied tables and import with every column of their layout.
         /// </summary>
         [Fact]

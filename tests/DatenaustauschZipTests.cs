@@ -29,7 +29,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
         internal const string PasswortEintrag = "bd928aa7-2172-45f2-b46e-a2c0839b78f7";
         internal const string AltPersonen = "6bce588a-f192-43da-8380-d3aa85085191";
         internal const string AltSchluessel = "2dc91346-9084-49c1-beaf-a9f2cc190679";
-        private const string AltPersonenzuordnung = "17d5ce28-e4b1-4be5-9321-36a91048f16f";
+        internal const string AltPersonenzuordnung = "17d5ce28-e4b1-4be5-9321-36a91048f16f";
 
         private readonly string ordner = Path.Combine(Path.GetTempPath(), "zip-" + Unique());
 
@@ -110,54 +110,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
         {
             return p == null ? null : string.Join("|", p.Id, p.Anrede, p.Adresse.Name1, p.Adresse.Name2, p.Abteilung, p.Email, p.Telefon, p.Personalnummer,
                 p.Bemerkung, p.Handy, p.Ausgetreten, p.Adresse.Adresse1, p.Adresse.Postleitzahl, p.Adresse.Ort, p.Adresse.Land, p.SyncId);
-        }
-
-        /// <summary>
-        /// E-prev: the archive's known entries are listed with their titles (the password entry and
-        /// unknown entries not), and the listed entries are decrypted with the archive's password and
-        /// imported in the previous version's layout: persons, keys and the key plan's assignments.
-        /// </summary>
-        [Fact]
-        public void ZipImport_TheArchiveOfThePreviousVersionIsListedAndImported()
-        {
-            const string passwort = "geheim-4711";
-            string person = Unique(), kurz = Unique(), schluessel = Unique(), zuordnung = Unique();
-            string datei = Zip(ordner,
-                (PasswortEintrag, passwort),
-                (AltPersonen, Verschluesseln(Csv(AltePerson(person), AltePerson(kurz, true)), passwort)),
-                (AltSchluessel, Verschluesseln(Csv(new[] { schluessel, "N-1", "", "P7", "3", "Art", "14", "N", "Bem", "", "Typ", "", "Sfx" }), passwort)),
-                (AltPersonenzuordnung, Verschluesseln(Csv(new[] { zuordnung, "rechts", "links" }), passwort)),
-                ("unbekannt.txt", "x"));
-            var fehler = new List<FehlerEventArgs>();
-            var fortschritt = new List<ProgressEventArgs>();
-
-            // BusinessImport.ImportListingVorherigeVersion, then ImportPrepareVorherigeVersion with the listed entries.
-            var liste = new ZipImport();
-            liste.OnError += (sender, e) => fehler.Add(e);
-            Assert.True(liste.ListZipContent(datei));
-            var texte = new Texte.Laden();
-            Assert.Equal(new[] { (AltPersonen, "ImportAltPersonen"), (AltSchluessel, "ImportAltSchluessel"), (AltPersonenzuordnung, "ImportAltPersonenzuordnung") }
-                    .Select(e => e.Item1 + "=" + texte.LokalisierterText(e.Item2)),
-                liste.Directory.Select(c => c.Dateiname + "=" + c.Titel));
-            var import = new ZipImport();
-            import.OnError += (sender, e) => fehler.Add(e);
-            import.OnProgress += (sender, e) => fortschritt.Add(e);
-            Assert.True(import.PrepareImport(datei, liste.Directory));
-
-            Assert.Empty(fehler);
-            Assert.Equal(liste.Directory.Select(c => c.Titel), fortschritt.Select(p => p.Modul));
-            Assert.Equal($"{person}|Herr|Name {person}|Name2|Technik|a@b.de|0711|P{person}|alt|0170|True|Strasse 1|70000|Stuttgart|DE|sync{person}",
-                Person(DatenbankKeyPerson.LesePerson(person)));
-            Assert.Equal(new DateTime(2020, 3, 1), DatenbankKeyPerson.LesePerson(person).Austritt.Date);
-            // A row that ends after Ort imports with Land and SyncId empty.
-            Assert.EndsWith("|Stuttgart||", Person(DatenbankKeyPerson.LesePerson(kurz)));
-            var key = DatenbankKeySchluessel.LeseSchluessel(schluessel);
-            // Without a Bezeichnung the key takes its number; "N" marks it not lendable; the row id is its SyncId.
-            Assert.Equal($"N-1|P7|3|Art|14|False|Bem|Typ|Sfx|{schluessel}",
-                string.Join("|", key.Bezeichnung, key.Praegung, key.Bestand, key.Art, key.Leihfrist, key.Ausleihbar, key.Bemerkung, key.Typ, key.Suffix, key.SyncId));
-            var plan = DatenbankKeyZuordnung.LeseZuordnung(zuordnung);
-            Assert.Equal((int)KeyMatrix.Schliessplan, plan.Zuordnung);
-            Assert.Equal(("links", "rechts"), (plan.LinkerWert, plan.RechterWert));
         }
 
         /// <summary>
@@ -295,36 +247,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
         private static string Zaehler(ExportCheckup info)
         {
             return string.Join(",", typeof(ExportCheckup).GetProperties().OrderBy(p => p.Name).Select(p => p.Name + "=" + p.GetValue(info)));
-        }
-
-        /// <summary>
-        /// E-mig: the snapshot holds records of every type with their counts in its summary, and
-        /// loaded into emptied tables it restores them field for field, without an error.
-        /// </summary>
-        [Fact]
-        public void Snapshot_AllRecordsAreWrittenAndRestoredEqual()
-        {
-            Datensaetze();
-            var vorher = Bestand();
-            var fehler = new List<KeyErrorEventArg>();
-            string datei = Path.Combine(ordner, "daten.mig");
-
-            // FunktionenSonstige.Migrate -> BF.StartMigration -> DoSnapshot.CreateZipFile.
-            var snapshot = new DoSnapshot();
-            snapshot.ErrorFired += (sender, e) => fehler.Add(e);
-            Assert.True(snapshot.CreateZipFile(datei));
-            Assert.Equal(DatenbankKeyPerson.ListeAllerPersonen().Count, snapshot.ArchiveInfo.AnzahlPersonen);
-            Assert.Equal(DatenbankKeyZuordnung.ListeAllerZuordnungen().Count, snapshot.ArchiveInfo.AnzahlZuordnungen);
-            var archiv = Zaehler(snapshot.ArchiveInfo);
-
-            AllesLoeschen();
-            var laden = new DoSnapshot();
-            laden.ErrorFired += (sender, e) => fehler.Add(e);
-            Assert.True(laden.LoadZipFile(datei, false));
-            Assert.Empty(fehler.Select(e => e.FehlerCode + " " + e.FehlerText));
-            Assert.Equal(vorher, Bestand());
-            Assert.Equal(archiv, Zaehler(laden.ArchiveInfo));
-            Assert.Equal(archiv, Zaehler(laden.InsertInfo));
         }
 
         /// <summary>

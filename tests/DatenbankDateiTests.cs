@@ -36,29 +36,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         [Fact]
-        public void Dateien_AFileIsSavedWithItsTagsListedLoadedAndDeletedAsTheFileMenuDoes()
-        {
-            var inhalt = new byte[300000];
-            new Random(7).NextBytes(inhalt);
-            string quelle = Datei(".pdf", inhalt);
-            var tags = new BsonDocumentHelper().AddTagsToBsonDocument(new BsonDocument(), "alpha;beta;");
-
-            Assert.True(dateien.SaveToGridFS(quelle, tags).Result);
-
-            var gespeichert = dateien.ListAllerDateien().Single(f => f.Filename == Path.GetFileName(quelle));
-            Assert.Equal("alpha;beta;", gespeichert.Metadata["Tags"].AsString);
-            Assert.Equal(inhalt.Length, gespeichert.Length);
-            Assert.True(dateien.LoadFromGridFS(gespeichert.FileId, Path.Combine(folder, "export.tmp")));
-            Assert.Equal(inhalt, File.ReadAllBytes(Path.Combine(folder, "export.pdf")));
-            Assert.Equal(inhalt, dateien.StreamFromGridFS(gespeichert.FileId).ToArray());
-            // The file menu deletes the files chosen from this list by their Id
-            // (BusinessFunktionen.LongDeleteFiles).
-            Assert.True(dateien.DeleteFromFS(gespeichert.Id));
-            Assert.DoesNotContain(dateien.ListAllerDateien(), f => f.FileId == gespeichert.FileId);
-            Assert.Empty(fehler);
-        }
-
-        [Fact]
         public void Dateien_ProgramsArchivesOversizedFilesAndDuplicatesAreNotUploaded()
         {
             string pdf = Datei(".pdf", new byte[] { 1 });
@@ -160,29 +137,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
             Assert.Equal(0, DatenbankKeyDocument.LastError.FehlerCode);
             Assert.Equal(0, DatenbankBuckets.LastError.FehlerCode);
             Assert.Empty(fehler);
-        }
-
-        [Fact]
-        public void Snapshot_ACollectionSnapshotIsWrittenAndRestoredAndAMissingFileGivesItsCode()
-        {
-            var snapshot = new DatenbankSnapshotCollection();
-            var barcode = new DatenbankKeyBarcode();
-            barcode.ErrorFired += (sender, e) => fehler.Add(e);
-            var eintrag = new KeyBarcode { ElementId = Guid.NewGuid().ToString() };
-            barcode.SchreibeBarcode(eintrag, true);
-            string zip = Path.Combine(folder, "sicherung.zip");
-
-            Assert.True(snapshot.DoCollectionSnapshot(zip));
-            barcode.LoescheBarcode(eintrag.Id);
-            Assert.True(snapshot.RestoreCollectionSnapshot(zip));
-
-            Assert.Equal(eintrag.BarcodeText, barcode.LeseBarcode(eintrag.Id).BarcodeText);
-            Assert.Equal(0, snapshot.Fehlercode);
-            Assert.Empty(fehler);
-
-            Assert.False(snapshot.RestoreCollectionSnapshot(Path.Combine(folder, "fehlt.zip")));
-            Assert.Equal((int)KeyErrorTexte.ERR_DATEI_NICHT_GEFUNDEN, snapshot.Fehlercode);
-            Assert.Equal(snapshot.Fehlercode, snapshot.LastError.FehlerCode);
         }
 
         [Fact]

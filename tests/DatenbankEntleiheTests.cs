@@ -10,8 +10,8 @@ namespace Rennorex.Schluesselverwaltung.Tests
 {
     /// <summary>
     /// The lending bookkeeping of part 007 as BusinessSchluesselBewegung and
-    /// BusinessZylinderBewegung (005) use it: loans with barcode and journal entry, returns,
-    /// return dates, rebooking, the lists of a person and of an item, due dates and stock lists.
+    /// BusinessZylinderBewegung (005) use it: the lists of a person and of an item, due dates,
+    /// stock lists and refused loans and returns (the bookings themselves: BusinessBewegungTests).
     /// </summary>
     [Collection("Datenbank")]
     public class DatenbankEntleiheTests
@@ -63,139 +63,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
             };
             Assert.True(DatenbankKeyEntleihe.SchreibeEntleihe(entleihe, false, KeyJournalTyp.Abgang));
             return entleihe;
-        }
-
-        /// <summary>
-        /// Writes the return record as SchluesselVonMitarbeiter / ZylinderVonMitarbeiter do.
-        /// </summary>
-        private static KeyRueckgabe Zurueck(KeyEntleihe leihe, int anzahl, string barcode)
-        {
-            var rueckgabe = new KeyRueckgabe
-            {
-                Anzahl = anzahl,
-                AusleihDatum = leihe.AusleihDatum,
-                AusleihTyp = leihe.AusleihTyp,
-                BetroffenerArtikel = leihe.AusgeliehenerArtikel,
-                RueckgabeDatum = Heute.AddDays(3),
-                RueckgabeVon = leihe.AusgeliehenAn,
-                Barcode = barcode,
-            };
-            Assert.True(DatenbankKeyRueckgabe.SchreibeRueckgabe(rueckgabe, false));
-            return rueckgabe;
-        }
-
-        private static int[] JournalTypen(KeyCompound satz)
-        {
-            return DatenbankKeyJournal.AlleKeyJournalEinerEntity(satz.Id).Select(j => j.IntFeld5).OrderBy(t => t).ToArray();
-        }
-
-        [Fact]
-        public void Entleihe_AKeyLentToAPersonIsWrittenWithJournalEntryAndAUniqueBarcode()
-        {
-            var person = NeuePerson();
-            var schluessel = NeuerSchluessel(5);
-
-            var entleihe = Verleihe(schluessel, person, 2);
-
-            Assert.StartsWith("SE", entleihe.Barcode);
-            Assert.NotEqual(entleihe.Barcode, DatenbankKeyEntleihe.CreateUniqueBarcodeForSchluesselEntleihe());
-            Assert.StartsWith("ZE", DatenbankKeyEntleihe.CreateUniqueBarcodeForZylinderEntleihe());
-            Assert.Equal(entleihe.Id, DatenbankKeyEntleihe.CheckForBarcode(entleihe.Barcode).Single().Id);
-            var gelesen = DatenbankKeyEntleihe.LeseEntleihe(entleihe.Id);
-            Assert.Equal(2, gelesen.Anzahl);
-            Assert.Equal(Heute.AddDays(14), gelesen.RueckgabeDatum);
-            var leihe = DatenbankKeySchluesselEntleihe.AlleSchluesselEntleihenEinerPerson(person).Single();
-            Assert.Equal(schluessel.Bezeichnung, leihe.BetroffenerSchluessel.Bezeichnung);
-            Assert.Equal(person.AnredeName, leihe.BetroffenePerson.AnredeName);
-            Assert.Contains(DatenbankKeySchluesselEntleihe.AlleSchluesselEntleihen(), e => e.Id == entleihe.Id);
-            var journal = DatenbankKeyJournal.AlleKeyJournalEinerEntity(person.Id).Single();
-            Assert.Equal((int)KeyJournalTyp.Abgang, journal.IntFeld5);
-            Assert.Equal(schluessel.Id, journal.TxtFeld2);
-            Assert.Equal(0, DatenbankKeyEntleihe.LastError.FehlerCode);
-        }
-
-        [Fact]
-        public void Rueckgabe_APartialReturnLeavesTheRemainderAndAFullReturnDeletesTheLoan()
-        {
-            var person = NeuePerson();
-            var schluessel = NeuerSchluessel(5);
-            var zylinder = NeuerZylinder(5);
-            var entleihe = Verleihe(schluessel, person, 3);
-            Verleihe(zylinder, person, 2);
-            var schluesselLeihe = DatenbankKeySchluesselEntleihe.AlleSchluesselEntleihenEinerPerson(person).Single();
-            var zylinderLeihe = DatenbankKeyZylinderEntleihe.AlleZylinderEntleihenEinerPerson(person).Single();
-
-            Assert.True(DatenbankKeyEntleihe.AnzahlEntleiheVeraendern(schluesselLeihe, 1));
-            var rs = Zurueck(schluesselLeihe, 1, DatenbankKeyRueckgabe.CreateUniqueBarcodeForSchluesselRueckgabe());
-            Assert.Equal(2, DatenbankKeyEntleihe.LeseEntleihe(entleihe.Id).Anzahl);
-            // More than is still on loan is refused and changes nothing.
-            Assert.False(DatenbankKeyEntleihe.AnzahlEntleiheVeraendern(schluesselLeihe, 3));
-            Assert.True(DatenbankKeyEntleihe.AnzahlEntleiheVeraendern(zylinderLeihe, 2));
-            var rz = Zurueck(zylinderLeihe, 2, DatenbankKeyRueckgabe.CreateUniqueBarcodeForZylinderRueckgabe());
-            Assert.Null(DatenbankKeyEntleihe.LeseEntleihe(zylinderLeihe.Id));
-            Assert.False(DatenbankKeyEntleihe.AnzahlEntleiheVeraendern(zylinderLeihe, 2));
-
-            Assert.Equal(2, DatenbankKeyEntleihe.AlleEntleihenEinerPerson(person.Id).Single().Anzahl);
-            Assert.StartsWith("RS", DatenbankKeyRueckgabe.LeseRueckgabe(rs.Id).Barcode);
-            Assert.StartsWith("RZ", DatenbankKeyRueckgabe.LeseRueckgabe(rz.Id).Barcode);
-            var schluesselZurueck = DatenbankKeySchluesselRueckgabe.AlleSchluesselRueckgabenEinerPerson(person).Single();
-            Assert.Equal(1, schluesselZurueck.Anzahl);
-            Assert.Equal(schluessel.Bezeichnung, schluesselZurueck.BetroffenerSchluessel.Bezeichnung);
-            var zylinderZurueck = DatenbankKeyZylinderRueckgabe.AlleZylinderRueckgabenEinerPerson(person).Single();
-            Assert.Equal(2, zylinderZurueck.Anzahl);
-            Assert.Equal(zylinder.Bezeichnung, zylinderZurueck.BetroffenerZylinder.Bezeichnung);
-            Assert.Contains(DatenbankKeySchluesselRueckgabe.AlleSchluesselRueckgaben(), r => r.Id == rs.Id);
-            Assert.Contains(DatenbankKeyZylinderRueckgabe.AlleZylinderRueckgaben(), r => r.Id == rz.Id);
-            Assert.Equal(new[] { (int)KeyJournalTyp.AnzahlVeraendert, (int)KeyJournalTyp.Abgang, (int)KeyJournalTyp.Abgang }.OrderBy(t => t), JournalTypen(person));
-        }
-
-        [Fact]
-        public void Entleihe_TheReturnDateIsChangedOrTheLoanMadePermanent()
-        {
-            var person = NeuePerson();
-            var entleihe = Verleihe(NeuerSchluessel(4), person, 1);
-
-            Assert.True(DatenbankKeyEntleihe.RueckgabedatumVeraendern(entleihe, Heute.AddDays(30), false));
-            // No date, or one before the loan date, is refused.
-            Assert.False(DatenbankKeyEntleihe.RueckgabedatumVeraendern(entleihe, DateTime.MinValue, false));
-            Assert.False(DatenbankKeyEntleihe.RueckgabedatumVeraendern(entleihe, Heute.AddDays(-1), false));
-            Assert.Equal(Heute.AddDays(30), DatenbankKeyEntleihe.LeseEntleihe(entleihe.Id).RueckgabeDatum);
-            Assert.Contains(DatenbankKeyEntleihe.Terminliste(), e => e.Id == entleihe.Id);
-
-            Assert.True(DatenbankKeyEntleihe.RueckgabedatumVeraendern(entleihe, Heute.AddDays(60), true));
-            var dauer = DatenbankKeyEntleihe.LeseEntleihe(entleihe.Id);
-            Assert.True(dauer.Dauerleihe);
-            Assert.Equal(DateTime.MinValue, dauer.RueckgabeDatum);
-            Assert.Contains(DatenbankKeyEntleihe.AlleDauerEntleihen(), e => e.Id == entleihe.Id);
-            Assert.Contains(DatenbankKeyEntleiheInformationen.AlleDauerEntleihen(), e => e.Person.Id == person.Id);
-            Assert.DoesNotContain(DatenbankKeyEntleihe.Terminliste(), e => e.Id == entleihe.Id);
-            Assert.False(DatenbankKeyEntleihe.RueckgabedatumVeraendern(null, Heute, false));
-            Assert.Equal(new[] { (int)KeyJournalTyp.DatumRueckgabe, (int)KeyJournalTyp.DatumRueckgabe, (int)KeyJournalTyp.Abgang }.OrderBy(t => t), JournalTypen(person));
-        }
-
-        [Fact]
-        public void Umbuchen_TheLoansOfAPersonAreMovedToAnother()
-        {
-            var von = NeuePerson();
-            var an = NeuePerson();
-            Verleihe(NeuerSchluessel(3), von, 1);
-            Verleihe(NeuerZylinder(3), von, 2);
-
-            foreach (var leihe in DatenbankKeySchluesselEntleihe.AlleSchluesselEntleihenEinerPerson(von))
-            {
-                Assert.True(DatenbankKeyEntleihe.EntleiheUmbuchen(leihe, an));
-            }
-            foreach (var leihe in DatenbankKeyZylinderEntleihe.AlleZylinderEntleihenEinerPerson(von))
-            {
-                Assert.True(DatenbankKeyEntleihe.EntleiheUmbuchen(leihe, an));
-            }
-
-            Assert.Empty(DatenbankKeyEntleihe.AlleEntleihenEinerPerson(von.Id));
-            Assert.Equal(an.Id, DatenbankKeySchluesselEntleihe.AlleSchluesselEntleihenEinerPerson(an).Single().BetroffenePerson.Id);
-            Assert.Equal(2, DatenbankKeyZylinderEntleihe.AlleZylinderEntleihenEinerPerson(an).Single().Anzahl);
-            Assert.Equal(new[] { (int)KeyJournalTyp.Umbuchung, (int)KeyJournalTyp.Umbuchung }, JournalTypen(an));
-            Assert.False(DatenbankKeyEntleihe.EntleiheUmbuchen(null, an));
-            Assert.False(DatenbankKeyEntleihe.EntleiheUmbuchen(new KeyEntleihe { Id = Unique() }, an));
         }
 
         [Fact]

@@ -1,11 +1,9 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Rennorex.Schluesselverwaltung.Datenbank;
 using Rennorex.Schluesselverwaltung.Entitaeten;
-using Rennorex.Schluesselverwaltung.Entitaeten.Liste;
 using Xunit;
 using static Rennorex.Schluesselverwaltung.Tests.TestDaten;
 
@@ -43,67 +41,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
             return (anlage, objekt);
         }
 
-        /// <summary>
-        /// Saves three free hooks H1 to H3 as the hook editor does: the cabinet's hooks are deleted and all written anew.
-        /// </summary>
-        private static void HakenSpeichern(KeySchluesselkasten kasten)
-        {
-            var liste = new KeyKastenHakenCollection();
-            for (int nummer = 1; nummer <= 3; nummer++)
-            {
-                liste.Add(new KeyKastenHaken { IdSchluesselkasten = kasten.Id, HakenId = "H" + nummer, HakenNummer = nummer, Template = "SchluesselHaken" });
-            }
-            DatenbankKeyKastenHaken.LoescheKeyKastenHakenEinesSchluesselkastens(kasten.Id);
-            Assert.True(DatenbankKeyKastenHaken.SchreibeKastenHakenListe(liste));
-        }
-
-        private static KeyLageplanElementCollection Elemente(KeyLageplan plan, params string[] elemente)
-        {
-            var liste = new KeyLageplanElementCollection();
-            foreach (string element in elemente)
-            {
-                liste.Add(new KeyLageplanElement { Element = element, Lageplan = plan.Id, EntityTyp = 3, OffsetX = 10.7, OffsetY = 20 });
-            }
-            return liste;
-        }
-
-        [Fact]
-        public void Schluesselkasten_IsCreatedChangedAndDeletedWithItsHistory()
-        {
-            long vorher = DatenbankKeySchluesselkasten.CountAllSchluesselkasten();
-            var kasten = new KeySchluesselkasten { Bezeichnung = "Kasten " + Unique(), Bemerkung = "im Flur" };
-            kasten.Standort.Ort = "Lager";
-            kasten.Verantwortlich.Bemerkung = "Hausmeister";
-
-            Assert.True(DatenbankKeySchluesselkasten.SchreibeSchluesselkasten(kasten, false));
-            Assert.True(DatenbankHistorieHelper.ErstelleHistorie(null, kasten, KeyEintragstyp.EintragstypNeuAnlage));
-            var gelesen = DatenbankKeySchluesselkasten.LeseSchluesselkasten(kasten.Id);
-            Assert.Equal("Lager", gelesen.Standort.Ort);
-            Assert.Equal(vorher + 1, DatenbankKeySchluesselkasten.CountAllSchluesselkasten());
-
-            var neu = DatenbankKeySchluesselkasten.LeseSchluesselkasten(kasten.Id);
-            neu.Bezeichnung = kasten.Bezeichnung + " neu";
-            Assert.True(DatenbankKeySchluesselkasten.SchreibeSchluesselkasten(neu, false));
-            Assert.True(DatenbankHistorieHelper.ErstelleHistorie(gelesen, neu, KeyEintragstyp.EintragstypVeraenderung));
-            Assert.Equal(kasten.Bezeichnung + " neu", DatenbankKeySchluesselkasten.LeseSchluesselkasten(kasten.Id).Bezeichnung);
-            Assert.Equal(kasten.Id, DatenbankKeySchluesselkasten.AlleSchluesselkastenMit(kasten.Bezeichnung + " neu").Single().Id);
-
-            Assert.True(DatenbankKeySchluesselkasten.LoescheSchluesselkasten(kasten.Id));
-            Assert.True(DatenbankHistorieHelper.ErstelleHistorie(neu, null, KeyEintragstyp.EintragstypLoeschung));
-            Assert.Null(DatenbankKeySchluesselkasten.LeseSchluesselkasten(kasten.Id));
-            Assert.Equal(vorher, DatenbankKeySchluesselkasten.CountAllSchluesselkasten());
-
-            // The box and its responsible person both have a remark; each keeps its own history field.
-            var historie = DatenbankKeyHistorie.AlleHistorienMit(kasten.Id);
-            Assert.Equal(new List<KeyEintragstyp> { KeyEintragstyp.EintragstypLoeschung, KeyEintragstyp.EintragstypVeraenderung, KeyEintragstyp.EintragstypNeuAnlage },
-                historie.Select(h => h.Typ).OrderBy(t => t).ToList());
-            Assert.All(historie, h => Assert.Equal(KeyEntityTyp.KeySchluesselkasten, h.Entity));
-            var neuanlage = historie.Single(h => h.Typ == KeyEintragstyp.EintragstypNeuAnlage);
-            Assert.Equal("im Flur", neuanlage.After["HistorieFeldBemerkung"].AsString);
-            Assert.Equal("Hausmeister", neuanlage.After["Verantwortlich_HistorieFeldBemerkung"].AsString);
-            Assert.Equal(0, DatenbankKeySchluesselkasten.LastError.FehlerCode);
-        }
-
         [Fact]
         public void Schluesselkasten_OfAnObjektItsAnlageAndAKeyAreFoundThroughTheAssignments()
         {
@@ -128,34 +65,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
             Assert.Empty(DatenbankKeySchluesselkasten.AlleSchluesselkastenEinerAnlage(anlage));
             Assert.Empty(DatenbankKeyZuordnung.AlleZuordnungenMit(kasten.Id));
             Assert.Equal(0, DatenbankKeySchluesselkasten.LastError.FehlerCode);
-        }
-
-        [Fact]
-        public void KastenHaken_AKeyIsHungFoundByCabinetAndHookAndTheHookFreedAndRemoved()
-        {
-            var kasten = NeuerKasten();
-            HakenSpeichern(kasten);
-            Assert.Equal(3, DatenbankKeyKastenHaken.AlleKeyKastenHakenEinesSchluesselkastens(kasten.Id).Count);
-
-            Assert.True(DatenbankKeyKastenHaken.AendereKeyKastenHaken(kasten.Id, "S7", "H2"));
-            Assert.False(DatenbankKeyKastenHaken.AendereKeyKastenHaken(kasten.Id, "S7", "H9"));
-            var haken = DatenbankKeyKastenHaken.LeseKeyKastenHaken(kasten.Id, "H2");
-            Assert.Equal("S7", haken.SchluesselId);
-            Assert.Equal(2, DatenbankKeyKastenHaken.LeseKeyKastenHaken(haken.Id).HakenNummer);
-
-            // Saved again with the key taken off, the hook is free and no hook is added.
-            HakenSpeichern(kasten);
-            haken = DatenbankKeyKastenHaken.LeseKeyKastenHaken(kasten.Id, "H2");
-            Assert.Null(haken.SchluesselId);
-            Assert.Equal(3, DatenbankKeyKastenHaken.AlleKeyKastenHakenEinesSchluesselkastens(kasten.Id).Count);
-
-            Assert.True(DatenbankKeyKastenHaken.LoescheKeyKastenHaken(haken.Id));
-            Assert.Null(DatenbankKeyKastenHaken.LeseKeyKastenHaken(kasten.Id, "H2"));
-            Assert.Equal(2, DatenbankKeyKastenHaken.AlleKeyKastenHakenEinesSchluesselkastens(kasten.Id).Count);
-            // Deleting the cabinet deletes its hooks.
-            Assert.True(DatenbankKeySchluesselkasten.LoescheSchluesselkasten(kasten.Id));
-            Assert.Empty(DatenbankKeyKastenHaken.AlleKeyKastenHakenEinesSchluesselkastens(kasten.Id));
-            Assert.Equal(0, DatenbankKeyKastenHaken.LastError.FehlerCode);
         }
 
         [Fact]
@@ -189,42 +98,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
                     gelesen.Select(d => d.HakenProReihe * d.ReihenProSeite * d.AnzahlSeiten).OrderBy(n => n));
             }
             Assert.Equal(dateien.OrderBy(d => d), Directory.GetFiles(ordner).OrderBy(d => d));
-        }
-
-        [Fact]
-        public void Lageplan_WithElementsIsWrittenReadAndDeletedWithItsHistory()
-        {
-            long vorher = DatenbankKeyLageplan.CountAllLageplan();
-            var plan = new KeyLageplan { Bezeichnung = "Plan " + Unique(), Dateiname = "plan.png" };
-            Assert.True(DatenbankKeyLageplan.SchreibeLageplan(plan, false));
-            Assert.True(DatenbankHistorieHelper.ErstelleHistorie(null, plan, KeyEintragstyp.EintragstypNeuAnlage));
-            Assert.Equal(vorher + 1, DatenbankKeyLageplan.CountAllLageplan());
-
-            // The drawing saves all its nodes as new elements, which replace the plan's elements, then the plan.
-            Assert.True(DatenbankKeyLageplanElement.SchreibeElementeListe(Elemente(plan, "T1", "T2"), plan.Id));
-            Assert.True(DatenbankKeyLageplanElement.SchreibeElementeListe(Elemente(plan, "T1"), plan.Id));
-            Assert.True(DatenbankKeyLageplan.SchreibeLageplan(plan, false));
-
-            var gelesen = DatenbankKeyLageplan.LeseLageplan(plan.Id);
-            Assert.Equal("plan.png", gelesen.Dateiname);
-            Assert.Equal(plan.Id, DatenbankKeyLageplan.AlleLageplaeneMit(plan.Bezeichnung).Single().Id);
-            var element1 = DatenbankKeyLageplanElement.LageplanElementeEinesLageplans(plan.Id).Single();
-            Assert.Equal("T1", element1.Element);
-            Assert.Equal(10, DatenbankKeyLageplanElement.LeseLageplanElement(element1.Id).OffsetX);
-
-            Assert.True(DatenbankKeyLageplanElement.LoescheLageplanElement(element1.Id));
-            Assert.Null(DatenbankKeyLageplanElement.LeseLageplanElement(element1.Id));
-            Assert.Empty(DatenbankKeyLageplanElement.LageplanElementeEinesLageplans(plan.Id));
-
-            Assert.True(DatenbankKeyLageplan.LoescheLageplan(plan.Id));
-            Assert.True(DatenbankHistorieHelper.ErstelleHistorie(gelesen, null, KeyEintragstyp.EintragstypLoeschung));
-            Assert.Null(DatenbankKeyLageplan.LeseLageplan(plan.Id));
-            Assert.Equal(vorher, DatenbankKeyLageplan.CountAllLageplan());
-            var historie = DatenbankKeyHistorie.AlleHistorienMit(plan.Id);
-            Assert.Equal(2, historie.Count);
-            Assert.All(historie, h => Assert.Equal(KeyEntityTyp.KeyLageplan, h.Entity));
-            Assert.Equal(0, DatenbankKeyLageplan.LastError.FehlerCode);
-            Assert.Equal(0, DatenbankKeyLageplanElement.LastError.FehlerCode);
         }
 
         [Fact]

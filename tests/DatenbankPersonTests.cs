@@ -26,42 +26,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         [Fact]
-        public void Person_IsCreatedChangedAndDeletedWithAHistoryEntryForEachStep()
-        {
-            var person = NeuePerson();
-
-            // FunktionenPerson.DatensatzBearbeiten: write, then the history entry.
-            Assert.True(DatenbankKeyPerson.SchreibePerson(person, false));
-            Assert.True(DatenbankHistorieHelper.ErstelleHistorie(null, person, KeyEintragstyp.EintragstypNeuAnlage));
-            var alt = DatenbankKeyPerson.LesePerson(person.Id);
-            var neu = DatenbankKeyPerson.LesePerson(person.Id);
-            neu.Abteilung = "Einkauf";
-            Assert.True(DatenbankKeyPerson.SchreibePerson(neu, false));
-            Assert.True(DatenbankHistorieHelper.ErstelleHistorie(alt, neu, KeyEintragstyp.EintragstypVeraenderung));
-            Assert.Equal(person.Id, DatenbankKeyPerson.AllePersonenMit(person.Personalnummer).Single().Id);
-            Assert.Equal("Einkauf", DatenbankKeyPerson.LesePerson(person.Id).Abteilung);
-            // Saving without a change, and a "delete" of another type, record nothing.
-            Assert.True(DatenbankHistorieHelper.ErstelleHistorie(neu, DatenbankKeyPerson.LesePerson(person.Id), KeyEintragstyp.EintragstypVeraenderung));
-            Assert.True(DatenbankHistorieHelper.ErstelleHistorie(neu, null, KeyEintragstyp.EintragstypVeraenderung));
-
-            Assert.True(DatenbankKeyPerson.LoeschePerson(person.Id));
-            Assert.True(DatenbankHistorieHelper.ErstelleHistorie(neu, null, KeyEintragstyp.EintragstypLoeschung));
-            Assert.Null(DatenbankKeyPerson.LesePerson(person.Id));
-
-            var historie = DatenbankKeyHistorie.AlleHistorienMit(person.Id).OrderBy(h => h.DateCreated).ToList();
-            Assert.Equal(new[] { KeyEintragstyp.EintragstypNeuAnlage, KeyEintragstyp.EintragstypVeraenderung, KeyEintragstyp.EintragstypLoeschung },
-                historie.Select(h => h.Typ).ToArray());
-            Assert.All(historie, h => Assert.Equal(KeyEntityTyp.KeyPerson, h.Entity));
-            Assert.Equal(3, historie.Select(h => h.Barcode).Distinct().Count());
-            Assert.Equal(person.Adresse.Name1, historie[0].SetAfter["Adresse_Name1"].AsString);
-            var aenderung = DatenbankKeyHistorie.LeseHistorie(historie[1].Id);
-            Assert.Equal("Technik", aenderung.Before["HistorieFeldAbteilung"].AsString);
-            Assert.Equal("Einkauf", aenderung.After["HistorieFeldAbteilung"].AsString);
-            Assert.Empty(historie[2].SetAfter);
-            Assert.Equal(0, DatenbankKeyHistorie.LastError.FehlerCode);
-        }
-
-        [Fact]
         public void Person_OfAnAnlageAreThoseAssignedToItsObjects()
         {
             var anlage = new KeyAnlage { Id = Unique() };

@@ -58,36 +58,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         [Fact]
-        public void Schliessanlage_IsWrittenFoundChangedAndDeletedWithHistoryAndAssignments()
-        {
-            string name = Unique();
-            long vorher = DatenbankKeySchliessanlage.CountAllSchliessanlage();
-            var anlage = new KeySchliessanlage { Bezeichnung = "Anlage " + name, AnlagenNummer = "SA-" + name };
-
-            Assert.True(DatenbankKeySchliessanlage.SchreibeSchliessanlage(anlage, false));
-            Assert.True(DatenbankHistorieHelper.ErstelleHistorie(null, anlage, KeyEintragstyp.EintragstypNeuAnlage));
-            var gelesen = DatenbankKeySchliessanlage.LeseSchliessanlage(anlage.Id);
-            Assert.Equal("SA-" + name, gelesen.AnlagenNummer);
-            Assert.Equal(vorher + 1, DatenbankKeySchliessanlage.CountAllSchliessanlage());
-            Assert.Equal(anlage.Id, DatenbankKeySchliessanlage.AlleSchliessanlagenMit("SA-" + name).Single().Id);
-
-            var alt = gelesen.DeepClone();
-            gelesen.Bezeichnung = "Neu " + name;
-            Assert.True(DatenbankKeySchliessanlage.SchreibeSchliessanlage(gelesen, false));
-            Assert.True(DatenbankHistorieHelper.ErstelleHistorie(alt, gelesen, KeyEintragstyp.EintragstypVeraenderung));
-            Assert.Equal("Neu " + name, DatenbankKeySchliessanlage.LeseSchliessanlage(anlage.Id).Bezeichnung);
-            Assert.Equal(new[] { KeyEintragstyp.EintragstypVeraenderung, KeyEintragstyp.EintragstypNeuAnlage }, Historie(anlage));
-
-            var schluessel = NeuerSchluessel("Schluessel " + name);
-            Zuordnen(KeyMatrix.SchluesselSchliessanlage, anlage, schluessel);
-            Assert.True(DatenbankKeySchliessanlage.LoescheSchliessanlage(anlage.Id));
-            Assert.Null(DatenbankKeySchliessanlage.LeseSchliessanlage(anlage.Id));
-            Assert.Empty(DatenbankKeyZuordnung.AlleZuordnungenMit(anlage.Id));
-            Assert.Equal(vorher, DatenbankKeySchliessanlage.CountAllSchliessanlage());
-            Assert.Equal(0, DatenbankKeySchliessanlage.LastError.FehlerCode);
-        }
-
-        [Fact]
         public void Lookups_FollowTheAssignmentsFromPropertyDownToTheKeysOfACylinder()
         {
             string name = Unique();
@@ -199,54 +169,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
             Assert.Null(DatenbankKeyZylinder.LeseZylinder(zylinder.Id));
             Assert.Empty(DatenbankKeyZuordnung.AlleZuordnungenMit(zylinder.Id));
             Assert.Equal(new[] { KeyEintragstyp.EintragstypLoeschung }, Historie(schluessel));
-        }
-
-        [Fact]
-        public void TuerUndSchluesselgruppe_AreWrittenFoundChangedAndDeletedWithHistory()
-        {
-            string name = Unique();
-            long tueren = DatenbankKeyTuer.CountAllTueren();
-            long gruppen = DatenbankKeySchluesselgruppe.CountAllSchluesselgruppe();
-            var tuer = new KeyTuer { Bezeichnung = "Tuer " + name, Kurzbezeichnung = "T", SyncId = "sync-" + name };
-            var gruppe = new KeySchluesselgruppe { Bezeichnung = "Gruppe " + name };
-
-            Assert.True(DatenbankKeyTuer.SchreibeTuer(tuer, false));
-            Assert.True(DatenbankHistorieHelper.ErstelleHistorie(null, tuer, KeyEintragstyp.EintragstypNeuAnlage));
-            Assert.True(DatenbankKeySchluesselgruppe.SchreibeSchluesselgruppe(gruppe, false));
-            Assert.True(DatenbankHistorieHelper.ErstelleHistorie(null, gruppe, KeyEintragstyp.EintragstypNeuAnlage));
-            Assert.Equal(tueren + 1, DatenbankKeyTuer.CountAllTueren());
-            Assert.Equal(gruppen + 1, DatenbankKeySchluesselgruppe.CountAllSchluesselgruppe());
-            Assert.Equal(tuer.Id, DatenbankKeyTuer.AlleTuerenMit("Tuer " + name).Single().Id);
-            Assert.Equal(tuer.Id, DatenbankKeyTuer.TuerMitSyncid("sync-" + name).Single().Id);
-            Assert.Equal(gruppe.Id, DatenbankKeySchluesselgruppe.AlleSchluesselgruppenMit(name).Single().Id);
-            Assert.Contains(gruppe.Id, DatenbankKeySchluesselgruppe.ListeAllerSchluesselgruppen().Select(g => g.Id));
-
-            var alteTuer = DatenbankKeyTuer.LeseTuer(tuer.Id);
-            var neueTuer = alteTuer.DeepClone();
-            neueTuer.Kurzbezeichnung = "K";
-            Assert.True(DatenbankKeyTuer.SchreibeTuer(neueTuer, false));
-            Assert.True(DatenbankHistorieHelper.ErstelleHistorie(alteTuer, neueTuer, KeyEintragstyp.EintragstypVeraenderung));
-            var alteGruppe = DatenbankKeySchluesselgruppe.LeseSchluesselgruppe(gruppe.Id);
-            var neueGruppe = alteGruppe.DeepClone();
-            neueGruppe.Bemerkung = "neu";
-            Assert.True(DatenbankKeySchluesselgruppe.SchreibeSchluesselgruppe(neueGruppe, false));
-            Assert.True(DatenbankHistorieHelper.ErstelleHistorie(alteGruppe, neueGruppe, KeyEintragstyp.EintragstypVeraenderung));
-            Assert.Equal("K", DatenbankKeyTuer.LeseTuer(tuer.Id).Kurzbezeichnung);
-            Assert.Equal("neu", DatenbankKeySchluesselgruppe.LeseSchluesselgruppe(gruppe.Id).Bemerkung);
-
-            var zylinder = NeuerZylinder("Zylinder " + name);
-            Zuordnen(KeyMatrix.ZylinderTuer, tuer, zylinder);
-            Assert.True(DatenbankKeyTuer.LoescheTuer(tuer.Id));
-            Assert.True(DatenbankHistorieHelper.ErstelleHistorie(neueTuer, null, KeyEintragstyp.EintragstypLoeschung));
-            Assert.True(DatenbankKeySchluesselgruppe.LoescheSchluesselgruppe(gruppe.Id));
-            Assert.True(DatenbankHistorieHelper.ErstelleHistorie(neueGruppe, null, KeyEintragstyp.EintragstypLoeschung));
-            Assert.Null(DatenbankKeyTuer.LeseTuer(tuer.Id));
-            Assert.Null(DatenbankKeySchluesselgruppe.LeseSchluesselgruppe(gruppe.Id));
-            Assert.Empty(DatenbankKeyZuordnung.AlleZuordnungenMit(tuer.Id));
-            Assert.Equal(tueren, DatenbankKeyTuer.CountAllTueren());
-            var eintraege = new[] { KeyEintragstyp.EintragstypLoeschung, KeyEintragstyp.EintragstypVeraenderung, KeyEintragstyp.EintragstypNeuAnlage };
-            Assert.Equal(eintraege, Historie(tuer));
-            Assert.Equal(eintraege, Historie(gruppe));
         }
 
         [Fact]

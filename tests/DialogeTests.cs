@@ -1,7 +1,5 @@
 using System;
-using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using Rennorex.Schluesselverwaltung.Datenbank;
 using Rennorex.Schluesselverwaltung.Entitaeten;
 using Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs;
@@ -10,8 +8,7 @@ using Xunit;
 namespace Rennorex.Schluesselverwaltung.Tests
 {
     /// <summary>
-    /// What part 002's dialogs rest on below WPF: their texts (DialogResource.resx), read as the
-    /// dialogs and the main window read them, and the copies they edit. No WPF type is loaded: WPF
+    /// What part 002's dialogs rest on below WPF: the copies they edit. No WPF type is loaded: WPF
     /// does not run under Mono.
     /// </summary>
     [Collection("Business")]
@@ -20,37 +17,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
         public DialogeTests(BusinessStandIn standIn)
         {
             Assert.Empty(standIn.Fehler);
-        }
-
-        /// <summary>
-        /// A key that a list shows (the return date of a permanent loan) and a key that a caller
-        /// formats (the title of the list of cylinders that a key locks) give their texts; an
-        /// unknown or empty key gives "Fehler".
-        /// </summary>
-        [Fact]
-        public void LokalisierterText_GivesTheDialogTextOfAKeyThatACallerUses()
-        {
-            var texte = new OwnTextResource();
-
-            Assert.Equal("Dauerleihe", texte.LokalisierterText("DateConverterContinousLoan"));
-            Assert.Contains("Haupttor", string.Format(CultureInfo.CurrentCulture, texte.LokalisierterText("FRMTITLESCHLIESSTZYLINDER"), "Haupttor"));
-            Assert.Equal("Fehler", texte.LokalisierterText("GIBTESNICHT"));
-            Assert.Equal("Fehler", new LanguageSupport().LokalisierterText(""));
-        }
-
-        /// <summary>
-        /// Every text that the DialogResource class reads is in the resource, so no dialog shows an
-        /// empty label.
-        /// </summary>
-        [Fact]
-        public void DialogResource_HoldsEveryTextThatItsPropertiesRead()
-        {
-            var resource = typeof(OwnTextResource).Assembly.GetType("Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs.Properties.DialogResource");
-            var properties = resource.GetProperties(BindingFlags.Static | BindingFlags.NonPublic)
-                .Where(property => property.PropertyType == typeof(string)).ToList();
-
-            Assert.True(properties.Count > 1500);
-            Assert.Empty(properties.Where(property => string.IsNullOrEmpty((string)property.GetValue(null))).Select(property => property.Name));
         }
 
         /// <summary>

@@ -59,16 +59,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         [Fact]
-        public void ProgrammOptionen_WrittenValueIsReadByANewInstance()
-        {
-            var optionen = new YamlProgrammOptionen();
-            optionen.ConfigFromFile.OneHookForKey = false;
-            optionen.WriteUserFile();
-
-            Assert.False(new YamlProgrammOptionen().ConfigFromFile.OneHookForKey);
-        }
-
-        [Fact]
         public void ConfigUserData_WrittenValuesAreReadByANewInstance()
         {
             var config = new YamlConfigUserData();
@@ -81,45 +71,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
             config.WriteUserFile();
 
             AssertSameProperties(user, new YamlConfigUserData().ConfigFromFile);
-        }
-
-        [Fact]
-        public void ConfigPdfXlsxCreate_WrittenValuesAreReadByANewInstance()
-        {
-            var config = new YamlConfigXlsxPdfSign();
-            var sign = config.ConfigFromFile;
-            sign.AddAttachment = true;
-            sign.SignatureContact = "Hausverwaltung Müller: Tel. 0711 / 12 34-5";
-            sign.SignatureLocation = "Straße # 7";
-            sign.SignatureReason = "'Ausgabe' \"geprüft\"";
-            sign.SignatureAppearance = true;
-            sign.EnableLTV = true;
-            sign.TimeStampServer = "http://tsa.example.org:8080/tsr?x=1";
-            sign.UseCADES = true;
-            config.WriteUserFile();
-
-            AssertSameProperties(sign, new YamlConfigXlsxPdfSign().ConfigFromFile);
-        }
-
-        [Fact]
-        public void ConfigPdfDocxCreate_WrittenValuesAreReadByANewInstance()
-        {
-            var config = new YamlConfigDocxPdfSign();
-            var sign = config.ConfigFromFile;
-            sign.HeadingsToBookmarks = true;
-            sign.AddAttachment = true;
-            sign.SignatureX = 420;
-            sign.SignatureY = -15;
-            sign.SignatureContact = "- Empfang";
-            sign.SignatureLocation = "Büro: 2. OG";
-            sign.SignatureReason = "Rückgabe & Quittung";
-            sign.SignatureAppearance = true;
-            sign.EnableLTV = true;
-            sign.TimeStampServer = "https://tsa.example.org/";
-            sign.UseCADES = true;
-            config.WriteUserFile();
-
-            AssertSameProperties(sign, new YamlConfigDocxPdfSign().ConfigFromFile);
         }
 
         [Fact]

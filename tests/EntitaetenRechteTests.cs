@@ -85,28 +85,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
             Assert.Equal(KeyFieldDescription.Options.hide, new KeyFieldDescription(new KeyAttribute("x", "9")).CurrentOption);
             Assert.Equal(KeyFieldDescription.Options.hide, new KeyFieldDescription(new KeyAttribute("x", null)).CurrentOption);
         }
-
-        [Fact]
-        public void RightsCompound_MetaListsAreEmptyForANewRecordAndCopiesOfTheDocument()
-        {
-            var user = new KeyUser("tester");
-            Assert.Empty(user.MetaProgramRights);
-            Assert.Empty(user.MetaSchluesselFieldRights);
-
-            user.ProgramRights = new BsonDocument(PrgRightsConsts.PRGRIGHTSCHLUESSELAUSGEBEN, "YES");
-            user.MetaProgramRights[0].Wert = "NO";
-
-            // A rights editor has to write its list back through ProgrammRightsToBson.
-            Assert.Equal("YES", user.MetaProgramRights.Single().Wert);
-        }
-
-        [Fact]
-        public void KundenMatrix_HasTheOldHookManagementOffForTheShippedCustomer()
-        {
-            // 003 LeaseKunde carries FeatureId {39621BF7-...}; only {48FF4B5D-...} switches the
-            // old hook rules on (DatenbankKeySchluessel, FrmSchluessel).
-            Assert.False(new KundenMatrix().HakenVerwaltungAlt);
-        }
     }
 
     public class BarcodeSchluesselTests

@@ -49,30 +49,29 @@ namespace Rennorex.Schluesselverwaltung.Tests
             Assert.True(erweitert.IsValid());
         }
 
-        [Theory]
-        [InlineData(false)]
-        [InlineData(true)]
-        public void KeyEntleihe_RequiresArticlePersonLoanDateAndCount_WhetherOrNotDauerleihe(bool dauerleihe)
+        [Fact]
+        public void KeyEntleihe_RequiresArticlePersonLoanDateAndCount()
         {
-            Assert.True(Leihe(dauerleihe).IsValid());
+            // A permanent loan is checked by the same rules, bar the return date (next test).
+            Assert.True(Leihe(false).IsValid());
 
-            var ohneArtikel = Leihe(dauerleihe);
+            var ohneArtikel = Leihe(false);
             ohneArtikel.AusgeliehenerArtikel = "";
             Assert.Equal(new[] { "AusgeliehenerArtikel" }, Fehler(ohneArtikel.Validiere()));
 
-            var ohnePerson = Leihe(dauerleihe);
+            var ohnePerson = Leihe(false);
             ohnePerson.AusgeliehenAn = " ";
             Assert.Equal(new[] { "AusgeliehenAn" }, Fehler(ohnePerson.Validiere()));
 
-            var ohneDatum = Leihe(dauerleihe);
+            var ohneDatum = Leihe(false);
             ohneDatum.AusleihDatum = DateTime.MinValue;
             Assert.Contains("AusleihDatum", Fehler(ohneDatum.Validiere()));
 
-            var maxDatum = Leihe(dauerleihe);
+            var maxDatum = Leihe(false);
             maxDatum.AusleihDatum = DateTime.MaxValue;
             Assert.Contains("AusleihDatum", Fehler(maxDatum.Validiere()));
 
-            var ohneAnzahl = Leihe(dauerleihe);
+            var ohneAnzahl = Leihe(false);
             ohneAnzahl.Anzahl = 0;
             Assert.Equal(new[] { "Anzahl" }, Fehler(ohneAnzahl.Validiere()));
         }

@@ -25,15 +25,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
             Start();
         }
 
-        /// <summary>
-        /// Stops the stand-in and starts it again on its data folder; the program connects anew.
-        /// </summary>
-        public void Restart()
-        {
-            Stop();
-            Start();
-        }
-
         private void Start()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);

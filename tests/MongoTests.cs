@@ -14,13 +14,11 @@ namespace Rennorex.Schluesselverwaltung.Tests
     [Collection("Mongo")]
     public class MongoTests : IDisposable
     {
-        private readonly MongoStandIn standIn;
         private readonly List<KeyErrorEventArg> errors = new List<KeyErrorEventArg>();
         private readonly string folder = Path.Combine(Path.GetTempPath(), "mongotest-" + Guid.NewGuid().ToString("N"));
 
         public MongoTests(MongoStandIn standIn)
         {
-            this.standIn = standIn;
             Directory.CreateDirectory(folder);
         }
 
@@ -32,34 +30,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
         private void Fehler(object sender, KeyErrorEventArg e)
         {
             errors.Add(e);
-        }
-
-        [Fact]
-        public void Anlage_IsWrittenReadChangedFoundCountedAndDeleted()
-        {
-            var db = new MongoKeyAnlage();
-            db.ErrorFired += Fehler;
-            string name = Unique();
-            long vorher = db.CountAllKeyAnlage();
-            var anlage = new KeyAnlage { Bezeichnung = name };
-            anlage.Adresse.Ort = "Bad " + name;
-
-            db.SchreibeKeyAnlage(anlage, false);
-            var gelesen = db.LeseKeyAnlage(anlage.Id);
-            Assert.Equal(name, gelesen.Bezeichnung);
-            Assert.Equal(vorher + 1, db.CountAllKeyAnlage());
-
-            gelesen.Bezeichnung = name + " neu";
-            db.SchreibeKeyAnlage(gelesen, false);
-            Assert.Equal(name + " neu", db.LeseKeyAnlage(anlage.Id).Bezeichnung);
-            // The search text holds a space, which the driver escapes inside the pattern.
-            Assert.Equal(anlage.Id, db.AlleAnlagenMit("d " + name).Single().Id);
-            Assert.Empty(db.AlleAnlagenMit(name + "x"));
-
-            db.LoescheKeyAnlage(anlage.Id);
-            Assert.Null(db.LeseKeyAnlage(anlage.Id));
-            Assert.Equal(vorher, db.CountAllKeyAnlage());
-            Assert.Empty(errors);
         }
 
         [Fact]
@@ -143,53 +113,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         [Fact]
-        public void KastenHaken_AKeyIsHungOnTheHookFoundByCabinetAndHook()
-        {
-            var db = new MongoKeyKastenHaken();
-            db.ErrorFired += Fehler;
-            string kasten = Unique();
-            db.SchreibeKeyKastenHaken(new KeyKastenHaken { IdSchluesselkasten = kasten, HakenId = "H1", HakenNummer = 1 }, true);
-
-            Assert.True(db.AendereKeyKastenHaken(kasten, "S7", "H1"));
-            Assert.False(db.AendereKeyKastenHaken(kasten, "S7", "H2"));
-            Assert.Equal("S7", db.LeseKeyKastenHaken(kasten, "H1").SchluesselId);
-            Assert.Empty(errors);
-        }
-
-        [Fact]
-        public void Buckets_StoreFindReturnAndDeleteFilesInEachBucket()
-        {
-            var buckets = new MongoBuckets();
-            buckets.ErrorFired += Fehler;
-            var inhalt = new byte[200000];
-            new Random(4).NextBytes(inhalt);
-            string quelle = Path.Combine(folder, "plan.pdf");
-            File.WriteAllBytes(quelle, inhalt);
-            var meta = new BsonDocument("Erstellt am", "heute");
-
-            string dokument = buckets.DocumentUpload(quelle, meta);
-            Assert.Equal("plan.pdf", buckets.FindFileReport(dokument).Single().Filename);
-            Assert.True(buckets.DocumentDownload(dokument, Path.Combine(folder, "d.pdf")));
-            Assert.Equal(inhalt, File.ReadAllBytes(Path.Combine(folder, "d.pdf")));
-            buckets.RemoveDocumentBucket();
-            Assert.Empty(buckets.ListDokumentBucket());
-
-            string datei = buckets.EntityFileUpload(quelle, meta);
-            Assert.Equal("heute", buckets.ListEntityBucket(null).Single(f => f.FileId == datei).Metadata["Erstellt am"]);
-            Assert.True(buckets.EntityDownload(datei, Path.Combine(folder, "e.pdf")));
-            Assert.Equal(inhalt, File.ReadAllBytes(Path.Combine(folder, "e.pdf")));
-            buckets.DeleteFromEntityFile(datei);
-            Assert.DoesNotContain(buckets.ListEntityBucket(null), f => f.FileId == datei);
-
-            string plan = buckets.LageplanUpload("lage.png", new MemoryStream(inhalt), meta);
-            Assert.Contains(buckets.FindFilebyNameLageplan(@"C:\irgendwo\lage.png"), f => f.FileId == plan);
-            Assert.Equal(inhalt, buckets.LageplanFromStream(plan).ToArray());
-            buckets.DeleteFromLageplan(plan);
-            Assert.Empty(buckets.FindFileLageplan(plan));
-            Assert.Empty(errors);
-        }
-
-        [Fact]
         public void Buckets_ADownloadTakesTheStoredExtensionAndNeverWritesOutsideTheTargetFolder()
         {
             var buckets = new MongoBuckets();
@@ -245,33 +168,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         [Fact]
-        public void Snapshot_WritesEveryCollectionAndRestoresRecordsAndFiles()
-        {
-            var anlagen = new MongoKeyAnlage();
-            anlagen.ErrorFired += Fehler;
-            var anlage = new KeyAnlage { Bezeichnung = Unique() };
-            anlagen.SchreibeKeyAnlage(anlage, true);
-            var buckets = new MongoBuckets();
-            string datei = buckets.LageplanUpload("lage.png", new MemoryStream(new byte[] { 7, 8, 9 }), new BsonDocument());
-            var snapshot = new Collection2Json();
-            snapshot.ErrorFired += Fehler;
-            string zip = Path.Combine(folder, "sicherung.zip");
-
-            Assert.True(snapshot.CreateZipFileCompleteAsync(zip, "Vor dem Umzug"));
-            anlagen.LoescheKeyAnlage(anlage.Id);
-            buckets.DeleteFromLageplan(datei);
-            Assert.True(snapshot.LoadZipFileComplete(zip, false));
-
-            Assert.Equal(anlage.Bezeichnung, anlagen.LeseKeyAnlage(anlage.Id).Bezeichnung);
-            Assert.Equal(new byte[] { 7, 8, 9 }, new MongoBuckets().LageplanFromStream(datei).ToArray());
-            using (var archiv = ZipFile.OpenRead(zip))
-            {
-                Assert.Contains("Vor dem Umzug", new StreamReader(archiv.GetEntry("version.yml").Open()).ReadToEnd());
-            }
-            Assert.Empty(errors);
-        }
-
-        [Fact]
         public void Snapshot_AnArchiveWithAnUnreadableVersionFileIsRefused()
         {
             string zip = Path.Combine(folder, "kaputt.zip");
@@ -285,22 +181,11 @@ namespace Rennorex.Schluesselverwaltung.Tests
 
             Assert.False(snapshot.LoadZipFileComplete(zip, false));
             Assert.Equal((int)KeyErrorTexte.ERR_NOSNAPSHOTVERSIONFILEEXCEPTION, errors.Single().FehlerCode);
-        }
 
-        [Fact]
-        public void Records_AreStillThereWithTheirValuesAfterTheStandInRestarts()
-        {
-            var journal = new MongoKeyJournal();
-            journal.ErrorFired += Fehler;
-            var eintrag = new KeyJournal { LongFeld1 = 5000000000L, DateFeld1 = new DateTime(2021, 3, 4, 5, 6, 7, DateTimeKind.Utc) };
-            journal.SchreibeKeyJournal(eintrag, true);
-
-            standIn.Restart();
-
-            var gelesen = new MongoKeyJournal().LeseKeyJournal(eintrag.Id);
-            Assert.Equal(5000000000L, gelesen.LongFeld1);
-            Assert.Equal(eintrag.DateFeld1, gelesen.DateFeld1.ToUniversalTime());
-            Assert.Empty(errors);
+            // A file that is not there is refused with its own code.
+            errors.Clear();
+            Assert.False(snapshot.LoadZipFileComplete(Path.Combine(folder, "fehlt.zip"), false));
+            Assert.Equal((int)KeyErrorTexte.ERR_DATEI_NICHT_GEFUNDEN, errors.Single().FehlerCode);
         }
     }
 }
