@@ -1,7 +1,9 @@
 using System;
 using System.Linq;
+using Rennorex.Schluesselverwaltung.BusinessLayer;
 using Rennorex.Schluesselverwaltung.Datenbank;
 using Rennorex.Schluesselverwaltung.Entitaeten;
+using Rennorex.Schluesselverwaltung.Entitaeten.Liste;
 using Xunit;
 using static Rennorex.Schluesselverwaltung.Tests.TestDaten;
 
@@ -107,6 +109,39 @@ namespace Rennorex.Schluesselverwaltung.Tests
                 && z.LinkerWert == anlage.Id && z.RechterWert == zylinder.Id);
             Assert.Equal(0, DatenbankKeySchluessel.LastError.FehlerCode);
             Assert.Equal(0, DatenbankKeyZylinder.LastError.FehlerCode);
+        }
+
+        [Fact]
+        public void Schliessplan_SavingReplacesOnlyThatSystemsPlanAndReadsBackAsSaved()
+        {
+            string name = Unique();
+            var schliessanlage = new KeySchliessanlage { Id = Unique() };
+            var andere = new KeySchliessanlage { Id = Unique() };
+            var zylinder = NeuerZylinder("Zylinder " + name);
+            var schluessel = NeuerSchluessel("Schluessel " + name);
+            var zweiter = NeuerSchluessel("Zweiter " + name);
+            Zuordnen(KeyMatrix.Schliessplan, zylinder, schluessel, schliessanlage);
+            Zuordnen(KeyMatrix.Schliessplan, zylinder, schluessel, andere);
+            Zuordnen(KeyMatrix.SchluesselSchliessanlage, schliessanlage, schluessel);
+
+            // As FunktionenSchliessanlage saves the checked cells of FrmSchliessplan.
+            var plan = new KeyZuordnungCollection();
+            var eintrag = new BusinessZuordnungen().SchluesselZylinderZuordnen(zweiter, zylinder);
+            eintrag.Superior = schliessanlage.Id;
+            plan.Add(eintrag);
+            Assert.True(DatenbankKeyZuordnung.LoescheKeyZuordnungenEinerSchliessanlage(schliessanlage));
+            Assert.True(DatenbankKeyZuordnung.SchreibeZuordnungenListe(plan));
+            Assert.Equal(0, DatenbankKeyZuordnung.LastError.FehlerCode);
+
+            var gespeichert = DatenbankKeySchliessanlage.ZuordnungenEinerSchliessanlage(schliessanlage).Single();
+            Assert.Equal(new[] { zylinder.Id, zweiter.Id }, new[] { gespeichert.LinkerWert, gespeichert.RechterWert });
+            Assert.Equal(schluessel.Id, DatenbankKeySchliessanlage.ZuordnungenEinerSchliessanlage(andere).Single().RechterWert);
+            Assert.Equal(new[] { schluessel.Id }, DatenbankKeySchluessel.AlleSchluesselEinerSchliessanlage(schliessanlage).Select(s => s.Id));
+
+            // An empty plan saved stays empty.
+            Assert.True(DatenbankKeyZuordnung.LoescheKeyZuordnungenEinerSchliessanlage(schliessanlage));
+            Assert.True(DatenbankKeyZuordnung.SchreibeZuordnungenListe(new KeyZuordnungCollection()));
+            Assert.Empty(DatenbankKeySchliessanlage.ZuordnungenEinerSchliessanlage(schliessanlage));
         }
 
         [Fact]

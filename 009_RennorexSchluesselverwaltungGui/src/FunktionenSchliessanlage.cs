@@ -85,13 +85,47 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
         /// <summary>
         /// Reads the keys, cylinders and assignments of one locking system, one database query
-        /// each.
+        /// each, shows them in FrmSchliessplan and, on OK, replaces the system's plan with the
+        /// checked cells.
         /// </summary>
         private static void PrepareKeyPlanData(KeySchliessanlage anlage)
         {
             KeySchluesselCollection listeSchluessel = DatenbankKeySchluessel.AlleSchluesselEinerSchliessanlage(anlage);
             KeyZylinderCollection listeZ = DatenbankKeyZylinder.AlleZylinderEinerSchliessanlage(anlage);
             KeyZuordnungCollection listeZO = DatenbankKeySchliessanlage.ZuordnungenEinerSchliessanlage(anlage);
+            if (listeSchluessel == null || listeZ == null || listeZO == null)
+            {
+                MessageHelper.FehlerMeldungLog();
+                return;
+            }
+
+            var resLocal = new OwnTextResource();
+            var dlg = new FrmSchliessplan(
+                resLocal.LokalisierterText("HauptFensterRibbonButtonSchliessPlanBearbeiten") + " - " + anlage.Bezeichnung,
+                listeSchluessel, listeZ, listeZO);
+            dlg.ShowDialog();
+
+            // A null Ergebnis means Abbrechen, so nothing is written.
+            if (dlg.Ergebnis == null)
+            {
+                return;
+            }
+
+            var zuordnungen = new BusinessZuordnungen();
+            var plan = new KeyZuordnungCollection();
+            foreach (var zelle in dlg.Ergebnis)
+            {
+                KeyZuordnung eintrag = zuordnungen.SchluesselZylinderZuordnen(zelle.Key, zelle.Value);
+                eintrag.Superior = anlage.Id;
+                plan.Add(eintrag);
+            }
+
+            // The data layer returns true once a write is issued; a database failure shows in LastError.
+            if (!DatenbankKeyZuordnung.LoescheKeyZuordnungenEinerSchliessanlage(anlage) || DatenbankKeyZuordnung.LastError.FehlerCode != 0
+                || !DatenbankKeyZuordnung.SchreibeZuordnungenListe(plan) || DatenbankKeyZuordnung.LastError.FehlerCode != 0)
+            {
+                MessageHelper.FehlerMeldungLog();
+            }
         }
 
         internal void Edit()
