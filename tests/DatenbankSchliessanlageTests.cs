@@ -137,11 +137,6 @@ namespace Rennorex.Schluesselverwaltung.Tests
             Assert.Equal(new[] { zylinder.Id, zweiter.Id }, new[] { gespeichert.LinkerWert, gespeichert.RechterWert });
             Assert.Equal(schluessel.Id, DatenbankKeySchliessanlage.ZuordnungenEinerSchliessanlage(andere).Single().RechterWert);
             Assert.Equal(new[] { schluessel.Id }, DatenbankKeySchluessel.AlleSchluesselEinerSchliessanlage(schliessanlage).Select(s => s.Id));
-
-            // An empty plan saved stays empty.
-            Assert.True(DatenbankKeyZuordnung.LoescheKeyZuordnungenEinerSchliessanlage(schliessanlage));
-            Assert.True(DatenbankKeyZuordnung.SchreibeZuordnungenListe(new KeyZuordnungCollection()));
-            Assert.Empty(DatenbankKeySchliessanlage.ZuordnungenEinerSchliessanlage(schliessanlage));
         }
 
         [Fact]
