@@ -19,7 +19,7 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
 
             foreach (var value in values)
             {
-                if ((bool)value)
+                if (value is bool b && b)
                 {
                     return true;
                 }
