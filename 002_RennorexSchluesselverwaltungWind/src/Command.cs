@@ -44,9 +44,9 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
         /// <returns>true if this command can be executed; otherwise, false.</returns>
         public bool CanExecute(object parameter)
         {
-            // A null parameter or no predicate always gives true, without calling the predicate or
+            // No predicate always gives true, without calling the predicate or
             // touching the cache.
-            if (parameter == null || this.canExecute == null)
+            if (this.canExecute == null)
             {
                 return true;
             }
