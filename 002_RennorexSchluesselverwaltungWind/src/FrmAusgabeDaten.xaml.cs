@@ -61,9 +61,9 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
             else
             {
                 // Hand-outs carry a negative Anzahl (see SaveExecuted), so the form shows the
-                // magnitude, e.g. -3 becomes 3. This is set on the caller's object before cloning.
-                entleihe.Anzahl = Math.Abs(entleihe.Anzahl);
+                // magnitude, e.g. -3 becomes 3. This is set on the clone, not the caller's object.
                 myDatenInformation = FrmHelper.Clone<KeyEntleiheInformationen>(entleihe);
+                myDatenInformation.Anzahl = Math.Abs(myDatenInformation.Anzahl);
             }
             // Bindings edit the clone, so the caller's object keeps its values if the dialog is
             // cancelled.
