@@ -60,9 +60,9 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
             else
             {
                 // Hand-outs carry a negative Anzahl (see SaveExecuted), so the form shows the
-                // magnitude, e.g. -2 becomes 2. This is set on the caller's object before cloning.
-                entleihe.Anzahl = Math.Abs(entleihe.Anzahl);
+                // magnitude, e.g. -2 becomes 2. This is set on the clone after cloning.
                 myDatenInformation = FrmHelper.Clone<KeyEntleiheInformationenExtended>(entleihe);
+                myDatenInformation.Anzahl = Math.Abs(myDatenInformation.Anzahl);
             }
             // Bindings edit the clone, so the caller's object keeps its values if the dialog is
             // cancelled.
