@@ -183,7 +183,7 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
                     e.Effects = DragDropEffects.None;
                 }
 
-                e.Effects = DragDropEffects.None;
+                e.Handled = true;
                 return;
 
 
