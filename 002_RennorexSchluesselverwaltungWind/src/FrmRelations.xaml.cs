@@ -265,8 +265,21 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
             if (this.myListenTask != null)
             {
                 // The continuation runs on the synchronization context captured here, so SetTask
-                // has to be called from the UI thread. t.Result rethrows if the task faulted.
-                this.myListenTask.ContinueWith(t => this.LongAktualisiereNachTask(t.Result), TaskScheduler.FromCurrentSynchronizationContext());
+                // has to be called from the UI thread. A faulted task clears the busy indicator
+                // and shows the error.
+                this.myListenTask.ContinueWith(
+                    t =>
+                    {
+                        if (t.IsFaulted)
+                        {
+                            this.sfBusyIndicator.IsBusy = false;
+                            MessageBox.Show(this, t.Exception.GetBaseException().Message, this.Title, MessageBoxButton.OK, MessageBoxImage.Error);
+                            return false;
+                        }
+
+                        return this.LongAktualisiereNachTask(t.Result);
+                    },
+                    TaskScheduler.FromCurrentSynchronizationContext());
             }
         }
 
