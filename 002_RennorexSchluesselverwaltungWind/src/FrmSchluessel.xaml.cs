@@ -160,8 +160,6 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
                 {
                     e.Effects = DragDropEffects.None;
                 }
-
-                e.Effects = DragDropEffects.None;
             }
             else
             {
