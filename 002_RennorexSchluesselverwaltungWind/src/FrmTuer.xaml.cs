@@ -163,7 +163,6 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
                 {
                     e.Effects = DragDropEffects.None;
                 }
-                e.Effects = DragDropEffects.None;
                 return;
             }
 
