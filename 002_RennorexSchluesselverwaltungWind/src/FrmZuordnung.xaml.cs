@@ -294,10 +294,24 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
                 this.Busy = true;
                 // The continuation runs on the synchronization context current at this call, so
                 // this must be called on the UI thread for LongAktualisiereNachTask to touch
-                // controls. If the task faults or is cancelled, t.Result throws inside the
-                // continuation, the list is not replaced and Busy stays true.
+                // controls. If the task faults or is cancelled, the list is not replaced, Busy is
+                // cleared and a fault is shown to the user.
                 this.myListenTask.ContinueWith(
-                    t => this.LongAktualisiereNachTask(t.Result),
+                    t =>
+                        {
+                            if (t.Status != TaskStatus.RanToCompletion)
+                            {
+                                this.Busy = false;
+                                if (t.IsFaulted)
+                                {
+                                    MessageBox.Show(t.Exception.GetBaseException().Message);
+                                }
+
+                                return;
+                            }
+
+                            this.LongAktualisiereNachTask(t.Result);
+                        },
                     TaskScheduler.FromCurrentSynchronizationContext());
             }
         }
@@ -513,7 +527,7 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
 
             // With a task pending, the busy indicator stays on until LongAktualisiereNachTask
             // runs.
-            if (this.myListenTask == null)
+            if (this.myListenTask == null || this.myListenTask.IsCompleted)
             {
                 this.Busy = false;
             }
