@@ -171,7 +171,6 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
                     // These Elements are not acceptable.
                     e.Effects = DragDropEffects.None;
                 }
-                e.Effects = DragDropEffects.None;
                 return;
             }
             // Data that is not a file list is refused.
