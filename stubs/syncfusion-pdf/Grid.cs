@@ -1,7 +1,6 @@
 // Stand-in for Syncfusion.Pdf (namespace Syncfusion.Pdf.Grid), written from its only caller,
-// 004 Belege/PdfTableMaster.cs (a class nothing in the program calls). The grid has no way to get
-// rows or cells here, so it is always empty: Rows[0] throws ArgumentOutOfRangeException, Draw draws
-// nothing and raises no BeginCellLayout.
+// 004 Belege/PdfTableMaster.cs (a class nothing in the program calls). Draw lays the rows out over
+// the page width in equal columns and raises BeginCellLayout for each cell; it draws no lines.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -12,12 +11,43 @@ namespace Syncfusion.Pdf.Grid
     {
         public PdfGridRowCollection Rows { get; } = new PdfGridRowCollection();
 
-#pragma warning disable CS0067 // raised per cell while drawing; an empty grid has none
+        public PdfGridColumnCollection Columns { get; } = new PdfGridColumnCollection();
+
         public event EventHandler<PdfGridBeginCellLayoutEventArgs> BeginCellLayout;
-#pragma warning restore CS0067
 
         public void Draw(PdfPage page, PointF location)
         {
+            if (this.Columns.Count == 0)
+            {
+                return;
+            }
+
+            float width = ((float)page.Sharp.Width.Point - location.X) / this.Columns.Count;
+            float y = location.Y;
+            for (int row = 0; row < this.Rows.Count; row++)
+            {
+                for (int cell = 0; cell < this.Columns.Count; cell++)
+                {
+                    var bounds = new RectangleF(location.X + (cell * width), y, width, this.Rows[row].Height);
+                    this.BeginCellLayout?.Invoke(this, new PdfGridBeginCellLayoutEventArgs(row, cell, bounds));
+                }
+
+                y += this.Rows[row].Height;
+            }
+        }
+    }
+
+    public class PdfGridColumnCollection
+    {
+        internal PdfGridColumnCollection()
+        {
+        }
+
+        public int Count { get; private set; }
+
+        public void Add(int count)
+        {
+            this.Count += count;
         }
     }
 
@@ -33,6 +63,15 @@ namespace Syncfusion.Pdf.Grid
         {
             get { return this.rows[index]; }
         }
+
+        public int Count => this.rows.Count;
+
+        public PdfGridRow Add()
+        {
+            var row = new PdfGridRow();
+            this.rows.Add(row);
+            return row;
+        }
     }
 
     public class PdfGridRow
@@ -46,8 +85,11 @@ namespace Syncfusion.Pdf.Grid
 
     public class PdfGridBeginCellLayoutEventArgs : EventArgs
     {
-        internal PdfGridBeginCellLayoutEventArgs()
+        internal PdfGridBeginCellLayoutEventArgs(int rowIndex, int cellIndex, RectangleF bounds)
         {
+            this.RowIndex = rowIndex;
+            this.CellIndex = cellIndex;
+            this.Bounds = bounds;
         }
 
         public int RowIndex { get; }

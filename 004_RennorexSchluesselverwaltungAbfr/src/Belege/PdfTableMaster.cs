@@ -49,6 +49,11 @@ namespace Rennorex.Schluesselverwaltung.Abfragen.Belege
         /// </summary>
         private string[,] daten;
 
+        /// <summary>
+        /// Verschlüsselter Barcode-Text für die Tabellenzelle
+        /// </summary>
+        private string barcodeText;
+
 
         /// <summary>
         /// Property für das PDF Document der Barcode Ausgabe
@@ -84,7 +89,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen.Belege
                 b.BarHeight = 45f;
 
                 //Set the barcode text.
-                b.Text = "CODE39$";
+                b.Text = this.barcodeText;
 
                 // The barcode is offset 5 points into the cell. A 45-point bar plus that margin
                 // fits inside the 70-point row height set in CreateSingleDocument.
@@ -137,6 +142,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen.Belege
 
             string barcode = barcodeDB.EncryptBarcodeForReport(newDocSetId);
             if (barcode == null) { return null; }
+            this.barcodeText = barcode;
 
 
 
@@ -158,6 +164,8 @@ namespace Rennorex.Schluesselverwaltung.Abfragen.Belege
 
             //  5. einfügen Tabelle mit dem Barcode in das PDF
             PdfGrid pdfGrid = new PdfGrid();
+            pdfGrid.Columns.Add(2);
+            pdfGrid.Rows.Add();
             // Touching Rows[0] requires the grid to already hold a row. The 70-point height has to
             // leave room for the 45-point barcode.
             pdfGrid.Rows[0].Height = 70f;
