@@ -47,6 +47,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
 				// PDF/A-2b Compliant gestalten
 				PdfDocument pdfDocument = new PdfDocument(PdfConformanceLevel.Pdf_A2B);
 				pdfDocument.FileStructure.Version = PdfVersion.Version1_7;
+				converter.Settings.PdfConformanceLevel = PdfConformanceLevel.Pdf_A2B;
 				pdfDocument = converter.ConvertToPDF(document); // Convert Word to PDF.
 
 				// Den XML Bereich findet man im DocumentInformation, dort das XML einbauen

@@ -21,6 +21,8 @@ namespace Syncfusion.DocToPDFConverter
         public int ImageQuality { get; set; }
 
         public ExportBookmarkType ExportBookmarks { get; set; }
+
+        public PdfConformanceLevel PdfConformanceLevel { get; set; }
     }
 
     public class DocToPDFConverter : IDisposable
