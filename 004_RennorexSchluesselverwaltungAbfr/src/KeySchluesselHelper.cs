@@ -52,7 +52,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
 		}
 
 		/// <summary>
-		/// Each key adds two more columns and one row holding only the first two cells.
+		/// Two columns, named after the first key's number and "Barcode", and one row per key.
 		/// </summary>
 		public static DataTable ConvertCollectionToTable(ObservableCollection<KeySchluessel> entleihen)
 		{
@@ -65,10 +65,11 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
 
 			foreach (KeySchluessel entleih in entleihen)
 			{
-				// Adding a column name that already exists throws, so duplicate suffixes or a
-				// second key fail here.
-				dt.Columns.Add(entleih.AnzeigeNummerSuffix);
-				dt.Columns.Add("Barcode");
+				if (dt.Columns.Count == 0)
+				{
+					dt.Columns.Add(entleih.AnzeigeNummerSuffix);
+					dt.Columns.Add("Barcode");
+				}
 				dt.Rows.Add(new object[] { "CODE39$", "" });
 			}
 
