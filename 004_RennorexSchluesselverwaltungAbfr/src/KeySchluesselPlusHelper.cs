@@ -51,8 +51,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
         }
 
         /// <summary>
-        /// Adds two columns per item, so the same "Barcode" name on the second item throws
-        /// DuplicateNameException; at most one item works.
+        /// Two columns, named after the first item's number and "Barcode", and one row per item.
         /// </summary>
         public static DataTable ConvertCollectionToTable(ObservableCollection<KeySchluesselPlus> entleihen)
         {
@@ -64,9 +63,11 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
 
             foreach (var item in entleihen)
             {
-                dt.Columns.Add(item.AnzeigeNummerSuffix);
-                dt.Columns.Add("Barcode");
-                // Each row has only two values, which fill the first two columns.
+                if (dt.Columns.Count == 0)
+                {
+                    dt.Columns.Add(item.AnzeigeNummerSuffix);
+                    dt.Columns.Add("Barcode");
+                }
                 dt.Rows.Add("CODE39$", "");
             }
             return dt;
