@@ -35,9 +35,8 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
                 }
                 catch (Exception ex)
                 {
-                    // ErrorFired is raised without a null check, so a call with no subscriber
-                    // throws NullReferenceException from inside this catch.
-                    this.ErrorFired(this, new KeyErrorEventArg(0x663, ex.Message));
+                    // ErrorFired is raised only when a handler is subscribed.
+                    this.ErrorFired?.Invoke(this, new KeyErrorEventArg(0x663, ex.Message));
                     return new BsonDocument();
                 }
                 var type = file.TagTypes;
@@ -150,7 +149,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
 
         private void Daten_ErrorFired(object sender, KeyErrorEventArg e)
         {
-            this.ErrorFired(this, e);
+            this.ErrorFired?.Invoke(this, e);
         }
     }
 }
