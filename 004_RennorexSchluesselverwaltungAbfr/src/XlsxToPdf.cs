@@ -20,7 +20,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
 
         private void Daten_ErrorFired(object sender, KeyErrorEventArg e)
         {
-            this.ErrorFired(this, e);
+            this.ErrorFired?.Invoke(this, e);
         }
 
         /// <summary>
@@ -44,10 +44,10 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
                 settings.HeaderFooterOption.ShowHeader = true;
                 settings.EmbedFonts = true;
                 settings.ExportBookmarks = false;
-                // This PDF/A-2b document is replaced by the converter result on the next line, so
-                // its conformance level and version never reach the saved file.
+                // The converter makes the document, so the PDF/A-2b level is given in its settings.
                 PdfDocument pdfDocument = new PdfDocument(PdfConformanceLevel.Pdf_A2B);
                 pdfDocument.FileStructure.Version = PdfVersion.Version1_7;
+                settings.PdfConformanceLevel = PdfConformanceLevel.Pdf_A2B;
                 pdfDocument = converter.Convert(settings);
 
                 if (cfg.ConfigFromFile.AddAttachment)
@@ -129,7 +129,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
                     }
                     catch (Exception ex)
                     {
-                        this.ErrorFired(this, new KeyErrorEventArg(0x4000001F, ex.Message));
+                        this.ErrorFired?.Invoke(this, new KeyErrorEventArg(0x4000001F, ex.Message));
                     }
                 }
 
@@ -148,7 +148,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(0x40000020, ex.Message));
+                this.ErrorFired?.Invoke(this, new KeyErrorEventArg(0x40000020, ex.Message));
                 return null;
             }
         }

@@ -36,6 +36,8 @@ namespace Syncfusion.ExcelToPdfConverter
         public bool EmbedFonts { get; set; }
 
         public bool ExportBookmarks { get; set; }
+
+        public PdfConformanceLevel PdfConformanceLevel { get; set; }
     }
 
     public class ExcelToPdfConverter : IDisposable
