@@ -15,9 +15,9 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
 
       private void Daten_ErrorFired(object sender, KeyErrorEventArg e)
       {
-         // ErrorFired is raised without a null check, so a forwarded error throws
-         // NullReferenceException when no handler has subscribed.
-         this.ErrorFired(this, e);
+         // ErrorFired is forwarded only when a handler has subscribed.
+         EventHandler<KeyErrorEventArg> handler = this.ErrorFired;
+         if (handler != null) handler(this, e);
       }
 
       public event EventHandler<ProgressEventArgs>     OnProgress;
