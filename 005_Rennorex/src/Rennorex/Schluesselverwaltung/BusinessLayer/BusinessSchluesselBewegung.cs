@@ -293,16 +293,16 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             switch (grund)
             {
                 case 2:
-                    anzahlBestehend += grund;
+                    anzahlBestehend += Math.Abs(anzahl);
                     break;
                 case 3:
-                    aufNeueVerwalten += grund;
+                    aufNeueVerwalten += Math.Abs(anzahl);
                     break;
                 case 4:
-                    imUmlauf += grund;
+                    imUmlauf += Math.Abs(anzahl);
                     break;
                 default:
-                    imUmlauf += grund;
+                    imUmlauf += Math.Abs(anzahl);
                     break;
             }
             
