@@ -431,12 +431,13 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer.Graph
         }
 
         /// <summary>
-        /// Replaces the shown graph without raising PropertyChanged, so bound views are not told
+        /// Replaces the shown graph and raises PropertyChanged, so bound views are told
         /// about the change. Null is accepted.
         /// </summary>
         public void SetGraph(BusinessGraph daten)
         {
             graph = daten;
+            NotifyPropertyChanged("Graph");
         }
 
 
