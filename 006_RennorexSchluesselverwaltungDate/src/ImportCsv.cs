@@ -92,9 +92,9 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
         /// </summary>
         public bool ExecuteAll (StreamReader stream, bool VerifyOnly, bool append)
         {
-            // Only DoneSets is reset here; records from an earlier call stay in Liste and would be
-            // saved again.
+            // DoneSets and the records collected in Liste by an earlier call are reset here.
             ResetDoneSets ();
+            (myListe as System.Collections.IList)?.Clear ();
 
             using (var myCsvReader = new CsvReader (stream))
             {
