@@ -438,7 +438,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                     break;
                 case KeyJournalTyp.Verloren:
                     journal.IntFeld1 = anzahl;
-                    journal.IntFeld2 = zylinder.Bestand - anzahl;
+                    journal.IntFeld2 = zylinder.Bestand + anzahl;
                     break;
                 case KeyJournalTyp.Defekt:
                     journal.IntFeld1 = anzahl;
@@ -637,10 +637,10 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 			var collection = new ObservableCollection<KeyJournalReportEntry>();
 
 			var journalCollection = ListeAllerKeyJournal();
-			journalCollection.Sort();
 
 			if (journalCollection != null)
 			{
+				journalCollection.Sort();
 				foreach (var journal in journalCollection)
 				{
 					collection.Add(new KeyJournalReportEntry(journal));
@@ -658,10 +658,10 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 			var collection = new ObservableCollection<KeyJournalReportEntry>();
 
 			var journalCollection = ListeAllerKeyJournalEntity(entity);
-			journalCollection.Sort();
 
 			if (journalCollection != null)
 			{
+				journalCollection.Sort();
 				foreach (var journal in journalCollection)
 				{
 					collection.Add(new KeyJournalReportEntry(journal));
