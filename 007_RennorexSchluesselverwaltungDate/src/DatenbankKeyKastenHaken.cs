@@ -240,8 +240,8 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         /// <param name="tuer">Kasten-Haken</param>
         public static bool LoescheKeyKastenHaken(string tuer)
         {
-            // Only null is rejected; an empty string still goes on to the delete.
-            if (tuer == null)
+            // Null and empty ids are rejected before the delete.
+            if (string.IsNullOrEmpty(tuer))
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Die übergebene Tür ist null.");
                 return false;
@@ -254,9 +254,8 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 
             mongoDb.LoescheKeyKastenHaken(tuer);
 
-            // This is true once the delete has been issued, whatever the outcome. Failures appear
-            // only in LastError.
-            return true;
+            // This is false when the delete reported an error; details appear in LastError.
+            return LastError.FehlerCode == 0;
         }
         /// <summary>
         /// Speichert Kasten-Haken
@@ -287,7 +286,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             // in the Mongo layer.
             mongoDb.SchreibeKeyKastenHaken(tuer, create);
 
-            return true;
+            return LastError.FehlerCode == 0;
         }
         /// <summary>
         /// Speichert Kasten-Haken
