@@ -57,11 +57,10 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             MongoKeyObjekt mongo = new MongoKeyObjekt();
             mongo.ErrorFired += Daten_ErrorFired;
 
-            // The write result is not checked, so true only means the object passed validation.
-            // Errors from the write show up in LastError only.
+            // Errors from the write show up in LastError and make the method return false.
             mongo.SchreibeKeyObjekt(objekt, create);
 
-            return true;
+            return LastError.FehlerCode == 0;
         }
 
         /// <summary>
@@ -169,9 +168,14 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             MongoKeyObjekt mongo = new MongoKeyObjekt();
             mongo.ErrorFired += Daten_ErrorFired;
 
-            // The object is deleted first and its assignments afterwards. If the assignment delete
-            // fails, the object is already gone and the method returns false.
+            // The object is deleted first and its assignments afterwards. A failed object delete
+            // leaves the assignments; if the assignment delete fails, the object is already gone.
+            // Both return false.
             mongo.LoescheKeyObjekt(objekt);
+            if (LastError.FehlerCode != 0)
+            {
+                return false;
+            }
 
             if (!DatenbankKeyZuordnung.LoescheZuordnungEinesSatzes(objekt))
             {
