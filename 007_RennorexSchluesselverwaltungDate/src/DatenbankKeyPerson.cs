@@ -297,9 +297,9 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             RemoveLastError();
 
             MongoKeyCompoundExtended mkce = new MongoKeyCompoundExtended();
-            // The handler is attached to mkp, not to mkce, so errors raised by the compound read
-            // do not reach LastError.
-            mkp.ErrorFired += Daten_ErrorFired;
+            // The handler is attached to mkce, so errors raised by the compound read
+            // reach LastError.
+            mkce.ErrorFired += Daten_ErrorFired;
 
             var compound = mkce.LeseDaten(result);
 
