@@ -139,7 +139,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 
             mks.SchreibeKeyProfileData(barcode, create);
 
-            return true;
+            return LastError.FehlerCode == 0;
         }
     }
 }
