@@ -244,8 +244,13 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             daten.ErrorFired += Daten_ErrorFired;
 
             // The create flag tells the data layer whether to insert or to update. The method then
-            // returns true even if the write raised an error, so check LastError as well.
+            // returns false if the write raised an error; LastError holds the details.
             daten.SchreibeKeyRueckgabe(rueckgabe, create);
+
+            if (LastError.FehlerCode != 0)
+            {
+                return false;
+            }
 
             return true;
         }
