@@ -261,7 +261,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
             var anlage = new KeySchliessanlage { Bezeichnung = name };
             Assert.True(DatenbankKeySchliessanlage.SchreibeSchliessanlage(anlage, true));
             Assert.Equal(0, DatenbankKeySchliessanlage.LastError.FehlerCode);
-            Assert.True(DatenbankKeySchliessanlage.SchreibeSchliessanlage(anlage, true));
+            Assert.False(DatenbankKeySchliessanlage.SchreibeSchliessanlage(anlage, true));
             Assert.Equal(1025, DatenbankKeySchliessanlage.LastError.FehlerCode);
             Assert.Equal(anlagen + 1, DatenbankKeySchliessanlage.CountAllSchliessanlage());
             Assert.True(DatenbankKeySchliessanlage.LoescheSchliessanlage(anlage.Id));

@@ -307,6 +307,10 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 
 			// Schliessanlage aus der Datenbank loeschen
 			daten.LoescheKeySchliessanlage(schliessanlage);
+			if (LastError.FehlerCode != 0)
+			{
+				return false;
+			}
 
 			// Zuordnungen der Schliessanlage loeschen
 			if (!DatenbankKeyZuordnung.LoescheZuordnungEinesSatzes(schliessanlage))
@@ -314,8 +318,8 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 				return false;
 			}
 
-			// A failed delete of the record itself still yields true here; only LastError reports
-			// it.
+			// A failed delete of the record itself yields false and leaves its assignments in
+			// place; LastError holds the reported error.
 			return true;
 		}
 
@@ -353,9 +357,13 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 
 			// Schliessanlage in Datenbank schreiben
 			daten.SchreibeKeySchliessanlage(schliessanlage, create);
+			if (LastError.FehlerCode != 0)
+			{
+				return false;
+			}
 
-			// Returns true once the write has been issued; a database failure is only visible
-			// through LastError, so callers must check it after a true result.
+			// Returns true once the write has completed without a reported error; a database
+			// failure yields false and is described in LastError.
 			return true;
 		}
 
