@@ -517,8 +517,13 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 			var kdb = new MongoKeySchluesselkasten();
 			kdb.ErrorFired += Daten_ErrorFired;
 
-			// This result is not null-checked before it is enumerated.
+			// A failed key lookup makes the whole report null.
 			var keys = ksdb.AlleKeySchluessel();
+			if (keys == null)
+			{
+				LogMain.LogError(MethodInfo.GetCurrentMethod().DeclaringType.ToString(), "Die Schlüsselliste ist null.");
+				return null;
+			}
 			var haken = hdb.AlleKeyKastenHaken();
 			if (haken == null)
 			{
