@@ -167,9 +167,10 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             MongoKeySchluesselgruppe shl = new MongoKeySchluesselgruppe();
             shl.ErrorFired += Daten_ErrorFired;
 
-            // Returns true even if the store raises an error, so callers must check LastError to
-            // detect a failed write.
+            // The store reports failures through LastError, so a set error code means the write failed.
             shl.SchreibeKeySchluesselgruppe(schluesselgruppe, create);
+            if (LastError.FehlerCode != 0)
+            { return false; }
 
             return true;
         }
