@@ -476,9 +476,12 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             RemoveLastError();
             MongoKeyZylinder daten = new MongoKeyZylinder();
             daten.ErrorFired += Daten_ErrorFired;
-            // The return value reflects only the checks above. The outcome of the write itself is
-            // visible only through LastError.
+            // The outcome of the write itself is taken from LastError.
             daten.SchreibeKeyZylinder(zylinder, create);
+            if (LastError.FehlerCode != 0)
+            {
+                return false;
+            }
             return true;
         }
         /// <summary>
