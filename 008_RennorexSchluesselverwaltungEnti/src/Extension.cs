@@ -12,7 +12,9 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten {
 		public static void Sort<T>(this ObservableCollection<T> collection) where T : IComparable {
 			System.Collections.Generic.List<T> toSort = System.Linq.Enumerable.ToList(System.Linq.Enumerable.OrderBy(collection, x => x));
 			for (int i = 0; (i < System.Linq.Enumerable.Count(toSort)); i++) {
-				collection.Move(collection.IndexOf(toSort[i]), i);
+				int j = i;
+				while (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(collection[j], toSort[i])) j++;
+				collection.Move(j, i);
 			}
 		}
 		
