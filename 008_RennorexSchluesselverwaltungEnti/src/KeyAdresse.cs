@@ -657,7 +657,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
                            },
                            { "tmplZylinderReserve", this.Reserve ? "Ja" : "Nein" },
                            { "tmplZylinderTyp", this.Typ },
-                           {"tmplZylinderBarcode", this.Bezeichnung ?? string.Empty },
+                           {"tmplZylinderBarcode", this.Barcode ?? string.Empty },
                        };
             // The address entries are merged into the cylinder's template fields, so the result
             // holds both the tmplZylinder and the tmplAdresse keys.
