@@ -78,7 +78,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
 		}
 
 		/// <summary>
-		/// Copies the person's fields, but Handy is taken from person.Email, and Anrede,
+		/// Copies the person's fields, but Anrede,
 		/// Ausgetreten, Authentisierung and SyncId are not copied. The Adresse reference is shared
 		/// with person, not copied.
 		/// </summary>
@@ -90,7 +90,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
 			this.myAustritt = person.Austritt;
 			this.myBemerkung = person.Bemerkung;
 			this.myEmail = person.Email;
-			this.myHandy = person.Email;
+			this.myHandy = person.Handy;
 			this.myPersonalnummer = person.Personalnummer;
 			this.myTelefon = person.Telefon;
 			this.MandantId = person.MandantId;
