@@ -307,7 +307,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
       bson.Add("Nummer", myNummer ?? string.Empty);
       bson.Add("Schluesselgruppe", Schluesselgruppe ?? string.Empty);
       bson.Add("Suffix", mySuffix ?? string.Empty);
-      bson.Add("Typ", mytyp);
+      bson.Add("Typ", mytyp ?? string.Empty);
       bson.Add("Haken", myHaken ?? string.Empty);
       return bson;
     }
