@@ -60,6 +60,10 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten {
 		
 		public KeySteuerdaten(string startx, int starty, int endey, string standard) {
 			this.Id = System.Guid.NewGuid().ToString();
+			this.StartX = startx;
+			this.StartY = starty;
+			this.EndeY = endey;
+			this.Standard = standard;
 		}
 	}
 }
