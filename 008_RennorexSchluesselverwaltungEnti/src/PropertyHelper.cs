@@ -63,10 +63,9 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
       foreach (MongoDB.Bson.BsonElement element in n)
       {
         MongoDB.Bson.BsonElement oldValue = new MongoDB.Bson.BsonElement();
-        // The check matches on the raw element name while stored entries carry prefix plus name,
-        // so with a non-empty prefix this filter never matches and both-sided fields are compared
-        // twice.
-        if (!returnCollection.Any(u => u.FieldName == element.Name))
+        // The check matches on prefix plus element name, the same form in which stored entries
+        // carry their field name.
+        if (!returnCollection.Any(u => u.FieldName == prefix + element.Name))
         {
           if (old.TryGetElement(element.Name, out oldValue))
           {
