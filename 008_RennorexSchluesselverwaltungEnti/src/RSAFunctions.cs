@@ -138,7 +138,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
 
       // The cast requires the certificate's private key to be an RSACryptoServiceProvider; other
       // key types throw here.
-      using (var rsa = (RSACryptoServiceProvider)this.privateCertificate.PrivateKey)
+      var rsa = (RSACryptoServiceProvider)this.privateCertificate.PrivateKey;
       {
         byte[] decryptedKey = Array.Empty<byte>();
         try
@@ -168,7 +168,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
         throw new ArgumentNullException("privateCertificate");
       }
 
-      using (var rsa = (RSACryptoServiceProvider)this.privateCertificate.PublicKey.Key)
+      var rsa = (RSACryptoServiceProvider)this.privateCertificate.PublicKey.Key;
       {
         byte[] encryptedKey = Array.Empty<byte>();
         try
@@ -184,8 +184,8 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
     }
 
     /// <summary>
-    /// Zero padding fills the last block with zeros, so the matching Decrypt, which expects PKCS7,
-    /// can fail on this output. Key must be 32 bytes and IV 16 bytes.
+    /// PKCS7 padding is used, matching the Decrypt overload with key and IV. Key must be 32 bytes
+    /// and IV 16 bytes.
     /// </summary>
     public byte[] Encrypt(byte[] data, byte[] key, byte[] iv)
     {
@@ -193,7 +193,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
       {
         aes.KeySize = 256;
         aes.BlockSize = 128;
-        aes.Padding = PaddingMode.Zeros;
+        aes.Padding = PaddingMode.PKCS7;
 
         aes.Key = key;
         aes.IV = iv;
