@@ -24,7 +24,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
         /// Errors are re-raised with this object as the sender, so listeners see
         /// CommandVerwaltungFramework rather than the inner receipt object.
         /// </summary>
-        private void Daten_ErrorFired(object sender, KeyErrorEventArg e) { ErrorFired(this, e); }
+        private void Daten_ErrorFired(object sender, KeyErrorEventArg e) { System.EventHandler<KeyErrorEventArg> handler = ErrorFired; if(handler != null) { handler(this, e); } }
 
         /// <summary>
         /// Each binding is registered as a class binding on Window, so it applies to every window
