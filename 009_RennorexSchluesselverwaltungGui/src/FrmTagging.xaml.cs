@@ -128,7 +128,6 @@ namespace Rennorex.Schluesselverwaltung.Gui
                 {
                     e.Effects = DragDropEffects.None;
                 }
-                e.Effects = DragDropEffects.None;
             }
             else
                 e.Effects = DragDropEffects.None;
