@@ -117,10 +117,9 @@ namespace Rennorex.Schluesselverwaltung.Gui
                     if (task != null)
                     {
                         // Runs on the captured UI context so that setting CanAssignToRealEstate
-                        // raises PropertyChanged on the UI thread. Reading t.Result rethrows a
-                        // faulted task's exception inside the continuation, and in that case the
-                        // flag is not restored.
-                        _ = task.ContinueWith(t => ResetCanAssignToRealEstate(t.Result), TaskScheduler.FromCurrentSynchronizationContext());
+                        // raises PropertyChanged on the UI thread. A faulted or cancelled task
+                        // counts as a failed result, so the flag is restored in every case.
+                        _ = task.ContinueWith(t => ResetCanAssignToRealEstate(t.Exception == null && !t.IsCanceled && t.Result), TaskScheduler.FromCurrentSynchronizationContext());
                     }
                     else
                     {
