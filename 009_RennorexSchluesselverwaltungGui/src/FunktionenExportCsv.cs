@@ -46,7 +46,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
       set
       {
         myExportAlleLiegenschaftenCsv = value;
-        NotifyPropertyChanged("CanExportAlleLiegenschaftenCsv");
+        NotifyPropertyChanged("EnableExportAlleLiegenschaftenCsv");
       }
     }
 
@@ -56,7 +56,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
       set
       {
         myExportAlleAnlagenCsv = value;
-        NotifyPropertyChanged("CanExportAlleAnlagenCsv");
+        NotifyPropertyChanged("EnableExportAlleAnlagenCsv");
       }
     }
 
@@ -66,7 +66,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
       set
       {
         myExportAlleObjekteCsv = value;
-        NotifyPropertyChanged("CanExportAlleObjekteCsv");
+        NotifyPropertyChanged("EnableExportAlleObjekteCsv");
       }
     }
 
@@ -76,7 +76,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
       set
       {
         myExportAlleTuerenCsv = value;
-        NotifyPropertyChanged("CanExportAlleTuerenCsv");
+        NotifyPropertyChanged("EnableExportAlleTuerenCsv");
       }
     }
 
@@ -86,7 +86,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
       set
       {
         myExportAlleSchliessanlagenCsv = value;
-        NotifyPropertyChanged("CanExportAlleSchliessanlagenCsv");
+        NotifyPropertyChanged("EnableExportAlleSchliessanlagenCsv");
       }
     }
     public bool EnableExportAlleSchluesselkastenCsv
@@ -95,7 +95,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
       set
       {
         myExportAlleSchluesselkastenCsv = value;
-        NotifyPropertyChanged("CanExportAlleSchluesselkastenCsv");
+        NotifyPropertyChanged("EnableExportAlleSchluesselkastenCsv");
       }
     }
     public bool EnableExportAlleSchluesselgruppenCsv
@@ -104,7 +104,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
       set
       {
         myExportAlleSchluesselgruppenCsv = value;
-        NotifyPropertyChanged("CanExportAlleSchluesselgruppenCsv");
+        NotifyPropertyChanged("EnableExportAlleSchluesselgruppenCsv");
       }
     }
     public bool EnableExportAlleLageplaeneCsv
@@ -113,7 +113,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
       set
       {
         myExportAlleLageplaeneCsv = value;
-        NotifyPropertyChanged("CanExportAlleLageplaeneCsv");
+        NotifyPropertyChanged("EnableExportAlleLageplaeneCsv");
       }
     }
 
@@ -123,7 +123,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
       set
       {
         myExportAlleZylinderCsv = value;
-        NotifyPropertyChanged("CanExportAlleZylinderCsv");
+        NotifyPropertyChanged("EnableExportAlleZylinderCsv");
       }
     }
 
@@ -133,7 +133,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
       set
       {
         myExportAlleSchluesselCsv = value;
-        NotifyPropertyChanged("CanExportAlleSchluesselCsv");
+        NotifyPropertyChanged("EnableExportAlleSchluesselCsv");
       }
     }
 
@@ -143,7 +143,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
       set
       {
         myExportAllePersonenCsv = value;
-        NotifyPropertyChanged("CanExportAllePersonenCsv");
+        NotifyPropertyChanged("EnableExportAllePersonenCsv");
       }
     }
     #endregion
