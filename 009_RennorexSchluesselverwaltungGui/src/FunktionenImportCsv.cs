@@ -56,7 +56,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 			set
 			{
 				myImportAnlagenCsv = value;
-				NotifyPropertyChanged("CanImportAnlagenCsv");
+				NotifyPropertyChanged("EnableImportAnlagenCsv");
 			}
 		}
 
@@ -66,7 +66,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 			set
 			{
 				myImportLageplaeneCsv = value;
-				NotifyPropertyChanged("CanImportLageplaeneCsv");
+				NotifyPropertyChanged("EnableImportLageplaeneCsv");
 			}
 		}
 
@@ -76,7 +76,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 			set
 			{
 				myImportLiegenschaftenCsv = value;
-				NotifyPropertyChanged("CanImportLiegenschaftenCsv");
+				NotifyPropertyChanged("EnableImportLiegenschaftenCsv");
 			}
 		}
 
@@ -86,7 +86,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 			set
 			{
 				myImportObjekteCsv = value;
-				NotifyPropertyChanged("CanImportObjekteCsv");
+				NotifyPropertyChanged("EnableImportObjekteCsv");
 			}
 		}
 
@@ -96,7 +96,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 			set
 			{
 				myImportVorherigeVersion = value;
-				NotifyPropertyChanged("CanImportVorherigeVersion");
+				NotifyPropertyChanged("EnableImportVorherigeVersion");
 			}
 		}
 
@@ -106,7 +106,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 			set
 			{
 				myImportPersonenCsv = value;
-				NotifyPropertyChanged("CanImportPersonenCsv");
+				NotifyPropertyChanged("EnableImportPersonenCsv");
 			}
 		}
 
@@ -116,7 +116,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 			set
 			{
 				myImportSchliessanlagenCsv = value;
-				NotifyPropertyChanged("CanImportSchliessanlagenCsv");
+				NotifyPropertyChanged("EnableImportSchliessanlagenCsv");
 			}
 		}
 
@@ -126,7 +126,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 			set
 			{
 				myImportSchluesselCsv = value;
-				NotifyPropertyChanged("CanImportSchluesselCsv");
+				NotifyPropertyChanged("EnableImportSchluesselCsv");
 			}
 		}
 
@@ -136,7 +136,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 			set
 			{
 				myImportSchluesselgruppenCsv = value;
-				NotifyPropertyChanged("CanImportSchluesselgruppenCsv");
+				NotifyPropertyChanged("EnableImportSchluesselgruppenCsv");
 			}
 		}
 
@@ -146,7 +146,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 			set
 			{
 				myImportSchluesselkastenCsv = value;
-				NotifyPropertyChanged("CanImportSchluesselkastenCsv");
+				NotifyPropertyChanged("EnableImportSchluesselkastenCsv");
 			}
 		}
 
@@ -156,7 +156,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 			set
 			{
 				myImportTuerenCsv = value;
-				NotifyPropertyChanged("CanImportTuerenCsv");
+				NotifyPropertyChanged("EnableImportTuerenCsv");
 			}
 		}
 
@@ -166,7 +166,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 			set
 			{
 				myImportZylinderCsv = value;
-				NotifyPropertyChanged("CanImportZylinderCsv");
+				NotifyPropertyChanged("EnableImportZylinderCsv");
 			}
 		}
 		#endregion
@@ -220,8 +220,12 @@ namespace Rennorex.Schluesselverwaltung.Gui
 			var formInput = new FormInputAlt {Liste = items};
 			formInput.ShowDialog();
 			// A null Rueckgabe means the selection dialog produced no choice. In that case nothing
-			// is started and the method returns with the flag still false.
-			if (formInput.Rueckgabe != null)
+			// is started and the flag is set back to true.
+			if (formInput.Rueckgabe == null)
+			{
+				EnableImportVorherigeVersion = true;
+			}
+			else
 			{
 				Task<bool>  result = funktionen.ImportPrepareVorherigeVersion(filename, formInput.Rueckgabe);
 				if (result != null)
@@ -260,7 +264,16 @@ namespace Rennorex.Schluesselverwaltung.Gui
 				// t.Result is the count that the business layer returns and the message helper
 				// reports. Reading it blocks no thread here, because the continuation runs only
 				// after the task has ended.
-				result.ContinueWith(t => ResetEnableImportAnlagenCsv(t.Result),
+				result.ContinueWith(t =>
+				{
+					if (t.IsFaulted)
+					{
+						EnableImportAnlagenCsv = true;
+						_ = MessageHelper.FehlerMeldungLog();
+						return;
+					}
+					ResetEnableImportAnlagenCsv(t.Result);
+				},
 					TaskScheduler.FromCurrentSynchronizationContext());
 			}
 			else
@@ -279,7 +292,16 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
 			if (result != null)
 			{
-				result.ContinueWith(t => ResetEnableImportLageplaeneCsv(t.Result),
+				result.ContinueWith(t =>
+				{
+					if (t.IsFaulted)
+					{
+						EnableImportLageplaeneCsv = true;
+						_ = MessageHelper.FehlerMeldungLog();
+						return;
+					}
+					ResetEnableImportLageplaeneCsv(t.Result);
+				},
 					TaskScheduler.FromCurrentSynchronizationContext());
 			}
 			else
@@ -298,7 +320,16 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
 			if (result != null)
 			{
-				result.ContinueWith(t => ResetEnableImportLiegenschaftenCsv(t.Result),
+				result.ContinueWith(t =>
+				{
+					if (t.IsFaulted)
+					{
+						EnableImportLiegenschaftenCsv = true;
+						_ = MessageHelper.FehlerMeldungLog();
+						return;
+					}
+					ResetEnableImportLiegenschaftenCsv(t.Result);
+				},
 					TaskScheduler.FromCurrentSynchronizationContext());
 			}
 			else
@@ -317,7 +348,16 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
 			if (result != null)
 			{
-				result.ContinueWith(t => ResetEnableImportObjekteCsv(t.Result),
+				result.ContinueWith(t =>
+				{
+					if (t.IsFaulted)
+					{
+						EnableImportObjekteCsv = true;
+						_ = MessageHelper.FehlerMeldungLog();
+						return;
+					}
+					ResetEnableImportObjekteCsv(t.Result);
+				},
 					TaskScheduler.FromCurrentSynchronizationContext());
 			}
 			else
@@ -336,7 +376,16 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
 			if (result != null)
 			{
-				result.ContinueWith(t => ResetEnableImportPersonenCsv(t.Result),
+				result.ContinueWith(t =>
+				{
+					if (t.IsFaulted)
+					{
+						EnableImportPersonenCsv = true;
+						_ = MessageHelper.FehlerMeldungLog();
+						return;
+					}
+					ResetEnableImportPersonenCsv(t.Result);
+				},
 					TaskScheduler.FromCurrentSynchronizationContext());
 			}
 			else
@@ -355,7 +404,16 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
 			if (result != null)
 			{
-				result.ContinueWith(t => ResetEnableImportSchliessanlagenCsv(t.Result),
+				result.ContinueWith(t =>
+				{
+					if (t.IsFaulted)
+					{
+						EnableImportSchliessanlagenCsv = true;
+						_ = MessageHelper.FehlerMeldungLog();
+						return;
+					}
+					ResetEnableImportSchliessanlagenCsv(t.Result);
+				},
 					TaskScheduler.FromCurrentSynchronizationContext());
 			}
 			else
@@ -374,7 +432,16 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
 			if (result != null)
 			{
-				result.ContinueWith(t => ResetEnableImportSchluesselCsv(t.Result),
+				result.ContinueWith(t =>
+				{
+					if (t.IsFaulted)
+					{
+						EnableImportSchluesselCsv = true;
+						_ = MessageHelper.FehlerMeldungLog();
+						return;
+					}
+					ResetEnableImportSchluesselCsv(t.Result);
+				},
 					TaskScheduler.FromCurrentSynchronizationContext());
 			}
 			else
@@ -393,7 +460,16 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
 			if (result != null)
 			{
-				result.ContinueWith(t => ResetEnableImportSchluesselgruppenCsv(t.Result),
+				result.ContinueWith(t =>
+				{
+					if (t.IsFaulted)
+					{
+						EnableImportSchluesselgruppenCsv = true;
+						_ = MessageHelper.FehlerMeldungLog();
+						return;
+					}
+					ResetEnableImportSchluesselgruppenCsv(t.Result);
+				},
 					TaskScheduler.FromCurrentSynchronizationContext());
 			}
 			else
@@ -412,7 +488,16 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
 			if (result != null)
 			{
-				result.ContinueWith(t => ResetEnableImportSchluesselkastenCsv(t.Result),
+				result.ContinueWith(t =>
+				{
+					if (t.IsFaulted)
+					{
+						EnableImportSchluesselkastenCsv = true;
+						_ = MessageHelper.FehlerMeldungLog();
+						return;
+					}
+					ResetEnableImportSchluesselkastenCsv(t.Result);
+				},
 					TaskScheduler.FromCurrentSynchronizationContext());
 			}
 			else
@@ -431,7 +516,16 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
 			if (result != null)
 			{
-				result.ContinueWith(t => ResetEnableImportTuerenCsv(t.Result),
+				result.ContinueWith(t =>
+				{
+					if (t.IsFaulted)
+					{
+						EnableImportTuerenCsv = true;
+						_ = MessageHelper.FehlerMeldungLog();
+						return;
+					}
+					ResetEnableImportTuerenCsv(t.Result);
+				},
 					TaskScheduler.FromCurrentSynchronizationContext());
 			}
 			else
@@ -450,7 +544,16 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
 			if (result != null)
 			{
-				result.ContinueWith(t => ResetEnableImportZylinderCsv(t.Result),
+				result.ContinueWith(t =>
+				{
+					if (t.IsFaulted)
+					{
+						EnableImportZylinderCsv = true;
+						_ = MessageHelper.FehlerMeldungLog();
+						return;
+					}
+					ResetEnableImportZylinderCsv(t.Result);
+				},
 					TaskScheduler.FromCurrentSynchronizationContext());
 			}
 			else
