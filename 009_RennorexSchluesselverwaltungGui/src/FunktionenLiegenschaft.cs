@@ -222,9 +222,9 @@ namespace Rennorex.Schluesselverwaltung.Gui
         private void Daten_ErrorFired(object sender, KeyErrorEventArg e)
         {
             LastError = e;
-            // Invoke throws NullReferenceException when no subscriber is attached to ErrorFired,
+            // Invoke is skipped when no subscriber is attached to ErrorFired,
             // and LastError is set beforehand so it is filled either way.
-            ErrorFired.Invoke(this, e);
+            ErrorFired?.Invoke(this, e);
         }
     }
 }
