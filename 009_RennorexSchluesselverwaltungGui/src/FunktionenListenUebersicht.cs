@@ -173,7 +173,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
             // LastError is static and shared by all instances, so it holds the most recent error
             // from any overview.
             LastError = e;
-            ErrorFired.Invoke(this, e);
+            ErrorFired?.Invoke(this, e);
         }
     }
 }
