@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Interop;
@@ -429,9 +430,6 @@ namespace Rennorex.Schluesselverwaltung.Gui
         public bool Speichern()
         {
             var liste = new KeyLageplanElementCollection();
-            // The flag is cleared before the nodes are read, so a failed write below still leaves
-            // Modified false.
-            myModified = false;
 
             // Every node on the diagram is written; the element list is replaced as a whole for
             // the current plan, so nodes absent here are not kept by this call.
@@ -461,7 +459,13 @@ namespace Rennorex.Schluesselverwaltung.Gui
             }
 
             // The second argument is passed as false here; its meaning lies in BusinessLageplan.
-            return BusinessLageplan.SchreibeDatensatz(myCurrent, false);
+            var saved = BusinessLageplan.SchreibeDatensatz(myCurrent, false);
+            if (saved)
+            {
+                myModified = false;
+            }
+
+            return saved;
         }
 
         public void TryLoadingLastLageplan()
@@ -500,7 +504,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
         {
             var scrollChange = obj as ChangeEventArgs<object, ScrollChanged>;
             var newZoom = scrollChange.NewValue.CurrentZoom;
-            // At zoom 1 the area set by the background loading is kept as it is.
+            // At zoom 1 the area set by the background loading is restored.
             if (newZoom != 1)
             {
                 // The area is always scaled from the unzoomed image size, never from the last
@@ -511,6 +515,10 @@ namespace Rennorex.Schluesselverwaltung.Gui
                 var newWidth = editableAreaConst.Width * newZoom;
                 var newHeight = editableAreaConst.Height * newZoom;
                 Diagram.ScrollSettings.EditableArea = new Rect(newX, newY, newWidth, newHeight);
+            }
+            else if (!editableAreaConst.IsEmpty)
+            {
+                Diagram.ScrollSettings.EditableArea = editableAreaConst;
             }
          }
 
@@ -1074,7 +1082,16 @@ namespace Rennorex.Schluesselverwaltung.Gui
                         using (var b2 = new Bitmap(img))
                         {
                             ImageBrush imgBrush = new ImageBrush();
-                            BitmapSource s = Imaging.CreateBitmapSourceFromHBitmap(b2.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                            IntPtr hBitmap = b2.GetHbitmap();
+                            BitmapSource s;
+                            try
+                            {
+                                s = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                            }
+                            finally
+                            {
+                                DeleteObject(hBitmap);
+                            }
                             imgBrush.ImageSource = s;
                             ImageBrush b3 = new ImageBrush
                             {
@@ -1121,7 +1138,16 @@ namespace Rennorex.Schluesselverwaltung.Gui
             // Image.FromFile throws on a file that is not a readable image.
             Image image = Image.FromFile(file);
             Bitmap bmp = new Bitmap(image);
-            BitmapSource s = Imaging.CreateBitmapSourceFromHBitmap(bmp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            IntPtr hBitmap = bmp.GetHbitmap();
+            BitmapSource s;
+            try
+            {
+                s = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            }
+            finally
+            {
+                DeleteObject(hBitmap);
+            }
             imgBrush.ImageSource = s;
 
             ImageBrush b = new ImageBrush
@@ -1140,6 +1166,10 @@ namespace Rennorex.Schluesselverwaltung.Gui
                 EditableArea = editableAreaConst
             };
         }
+
+        [DllImport("gdi32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        private static extern bool DeleteObject(IntPtr hObject);
 
         private void Daten_ErrorFired(object sender, KeyErrorEventArg e)
         {
