@@ -548,7 +548,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
             {
                 // Semicolons are removed because they separate tags in the stored string; "a;bc"
                 // becomes "abc".
-                string insert = neu.Replace(";", string.Empty);
+                string insert = neu.Replace(";", string.Empty).Trim();
                 if (!string.IsNullOrWhiteSpace(insert))
                 {
                     // Only tags of at least three characters are accepted, e.g. "ab" is dropped
@@ -562,8 +562,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                             foreach (KeyTagElement tagItem in this.Liste)
                             {
                                 // Duplicates are detected case-insensitively against the trimmed
-                                // text, but the inserted value keeps its leading or trailing
-                                // spaces.
+                                // text, which is also the value that is inserted.
                                 if (tagItem.TagName.ToLower() == insert.Trim().ToLower())
                                 {
                                     found = true;
@@ -605,7 +604,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                 if (!string.IsNullOrEmpty(tagx.TagName))
                 {
                     // Same rules as the single-tag overload, without the spelling check.
-                    string insert = tagx.TagName.Replace(";", string.Empty);
+                    string insert = tagx.TagName.Replace(";", string.Empty).Trim();
                     if (!string.IsNullOrWhiteSpace(insert))
                     {
                         if (insert.Length > 2)
