@@ -1545,7 +1545,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
             // The tab is stored by its x:Name so that MainWindowLoaded can look it up again with
             // FindName. Renaming a TabItem in XAML breaks restoring that tab.
-            mySettings.TabPageName = (TcDaten.SelectedItem as TabItem).Name;
+            mySettings.TabPageName = (TcDaten.SelectedItem as TabItem)?.Name ?? mySettings.TabPageName;
 
             mySettings.Save();
 
