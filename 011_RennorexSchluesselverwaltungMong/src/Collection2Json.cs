@@ -33,7 +33,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 		/// <summary>
 		/// tritt auf bei einem Fehler
 		/// </summary>
-		public event EventHandler<KeyErrorEventArg> ErrorFired;
+		public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
 		public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
 		#endregion
@@ -174,7 +174,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 					{
 						if ( entry.FullName != "version.yml" )
 						{
-							ImportCollection( entry, false, entry.FullName, true );
+							ImportCollection( entry, VerifyOnly, entry.FullName, !VerifyOnly );
 						}
 					}
 					return true;
@@ -413,7 +413,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
 			IMongoCollection<BsonDocument> myCollection = dbstore.GetCollection<BsonDocument>( decodedFilename );
 
-			if ( removeOld )
+			if ( removeOld && entry.Length == 0 )
 			{
 				RemoveCollection( decodedFilename );
 			}
@@ -428,6 +428,8 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
 			try
 			{
+				List<BsonDocument> documents = new List<BsonDocument>();
+
 				//jetzt einen Streamreader holen
 				using ( StreamReader streamReader = new StreamReader( entry.Open() ) )
 				{
@@ -440,8 +442,22 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 							context = BsonDeserializationContext.CreateRoot( jsonReader );
 							BsonDocument document = myCollection.DocumentSerializer.Deserialize( context );
 
-							myCollection.InsertOne( document );
+							documents.Add( document );
 						}
+					}
+				}
+
+				if ( removeOld )
+				{
+					RemoveCollection( decodedFilename );
+					myCollection = dbstore.GetCollection<BsonDocument>( decodedFilename );
+				}
+
+				if ( !VerifyOnly )
+				{
+					foreach ( BsonDocument doc in documents )
+					{
+						myCollection.InsertOne( doc );
 					}
 				}
 			}
