@@ -19,7 +19,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
     public class MongoBuckets
     {
         public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         private GridFSBucket myDocumentBucket;
         private GridFSBucket myEntityBucket;
@@ -47,10 +47,10 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
         public bool DocumentDownload(string fileid, string path)
         {
-            DownloadFile(fileid, myDocumentBucket, path);
-            // True only if a file exists at exactly this path afterwards. That includes a file
-            // that was already there before the call.
-            if (File.Exists(path))
+            string written = DownloadFile(fileid, myDocumentBucket, path);
+            // True only if the download wrote a file. Its extension may differ from the one in
+            // path.
+            if (File.Exists(written))
             {
                 return true;
             }
@@ -84,10 +84,10 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// </summary>
         public bool EntityDownload(string fileid, string path)
         {
-            DownloadFile(fileid, myEntityBucket, path);
-            // True only if a file exists at exactly this path afterwards. That includes a file
-            // that was already there before the call.
-            if (File.Exists(path))
+            string written = DownloadFile(fileid, myEntityBucket, path);
+            // True only if the download wrote a file. Its extension may differ from the one in
+            // path.
+            if (File.Exists(written))
             {
                 return true;
             }
