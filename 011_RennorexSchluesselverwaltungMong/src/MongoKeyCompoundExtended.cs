@@ -48,9 +48,8 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
 
             MongoKeyGroup keg = new MongoKeyGroup();
-            // This subscribes mku again, not keg, so group lookup errors are not forwarded, and
-            // user errors would then be forwarded twice.
-            mku.ErrorFired += MyUser_ErrorFired;
+            // Errors from the group lookup are forwarded to this class's ErrorFired.
+            keg.ErrorFired += MyUser_ErrorFired;
             KeyGroup keyg = keg.LeseKeyGroupGroupId(erst);
             if (keyg == null)
             {
@@ -68,8 +67,8 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
 
             MongoKeyMandant mon = new MongoKeyMandant();
-            // Again subscribes mku, so tenant lookup errors from mon are not forwarded.
-            mku.ErrorFired += MyUser_ErrorFired;
+            // Errors from the tenant lookup are forwarded to this class's ErrorFired.
+            mon.ErrorFired += MyUser_ErrorFired;
             KeyMandant mand = mon.LeseKeyMandant(erst);
             if (mand == null)
             {
@@ -87,9 +86,8 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         }
         void MyUser_ErrorFired(object sender, KeyErrorEventArg e)
         {
-            // Raises ErrorFired without a null check, so a forwarded error throws when nothing is
-            // subscribed to this class.
-            ErrorFired(sender, e);
+            // Raises ErrorFired only when something is subscribed to this class.
+            ErrorFired?.Invoke(sender, e);
         }
 
         public void OnEventFired(KeyErrorEventArg error)
