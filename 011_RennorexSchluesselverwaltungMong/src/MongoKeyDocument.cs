@@ -8,7 +8,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 {
     public class MongoKeyDocument
     {
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         private void FehlerAbfangen(object sender, KeyErrorEventArg e)
         {
@@ -58,8 +58,8 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwe)
             {
-                // ErrorFired is raised without a null check, so with no subscriber this throws
-                // NullReferenceException out of the catch block. OnEventFired checks for null
+                // ErrorFired is raised without a null check; it starts with an empty handler,
+                // so it is never null even with no subscriber. OnEventFired checks for null
                 // instead.
                 ErrorFired(this, new KeyErrorEventArg(1025, mwe.Message));
             }
