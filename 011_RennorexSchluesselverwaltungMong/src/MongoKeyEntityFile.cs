@@ -79,9 +79,9 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
       try
       {
-        // Contains is a substring match, so the search "12" also returns files of the entities
-        // "123" and "412".
-        IQueryable<KeyEntityFile> query = GetCollection().AsQueryable().Where(e => e.EntityId.Contains(entitaet));
+        // The entity id must match exactly, so the search "12" does not return files of the
+        // entities "123" and "412".
+        IQueryable<KeyEntityFile> query = GetCollection().AsQueryable().Where(e => e.EntityId == entitaet);
         return MasterQueryKeyEntityFile(query);
       }
       catch (MongoWriteException exMw)
