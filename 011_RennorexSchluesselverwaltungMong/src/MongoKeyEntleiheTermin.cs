@@ -19,7 +19,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
         private void FehlerAbfangen(object sender, KeyErrorEventArg e)
         {
-            ErrorFired(this, e);
+            ErrorFired?.Invoke(this, e);
         }
 
         /// <summary>
@@ -122,23 +122,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException write)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, write.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(1025, write.Message));
             }
             catch (MongoWriteConcernException concern)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, concern.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(1026, concern.Message));
             }
             catch (TimeoutException timeout)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, timeout.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(1027, timeout.Message));
             }
             catch (MongoConnectionException connection)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, connection.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(1028, connection.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(1279, ex.Message));
             }
 
             // Reached only after a caught exception, once ErrorFired has been raised, so callers
