@@ -23,7 +23,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
         public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
 
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         private void FehlerAbfangen(object sender, KeyErrorEventArg e)
         {
