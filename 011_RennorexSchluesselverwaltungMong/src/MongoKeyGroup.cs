@@ -12,12 +12,12 @@ namespace Rennorex.Schluesselverwaltung.Mongo
     {
         public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
 
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         private void FehlerAbfangen(object sender, KeyErrorEventArg e)
         {
-            // Invokes the handler without a null check, so with no subscriber this throws a
-            // NullReferenceException; OnEventFired at the end of the class uses the
+            // Invokes the handler without a null check; ErrorFired starts with an empty handler,
+            // so this is safe with no subscriber. OnEventFired at the end of the class uses the
             // null-conditional form instead.
             ErrorFired(this, e);
         }
@@ -43,8 +43,8 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoWriteException ex)
             {
-                // Every catch block in this class raises ErrorFired directly, so a caught database
-                // error turns into a NullReferenceException when nobody has subscribed. The codes
+                // Every catch block in this class raises ErrorFired directly; its empty default
+                // handler keeps this safe when nobody has subscribed. The codes
                 // are shared by all methods: 1025 write error, 1026 write concern, 1027 timeout,
                 // 1028 connection, 1279 anything else.
                 ErrorFired(this, new KeyErrorEventArg(1025, ex.Message));
@@ -453,7 +453,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         }
 
         /// <summary>
-        /// Safe to call with no subscribers, unlike the direct ErrorFired calls elsewhere in this
+        /// Safe to call with no subscribers, like the direct ErrorFired calls elsewhere in this
         /// class.
         /// </summary>
         public void OnEventFired(KeyErrorEventArg error) => ErrorFired?.Invoke(this, error);
