@@ -18,7 +18,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
 		public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
 
-		public event EventHandler<KeyErrorEventArg> ErrorFired;
+		public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
 		private void FehlerAbfangen(object sender, KeyErrorEventArg e)
 		{
@@ -401,7 +401,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
 		public void OnEventFired(KeyErrorEventArg error)
 		{
-			// Unlike the catch blocks, this raises the event only when it has subscribers.
+			// Like the catch blocks, this is safe when the event has no subscribers.
 			ErrorFired?.Invoke(this, error);
 		}
 
