@@ -396,10 +396,17 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 		    var col = GetCollection();
 			try
 			{
-				// This list is not passed through the tenant and group check, unlike the single
+				// This list is passed through the tenant and group check, like the single
 				// reads and AlleKeyKastenHaken.
 				var kq = col.AsQueryable().Where(e => e.IdSchluesselkasten == kasten);
-				return MasterQueryKeyKastenHaken(kq, false);
+				var alle = MasterQueryKeyKastenHaken(kq, false);
+				if (alle == null) return null;
+				var shs = new KeyKastenHakenCollection();
+				foreach (var gel in alle)
+				{
+				    if (MandantAndGroupCheck.Check(gel)) shs.Add(gel);
+				}
+				return shs;
 			}
 			catch (MongoWriteException ex)
 			{
