@@ -396,7 +396,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                     // SchreibeKeyLageplanElement and does not throw. The loop therefore goes on
                     // with the next entry, and the catch blocks here only see exceptions from
                     // outside those calls.
-                    SchreibeKeyLageplanElement(keyLageplanElement, false);
+                    SchreibeKeyLageplanElement(keyLageplanElement, true);
                 }
             }
             catch (MongoWriteException e)
