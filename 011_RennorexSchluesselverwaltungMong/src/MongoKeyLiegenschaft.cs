@@ -25,7 +25,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// <summary>
         /// Die Fehlerbehandlungsroutine.
         /// </summary>
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         /// <summary>
         /// Forwards an error from another source under this object as sender, so handlers always
