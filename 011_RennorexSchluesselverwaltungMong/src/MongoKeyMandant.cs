@@ -16,7 +16,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// </summary>
         internal static string CollectionName = "keymandant";
 
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
 
