@@ -20,7 +20,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
     {
         public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
 
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         /// <summary>
         /// Forwards errors from the MongoKeyZuordnung instance created in
@@ -28,8 +28,8 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// </summary>
         private void FehlerAbfangen(object sender, KeyErrorEventArg e)
         {
-            // Raised without a null check, so a database error here throws NullReferenceException
-            // when no handler is attached; OnEventFired is the checked variant.
+            // Raised without a null check; the event starts with an empty handler, so it is never
+            // null. OnEventFired is the checked variant.
             this.ErrorFired(this, e);
         }
 
