@@ -20,7 +20,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// E1025 and E1026, a timeout uses E1027, a connection error uses E1028, and anything else
         /// uses E1279.
         /// </summary>
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         /// <summary>
         /// All methods in this class use this collection name, including RemoveAll.
@@ -655,7 +655,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         }
 
         /// <summary>
-        /// Unlike the catch blocks, this raises the event only when there is a subscriber.
+        /// Like the catch blocks, this is safe when there is no subscriber.
         /// </summary>
         public void OnEventFired(KeyErrorEventArg error)
         {
