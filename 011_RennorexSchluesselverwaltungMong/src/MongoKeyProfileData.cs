@@ -17,7 +17,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
     {
         public delegate void ErrorEventHandler(Object sender, KeyErrorEventArg error);
 
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         /// <summary>
         /// Static and not read-only, so changing it redirects every instance, including RemoveAll's
