@@ -31,7 +31,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// <summary>
         /// The error events that are to be fired, when anything wents wrong in this class
         /// </summary>
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         /// <summary>
         /// Passes a received error event on as the ErrorFired event of this class.
