@@ -21,12 +21,12 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
 		#region events
 
-		public event EventHandler<KeyErrorEventArg> ErrorFired;
+		public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
 		private void FehlerAbfangen(object sender, KeyErrorEventArg e)
 		{
 			// Errors from the MongoKeyZuordnung instance are re-raised with this object as sender.
-			// Without a subscriber on ErrorFired, the direct call throws NullReferenceException.
+			// ErrorFired starts with an empty handler, so the direct call is safe without a subscriber.
 			ErrorFired(this, e);
 		}
 
@@ -47,8 +47,8 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException mdbex)
 			{
-				// Every catch block calls ErrorFired directly, so a failure with no subscriber
-				// throws NullReferenceException out of the handler instead of being swallowed.
+				// Every catch block calls ErrorFired directly. It starts with an empty handler, so a
+				// failure with no subscriber is swallowed.
 				ErrorFired(this, new KeyErrorEventArg(1025, mdbex.Message));
 			}
 			catch (MongoWriteConcernException mwc)
@@ -607,7 +607,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
 		public void OnEventFired(KeyErrorEventArg error)
 		{
-			// Unlike the catch blocks, this does nothing when there are no subscribers.
+			// Like the catch blocks, this does nothing when there are no subscribers.
 			ErrorFired?.Invoke(this, error);
 		}
 
