@@ -10,12 +10,11 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 	public class MongoKeySchluesselEntleihe
 	{
 		public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error); //error handler delegate
-		public event EventHandler<KeyErrorEventArg> ErrorFired; //error event handler
+		public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { }; //error event handler
 
 		/// <summary>
 		/// Forwards errors from the helper readers under this instance as sender; ErrorFired is
-		/// invoked without a null check, so a helper error with no subscriber here throws
-		/// NullReferenceException.
+		/// invoked without a null check, as it starts with an empty handler.
 		/// </summary>
 		private void FehlerAbfangen(object sender, KeyErrorEventArg e)
 			=> ErrorFired(this, e);
@@ -139,7 +138,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 		}
 
 		/// <summary>
-		/// Unlike the catch blocks, this raise tolerates having no subscribers.
+		/// Like the catch blocks, this raise tolerates having no subscribers.
 		/// </summary>
 		public void OnEventFired(KeyErrorEventArg error)
 			=> ErrorFired?.Invoke(this, error);
