@@ -112,8 +112,8 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			try
 			{
-				// Contains is translated to a server-side match on Bezeichnung. Unlike
-				// AlleKeySchluesselgruppen, this path does not apply MandantAndGroupCheck.
+				// Contains is translated to a server-side match on Bezeichnung. Like
+				// AlleKeySchluesselgruppen, this path applies MandantAndGroupCheck, in memory.
 				var query = GetCollection().AsQueryable().Where(e => e.Bezeichnung.Contains(suche));
 				var result = MasterQueryKeySchluesselgruppen(query);
 				return result;
@@ -373,7 +373,10 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 				// the try.
 				foreach (var a in query)
 				{
-					list.Add(a.CheckForEmpty());
+					if (MandantAndGroupCheck.Check(a))
+					{
+						list.Add(a.CheckForEmpty());
+					}
 				}
 				return list;
 			}
