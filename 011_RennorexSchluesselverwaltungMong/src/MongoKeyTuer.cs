@@ -13,12 +13,12 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
         public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
 
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         void FehlerAbfangen(object sender, KeyErrorEventArg e)
         {
-            // Invoked without a null check: if no listener is attached to ErrorFired, forwarding
-            // an error from MongoKeyZuordnung throws a NullReferenceException.
+            // Invoked without a null check: ErrorFired starts with an empty handler, so forwarding
+            // an error from MongoKeyZuordnung needs no listener.
             ErrorFired(this, e);
         }
         #endregion
@@ -50,9 +50,8 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException writeExpection)
             {
-                // Every catch block raises ErrorFired directly, so with no subscriber the handler
-                // itself throws and the original database error is replaced by a
-                // NullReferenceException.
+                // Every catch block raises ErrorFired directly; its empty default handler keeps
+                // this safe with no subscriber.
                 ErrorFired(this, new KeyErrorEventArg(1025, writeExpection.Message));
             }
             catch (MongoWriteConcernException concernEx)
@@ -602,7 +601,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         internal static string CollectionName = "keytueren";
         public void OnEventFired(KeyErrorEventArg error)
         {
-            // Unlike the catch blocks, this raises the event only when a listener is attached.
+            // Like the catch blocks, this is safe when no listener is attached.
             ErrorFired?.Invoke(this, error);
         }
         #endregion
