@@ -18,11 +18,11 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
         public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
 
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         /// <summary>
-        /// Invokes ErrorFired without a null check, as the catch blocks do, so an error with no
-        /// subscriber turns into a NullReferenceException.
+        /// Invokes ErrorFired without a null check, as the catch blocks do; the event always
+        /// holds an empty handler, so it is never null.
         /// </summary>
         private void FehlerAbfangen(object sender, KeyErrorEventArg e)
         {
