@@ -16,7 +16,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
         public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
 
-        public event System.EventHandler<KeyErrorEventArg> ErrorFired;
+        public event System.EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         private void FehlerAbfangen(object sender, KeyErrorEventArg e)
         {
