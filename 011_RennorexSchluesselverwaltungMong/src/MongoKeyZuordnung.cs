@@ -27,7 +27,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// connection errors and 1279 for anything else. Callers see only null or no effect and
         /// must subscribe to learn the cause.
         /// </summary>
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
         public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
         /// <summary>
         /// Forwards an error from another source with this instance as the sender, so the original
@@ -1331,9 +1331,10 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                         zuordnung.RechterWert = temp;
                     }
                     // The collection gets whatever CheckForEmpty returns, not the raw record.
-                    // Unlike AlleKeyZuordnungen and LeseKeyZuordnung, no MandantAndGroupCheck
-                    // filtering happens on this path.
-                    alle.Add(zuordnung.CheckForEmpty());
+                    // As in AlleKeyZuordnungen and LeseKeyZuordnung, records that fail
+                    // MandantAndGroupCheck are skipped.
+                    if (MandantAndGroupCheck.Check(zuordnung))
+                        alle.Add(zuordnung.CheckForEmpty());
                 }
                 return alle;
             }
