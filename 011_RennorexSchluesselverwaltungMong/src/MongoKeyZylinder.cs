@@ -17,7 +17,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// </summary>
         internal static string CollectionName = "keyzylinder";
         public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         /// <summary>
         /// Forwards errors from the assignment store as if this class had raised them, with this
@@ -25,7 +25,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// </summary>
         private void FehlerAbfangen(object sender, KeyErrorEventArg e)
         {
-            ErrorFired(this, e);
+            ErrorFired?.Invoke(this, e);
         }
 
         /// <summary>
