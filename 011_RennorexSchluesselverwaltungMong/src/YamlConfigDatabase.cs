@@ -74,13 +74,13 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                     using (TextReader reader = File.OpenText(filepath))
                     {
                         Deserializer deserializer = new Deserializer();
-                        // A parse error is swallowed, leaving the default ConfigDatabase in place
-                        // with nothing reported to the caller.
+                        // A parse or read error is passed on to the caller.
                         configFromFile = deserializer.Deserialize<ConfigDatabase>(reader);
                     }
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
             }
             else //Datei nicht vorhanden?
