@@ -30,7 +30,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// </summary>
         public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
 
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         /// <summary>
         /// Fehler abfangen

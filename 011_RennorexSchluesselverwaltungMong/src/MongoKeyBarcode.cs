@@ -20,11 +20,11 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         internal static string CollectionName = "keybarcodes";
 
         public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
         private void FehlerAbfangen(object sender, KeyErrorEventArg e)
         {
-            // Raises ErrorFired directly, so it throws a NullReferenceException when nothing is
-            // subscribed; OnEventFired uses the null-conditional form instead.
+            // Raises ErrorFired directly; it starts with an empty handler, so nothing need be
+            // subscribed. OnEventFired uses the null-conditional form instead.
             ErrorFired(this, e);
         }
         /// <summary>
@@ -53,8 +53,8 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwe)
             {
-                // Every catch block reads ErrorFired directly; with no subscriber, a database
-                // error turns into a NullReferenceException thrown from inside the catch.
+                // Every catch block reads ErrorFired directly; its empty default handler keeps a
+                // database error with no subscriber inside the catch.
                 ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, mwe.Message));
             }
             catch (MongoWriteConcernException mwce)

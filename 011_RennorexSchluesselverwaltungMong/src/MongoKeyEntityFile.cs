@@ -22,7 +22,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
     /// write target and what RemoveAll drops.
     /// </summary>
     internal static string CollectionName = "keyentityfiles";
-    public event EventHandler<KeyErrorEventArg> ErrorFired;
+    public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
     private void FehlerAbfangen(object sender, KeyErrorEventArg e)
     {
@@ -363,7 +363,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
     public void OnEventFired(KeyErrorEventArg error)
     {
-      // This is the only raise with a null check, so it is safe to call here with no subscribers.
+      // Safe to call with no subscribers, like every raise of this class.
       ErrorFired?.Invoke(this, error);
     }
 

@@ -15,7 +15,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// Raised for every database failure in this class and in the key, cylinder and person
         /// readers it creates.
         /// </summary>
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
 

@@ -27,7 +27,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// message. The more specific catch blocks run first, so only otherwise unmatched
         /// exceptions get MongoDbGeneric.
         /// </summary>
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         private void FehlerAbfangen(object sender, KeyErrorEventArg e)
         {

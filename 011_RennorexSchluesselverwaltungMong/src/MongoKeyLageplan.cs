@@ -10,15 +10,14 @@ namespace Rennorex.Schluesselverwaltung.Mongo {
 	public class MongoKeyLageplan {
 
 		public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
-		public event EventHandler<KeyErrorEventArg> ErrorFired;
+		public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
 		internal static string CollectionName = "keylageplaene";
 
 		private void FehlerAbfangen(object sender, KeyErrorEventArg e) {
-			// Unlike OnEventFired, this invokes without a null check and throws
-			// NullReferenceException when no listener is attached. Every catch block in this class
-			// raises ErrorFired the same way, so a failure with no subscriber surfaces as that
-			// exception instead of a return value.
+			// Unlike OnEventFired, this invokes without a null check; ErrorFired starts with an
+			// empty handler, so this and every catch block of this class are safe when no
+			// listener is attached.
 			this.ErrorFired(this, e);
 		}
 

@@ -16,10 +16,10 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         #region Events
         /// <summary>
         /// Carries failures of the database calls to the caller together with an error code. The
-        /// handlers call ErrorFired without a null check, so a handler must be attached before any
-        /// method here fails. Otherwise the catch block throws a NullReferenceException.
+        /// handlers call ErrorFired without a null check; it starts with an empty handler, so no
+        /// handler need be attached.
         /// </summary>
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         private void FehlerAbfangen(object sender, KeyErrorEventArg e)
         {
@@ -521,8 +521,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         }
 
         /// <summary>
-        /// Unlike the catch blocks, this checks for a missing subscriber and does nothing when no
-        /// handler is attached.
+        /// Like the catch blocks, this does nothing when no handler is attached.
         /// </summary>
         public void OnEventFired(KeyErrorEventArg error)
         {

@@ -15,7 +15,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// </summary>
         internal static string CollectionName = @"keyschluessel";
 
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
 

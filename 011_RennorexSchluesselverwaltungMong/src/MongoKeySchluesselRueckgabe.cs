@@ -19,12 +19,11 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
         public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
 
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         /// <summary>
         /// Forwards errors from the inner stores as if raised here. It invokes ErrorFired without a
-        /// null check, so a forwarded error throws NullReferenceException when no handler is
-        /// attached.
+        /// null check, as the event starts with an empty handler.
         /// </summary>
         private void FehlerAbfangen(object sender, KeyErrorEventArg e)
         {

@@ -19,10 +19,10 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 	/// </summary>
 	public class MongoKeySchluesselgruppe
 	{
-		public event EventHandler<KeyErrorEventArg> ErrorFired;
+		public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 		private void FehlerAbfangen(object sender, KeyErrorEventArg e)
 		{
-			// Invoked without a null check, so this throws if no listener is subscribed;
+			// Invoked without a null check, as the event starts with an empty handler;
 			// OnEventFired below is the null-tolerant variant.
 			ErrorFired(this, e);
 		}

@@ -15,7 +15,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// <summary>
         /// Fehlerbehandlung im Datenbankzugriff
         /// </summary>
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         /// <summary>
         /// Sendet die Fehlermeldungen einer übergeordneten Klasse weiter
@@ -24,8 +24,8 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// <param name="e">Eventparameter</param>
         private void FehlerAbfangen(object sender, KeyErrorEventArg e)
         {
-            // Raises ErrorFired directly, so a nested error with no subscriber on this object
-            // throws a NullReferenceException inside the nested class.
+            // Raises ErrorFired directly; its empty default handler keeps this safe with no
+            // subscriber on this object.
             ErrorFired(this, e);
         }
         /// <summary>
@@ -85,8 +85,8 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                // Each catch raises ErrorFired without a null check, so with no subscriber the
-                // handler itself throws.
+                // Each catch raises ErrorFired without a null check, as the event starts with an
+                // empty handler.
                 ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
             catch (MongoWriteConcernException ex)

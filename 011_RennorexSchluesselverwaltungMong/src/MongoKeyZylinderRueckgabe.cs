@@ -15,7 +15,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// <summary>
         /// Fehlerbehandlung im Datenbankzugriff
         /// </summary>
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         /// <summary>
         /// Sendet die Fehlermeldungen einer übergeordneten Klasse weiter
@@ -24,8 +24,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// <param name="e">Eventparameter</param>
         private void FehlerAbfangen(object sender, KeyErrorEventArg e)
         {
-            // Forwards errors from the nested readers under this object as sender; it throws when
-            // ErrorFired has no subscriber.
+            // Forwards errors from the nested readers under this object as sender.
             ErrorFired(this, e);
         }
         /// <summary>
