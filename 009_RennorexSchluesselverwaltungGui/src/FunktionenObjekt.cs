@@ -321,7 +321,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                         // resetting the flag and raising PropertyChanged happen on the UI thread.
                         // A failed save result (false) still re-enables the command and then shows
                         // the logged error message.
-                        resultT.ContinueWith(t => this.ResetCanAssignToPerson(t.Result), TaskScheduler.FromCurrentSynchronizationContext());
+                        resultT.ContinueWith(t => this.ResetCanAssignToPerson(t.Exception == null && !t.IsCanceled && t.Result), TaskScheduler.FromCurrentSynchronizationContext());
                     }
                     else
                     {
@@ -384,7 +384,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                     {
                         // As in the person assignment, the flag is re-enabled on the UI context
                         // once the save task has finished, whatever its result.
-                        resultT.ContinueWith(t => this.ResetCanAssignToMasterKeySystem(t.Result), TaskScheduler.FromCurrentSynchronizationContext());
+                        resultT.ContinueWith(t => this.ResetCanAssignToMasterKeySystem(t.Exception == null && !t.IsCanceled && t.Result), TaskScheduler.FromCurrentSynchronizationContext());
                     }
                     else
                     {
@@ -445,7 +445,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                     {
                         // The flag is reset on the UI context after the save task completes. A
                         // false result also brings up the logged error message.
-                        resultT.ContinueWith(t => this.ResetCanAssignToProperty(t.Result), TaskScheduler.FromCurrentSynchronizationContext());
+                        resultT.ContinueWith(t => this.ResetCanAssignToProperty(t.Exception == null && !t.IsCanceled && t.Result), TaskScheduler.FromCurrentSynchronizationContext());
                     }
                     else
                     {
@@ -505,7 +505,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                     {
                         // The continuation is marshalled to the UI context so the PropertyChanged
                         // notification reaches WPF bindings on the dispatcher thread.
-                        resultT.ContinueWith(t => this.ResetCanAssignToMasterKeySystem(t.Result), TaskScheduler.FromCurrentSynchronizationContext());
+                        resultT.ContinueWith(t => this.ResetCanAssignToMasterKeySystem(t.Exception == null && !t.IsCanceled && t.Result), TaskScheduler.FromCurrentSynchronizationContext());
                     }
                     else
                     {
@@ -566,7 +566,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                     {
                         // The flag is re-enabled on the UI context once the key box save finishes.
                         // A result of false adds the logged error message.
-                        resultT.ContinueWith(t => this.ResetCanAssignToKeyBox(t.Result), TaskScheduler.FromCurrentSynchronizationContext());
+                        resultT.ContinueWith(t => this.ResetCanAssignToKeyBox(t.Exception == null && !t.IsCanceled && t.Result), TaskScheduler.FromCurrentSynchronizationContext());
 
                     }
                     else
@@ -626,7 +626,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                     {
                         // The flag is re-enabled on the UI context when the door save finishes,
                         // and an error is shown if the result is false.
-                        resultT.ContinueWith(t => this.ResetCanAssignToDoor(t.Result), TaskScheduler.FromCurrentSynchronizationContext());
+                        resultT.ContinueWith(t => this.ResetCanAssignToDoor(t.Exception == null && !t.IsCanceled && t.Result), TaskScheduler.FromCurrentSynchronizationContext());
 
                     }
                     else

@@ -285,7 +285,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
       {
         // The continuation runs on the UI synchronization context, so the flag change and any
         // error message happen on the UI thread.
-        task.ContinueWith(t => ResetCanAssignToMasterKeySystem(t.Result),
+        task.ContinueWith(t => ResetCanAssignToMasterKeySystem(t.Exception == null && !t.IsCanceled && t.Result),
           TaskScheduler.FromCurrentSynchronizationContext());
       }
       else
@@ -385,7 +385,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
       var task = funktionen.ListeSchluesselEinemSchluesselkastenZuordnen(schluessel, zuordnungKasten);
       if (task != null)
       {
-        task.ContinueWith(t => ResetCanAssignToKeyBox(t.Result),
+        task.ContinueWith(t => ResetCanAssignToKeyBox(t.Exception == null && !t.IsCanceled && t.Result),
           TaskScheduler.FromCurrentSynchronizationContext());
       }
       else
@@ -439,7 +439,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
       var task = funktionen.ListeSchluesselEinemZylinderZuordnen(schluessel, zuordnungZylinder);
       if (task != null)
       {
-        task.ContinueWith(t => ResetCanAssignToCylinder(t.Result),
+        task.ContinueWith(t => ResetCanAssignToCylinder(t.Exception == null && !t.IsCanceled && t.Result),
           TaskScheduler.FromCurrentSynchronizationContext());
       }
       else

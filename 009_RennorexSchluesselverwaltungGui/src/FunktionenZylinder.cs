@@ -273,7 +273,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                 // The continuation runs on the synchronization context captured here, so
                 // PropertyChanged is raised on the UI thread. This method must therefore be called
                 // from the UI thread.
-                lTask.ContinueWith(t => this.ResetCanAssignToMasterKeySystem(t.Result), TaskScheduler.FromCurrentSynchronizationContext());
+                lTask.ContinueWith(t => this.ResetCanAssignToMasterKeySystem(t.Exception == null && !t.IsCanceled && t.Result), TaskScheduler.FromCurrentSynchronizationContext());
             }
             else
             {
@@ -329,7 +329,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
             {
                 // The continuation runs on the UI synchronization context, so the flag reset and
                 // any error message happen on the UI thread.
-                lTask.ContinueWith(t => this.ResetCanAssignToDoor(t.Result), TaskScheduler.FromCurrentSynchronizationContext());
+                lTask.ContinueWith(t => this.ResetCanAssignToDoor(t.Exception == null && !t.IsCanceled && t.Result), TaskScheduler.FromCurrentSynchronizationContext());
             }
             else
             {
