@@ -23,12 +23,10 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
             }
             else
             { 
-                //Überfpüfung, ob es sich um die Rückgabe eines Schlüssels handelt
-                entleihe.Anzahl = System.Math.Abs(entleihe.Anzahl);
-               
-                // The form edits a clone, so bound changes never reach the caller's object. Only
-                // Anzahl was already made non-negative on that object above.
+                // The form edits a clone, so bound changes never reach the caller's object.
                 myDatenInformation = FrmHelper.Clone(entleihe);
+                //Überfpüfung, ob es sich um die Rückgabe eines Schlüssels handelt
+                myDatenInformation.Anzahl = System.Math.Abs(myDatenInformation.Anzahl);
 
             }
 

@@ -192,8 +192,6 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
                 {
                     e.Effects = DragDropEffects.None;
                 }
-              
-                e.Effects = DragDropEffects.None;
             }
             else
             {

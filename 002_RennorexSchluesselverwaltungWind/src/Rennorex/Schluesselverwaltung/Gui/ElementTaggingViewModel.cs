@@ -371,7 +371,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
             bool hasThisText = false;
             if (!string.IsNullOrEmpty(neu))
             {
-                string tag = neu.Replace(";", "");
+                string tag = neu.Replace(";", "").Trim();
                 if (!string.IsNullOrWhiteSpace(tag) && tag.Length > 2)
                 {
                     if (this.spellingHelper.CheckSpelling(tag))
@@ -407,7 +407,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                 hasThisText = false;
                 if (!string.IsNullOrEmpty(element.TagName))
                 {
-                    string tag = element.TagName.Replace(";", "");
+                    string tag = element.TagName.Replace(";", "").Trim();
                     if (!string.IsNullOrWhiteSpace(tag) && tag.Length > 2)
                     {
                         foreach (KeyTagElement item in this.Liste)
