@@ -8,7 +8,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
 {
     public class KeyMetaDocxReader
     {
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
         public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
 
         /// <summary>
@@ -48,8 +48,6 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
                 }
                 catch (Exception ex)
                 {
-                    // ErrorFired has no null check; without a subscriber this line throws out of
-                    // the catch block.
                     this.ErrorFired(this, new KeyErrorEventArg(AbfragenErrorClasses.AbfragenDocxMetaError, ex.Message));
                     return new BsonDocument();
                 }

@@ -8,7 +8,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
 {
     public class KeyMetaPdfReader
     {
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
         public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
 
         public BsonDocument ReadProperties(string fileName)

@@ -35,7 +35,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
         public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
 
 
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
         /// <summary>
         /// Forwards errors raised by data-layer objects, replacing their sender with this instance.
         /// </summary>

@@ -20,7 +20,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
 
         #region Events *****************************************************************************************************************************************
 
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         #endregion Events
 
@@ -28,8 +28,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
 
         private void Daten_ErrorFired(object sender, KeyErrorEventArg e)
         {
-            // Invoked without a null check, so a database error with no subscriber to ErrorFired
-            // throws here.
+            // Invoked without a null check, as ErrorFired starts with an empty handler.
             ErrorFired.Invoke(this, e);
         }
 

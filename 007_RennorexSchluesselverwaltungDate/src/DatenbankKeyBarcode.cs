@@ -24,11 +24,11 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         /// <summary>
         /// Eventhandling - Der Eventhandler, der die Ereignisse des Mongo-Datenhandling weitergibt.
         /// </summary>
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         /// <summary>
-        /// ErrorFired is raised here without a null check, so a handler must be attached to this
-        /// class before any method that can report an error is called. Every Mongo helper below
+        /// ErrorFired is raised here without a null check; it starts with an empty handler, so no
+        /// handler need be attached to this class. Every Mongo helper below
         /// forwards its errors through this method, so subscribers see them as coming from this
         /// object.
         /// </summary>

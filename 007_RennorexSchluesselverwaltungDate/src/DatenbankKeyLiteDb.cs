@@ -20,13 +20,12 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
     {
         public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
 
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         private void Daten_ErrorFired(object sender, KeyErrorEventArg e)
         {
-            // ErrorFired is invoked without a null check here, so calling this handler while
-            // nobody is subscribed throws a NullReferenceException; OnEventFired checks for
-            // subscribers first.
+            // ErrorFired is invoked without a null check here, as it starts with an empty
+            // handler; OnEventFired checks for subscribers first.
             ErrorFired(this, e);
         }
 

@@ -10,14 +10,13 @@ namespace Rennorex.Schluesselverwaltung.Gui
   public class CommandAusgabenFramework
   {
     public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
-    public event EventHandler<KeyErrorEventArg> ErrorFired;
+    public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
     private FunktionenAusgabe myAusgaben;
 
     private void Daten_ErrorFired(object sender, KeyErrorEventArg e)
     {
-      // Forwards errors from the report functions with this object as sender; the event has no
-      // null check, so an error raised before anyone subscribes throws a NullReferenceException
-      // here.
+      // Forwards errors from the report functions with this object as sender; the event starts
+      // with an empty handler, so an error raised before anyone subscribes is dropped.
       ErrorFired(this, e);
     }
 

@@ -107,7 +107,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
             this.helper = new BsonDocumentHelper();
         }
 
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         public event PropertyChangedEventHandler PropertyChanged;
 

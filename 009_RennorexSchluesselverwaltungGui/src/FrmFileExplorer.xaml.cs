@@ -13,7 +13,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 	public partial class FrmFileExplorer : Window
 	{
 		public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
-		public event EventHandler<KeyErrorEventArg> ErrorFired;
+		public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 		/// <summary>
 		/// Holds the most recent error forwarded from the view model; shared across all instances
 		/// because it is static.
@@ -110,8 +110,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 		private void Daten_ErrorFired(object sender, KeyErrorEventArg e)
 		{
 			LastError = e;
-			// Raising ErrorFired with no subscriber throws, so the owner must attach a handler
-			// before the model reports errors.
+			// ErrorFired starts with an empty handler, so raising it needs no subscriber.
 			this.ErrorFired(this, e);
 		}
 

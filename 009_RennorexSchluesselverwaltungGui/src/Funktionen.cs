@@ -37,7 +37,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
         {
         }
 
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         /// <summary>
         /// The list opens in multi-select mode. Each selected group gets its own edit dialog, one
@@ -190,7 +190,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
             laden = new OwnTextResource();
         }
 
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
 
         /// <summary>

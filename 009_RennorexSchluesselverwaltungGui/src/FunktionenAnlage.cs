@@ -23,7 +23,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
         #region Events
 
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
         public static KeyErrorEventArg LastError = new KeyErrorEventArg(0, string.Empty);
 
         #endregion Events
@@ -281,8 +281,8 @@ namespace Rennorex.Schluesselverwaltung.Gui
             // Static, so it holds the most recent error from any instance and is shared across all
             // of them.
             LastError = e;
-            // ErrorFired has no null check, so a BusinessDaten error raised with no subscriber on
-            // this instance throws NullReferenceException. LastError is still set first.
+            // ErrorFired starts with an empty handler, so a BusinessDaten error raised with no
+            // subscriber on this instance is kept in LastError only.
             ErrorFired(this, e);
         }
         #endregion Methoden

@@ -54,7 +54,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
         /// ErrorFired carries the errors forwarded from the business layer, including the ones
         /// raised while a selection dialog loads its list.
         /// </summary>
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         /// <summary>
         ///     Initialisierung

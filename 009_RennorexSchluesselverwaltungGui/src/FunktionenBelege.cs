@@ -8,7 +8,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 	{
 		#region Events
 
-		public event EventHandler<Entitaeten.KeyErrorEventArg> ErrorFired;
+		public event EventHandler<Entitaeten.KeyErrorEventArg> ErrorFired = delegate { };
 
 		#endregion Events
 
@@ -207,8 +207,8 @@ namespace Rennorex.Schluesselverwaltung.Gui
 		private void Daten_ErrorFired(object sender, Entitaeten.KeyErrorEventArg e)
 				{
 			LastError = e;
-			// ErrorFired has no null check, so an error raised while nobody subscribes throws a
-			// NullReferenceException here after LastError is already set.
+			// ErrorFired starts with an empty handler, so an error raised while nobody subscribes
+			// is kept in LastError only.
 			ErrorFired(this, e);
 		}
 

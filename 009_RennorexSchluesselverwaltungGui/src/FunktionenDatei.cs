@@ -27,7 +27,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
       KeyErrorEventArg error);
 
     
-    public event EventHandler<KeyErrorEventArg> ErrorFired;
+    public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
     public event PropertyChangedEventHandler PropertyChanged;
 
     #endregion

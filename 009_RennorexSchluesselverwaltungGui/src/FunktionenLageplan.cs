@@ -264,8 +264,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
             // LastError is static, so it holds the most recent error from any instance, not just
             // from this one.
             LastError = e;
-            // ErrorFired is invoked without a null check, so this throws if no handler is attached
-            // to this FunktionenLageplan when the data layer reports an error.
+            // ErrorFired is invoked without a null check, as it starts with an empty handler.
             ErrorFired(this, e);
         }
 
@@ -283,7 +282,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
         /// <summary>
         /// Event-Handler für Fehlermeldungen
         /// </summary>
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         #endregion
 

@@ -53,7 +53,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
         /// <summary>
         /// The event  error fired.
         /// </summary>
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         /// <summary>
         /// Delegate Errorhandling

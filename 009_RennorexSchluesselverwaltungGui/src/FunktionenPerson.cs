@@ -35,7 +35,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
         // Events (1) 
 
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
         public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
 
         #endregion Delegates and Events 

@@ -83,7 +83,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
       }
     }
 
-    public event EventHandler<KeyErrorEventArg> ErrorFired;
+    public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
     public event PropertyChangedEventHandler PropertyChanged;
 

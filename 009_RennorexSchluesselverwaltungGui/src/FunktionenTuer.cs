@@ -29,7 +29,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
         /// <summary>
         /// Ereignis bei Fehler
         /// </summary>
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         /// <summary>
         /// Konstruktor
@@ -202,8 +202,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
         {
             // LastError is static, so it holds the latest error from any instance.
             LastError = e;
-            // Raising the event throws when no handler is attached, because ErrorFired is invoked
-            // without a null check; LastError is set first, so it is kept either way.
+            // ErrorFired is invoked without a null check, as it starts with an empty handler.
             ErrorFired(this, e);
         }
     }

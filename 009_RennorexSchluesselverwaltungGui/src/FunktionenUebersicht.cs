@@ -58,7 +58,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 		/// Raised again for every error a BusinessDaten instance reports while a selection dialog
 		/// is loading.
 		/// </summary>
-		public event EventHandler<KeyErrorEventArg> ErrorFired;
+		public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
 		public event PropertyChangedEventHandler PropertyChanged;
 

@@ -248,7 +248,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
         /// <summary>
         /// Tritt auf, wenn ein Fehler auftritt.
         /// </summary>
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         /// <summary>
         /// Tritt ein, wenn eine Eigenschaft festgelegt wird.

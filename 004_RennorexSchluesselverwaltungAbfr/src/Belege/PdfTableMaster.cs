@@ -33,7 +33,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen.Belege
         /// <summary>
         /// Error Event and Event Handler
         /// </summary>
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
         public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
 
         private void Daten_ErrorFired(object sender, KeyErrorEventArg e)

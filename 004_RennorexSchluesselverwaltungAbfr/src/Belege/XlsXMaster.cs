@@ -39,7 +39,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen.Belege
         private IStyle templateAltBodyStyle;
         private IStyle templateDateStyle;
 
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         private void Daten_ErrorFired(object sender, KeyErrorEventArg e)
         {

@@ -41,7 +41,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen.Belege
         private IStyle templateDateStyle;
         private Double HeadercellWidth;
 
-        public event EventHandler<KeyErrorEventArg> ErrorFired;
+        public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         public delegate void ErrorEventHandler(object sender, KeyErrorEventArg error);
 

@@ -57,7 +57,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
 		/// Raised for every database error passed on by this class, possibly from a background
 		/// thread.
 		/// </summary>
-		public event EventHandler<KeyErrorEventArg> ErrorFired;
+		public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
 		#endregion
 
@@ -951,9 +951,8 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
       // from any instance overwrites it. It is set before the event is raised, so handlers that
       // read LastError see the current error.
       LastError = e;
-      // Raises ErrorFired without a null check, so an error arriving while no handler is attached
-      // throws a NullReferenceException on whatever thread reported it. Subscribe before starting
-      // any query or file lookup.
+      // Raises ErrorFired without a null check; it starts with an empty handler, so an error
+      // arriving while no handler is attached is only kept in LastError.
       ErrorFired(this, e);
     }
   }
