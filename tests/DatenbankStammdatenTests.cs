@@ -157,10 +157,10 @@ namespace Rennorex.Schluesselverwaltung.Tests
             Assert.NotNull(ohneKurz.Id);
             Assert.Null(DatenbankKeyObjekt.LeseObjekt(ohneKurz.Id));
 
-            // A write the store refuses still returns true; the export checks LastError after it.
+            // A write the store refuses returns false, with the error in LastError.
             var liegenschaft = new KeyLiegenschaft { Bezeichnung = "L" + name, Kurzbezeichnung = "L" };
             Assert.True(DatenbankKeyLiegenschaft.SchreibeLiegenschaft(liegenschaft, false));
-            Assert.True(DatenbankKeyLiegenschaft.SchreibeLiegenschaft(liegenschaft, true));
+            Assert.False(DatenbankKeyLiegenschaft.SchreibeLiegenschaft(liegenschaft, true));
             Assert.Equal(1025, DatenbankKeyLiegenschaft.LastError.FehlerCode);
             Assert.Contains("duplicate key", DatenbankKeyLiegenschaft.LastError.FehlerText);
             Assert.Single(DatenbankKeyLiegenschaft.AlleLiegenschaftenMit("L" + name));

@@ -211,6 +211,8 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             daten.ErrorFired += Daten_ErrorFired;
 
             daten.LoescheKeyAnlage(anlage);
+            if (LastError.FehlerCode != 0)
+            { return false; }
 
             if (!DatenbankKeyZuordnung.LoescheZuordnungEinesSatzes(anlage))
             { return false; }
@@ -248,9 +250,8 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             daten.SchreibeKeyAnlage(anlage, create);
 
 
-            // True means the write was issued. Failures reported by the store appear only through
-            // LastError.
-            return true;
+            // Failures reported by the store appear through LastError and give false.
+            return LastError.FehlerCode == 0;
         }
 
         /// <summary>

@@ -224,6 +224,10 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 			// The record is deleted before its assignments; when removing the assignments fails,
 			// false is returned but the record stays deleted.
 			dbLageplan.LoescheKeyLageplan(lageplan);
+			if (LastError.FehlerCode != 0)
+			{
+				return false;
+			}
 
 			// Any LastError set here comes from DatenbankKeyZuordnung's own handler, not from this
 			// class.
@@ -262,10 +266,10 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 			var dbLageplan = new MongoKeyLageplan();
 			dbLageplan.ErrorFired += Daten_ErrorFired;
 
-			// Returns true whenever validation passes; store failures show up only in LastError.
+			// Store failures show up in LastError and give false.
 			dbLageplan.SchreibeKeyLageplan(lageplan, create);
 			
-			return true;
+			return LastError.FehlerCode == 0;
 		}
 	}
 }

@@ -129,6 +129,10 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 			// The property is removed before its assignments; false from the assignment cleanup
 			// still leaves the property deleted.
 			dbLiegenschaft.LoescheKeyLiegenschaft(liegenschaft);
+			if (LastError.FehlerCode != 0)
+			{
+				return false;
+			}
 
 			if (!DatenbankKeyZuordnung.LoescheZuordnungEinesSatzes(liegenschaft))
 			{
@@ -165,10 +169,10 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 			var dbLiegenschaft = new MongoKeyLiegenschaft();
 			dbLiegenschaft.ErrorFired += Daten_ErrorFired;
 
-			// True only means validation passed; errors from the write land in LastError.
+			// Errors from the write land in LastError and give false.
 			dbLiegenschaft.SchreibeKeyLiegenschaft(liegenschaft, create);
 
-			return true;
+			return LastError.FehlerCode == 0;
 		}
 
 		public static long CountAllLiegenschaften()

@@ -365,6 +365,10 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             // The person document is removed before its assignments; if the assignment removal
             // fails, false is returned while the person is already gone.
             mkp.LoescheKeyPerson(person);
+            if (LastError.FehlerCode != 0)
+            {
+                return false;
+            }
 
             if (DatenbankKeyZuordnung.LoescheZuordnungEinesSatzes(person) == false)
             {
@@ -428,9 +432,8 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 
             mks.SchreibeKeyPerson(person, create);
 
-            // True only means the input passed the checks; a storage failure is reported through
-            // LastError, not through the return value.
-            return true;
+            // A storage failure is reported through LastError and gives false.
+            return LastError.FehlerCode == 0;
         }
 
         /// <summary>

@@ -595,6 +595,8 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             // The key is removed before its assignments. If removing the assignments then fails,
             // the method returns false even though the key is already gone.
             ksdb.LoescheKeySchluessel(schluessel);
+            if (LastError.FehlerCode != 0)
+                return false;
             //Lösche alle Zuordnungen
             if (!DatenbankKeyZuordnung.LoescheZuordnungEinesSatzes(schluessel))
                 return false;
@@ -713,7 +715,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             var ksdb = new MongoKeySchluessel();
             ksdb.ErrorFired += Daten_ErrorFired;
             ksdb.SchreibeKeySchluessel(schluessel, create);
-            return true;
+            return LastError.FehlerCode == 0;
         }
 
 	    public static KeySchluesselCheckedCollection ZuordnungenSchluesselEinerSchliessanlage(

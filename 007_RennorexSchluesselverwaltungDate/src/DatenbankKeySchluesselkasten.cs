@@ -277,6 +277,8 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             // the method returns false before the hooks are removed, so they stay stored for an
             // already deleted cabinet.
             daten.LoescheKeySchluesselkasten(schluesselkasten);
+            if (LastError.FehlerCode != 0)
+            { return false; }
             if (!DatenbankKeyZuordnung.LoescheZuordnungEinesSatzes(schluesselkasten))
             { return false; }
 
@@ -314,11 +316,11 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             MongoKeySchluesselkasten daten = new MongoKeySchluesselkasten();
             daten.ErrorFired += Daten_ErrorFired;
 
-            // The create flag is passed through unchanged, and the write outcome is known only
-            // from LastError.
+            // The create flag is passed through unchanged, and the write outcome is taken from
+            // LastError.
             daten.SchreibeKeySchluesselkasten(schluesselkasten, create);
 
-            return true;
+            return LastError.FehlerCode == 0;
         }
 
         /// <summary>

@@ -288,6 +288,10 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             // The door is deleted first, then its assignments. If removing the assignments fails,
             // the door is already gone and false is returned.
             mongoDb.LoescheKeyTuer(tuer);
+            if (LastError.FehlerCode != 0)
+            {
+                return false;
+            }
 
             if (!DatenbankKeyZuordnung.LoescheZuordnungEinesSatzes(tuer))
             {
@@ -324,9 +328,8 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 
             mongoDb.SchreibeKeyTuer(tuer, create);
 
-            // True means only that the write was issued. Errors from the write are reported
-            // through LastError.
-            return true;
+            // Errors from the write are reported through LastError and give false.
+            return LastError.FehlerCode == 0;
         }
         /// <summary>
         /// Returns the object's door assignments together with their check state. It returns null

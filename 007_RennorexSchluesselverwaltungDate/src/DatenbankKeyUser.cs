@@ -119,7 +119,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             var mongodata = new MongoKeyUser();
             mongodata.ErrorFired += Daten_ErrorFired;
             mongodata.SchreibeKeyUser(user, create);
-            return true;
+            return LastError.FehlerCode == 0;
         }
 
         public static void UserSchreibenAlsDefault(KeyUser defaultuser)
@@ -152,7 +152,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             var mongoUser = new MongoKeyUser();
             mongoUser.ErrorFired += Daten_ErrorFired;
             var mongoUserGroup = new MongoKeyUserGroup();
-            mongoUser.ErrorFired += Daten_ErrorFired;
+            mongoUserGroup.ErrorFired += Daten_ErrorFired;
 
             // Suche den Benutzernamen.
             KeyUser currentUser = null;

@@ -447,6 +447,10 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             // The cylinder is removed before its assignments. If removing the assignments fails,
             // the method returns false even though the cylinder record is already gone.
             daten.LoescheKeyZylinder(zylinder);
+            if (LastError.FehlerCode != 0)
+            {
+                return false;
+            }
             if (!DatenbankKeyZuordnung.LoescheZuordnungEinesSatzes(zylinder))
             {
                 return false;

@@ -722,7 +722,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
                                this.Laenge2.ToString( System.Globalization.CultureInfo.CurrentCulture.NumberFormat )
                            },
                            { "Reserve", this.Reserve ? "Ja" : "Nein" },
-                           { "Typ", this.Typ }
+                           { "Typ", this.Typ ?? string.Empty }
                        };
             return bson;
         }
