@@ -242,6 +242,9 @@ namespace Rennorex.Schluesselverwaltung.Tests
 
             Assert.Equal(new[] { (KeyJournalTyp.Abgang, 0), (KeyJournalTyp.Abgang, 0), (KeyJournalTyp.Defekt, -1) }, Journal(schluessel));
             Assert.Contains(KeyEintragstyp.EintragstypAbgangDefekt, Historie(schluessel));
+            // The reason's counter rises by the count that went, not by the reason's code.
+            var gezaehlt = DatenbankKeyExternalData.LeseExternalDataFromKeyId(schluessel.Id);
+            Assert.Equal(new[] { 1, 2 }, new[] { gezaehlt.IntFeld2, gezaehlt.IntFeld3 });
         }
 
         /// <summary>

@@ -177,6 +177,9 @@ namespace Rennorex.Schluesselverwaltung.Tests
             var erstes = gelesen.Single(e => e.Element == tuer);
             Assert.Equal(new[] { 120.0, 80, 90, 40, 60 }, new[] { erstes.OffsetX, erstes.OffsetY, erstes.Angle, erstes.UnitHeight, erstes.UnitWidth });
             Assert.Equal(plan.Bezeichnung, BusinessLageplan.LadeDatensatz(plan.Id).Bezeichnung);
+            // The elements as read, with their ids, are saved again whole.
+            Assert.True(BusinessFunktionen.SchreibeLageplanElementeListe(gelesen, plan.Id));
+            Assert.Equal(2, BusinessFunktionen.LageplanElementeEinesLageplans(plan.Id).Count);
 
             Assert.True(BusinessFunktionen.SchreibeLageplanElementeListe(elemente(plan, new[] { schluessel }), plan.Id));
             Assert.Equal(schluessel, BusinessFunktionen.LageplanElementeEinesLageplans(plan.Id).Single().Element);

@@ -94,6 +94,8 @@ namespace Rennorex.Schluesselverwaltung.Tests
             string quelle = Datei(".docx", new byte[] { 4, 5, 6 });
 
             var eintrag = DatenbankEntityFileManagement.SchreibeEntityFileToFs(quelle, entity);
+            // An entity whose id begins with this one's keeps its own files.
+            var anderer = DatenbankEntityFileManagement.SchreibeEntityFileToFs(quelle, entity + "-2");
             Assert.Null(DatenbankEntityFileManagement.SchreibeEntityFileToFs(Path.Combine(folder, "fehlt.docx"), entity));
 
             Assert.Equal(eintrag.Id, DatenbankEntityFileManagement.ListEntityFilesEinerEntity(entity).Single().Id);
@@ -104,6 +106,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
 
             DatenbankEntityFileManagement.LoescheEntityFilesEinerEntitaet(entity);
             Assert.Empty(DatenbankEntityFileManagement.ListEntityFilesEinerEntity(entity));
+            Assert.Equal(anderer.Id, DatenbankEntityFileManagement.ListEntityFilesEinerEntity(entity + "-2").Single().Id);
             Assert.DoesNotContain(new MongoBuckets().ListEntityBucket(null), f => f.FileId == eintrag.FileIdFromFs);
             Assert.False(DatenbankEntityFileManagement.DownloadFile(eintrag.Id, ziel, false));
             Assert.Equal(0, DatenbankEntityFileManagement.LastError.FehlerCode);
