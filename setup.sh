@@ -20,6 +20,6 @@ make_pfx() {
     -passout "pass:$password" -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1
   rm -rf "$tmp"
 }
-make_pfx 011_RennorexSchluesselverwaltungMong/config/clientcert.pfx CERTIFICATE_PASSWORD_PLACEHOLDER "Schluesselverwaltung Client"
-make_pfx 007_RennorexSchluesselverwaltungDate/config/barcodepublic.pfx passwort "Schluesselverwaltung Barcode"
-make_pfx 007_RennorexSchluesselverwaltungDate/config/pdfsign.pfx CERT_PASSWORD "Schluesselverwaltung PDF"
+make_pfx Rennorex.Schluesselverwaltung.Mongo/config/clientcert.pfx CERTIFICATE_PASSWORD_PLACEHOLDER "Schluesselverwaltung Client"
+make_pfx Rennorex.Schluesselverwaltung.Datenbank/config/barcodepublic.pfx passwort "Schluesselverwaltung Barcode"
+make_pfx Rennorex.Schluesselverwaltung.Datenbank/config/pdfsign.pfx CERT_PASSWORD "Schluesselverwaltung PDF"

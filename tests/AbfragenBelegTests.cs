@@ -22,7 +22,7 @@ using W = DocumentFormat.OpenXml.Wordprocessing;
 namespace Rennorex.Schluesselverwaltung.Tests
 {
     /// <summary>
-    /// Part 004's receipts (DocxTextMerge with the shipped templates, as BusinessSchluesselBewegung and
+    /// Abfragen's receipts (DocxTextMerge with the shipped templates, as BusinessSchluesselBewegung and
     /// BusinessZylinderBewegung call it) and its file metadata readers (through KeyDateienMeta, as
     /// BusinessDaten.GetFileInfoBsonDocument calls them).
     /// </summary>

@@ -21,7 +21,7 @@ using static Rennorex.Schluesselverwaltung.Tests.TestDaten;
 namespace Rennorex.Schluesselverwaltung.Tests
 {
     /// <summary>
-    /// The XLSX reports of part 004 as BusinessAusgaben (005) calls them: a new report object with
+    /// The XLSX reports of Abfragen as BusinessAusgaben (BusinessLayer) calls them: a new report object with
     /// ErrorFired attached, the search criterion set, then BerichtErstellen with the template from
     /// the program's template folder. The produced workbook is read back with ClosedXML: the report
     /// name in A1, the template's column titles in row 4 and one record per row from row 5.
@@ -300,7 +300,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
     }
 
     /// <summary>
-    /// Templates and loans for the tests of part 004.
+    /// Templates and loans for the tests of Abfragen.
     /// </summary>
     internal static class AbfragenDaten
     {

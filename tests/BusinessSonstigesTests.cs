@@ -17,7 +17,7 @@ using static Rennorex.Schluesselverwaltung.Tests.TestDaten;
 namespace Rennorex.Schluesselverwaltung.Tests
 {
     /// <summary>
-    /// Files, barcodes, site plans, key cabinets and rights as the GUI (009) calls them through the
+    /// Files, barcodes, site plans, key cabinets and rights as the GUI (Gui) calls them through the
     /// business layer.
     /// </summary>
     [Collection("Business")]

@@ -18,14 +18,14 @@ using static Rennorex.Schluesselverwaltung.Tests.TestDaten;
 namespace Rennorex.Schluesselverwaltung.Tests
 {
     /// <summary>
-    /// What the main window asks part 005 for at its start (HauptFenster.Init), the journal and history
+    /// What the main window asks BusinessLayer for at its start (HauptFenster.Init), the journal and history
     /// reports (K1, K2, K4) as FunktionenAusgabe calls BusinessAusgaben, and the previous version's
     /// BigKey import through BusinessFunktionen.
     /// </summary>
     [Collection("Business")]
     public class BusinessStartRestTests : IDisposable
     {
-        private const string Gui = "009_RennorexSchluesselverwaltungGui";
+        private const string Gui = "Rennorex.Schluesselverwaltung.Gui";
 
         private readonly BusinessFunktionen funktionen;
         private readonly string ordner = Path.Combine(Path.GetTempPath(), "startrest-" + Unique());
@@ -43,7 +43,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         /// <summary>
-        /// The gallery ids that a 009 Command*Framework dispatches on (TxtCommandId == "…").
+        /// The gallery ids that a Gui Command*Framework dispatches on (TxtCommandId == "…").
         /// </summary>
         private static string[] Verteilt(string datei)
         {

@@ -11,7 +11,7 @@ using static Rennorex.Schluesselverwaltung.Tests.TestDaten;
 namespace Rennorex.Schluesselverwaltung.Tests
 {
     /// <summary>
-    /// The XLSX importers of 006, each reading a sheet made here with XlsIO. None of them writes to
+    /// The XLSX importers of Datenaustausch, each reading a sheet made here with XlsIO. None of them writes to
     /// the database.
     /// </summary>
     public class DatenaustauschXlsxTests : IDisposable

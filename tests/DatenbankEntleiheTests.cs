@@ -9,8 +9,8 @@ using static Rennorex.Schluesselverwaltung.Tests.TestDaten;
 namespace Rennorex.Schluesselverwaltung.Tests
 {
     /// <summary>
-    /// The lending bookkeeping of part 007 as BusinessSchluesselBewegung and
-    /// BusinessZylinderBewegung (005) use it: the lists of a person and of an item, due dates,
+    /// The lending bookkeeping of Datenbank as BusinessSchluesselBewegung and
+    /// BusinessZylinderBewegung (BusinessLayer) use it: the lists of a person and of an item, due dates,
     /// stock lists and refused loans and returns (the bookings themselves: BusinessBewegungTests).
     /// </summary>
     [Collection("Datenbank")]

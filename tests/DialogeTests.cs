@@ -8,7 +8,7 @@ using Xunit;
 namespace Rennorex.Schluesselverwaltung.Tests
 {
     /// <summary>
-    /// What part 002's dialogs rest on below WPF: the copies they edit. No WPF type is loaded: WPF
+    /// What Dialogs's dialogs rest on below WPF: the copies they edit. No WPF type is loaded: WPF
     /// does not run under Mono.
     /// </summary>
     [Collection("Business")]

@@ -14,13 +14,13 @@ namespace Rennorex.Schluesselverwaltung.Tests
         public void LokalisierterText_GivesFehlerForAnUnknownOrEmptyKey(string key)
         {
             Assert.Equal("Fehler", new Laden().LokalisierterText(key));
-            // The dialogs' readers of DialogResource (part 002) answer the same way.
+            // The dialogs' readers of DialogResource (Dialogs) answer the same way.
             Assert.Equal("Fehler", new OwnTextResource().LokalisierterText(key));
             Assert.Equal("Fehler", new LanguageSupport().LokalisierterText(key));
         }
 
         /// <summary>
-        /// The language switch sets the UI culture: with "en" the texts of 001 (Laden) and of 002
+        /// The language switch sets the UI culture: with "en" the texts of Texte (Laden) and of Dialogs
         /// (OwnTextResource, LanguageSupport) come from the English satellite assemblies, with "de"
         /// from the German resources.
         /// </summary>

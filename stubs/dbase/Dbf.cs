@@ -1,4 +1,4 @@
-// Stand-in for the dBASE.NET package (not served here), written from the calls in part 006
+// Stand-in for the dBASE.NET package (not served here), written from the calls in Datenaustausch
 // (DoExportBigKey): reads a dBASE III .dbf table into records whose values are typed by the
 // field type (C text, N/F number, D date, L logical); an empty value reads as null.
 using System;

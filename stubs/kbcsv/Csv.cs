@@ -1,4 +1,4 @@
-// Stand-in for the KBCsv package (not served here), written from the calls in part 006:
+// Stand-in for the KBCsv package (not served here), written from the calls in Datenaustausch:
 // CsvReader and CsvWriter over a TextReader/TextWriter, a settable value separator, values in
 // double quotes (a quote inside doubled), a header record and data records read by index or by
 // header name.

@@ -1,4 +1,4 @@
-// Stand-in for MsgBoxEx (namespace MsgBoxEx), written from part 002's MsgBoxService and part 009's
+// Stand-in for MsgBoxEx (namespace MsgBoxEx), written from Dialogs's MsgBoxService and Gui's
 // main window: a message box with details and a link. Plain stand-in: WPF's own message box, owned
 // by the parent window, shows the message, then the details and the link's name and address as
 // text; WPF's message box takes no font, colours, button template or width, so those settings are

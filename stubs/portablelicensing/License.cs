@@ -1,4 +1,4 @@
-// Stand-in for Portable.Licensing (not served here): the members that 007 DatenSetup calls.
+// Stand-in for Portable.Licensing (not served here): the members that Datenbank DatenSetup calls.
 // It reads a licence file's customer and attributes but refuses every licence: the signature
 // check always reports a failure, so the program runs as its free edition.
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for the shortid package (not served here): the one call that 008 KeyBarcode makes,
+// Stand-in for the shortid package (not served here): the one call that Entitaeten KeyBarcode makes,
 // handed on to the served Nanoid package.
 using NanoidDotNet;
 

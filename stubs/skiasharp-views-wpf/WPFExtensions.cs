@@ -1,5 +1,5 @@
 // Stand-in for SkiaSharp.Views.WPF's conversion of a WPF bitmap to a SkiaSharp bitmap, written
-// from part 009's FileExplorerViewModel (preview images): the pixels are copied as BGRA.
+// from Gui's FileExplorerViewModel (preview images): the pixels are copied as BGRA.
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 

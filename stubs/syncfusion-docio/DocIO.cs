@@ -1,4 +1,4 @@
-// Stand-in for Syncfusion.DocIO, written from the program's callers (004 Belege/DocxTextMerge.cs, DocxToPdf.cs,
+// Stand-in for Syncfusion.DocIO, written from the program's callers (Abfragen Belege/DocxTextMerge.cs, DocxToPdf.cs,
 // KeyMetaDocxReader.cs). It holds only the types and members those callers use. The work (opening, building and
 // saving .docx files, their document properties and protection) is handed on to DocumentFormat.OpenXml; the mail
 // merge is in MailMergeOpenXml.cs.

@@ -1,4 +1,4 @@
-// Stand-in for Syncfusion.DocIO's mail merge, written from the program's caller (004 Belege/DocxTextMerge.cs). The
+// Stand-in for Syncfusion.DocIO's mail merge, written from the program's caller (Abfragen Belege/DocxTextMerge.cs). The
 // merge fields are found and replaced in the OpenXml element tree (DocumentFormat.OpenXml); pictures for image
 // fields are written as PNG image parts with inline w:drawing elements.
 //

@@ -1,4 +1,4 @@
-// Stand-in for Syncfusion.DocToPDFConverter, written from its only caller, 004 DocxToPdf.cs. It is
+// Stand-in for Syncfusion.DocToPDFConverter, written from its only caller, Abfragen DocxToPdf.cs. It is
 // no renderer: ConvertToPDF writes the document's paragraphs, one text line each, into a PdfDocument
 // of the Syncfusion.Pdf stand-in (PDFsharp). The texts come from the Syncfusion.DocIO stand-in
 // (DocumentFormat.OpenXml). The settings are kept only.

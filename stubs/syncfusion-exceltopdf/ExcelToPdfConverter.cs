@@ -1,4 +1,4 @@
-// Stand-in for Syncfusion.ExcelToPdfConverter, written from its only caller, 004 XlsxToPdf.cs. It is
+// Stand-in for Syncfusion.ExcelToPdfConverter, written from its only caller, Abfragen XlsxToPdf.cs. It is
 // no renderer: Convert writes each used cell's displayed text, sheet by sheet (each sheet from a new
 // page) and row by row (cells separated by three spaces), as plain text lines into a PdfDocument
 // of the Syncfusion.Pdf stand-in (PDFsharp). The cell texts come from the Syncfusion.XlsIO

@@ -1,5 +1,5 @@
 // Stand-in for Syncfusion.Pdf (namespace Syncfusion.Pdf.Barcode), written from the program's
-// callers in 004 (Belege/XlsXMaster.cs, XlsXPlanMaster.cs, DocxTextMerge.cs, PdfTableMaster.cs).
+// callers in Abfragen (Belege/XlsXMaster.cs, XlsXPlanMaster.cs, DocxTextMerge.cs, PdfTableMaster.cs).
 // The barcodes are encoded by ZXing.Net: the QR code becomes a System.Drawing image, the Code 39
 // bars are drawn on the page with PDFsharp.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for Syncfusion.Pdf (namespace Syncfusion.Pdf.Graphics), written from the program's
-// callers in 004 (XlsxToPdf.cs, DocxToPdf.cs): drawing images on a page, handed on to PDFsharp's
+// callers in Abfragen (XlsxToPdf.cs, DocxToPdf.cs): drawing images on a page, handed on to PDFsharp's
 // XGraphics.
 using System;
 using System.IO;

@@ -1,5 +1,5 @@
 // Stand-in for Syncfusion.Pdf (namespace Syncfusion.Pdf.Grid), written from its only caller,
-// 004 Belege/PdfTableMaster.cs (a class nothing in the program calls). Draw lays the rows out over
+// Abfragen Belege/PdfTableMaster.cs (a class nothing in the program calls). Draw lays the rows out over
 // the page width in equal columns and raises BeginCellLayout for each cell; it draws no lines.
 using System;
 using System.Collections.Generic;

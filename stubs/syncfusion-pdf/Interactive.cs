@@ -1,5 +1,5 @@
 // Stand-in for Syncfusion.Pdf (namespace Syncfusion.Pdf.Interactive), written from the program's
-// callers in 004 (XlsxToPdf.cs, DocxToPdf.cs): a file attachment, handed on to PDFsharp as an
+// callers in Abfragen (XlsxToPdf.cs, DocxToPdf.cs): a file attachment, handed on to PDFsharp as an
 // embedded file (catalog /Names /EmbeddedFiles) with its description, MIME type, date and
 // relationship.
 using System;

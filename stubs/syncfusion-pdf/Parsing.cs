@@ -1,5 +1,5 @@
 // Stand-in for Syncfusion.Pdf (namespace Syncfusion.Pdf.Parsing), written from the program's caller
-// 004 KeyMetaPdfReader.cs: reading an existing PDF's document information, handed on to PDFsharp's
+// Abfragen KeyMetaPdfReader.cs: reading an existing PDF's document information, handed on to PDFsharp's
 // PdfReader.
 using System;
 using PdfSharp.Pdf.IO;

@@ -1,5 +1,5 @@
 // Stand-in for Syncfusion.Pdf (namespace Syncfusion.Pdf), written from the program's callers in
-// 004 (XlsxToPdf.cs, DocxToPdf.cs, Belege/PdfTableMaster.cs). It holds only the members they use.
+// Abfragen (XlsxToPdf.cs, DocxToPdf.cs, Belege/PdfTableMaster.cs). It holds only the members they use.
 // Writing the PDF (pages, drawn images, embedded files, document information, the XMP metadata
 // stream, the digital signature) is handed on to PDFsharp 6.2.4; fonts come from a TrueType file
 // of the machine (see FontFiles below).

@@ -1,5 +1,5 @@
 // Stand-in for Syncfusion.Pdf (namespace Syncfusion.Pdf.Security), written from the program's
-// callers in 004 (XlsxToPdf.cs, DocxToPdf.cs). Signing is handed on to PDFsharp 6.2.4
+// callers in Abfragen (XlsxToPdf.cs, DocxToPdf.cs). Signing is handed on to PDFsharp 6.2.4
 // (DigitalSignatureHandler with PdfSharpDefaultSigner: a PKCS#7 detached signature made with the
 // certificate's private key, with reason, location, contact and the field's bounds). The signature
 // is made when the document is saved. A time-stamp server is a remote service: its address is kept

@@ -1,5 +1,5 @@
 // Stand-in for Syncfusion.Pdf (namespace Syncfusion.Pdf.Xmp), written from the program's callers in
-// 004 (XlsxToPdf.cs, DocxToPdf.cs): the Dublin Core values, written by PdfDocument.Save as a real
+// Abfragen (XlsxToPdf.cs, DocxToPdf.cs): the Dublin Core values, written by PdfDocument.Save as a real
 // XMP packet in the catalog's /Metadata stream. PDFsharp writes its own packet there on every save
 // (about 1.4 KB, uncompressed); Overwrite replaces it in the saved bytes with the Dublin Core packet,
 // padded to the same length, so offsets and a signature's byte range stay right. A Dublin Core

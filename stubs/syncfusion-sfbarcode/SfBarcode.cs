@@ -1,5 +1,5 @@
 // Stand-in for Syncfusion's SfBarcode (namespace Syncfusion.UI.Xaml.Controls.Barcode), written from
-// the master-data dialogs of part 002 that show a record's barcode (Text bound to Barcode,
+// the master-data dialogs of Dialogs that show a record's barcode (Text bound to Barcode,
 // Symbology Code128B): an image whose bars ZXing.Net encodes from Text.
 using System.Windows;
 using System.Windows.Controls;

@@ -1,5 +1,5 @@
 // Stand-in for Syncfusion's SfBusyIndicator (namespace Syncfusion.Windows.Controls.Notification),
-// written from the dialogs that show it (002 FrmRelations, FrmAssignTo, FrmZuordnung): a content
+// written from the dialogs that show it (Dialogs FrmRelations, FrmAssignTo, FrmZuordnung): a content
 // control that lays a running progress bar over its content while IsBusy is set.
 using System.Windows;
 using System.Windows.Controls;

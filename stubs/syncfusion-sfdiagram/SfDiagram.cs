@@ -1,5 +1,5 @@
 // Stand-in for Syncfusion's SfDiagram (namespace Syncfusion.UI.Xaml.Diagram), a diagram renderer,
-// written from its callers in part 002 (FrmAssignTo, Model/CustomNode) and part 009
+// written from its callers in Dialogs (FrmAssignTo, Model/CustomNode) and Gui
 // (LageplanZeichnen, SKastenwindow): the diagram control with its node collection, page, scroll and
 // layout settings, constraints, selector, commands and events, the node, menu and annotation view
 // models and the event arguments. A plain stand-in: the control shows its page, a Canvas with the
@@ -21,7 +21,7 @@ using System.Windows.Media;
 
 namespace Syncfusion.UI.Xaml.Diagram.Controls
 {
-    // Parts 002 and 009 name this namespace in a using and use none of its types; a type must
+    // Dialogs and Gui name this namespace in a using and use none of its types; a type must
     // stand in it for the namespace to exist.
     internal static class NamespaceMarker
     {

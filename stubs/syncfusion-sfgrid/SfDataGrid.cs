@@ -1,5 +1,5 @@
 // Stand-in for Syncfusion's SfDataGrid (namespaces Syncfusion.UI.Xaml.Grid, .Grid.Helpers and
-// Syncfusion.Data), written from the list dialogs of part 002 (FrmRelations and its FrmListe*
+// Syncfusion.Data), written from the list dialogs of Dialogs (FrmRelations and its FrmListe*
 // subclasses). It is WPF's DataGrid: the columns are DataGrid text columns bound to their
 // MappingName, the search filters or selects the rows whose cells hold the text, and a double-click
 // position resolves to the row's record through the grid's own view.

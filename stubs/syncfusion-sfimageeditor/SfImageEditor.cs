@@ -1,5 +1,5 @@
 // Stand-in for Syncfusion's SfImageEditor (namespace Syncfusion.UI.Xaml.ImageEditor), an image
-// editor that part 009's FrmAnnotateImage places in its window and never calls. A plain stand-in:
+// editor that Gui's FrmAnnotateImage places in its window and never calls. A plain stand-in:
 // an empty control.
 using System.Windows.Controls;
 using System.Windows.Markup;

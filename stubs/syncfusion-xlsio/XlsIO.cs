@@ -1,5 +1,5 @@
-// Stand-in for Syncfusion.XlsIO, written from the program's callers (004 Belege/XlsXMaster.cs,
-// Belege/XlsXPlanMaster.cs, ConfigHelper.cs, KeyMetaXlsIoReader.cs, XlsxToPdf.cs and the 006
+// Stand-in for Syncfusion.XlsIO, written from the program's callers (Abfragen Belege/XlsXMaster.cs,
+// Belege/XlsXPlanMaster.cs, ConfigHelper.cs, KeyMetaXlsIoReader.cs, XlsxToPdf.cs and the Datenaustausch
 // Import*Xlsx.cs / ImportSteuerDaten.cs importers). It holds only the members those callers use.
 // The work (reading and writing .xlsx files) is handed on to ClosedXML; see XlsIOClosedXml.cs.
 namespace Syncfusion.XlsIO

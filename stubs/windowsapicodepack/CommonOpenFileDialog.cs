@@ -1,5 +1,5 @@
 // Stand-in for the Windows API Code Pack's CommonOpenFileDialog (namespace
-// Microsoft.WindowsAPICodePack.Dialogs), written from part 009's FileExplorerViewModel: it hands
+// Microsoft.WindowsAPICodePack.Dialogs), written from Gui's FileExplorerViewModel: it hands
 // on to the Windows Forms folder and file dialogs.
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -1,5 +1,5 @@
 // Stand-in for WPFLocalizeExtension's LocalizeDictionary (namespace WPFLocalizeExtension.Engine),
-// written from part 009 (hauptfenster.xaml.cs, CommandSonstigeFramework.cs), which sets the culture
+// written from Gui (hauptfenster.xaml.cs, CommandSonstigeFramework.cs), which sets the culture
 // of the localized markup. No XAML of the program uses the extension's markup, so the stand-in
 // passes the culture on to the thread's UI culture.
 using System.Globalization;

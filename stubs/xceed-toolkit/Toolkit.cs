@@ -1,7 +1,7 @@
 // Stand-in for the Extended WPF Toolkit (namespace Xceed.Wpf.Toolkit), written from the dialogs of
-// part 002 (quantities in FrmZugang, FrmAbgang, FrmRueckgabe, FrmAusgabeDaten, FrmDropAusgabe,
+// Dialogs (quantities in FrmZugang, FrmAbgang, FrmRueckgabe, FrmAusgabeDaten, FrmDropAusgabe,
 // FrmSchluessel, FrmZylinder; dates in FrmAusgabeDaten, FrmDropAusgabe, FrmModifyDaten, FrmPerson)
-// and the message boxes of part 009: a decimal field on a TextBox, a date field on a DatePicker,
+// and the message boxes of Gui: a decimal field on a TextBox, a date field on a DatePicker,
 // and WPF's own message box.
 using System;
 using System.Globalization;

@@ -18,7 +18,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
         Gestohlen,
         Defekt,
         AusBigkey,
-        // Modes of the 007 journal (DatenbankKeyJournal.ConvertToJournal) with no member above.
+        // Modes of the Datenbank journal (DatenbankKeyJournal.ConvertToJournal) with no member above.
         Ausgeliehen,
         Einstellung,
         WaechterKontrolle,
