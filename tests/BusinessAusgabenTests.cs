@@ -20,7 +20,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
     /// <summary>
     /// Reports, CSV export and import, statistics, overview graphs, the migration snapshot and the
     /// previous version's import, each called through BusinessLayer as the GUI's Funktionen* classes call it.
-    /// The free edition's cap of 15 records is lifted where a job lists whole tables, as the demo data fill it.
+    /// The free edition's cap of 15 records is lifted where a report lists whole tables, as the demo data fill it.
     /// </summary>
     [Collection("Business")]
     public class BusinessAusgabenTests : IDisposable

@@ -12,8 +12,8 @@ using static Rennorex.Schluesselverwaltung.Tests.TestDaten;
 namespace Rennorex.Schluesselverwaltung.Tests
 {
     /// <summary>
-    /// Key and cylinder movements (jobs C1 to C11) through BusinessFunktionen as the GUI's missing
-    /// FunktionenBewegung would call it, and the booking rules of BusinessSchluesselBewegung /
+    /// Key and cylinder movements through BusinessFunktionen as the GUI's
+    /// FunktionenBewegung calls it, and the booking rules of BusinessSchluesselBewegung /
     /// BusinessZylinderBewegung with the codes they report.
     /// </summary>
     [Collection("Business")]
@@ -83,7 +83,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
             Assert.Equal(erwartet, (BuchungFehlerCode)fehlerCode);
         }
 
-        /// <summary>Zugang (C8): the stock rises, with a Zugang journal entry and history.</summary>
+        /// <summary>Zugang: the stock rises, with a Zugang journal entry and history.</summary>
         [Fact]
         public void Zugang_RaisesTheStock()
         {
@@ -97,7 +97,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         /// <summary>
-        /// Ausgabe (C1): the stock falls by the count, the person holds a loan with its own barcode, due
+        /// Ausgabe: the stock falls by the count, the person holds a loan with its own barcode, due
         /// after the key's Leihfrist, and the journal has an Entleihe entry with count and new stock.
         /// </summary>
         [Fact]
@@ -119,7 +119,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         /// <summary>
-        /// Rueckgabe (C3): a partial return leaves the rest on loan; asking for more than is still lent
+        /// Rueckgabe: a partial return leaves the rest on loan; asking for more than is still lent
         /// returns only that much and ends the loan. Each return is stored for the person and journalled
         /// (AnzahlVeraendert on the loan, Rueckgabe with its count on the key).
         /// </summary>
@@ -149,7 +149,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         /// <summary>
-        /// Umbuchen (C5) and all back (C4): the loans move to the other person with the stock unchanged
+        /// Umbuchen and all back: the loans move to the other person with the stock unchanged
         /// (journalled as Umbuchung to the new holder); then all of that person's loans are returned.
         /// </summary>
         [Fact]
@@ -178,7 +178,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         /// <summary>
-        /// Rueckgabedatum (C6): the loan gets the new due date, journalled as DatumRueckgabe; no date is refused
+        /// Rueckgabedatum: the loan gets the new due date, journalled as DatumRueckgabe; no date is refused
         /// unless the loan is made permanent, which keeps no due date; no loan is refused.
         /// </summary>
         [Fact]
@@ -202,7 +202,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         /// <summary>
-        /// Sperren and Freigeben (C7): a locked key is not lendable, its Ausgabe is refused with
+        /// Sperren and Freigeben: a locked key is not lendable, its Ausgabe is refused with
         /// NotAllowedToHandOutKey and nothing is booked; once released it is lent again.
         /// </summary>
         [Fact]
@@ -225,7 +225,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         /// <summary>
-        /// Abgang (C9): the stock falls; the reason picks the journal and history type (3 = Defekt,
+        /// Abgang: the stock falls; the reason picks the journal and history type (3 = Defekt,
         /// the only one that records the count); more than the stock removes what is there.
         /// </summary>
         [Fact]
@@ -248,7 +248,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         /// <summary>
-        /// Cylinders (C1, C3 to C5, C7 to C9): Zugang, Ausgabe, partial return (journalled as Rueckgabe
+        /// Cylinders: Zugang, Ausgabe, partial return (journalled as Rueckgabe
         /// with its count), rebooking, all back, lock and release, Abgang.
         /// </summary>
         [Fact]
@@ -292,7 +292,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         /// <summary>
-        /// Issue and return receipts (C10, C11) with the standard templates, as FunktionenBelege calls
+        /// Issue and return receipts with the standard templates, as FunktionenBelege calls
         /// them: one receipt per person with every merge field filled, stored and uploaded as a document
         /// set of the receipt type (Process.Start of the file fails here, which the code ignores); no
         /// template or no list gives false.

@@ -13,8 +13,8 @@ using static Rennorex.Schluesselverwaltung.Tests.TestDaten;
 namespace Rennorex.Schluesselverwaltung.Tests
 {
     /// <summary>
-    /// The lists the GUI reads through BusinessDaten: the main window's lists (start step 9, L7, L8), the overview
-    /// windows from its context menus (G12 to G16) and the search tasks of the list dialogs. Each task is read as Gui
+    /// The lists the GUI reads through BusinessDaten: the main window's lists, the overview
+    /// windows from its context menus and the search tasks of the list dialogs. Each task is read as Gui
     /// reads it: t.Result, then OwnCollection cast to the list type. Persons and keys are read with the free edition's
     /// cap of 15 records lifted, as the demo data fill it.
     /// </summary>

@@ -63,7 +63,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         /// <summary>
-        /// The file jobs (H1 to H3): files imported with their tags as FunktionenDatei.Neu builds them
+        /// Attached files: files imported with their tags as FunktionenDatei.Neu builds them
         /// are listed with those tags, download with their content under their own name and are gone
         /// after the delete. An import stops at the first file that is refused (here a duplicate) and
         /// keeps the files stored before it.
@@ -187,7 +187,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         /// <summary>
-        /// The hook editor (J7) and the graphical assignment (J8): a new cabinet has no hooks, the
+        /// The hook editor and the graphical assignment: a new cabinet has no hooks, the
         /// layouts that the start wrote come through BusinessDaten, the hooks
         /// generated from a layout are stored and replaced by a later save, and a key of the cabinet
         /// goes onto one hook of that cabinet only. Deleting the cabinet deletes its hooks.

@@ -166,7 +166,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         /// <summary>
-        /// The twelve list assignments of the GUI (B1 to B8): the parent shows the children ticked, in its checked list and
+        /// The twelve list assignments of the GUI: the parent shows the children ticked, in its checked list and
         /// in the list the program reads for it, and a second assignment replaces the first.
         /// </summary>
         [Fact]
@@ -310,7 +310,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
 
         /// <summary>
         /// A missing record: each builder of BusinessZuordnungen returns null with the code it sets (a missing Objekt is
-        /// reported as PersonIsNull, a missing Person as ObjektIsNull), and the next good call resets it; the list jobs
+        /// reported as PersonIsNull, a missing Person as ObjektIsNull), and the next good call resets it; the list builders
         /// start no task and the single ones return false.
         /// </summary>
         [Fact]

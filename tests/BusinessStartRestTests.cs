@@ -19,7 +19,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
 {
     /// <summary>
     /// What the main window asks BusinessLayer for at its start (HauptFenster.Init), the journal and history
-    /// reports (K1, K2, K4) as FunktionenAusgabe calls BusinessAusgaben, and the previous version's
+    /// reports as FunktionenAusgabe calls BusinessAusgaben, and the previous version's
     /// BigKey import through BusinessFunktionen.
     /// </summary>
     [Collection("Business")]
@@ -224,7 +224,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
                 (KeyMatrix.ZylinderSchliessanlage, anlage.Id, zylinder.Id),
             }.OrderBy(z => z.ToString()), links);
 
-            // Named by a bare Guid, unlike the receipts ("reportid###Guid.docx") other jobs leave there.
+            // Named by a bare Guid, unlike the receipts ("reportid###Guid.docx") other tests leave there.
             string protokoll = Directory.GetFiles(Path.GetTempPath(), "*.docx").Except(vorher)
                 .Single(datei => Guid.TryParse(Path.GetFileNameWithoutExtension(datei), out _));
             try

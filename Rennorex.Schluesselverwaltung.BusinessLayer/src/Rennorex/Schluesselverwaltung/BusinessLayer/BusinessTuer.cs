@@ -27,7 +27,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
 #if TUERMASSE
 		// Not built: these rest on door measures (Durchgangshoehe, TueranlageGegenueber, LengthString,
 		// Length, DatenbankPruefungen, DatenbankKeyTuer.ZeitraeumeZeigen) that no entity, data layer,
-		// dialog or import of the program holds, and nothing calls them (README).
+		// dialog or import of the program holds, and nothing calls them.
 		/// <summary>
 		/// Clears the static ZeitraeumeZeigen flag before reading cylinders. The flag stays cleared
 		/// for later reads as well. Returns 0 when no cylinder list comes back.
