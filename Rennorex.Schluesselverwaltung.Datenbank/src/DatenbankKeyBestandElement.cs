@@ -56,9 +56,9 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             {
                 // Sum of Anzahl over all loans of this key, e.g. loans of 2 and 3 give 5 lent out.
                 int angegeben = 0;
-                int axis = 0;
-                int zahnzahl = 0;
-                int bbg = 0;
+                int gestohlen = 0;
+                int defekt = 0;
+                int verloren = 0;
 
                 KeyEntleiheCollection ec = dbke.AlleEntleihenEinerEntitaet(k.Id);
                 if (ec != null)
@@ -74,15 +74,15 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 
                 if (de != null)
                 {
-                    bbg = de.IntFeld1;
-                    zahnzahl = de.IntFeld2;
-                    axis = de.IntFeld3;
+                    verloren = de.IntFeld1;
+                    defekt = de.IntFeld2;
+                    gestohlen = de.IntFeld3;
                 };
 
                 #endregion
 
                 // The three values are passed in the order IntFeld1, IntFeld2, IntFeld3.
-                bestand.Add(new KeyBestandElement(k, angegeben, bbg, zahnzahl, axis));
+                bestand.Add(new KeyBestandElement(k, angegeben, verloren, defekt, gestohlen));
             }
             return bestand;
         }

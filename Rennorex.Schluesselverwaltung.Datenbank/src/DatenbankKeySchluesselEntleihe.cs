@@ -99,7 +99,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         /// Builds a new mapper configuration on every call. Only the properties of
         /// KeyEntleiheTermin and KeySchluesselEntleihe that AutoMapper matches by name are copied.
         /// </summary>
-        private static IMapper UserQueryResultResourceData()
+        private static IMapper CreateMapper()
         {
             MapperConfiguration config = new MapperConfiguration(cfg => {
                 cfg.CreateMap<KeyEntleiheTermin, KeySchluesselEntleihe>();
@@ -115,7 +115,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         {
             // Mapping runs before RemoveLastError, so a mapping exception leaves LastError
             // unchanged.
-            KeySchluesselEntleihe uqrrd = UserQueryResultResourceData().Map<KeyEntleiheTermin, KeySchluesselEntleihe>(termin);
+            KeySchluesselEntleihe entleihe = CreateMapper().Map<KeyEntleiheTermin, KeySchluesselEntleihe>(termin);
 
             RemoveLastError();
 
@@ -127,10 +127,10 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 
             // The key and the person are resolved from ids on the appointment and replace whatever
             // the mapper copied for these two properties.
-            uqrrd.BetroffenerSchluessel = schl.LeseKeySchluessel(termin.AusgeliehenerArtikel);
-            uqrrd.BetroffenePerson = pers.LeseKeyPerson(termin.AusgeliehenAn);
+            entleihe.BetroffenerSchluessel = schl.LeseKeySchluessel(termin.AusgeliehenerArtikel);
+            entleihe.BetroffenePerson = pers.LeseKeyPerson(termin.AusgeliehenAn);
 
-            return uqrrd;
+            return entleihe;
         }
 
         #endregion

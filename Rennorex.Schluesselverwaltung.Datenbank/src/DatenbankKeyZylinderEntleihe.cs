@@ -108,7 +108,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         public static KeyZylinderEntleihe ConvertZylinderFromTermin(KeyEntleiheTermin termin)
         {
             //// https://github.com/AutoMapper/AutoMapper/wiki/Getting-started
-            var myMapper = UserQueryResultResourceData().Map<KeyEntleiheTermin, KeyZylinderEntleihe>(termin);
+            var entleihe = CreateMapper().Map<KeyEntleiheTermin, KeyZylinderEntleihe>(termin);
             // RemoveLastError runs after the mapping, so any error state from the mapping step is
             // not cleared here but errors from the two lookups below are recorded.
             RemoveLastError();
@@ -123,17 +123,17 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             // The mapped object keeps the copied termin fields; only the borrowed cylinder and the
             // borrower are replaced with records read from the database, and a failed lookup
             // leaves the value that lookup returns.
-            myMapper.BetroffenerZylinder = mongoKeyZylinder.LeseKeyZylinder(termin.AusgeliehenerArtikel);
-            myMapper.BetroffenePerson = keyPerson.LeseKeyPerson(termin.AusgeliehenAn);
+            entleihe.BetroffenerZylinder = mongoKeyZylinder.LeseKeyZylinder(termin.AusgeliehenerArtikel);
+            entleihe.BetroffenePerson = keyPerson.LeseKeyPerson(termin.AusgeliehenAn);
 
-            return myMapper;
+            return entleihe;
         }
 
         /// <summary>
         /// Erstellt den Mapper, der einen Termin in eine Zylinderentleihe umwandelt
         /// </summary>
         /// <returns>IMapper, die Mapper- (Umwandlungs-) Klasse</returns>
-        private static IMapper UserQueryResultResourceData()
+        private static IMapper CreateMapper()
         {
             // A new mapper configuration is built on every conversion; it maps only
             // KeyEntleiheTermin to KeyZylinderEntleihe.

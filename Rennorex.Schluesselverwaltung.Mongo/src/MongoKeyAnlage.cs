@@ -441,7 +441,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// Erstelle Mapper
         /// </summary>
         /// <returns>Mapper</returns>
-        private static IMapper UserQueryResultResourceData()
+        private static IMapper CreateMapper()
         {
             // A new mapper configuration is built on every call. It only maps KeyAnlage to
             // KeyAnlageChecked, and IsChecked is set afterwards by the caller.
@@ -479,7 +479,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 // ones that appear in the assignments.
                 var anlagen = AlleKeyAnlagen();
 
-                var MapToChecked = UserQueryResultResourceData();
+                var mapper = CreateMapper();
 
                 // AlleKeyAnlagen returns null after a reported error. Enumerating null then
                 // throws, and that exception is reported again under 1279.
@@ -487,7 +487,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 {
                     if (person.IsValid())
                     {
-                        var neuAnlage = MapToChecked.Map<KeyAnlageChecked>(person);
+                        var neuAnlage = mapper.Map<KeyAnlageChecked>(person);
                         // An installation is marked as checked when its Id is a key of the
                         // dictionary built from the assignments. Installations without an
                         // assignment are still listed, just unchecked.

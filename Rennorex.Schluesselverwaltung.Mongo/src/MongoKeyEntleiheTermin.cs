@@ -26,7 +26,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// Erzeugt den Mapper von KeyEntleihe auf KeyEntleiheTermin
         /// </summary>
         /// <returns>IMapper</returns>
-        private static IMapper UserQueryResultResourceData()
+        private static IMapper CreateMapper()
         {
             var config = new MapperConfiguration(cfg => {
                 cfg.CreateMap<KeyEntleihe, KeyEntleiheTermin >();
@@ -62,7 +62,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                     return (null);
 
                 // The mapper is built once per call, before the loop, not once per loan.
-                var mapper = UserQueryResultResourceData();
+                var mapper = CreateMapper();
 
                 foreach (KeyEntleihe entleihe in termine)
                 {

@@ -392,7 +392,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// <summary>
         /// A new mapper configuration is built on each call.
         /// </summary>
-        private static IMapper UserQueryResultResourceData()
+        private static IMapper CreateMapper()
         {
             MapperConfiguration configx = new MapperConfiguration(cfg => cfg.CreateMap<KeyObjekt, KeyObjektChecked>());
             return configx.CreateMapper();
@@ -426,7 +426,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 // throws, which the generic catch reports a second time with code 1279.
                 KeyObjektCollection alle = this.AlleKeyObjekte();
 
-                IMapper mapper = UserQueryResultResourceData();
+                IMapper mapper = CreateMapper();
 
                 foreach (KeyObjekt obj in alle)
                 {

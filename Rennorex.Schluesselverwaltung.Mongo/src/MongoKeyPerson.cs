@@ -507,7 +507,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// <summary>
         /// A new mapper configuration is built on every call.
         /// </summary>
-        private static IMapper UserQueryResultResourceData()
+        private static IMapper CreateMapper()
         {
             var config = new MapperConfiguration(cfg =>
             {
@@ -542,7 +542,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 // holder beyond that limit cannot appear here, even if it is assigned.
                 var personen = AlleKeyPersonen();
 
-                var mapper = UserQueryResultResourceData();
+                var mapper = CreateMapper();
 
                 foreach (var person in personen)
                 {

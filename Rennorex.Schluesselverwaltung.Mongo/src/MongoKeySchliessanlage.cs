@@ -463,7 +463,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 		/// Auswahlfenster haben. Fehlt diese schlägt das Mapping fehl.
 		/// </summary>
 		/// <returns>die Mapper Instanz</returns>
-		private static IMapper UserQueryResultResourceData()
+		private static IMapper CreateMapper()
 		{
 			// A new mapper configuration is built on every call. Fields with the same name are
 			// copied from KeySchliessanlage to KeySchliessanlageChecked.
@@ -497,7 +497,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 				// The foreach then throws, that exception is caught below, and a second error with
 				// code 1279 is raised.
 				KeySchliessanlageCollection alle = AlleKeySchliessanlagen();
-				IMapper mapper = UserQueryResultResourceData();
+				IMapper mapper = CreateMapper();
 				foreach (KeySchliessanlage schl in alle)
 				{
 					if (schl.IsValid())

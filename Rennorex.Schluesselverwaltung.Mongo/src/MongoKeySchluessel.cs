@@ -702,7 +702,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             return slist;
         }
 
-        private static IMapper UserQueryResultResourceData()
+        private static IMapper CreateMapper()
         {
             var config = new MapperConfiguration(cfg =>
             {
@@ -734,12 +734,12 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 // reported again below under 1279.
                 var erg = AlleKeySchluessel();
                 // A new mapper configuration is built on every call.
-                var config = UserQueryResultResourceData();
+                var mapper = CreateMapper();
                 foreach (var user in erg)
                 {
                     if (user.IsValid())
                     {
-                        var item = config.Map<KeySchluessel, KeySchluesselChecked>(user);
+                        var item = mapper.Map<KeySchluessel, KeySchluesselChecked>(user);
                         // Set after mapping, because the mapping only copies KeySchluessel fields
                         // and leaves IsChecked at its default.
                         item.IsChecked = query.ContainsKey(user.Id);

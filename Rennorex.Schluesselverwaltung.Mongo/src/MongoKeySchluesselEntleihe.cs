@@ -19,7 +19,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 		private void FehlerAbfangen(object sender, KeyErrorEventArg e)
 			=> ErrorFired(this, e);
 
-		private static IMapper UserQueryResultResourceData()
+		private static IMapper CreateMapper()
 		{
 			//Definition
 			MapperConfiguration config = new MapperConfiguration(cfg => {
@@ -52,11 +52,11 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 				ObservableCollection<KeyEntleihe> ausleihen = mongoEntleihe.AlleSchluesselEntleihen(); if (ausleihen == null) return null;
 				// A new mapper configuration is built on every call; it maps only KeyEntleihe to
 				// KeySchluesselEntleihe, and the key and person are set afterwards by hand.
-				IMapper imapper = UserQueryResultResourceData();
+				IMapper entleiheMapper = CreateMapper();
 
 				foreach (KeyEntleihe currentItem in ausleihen)
 				{
-					KeySchluesselEntleihe schluesselEntleihen = imapper.Map<KeyEntleihe, KeySchluesselEntleihe>(currentItem);
+					KeySchluesselEntleihe schluesselEntleihen = entleiheMapper.Map<KeyEntleihe, KeySchluesselEntleihe>(currentItem);
 
 					schluesselEntleihen.BetroffenerSchluessel = mongoSchluessel.LeseKeySchluessel(currentItem.AusgeliehenerArtikel);
 					schluesselEntleihen.BetroffenePerson = mongoPerson.LeseKeyPerson(currentItem.AusgeliehenAn);
@@ -105,11 +105,11 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 				// Same flow as AlleSchluesselEntleihen, but the loan read is limited to the given
 				// person; null from that read again yields null.
 				ObservableCollection<KeyEntleihe> ausleihen = mongoEntleihe.AlleSchluesselEntleihenEinerPerson(person); if (ausleihen == null) return null;
-				IMapper imapper = UserQueryResultResourceData();
+				IMapper entleiheMapper = CreateMapper();
 
 				foreach (KeyEntleihe currentItem in ausleihen)
 				{
-					KeySchluesselEntleihe schluesselEntleihen = imapper.Map<KeyEntleihe, KeySchluesselEntleihe>(currentItem);
+					KeySchluesselEntleihe schluesselEntleihen = entleiheMapper.Map<KeyEntleihe, KeySchluesselEntleihe>(currentItem);
 
 					schluesselEntleihen.BetroffenerSchluessel = mongoSchluessel.LeseKeySchluessel(currentItem.AusgeliehenerArtikel);
 					schluesselEntleihen.BetroffenePerson = mongoPerson.LeseKeyPerson(currentItem.AusgeliehenAn);

@@ -36,7 +36,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// Builds a new AutoMapper configuration on every call. Each listing method calls it once
         /// per call, not once per record.
         /// </summary>
-        private static IMapper UserQueryResultResourceData()
+        private static IMapper CreateMapper()
         {
             var config = new MapperConfiguration(cfg =>
             {
@@ -73,7 +73,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 if (partResult == null)
                     return null;
 
-                IMapper mapper = UserQueryResultResourceData();
+                IMapper mapper = CreateMapper();
                 foreach (KeyRueckgabe brief in partResult)
                 {
                     KeySchluesselRueckgabe resultData = mapper.Map<KeyRueckgabe, KeySchluesselRueckgabe>(brief);
@@ -146,7 +146,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 if (partResult == null)
                     return null;
 
-                IMapper mapper = UserQueryResultResourceData();
+                IMapper mapper = CreateMapper();
                 foreach (KeyRueckgabe brief in partResult)
                 {
                     KeySchluesselRueckgabe resultData = mapper.Map<KeyRueckgabe, KeySchluesselRueckgabe>(brief);

@@ -475,7 +475,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             return ListeZugeordneterSchluesselkasten(zuordnungen);
         }
 
-        private static IMapper UserQueryResultResourceData()
+        private static IMapper CreateMapper()
         {
             // A new mapper configuration is built on every call. It maps only KeySchluesselkasten
             // to KeySchluesselkastenChecked, and IsChecked is set by the caller afterwards.
@@ -502,7 +502,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 // foreach would then throw, and the general catch reports that as a second event
                 // with code 1279.
                 var keySchluesselkaesten = AlleKeySchluesselkasten();
-                var mapper = UserQueryResultResourceData();
+                var mapper = CreateMapper();
                 foreach (var schluesselkasten in keySchluesselkaesten)
                     if (schluesselkasten.IsValid())
                     {

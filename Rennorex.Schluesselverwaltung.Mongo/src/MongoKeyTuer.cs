@@ -476,7 +476,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// Builds a new AutoMapper configuration on every call; the map copies the door fields into
         /// KeyTuerChecked, whose IsChecked flag is set by the caller.
         /// </summary>
-        static AutoMapper.IMapper UserQueryResultResourceData()
+        static AutoMapper.IMapper CreateMapper()
         {
             var config = new AutoMapper.MapperConfiguration(cfg =>
             {
@@ -504,7 +504,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 // AlleKeyTueren reports its own errors and returns null on failure; the foreach
                 // below would then throw and report a second error with code 1279.
                 var liste = AlleKeyTueren();
-                var mapper = UserQueryResultResourceData();
+                var mapper = CreateMapper();
                 foreach (var tuer in liste)
                 {
                     if (!tuer.IsValid())

@@ -715,7 +715,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// Builds a new mapper configuration on each call. It only copies the KeyZylinder fields
         /// into a KeyZylinderChecked, and IsChecked is set afterwards.
         /// </summary>
-        static AutoMapper.IMapper UserQueryResultResourceData()
+        static AutoMapper.IMapper CreateMapper()
         {
             var config = new AutoMapper.MapperConfiguration(cfg =>
             {
@@ -747,7 +747,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 // This is the full list, already cut by the data-set limit. An assigned cylinder
                 // that falls outside the limit therefore does not appear in the result.
                 var master = AlleKeyZylinder();
-                var mapper = UserQueryResultResourceData();
+                var mapper = CreateMapper();
                 foreach (var line in master)
                 {
                     if (line.IsValid())

@@ -32,7 +32,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// Rückgabe des Mappers für die Umwandlung
         /// </summary>
         /// <returns>Mapper</returns>
-        private static IMapper UserQueryResultResourceData()
+        private static IMapper CreateMapper()
         {
             return new MapperConfiguration(cfg => cfg.CreateMap<KeyEntleihe, KeyZylinderEntleihe>()).CreateMapper();
         }
@@ -66,10 +66,10 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             {
                 // A new mapper configuration is built on every call; only fields with matching
                 // names are copied from KeyEntleihe.
-                IMapper config = UserQueryResultResourceData();
+                IMapper mapper = CreateMapper();
                 foreach (KeyEntleihe spalte in rueckgabe)  //Füllen der Rückgabemenge
                 {
-                    KeyZylinderEntleihe ausgabe = config.Map<KeyEntleihe, KeyZylinderEntleihe>(spalte);  //Übernahme der abweichenden Datenfelder
+                    KeyZylinderEntleihe ausgabe = mapper.Map<KeyEntleihe, KeyZylinderEntleihe>(spalte);  //Übernahme der abweichenden Datenfelder
                     // Cylinder and person are looked up once per row, so a list of n loans costs
                     // 2n extra reads.
                     ausgabe.BetroffenerZylinder = msz.LeseKeyZylinder(spalte.AusgeliehenerArtikel);  //Übernahme der Infos zum Schlüssel
@@ -132,10 +132,10 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 {
                     return null;
                 }
-                IMapper config = UserQueryResultResourceData();
+                IMapper mapper = CreateMapper();
                 foreach (KeyEntleihe spalte in rueckgabe) //Füllen der Menge
                 {
-                    KeyZylinderEntleihe ausgabe = config.Map<KeyEntleihe, KeyZylinderEntleihe>(spalte);  //Übernahme der abweichenden Datenfelder
+                    KeyZylinderEntleihe ausgabe = mapper.Map<KeyEntleihe, KeyZylinderEntleihe>(spalte);  //Übernahme der abweichenden Datenfelder
                     ausgabe.BetroffenerZylinder = msz.LeseKeyZylinder(spalte.AusgeliehenerArtikel);  //Übernahme der Infos zum Schlüssel
                     ausgabe.BetroffenePerson = mp.LeseKeyPerson(spalte.AusgeliehenAn);  //Übernahme der Infos zum Ausleiher
                     // Only rows for the current client and group are kept; the same rule as in the

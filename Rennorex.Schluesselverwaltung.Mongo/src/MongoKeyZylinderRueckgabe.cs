@@ -31,7 +31,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// Rückgabe des Mappers für die Umwandlung
         /// </summary>
         /// <returns>Mapper</returns>
-        private static IMapper UserQueryResultResourceData()
+        private static IMapper CreateMapper()
         {
             // A new mapper is built on every call; fields of KeyRueckgabe are copied by matching
             // name, and the cylinder and person are filled in by hand afterwards.
@@ -63,10 +63,10 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 // The collection is created only after the null check, so no empty collection is
                 // built when the reader fails.
                 KeyZylinderRueckgabeCollection temp = new KeyZylinderRueckgabeCollection(); //Anlegen der Rückgabemenge
-                IMapper config = UserQueryResultResourceData();
+                IMapper mapper = CreateMapper();
                 foreach (KeyRueckgabe spalte in rueck) //Füllen der Rückgabemenge
                 {
-                    KeyZylinderRueckgabe ausgabe = config.Map<KeyRueckgabe, KeyZylinderRueckgabe>(spalte);  //Übernahme der abweichenden Datenfelder
+                    KeyZylinderRueckgabe ausgabe = mapper.Map<KeyRueckgabe, KeyZylinderRueckgabe>(spalte);  //Übernahme der abweichenden Datenfelder
                     // Two lookups per returned row; a row that fails the filter below has still
                     // cost both reads.
                     ausgabe.BetroffenerZylinder = msz.LeseKeyZylinder(spalte.BetroffenerArtikel);  //Übernahme der Infos zum Schlüssel
@@ -130,10 +130,10 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                     return null;
                 }
                 KeyZylinderRueckgabeCollection temp = new KeyZylinderRueckgabeCollection(); //Anlegen der Rückgabemenge
-                IMapper config = UserQueryResultResourceData();
+                IMapper mapper = CreateMapper();
                 foreach (KeyRueckgabe spalte in rueck) //Füllen der Rückgabemenge
                 {
-                    KeyZylinderRueckgabe ausgabe = config.Map<KeyRueckgabe, KeyZylinderRueckgabe>(spalte);  //Übernahme der abweichenden Datenfelder
+                    KeyZylinderRueckgabe ausgabe = mapper.Map<KeyRueckgabe, KeyZylinderRueckgabe>(spalte);  //Übernahme der abweichenden Datenfelder
                     ausgabe.BetroffenerZylinder = msz.LeseKeyZylinder(spalte.BetroffenerArtikel);  //Übernahme der Infos zum Schlüssel
                     ausgabe.BetroffenePerson = mp.LeseKeyPerson(spalte.RueckgabeVon);  //Übernahme der Infos zum Ausleiher
                     if (MandantAndGroupCheck.Check(spalte))

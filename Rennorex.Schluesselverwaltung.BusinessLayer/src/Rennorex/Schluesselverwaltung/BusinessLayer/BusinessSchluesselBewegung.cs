@@ -273,18 +273,18 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
 
         public bool UpdateSchluesselExternal(string assignedTo, int anzahl, int grund)
         {
-            int aufNeueVerwalten = 0;
-            int anzahlBestehend = 0;
-            int imUmlauf = 0;
+            int defekt = 0;
+            int verloren = 0;
+            int gestohlen = 0;
             // This tells the writer whether to insert a new record or update an existing one for
             // this key id.
             bool dataExistiertNicht = true;
             KeyExternalData data = DatenbankKeyExternalData.LeseExternalDataFromKeyId(assignedTo);
             if (data != null)
             {
-                anzahlBestehend = data.IntFeld1;
-                aufNeueVerwalten = data.IntFeld2;
-                imUmlauf = data.IntFeld3;
+                verloren = data.IntFeld1;
+                defekt = data.IntFeld2;
+                gestohlen = data.IntFeld3;
                 dataExistiertNicht = false;
             }
 
@@ -293,31 +293,31 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             switch (grund)
             {
                 case 2:
-                    anzahlBestehend += Math.Abs(anzahl);
+                    verloren += Math.Abs(anzahl);
                     break;
                 case 3:
-                    aufNeueVerwalten += Math.Abs(anzahl);
+                    defekt += Math.Abs(anzahl);
                     break;
                 case 4:
-                    imUmlauf += Math.Abs(anzahl);
+                    gestohlen += Math.Abs(anzahl);
                     break;
                 default:
-                    imUmlauf += Math.Abs(anzahl);
+                    gestohlen += Math.Abs(anzahl);
                     break;
             }
             
             if (data != null)
             {
-                data.IntFeld1 = anzahlBestehend;
-                data.IntFeld2 = aufNeueVerwalten;
-                data.IntFeld3 = imUmlauf;
+                data.IntFeld1 = verloren;
+                data.IntFeld2 = defekt;
+                data.IntFeld3 = gestohlen;
                 dataExistiertNicht = false;
             }
             else if (data == null)
             {
                 // With no stored record, the counters start from zero, so only the counter picked
                 // above is non-zero.
-                data = new KeyExternalData(assignedTo, anzahlBestehend, aufNeueVerwalten, imUmlauf);
+                data = new KeyExternalData(assignedTo, verloren, defekt, gestohlen);
                 dataExistiertNicht = true;
             }
            return DatenbankKeyExternalData.SchreibeExternalData(data, dataExistiertNicht);
