@@ -284,11 +284,11 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                 using (StreamWriter writetext = new StreamWriter(archive.CreateEntry("d4ca4e0a-9ad9-491d-b056-42893c1db33a", CompressionLevel.Optimal).Open()))
                 {
                     ExportAlleBarcodes anl = new ExportAlleBarcodes();
-                    DatenbankKeyBarcode bcd = new DatenbankKeyBarcode();
+                    DatenbankKeyBarcode datenbankBarcode = new DatenbankKeyBarcode();
                     // The barcode data object reports its own errors. They are forwarded here,
                     // with this instance as the sender.
-                    bcd.ErrorFired += Daten_ErrorFired;
-                    KeyBarcodeCollection Dat = bcd.ListeAllerBarcode();
+                    datenbankBarcode.ErrorFired += Daten_ErrorFired;
+                    KeyBarcodeCollection Dat = datenbankBarcode.ListeAllerBarcode();
                     anl.SetListe(Dat);
                     bool bResult = anl.ExecuteAll(writetext);
                     if (!bResult & anl.Fehlercode != 805306371)

@@ -267,24 +267,24 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             }
 
             var zylinderZuordnungen = new KeyZuordnungCollection();
-            foreach (var zox in tzuordnungen)
+            foreach (var tuerZuordnung in tzuordnungen)
             {
-                var zozyl = zdb.ZylinderEinerTuer(zox.RechterWert);
+                var zylinderDerTuer = zdb.ZylinderEinerTuer(tuerZuordnung.RechterWert);
                 // The merge helper is applied once per door, so cylinders from all doors build up
                 // in a single collection.
-                zylinderZuordnungen = DatenbankHelper.FuehreZuordnungenZusammen(zylinderZuordnungen, zozyl);
+                zylinderZuordnungen = DatenbankHelper.FuehreZuordnungenZusammen(zylinderZuordnungen, zylinderDerTuer);
             }
             var schluesselEinerTuerenZuordnungen = new KeyZuordnungCollection();
-            foreach (var zoz in zylinderZuordnungen)
+            foreach (var zylinderZuordnung in zylinderZuordnungen)
             {
-                var zoschl = zdb.SchluesselEinesZylinders(zoz.RechterWert);
-				schluesselEinerTuerenZuordnungen = DatenbankHelper.FuehreZuordnungenZusammen(schluesselEinerTuerenZuordnungen, zoschl);
+                var schluesselDesZylinders = zdb.SchluesselEinesZylinders(zylinderZuordnung.RechterWert);
+				schluesselEinerTuerenZuordnungen = DatenbankHelper.FuehreZuordnungenZusammen(schluesselEinerTuerenZuordnungen, schluesselDesZylinders);
             }
 
             // Door-derived keys come first in the merge and direct object assignments second.
-            var zuneu = DatenbankHelper.FuehreZuordnungenZusammen(schluesselEinerTuerenZuordnungen, zuordnungen);
+            var alleZuordnungen = DatenbankHelper.FuehreZuordnungenZusammen(schluesselEinerTuerenZuordnungen, zuordnungen);
 
-            return ksdb.LeseSchluesselAusZuordnungen(zuneu);
+            return ksdb.LeseSchluesselAusZuordnungen(alleZuordnungen);
         }
 
         /// <summary>

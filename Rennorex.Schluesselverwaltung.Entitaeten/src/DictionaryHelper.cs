@@ -56,13 +56,13 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten {
 		/// Starts at 0, so an empty dictionary or one holding only negative values returns 0.
 		/// </summary>
 		public static int FindMax(System.Collections.Generic.Dictionary<string, int> test) {
-			int tomax = 0;
+			int max = 0;
 			foreach (System.Collections.Generic.KeyValuePair<string, int> t in test) {
-				if ((t.Value > tomax)) {
-					tomax = t.Value;
+				if ((t.Value > max)) {
+					max = t.Value;
 				}
 			}
-			return tomax;
+			return max;
 		}
 	}
 }

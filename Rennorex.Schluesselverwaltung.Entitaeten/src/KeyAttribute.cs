@@ -16,10 +16,8 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
         /// </summary>
         public virtual int CompareTo(object obj)
         {
-            var tut = this;
             var other = (KeyAttribute)obj;            
-            var result = string.Compare(tut.Titel,other.Titel,StringComparison.Ordinal);
-            return result;
+            return string.Compare(this.Titel,other.Titel,StringComparison.Ordinal);
         }
 
         public string Id { get; set; }

@@ -63,9 +63,8 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten {
 		public int CompareTo(object obj) {
 			// Orders users by name with an ordinal comparison, so case and culture rules are not
 			// applied. obj must be a KeyUser, or the cast throws.
-			KeyUser der = this;
-			KeyUser meg = (KeyUser)obj;
-			return string.Compare(der.UserName, meg.UserName, StringComparison.Ordinal);
+			KeyUser other = (KeyUser)obj;
+			return string.Compare(this.UserName, other.UserName, StringComparison.Ordinal);
 		}
 
 		/// <summary>

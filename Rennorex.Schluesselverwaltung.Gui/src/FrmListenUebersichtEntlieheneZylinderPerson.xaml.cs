@@ -20,8 +20,8 @@ namespace Rennorex.Schluesselverwaltung.Gui
 		public override bool FindeSuchbegriff(string suchText, object suchObjekt)
 		{
 			// A non-KeyEntleiheInformationen object gives null and throws on access.
-			KeyEntleiheInformationen kztd = suchObjekt as KeyEntleiheInformationen;
-			bool result = (kztd.ZylinderBezeichnung.IndexOf(suchText, System.StringComparison.CurrentCultureIgnoreCase) != -1) ? true : false;
+			KeyEntleiheInformationen information = suchObjekt as KeyEntleiheInformationen;
+			bool result = (information.ZylinderBezeichnung.IndexOf(suchText, System.StringComparison.CurrentCultureIgnoreCase) != -1) ? true : false;
 			return result;
 		}
 
@@ -31,9 +31,9 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
 			// Exports the items currently in the list, copied into a new collection, together with
 			// the InfoObject as the person.
-			foreach (KeyEntleiheInformationen kztd in DatenListe.Items)
+			foreach (KeyEntleiheInformationen information in DatenListe.Items)
 			{
-				exportList.Add(kztd);
+				exportList.Add(information);
 			}
 
 			GetAusgabe.XlsxBerichtAlleEntliehenenZylinderListView(exportList, InfoObject as KeyPerson);

@@ -2077,9 +2077,9 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
         private void LageplanTabOpenLageplan_Click(object sender, RoutedEventArgs e)
         {
-            FunktionenLageplan blan = new FunktionenLageplan();
-            blan.ErrorFired += Daten_ErrorFired;
-            blan.Anzeigen();
+            FunktionenLageplan funktionenLageplan = new FunktionenLageplan();
+            funktionenLageplan.ErrorFired += Daten_ErrorFired;
+            funktionenLageplan.Anzeigen();
         }
 
         #endregion

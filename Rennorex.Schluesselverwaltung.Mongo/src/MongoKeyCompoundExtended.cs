@@ -47,11 +47,11 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 Rennorex.Schluesselverwaltung.Logging.LogMain.LogError(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.ToString(), comp.Id + ":GroupID empty-using default");
             }
 
-            MongoKeyGroup keg = new MongoKeyGroup();
+            MongoKeyGroup mongoGroup = new MongoKeyGroup();
             // Errors from the group lookup are forwarded to this class's ErrorFired.
-            keg.ErrorFired += MyUser_ErrorFired;
-            KeyGroup keyg = keg.LeseKeyGroupGroupId(erst);
-            if (keyg == null)
+            mongoGroup.ErrorFired += MyUser_ErrorFired;
+            KeyGroup gruppe = mongoGroup.LeseKeyGroupGroupId(erst);
+            if (gruppe == null)
             {
                 Rennorex.Schluesselverwaltung.Logging.LogMain.LogError(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.ToString(), erst + ":GroupID not found");
                 return null;
@@ -80,7 +80,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             return new KeyCompoundExtended()
             {
                 AssignedCreator = usr,
-                AssignedGroup = keyg,
+                AssignedGroup = gruppe,
                 AssignedMandant = mand
             };
         }

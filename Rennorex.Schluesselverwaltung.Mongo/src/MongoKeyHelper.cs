@@ -22,66 +22,66 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// current user must be logged in, or a NullReferenceException is thrown when either field
         /// is empty.
         /// </summary>
-        public static KeyEntityFile UpdateRecord(this KeyEntityFile person)
+        public static KeyEntityFile UpdateRecord(this KeyEntityFile datensatz)
         {
             // DateTime.MinValue is the default of an unset DateTime, so it serves as the "not yet
             // created" marker. A record created at that exact instant cannot be told apart from
             // one that was never set.
-            if (person.DateCreated == DateTime.MinValue)
-                person.DateCreated = DateTime.Now;
-            if (String.IsNullOrEmpty(person.Creator))
-                person.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
-            if (String.IsNullOrEmpty(person.MandantId))
-                person.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
+            if (datensatz.DateCreated == DateTime.MinValue)
+                datensatz.DateCreated = DateTime.Now;
+            if (String.IsNullOrEmpty(datensatz.Creator))
+                datensatz.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
+            if (String.IsNullOrEmpty(datensatz.MandantId))
+                datensatz.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
 
-            return person;
+            return datensatz;
         }
 
-        public static KeyExternalData UpdateRecord(KeyExternalData person)
+        public static KeyExternalData UpdateRecord(KeyExternalData datensatz)
         {
-            if (person.DateCreated == DateTime.MinValue)
-                person.DateCreated = DateTime.Now;
-            if (String.IsNullOrEmpty(person.Creator))
-                person.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
-            if (String.IsNullOrEmpty(person.MandantId))
-                person.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
+            if (datensatz.DateCreated == DateTime.MinValue)
+                datensatz.DateCreated = DateTime.Now;
+            if (String.IsNullOrEmpty(datensatz.Creator))
+                datensatz.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
+            if (String.IsNullOrEmpty(datensatz.MandantId))
+                datensatz.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
 
-            return person;
+            return datensatz;
         }
 
-        public static KeyPerson UpdateRecord(KeyPerson person)
+        public static KeyPerson UpdateRecord(KeyPerson datensatz)
         {
-            if (person.DateCreated == DateTime.MinValue)
-                person.DateCreated = DateTime.Now;
-            if (String.IsNullOrEmpty(person.Creator))
-                person.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
-            if (String.IsNullOrEmpty(person.MandantId))
-                person.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
+            if (datensatz.DateCreated == DateTime.MinValue)
+                datensatz.DateCreated = DateTime.Now;
+            if (String.IsNullOrEmpty(datensatz.Creator))
+                datensatz.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
+            if (String.IsNullOrEmpty(datensatz.MandantId))
+                datensatz.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
 
-            return person;
+            return datensatz;
         }
 
-        public static KeyKastenHaken UpdateRecord(KeyKastenHaken person)
+        public static KeyKastenHaken UpdateRecord(KeyKastenHaken datensatz)
         {
-            if (person.DateCreated == DateTime.MinValue)
-                person.DateCreated = DateTime.Now;
-            if (String.IsNullOrEmpty(person.Creator))
-                person.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
-            if (String.IsNullOrEmpty(person.MandantId))
-                person.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
+            if (datensatz.DateCreated == DateTime.MinValue)
+                datensatz.DateCreated = DateTime.Now;
+            if (String.IsNullOrEmpty(datensatz.Creator))
+                datensatz.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
+            if (String.IsNullOrEmpty(datensatz.MandantId))
+                datensatz.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
 
-            return person;
+            return datensatz;
         }
 
         /// <summary>
         /// History entries can be written without a logged-in user, so only the creator step checks
         /// for a missing session.
         /// </summary>
-        public static KeyHistorieReadable UpdateRecord(KeyHistorieReadable person)
+        public static KeyHistorieReadable UpdateRecord(KeyHistorieReadable datensatz)
         {
-            if (person.DateCreated == DateTime.MinValue)
-                person.DateCreated = DateTime.Now;
-            if (String.IsNullOrEmpty(person.Creator))
+            if (datensatz.DateCreated == DateTime.MinValue)
+                datensatz.DateCreated = DateTime.Now;
+            if (String.IsNullOrEmpty(datensatz.Creator))
             {
                 // Only the creator has a fallback when there is no current user; the tenant step
                 // below still dereferences GetCurrentUser, so a record lacking a tenant needs a
@@ -90,264 +90,264 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 {
                     // Fixed creator for history entries written without a logged-in session. Keep
                     // this identifier stable, since stored records already carry it.
-                    person.Creator = "3F87E201-B03C-4B73-A767-259717245DE1";
+                    datensatz.Creator = "3F87E201-B03C-4B73-A767-259717245DE1";
                 }
                 else
                 {
-                    person.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
+                    datensatz.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
                 }
             }
-            if (String.IsNullOrEmpty(person.MandantId))
-                person.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
-            return person;
+            if (String.IsNullOrEmpty(datensatz.MandantId))
+                datensatz.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
+            return datensatz;
         }
 
-        public static KeyLiegenschaft UpdateRecord(KeyLiegenschaft person)
+        public static KeyLiegenschaft UpdateRecord(KeyLiegenschaft datensatz)
         {
-            if (person.DateCreated == DateTime.MinValue)
-                person.DateCreated = DateTime.Now;
-            if (String.IsNullOrEmpty(person.Creator))
-                person.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
-            if (String.IsNullOrEmpty(person.MandantId))
-                person.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
-            return person;
+            if (datensatz.DateCreated == DateTime.MinValue)
+                datensatz.DateCreated = DateTime.Now;
+            if (String.IsNullOrEmpty(datensatz.Creator))
+                datensatz.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
+            if (String.IsNullOrEmpty(datensatz.MandantId))
+                datensatz.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
+            return datensatz;
         }
 
-        public static KeyObjekt UpdateRecord(KeyObjekt person)
+        public static KeyObjekt UpdateRecord(KeyObjekt datensatz)
         {
-            if (person.DateCreated == DateTime.MinValue)
-                person.DateCreated = DateTime.Now;
-            if (String.IsNullOrEmpty(person.Creator))
-                person.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
-            if (String.IsNullOrEmpty(person.MandantId))
-                person.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
+            if (datensatz.DateCreated == DateTime.MinValue)
+                datensatz.DateCreated = DateTime.Now;
+            if (String.IsNullOrEmpty(datensatz.Creator))
+                datensatz.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
+            if (String.IsNullOrEmpty(datensatz.MandantId))
+                datensatz.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
 
-            return person;
+            return datensatz;
         }
 
-        public static KeyAnlage UpdateRecord(this KeyAnlage person)
+        public static KeyAnlage UpdateRecord(this KeyAnlage datensatz)
         {
             // ToLocalTime on a value that already has Kind Local returns it unchanged, so this
             // stores the same value as the other overloads.
-            if (person.DateCreated == DateTime.MinValue)
-                person.DateCreated = DateTime.Now.ToLocalTime();
-            if (String.IsNullOrEmpty(person.Creator))
-                person.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
-            if (String.IsNullOrEmpty(person.MandantId))
-                person.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
+            if (datensatz.DateCreated == DateTime.MinValue)
+                datensatz.DateCreated = DateTime.Now.ToLocalTime();
+            if (String.IsNullOrEmpty(datensatz.Creator))
+                datensatz.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
+            if (String.IsNullOrEmpty(datensatz.MandantId))
+                datensatz.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
 
-            return person;
+            return datensatz;
         }
 
-        public static KeyEntleihe UpdateRecord(KeyEntleihe person)
+        public static KeyEntleihe UpdateRecord(KeyEntleihe datensatz)
         {
-            if (person.DateCreated == DateTime.MinValue)
-                person.DateCreated = DateTime.Now;
-            if (String.IsNullOrEmpty(person.Creator))
-                person.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
-            if (String.IsNullOrEmpty(person.MandantId))
-                person.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
-            return person;
+            if (datensatz.DateCreated == DateTime.MinValue)
+                datensatz.DateCreated = DateTime.Now;
+            if (String.IsNullOrEmpty(datensatz.Creator))
+                datensatz.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
+            if (String.IsNullOrEmpty(datensatz.MandantId))
+                datensatz.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
+            return datensatz;
         }
 
-        public static KeyGroup UpdateRecord(KeyGroup person)
+        public static KeyGroup UpdateRecord(KeyGroup datensatz)
         {
-            if (person.DateCreated == DateTime.MinValue)
-                person.DateCreated = DateTime.Now;
-            if (String.IsNullOrEmpty(person.Creator))
-                person.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
-            if (String.IsNullOrEmpty(person.MandantId))
-                person.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
+            if (datensatz.DateCreated == DateTime.MinValue)
+                datensatz.DateCreated = DateTime.Now;
+            if (String.IsNullOrEmpty(datensatz.Creator))
+                datensatz.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
+            if (String.IsNullOrEmpty(datensatz.MandantId))
+                datensatz.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
 
-            return person;
+            return datensatz;
         }
 
         /// <summary>
         /// Same filling rules as the other entity overloads. Unlike the readable history overload
         /// above, this one has no fallback for a missing session.
         /// </summary>
-        public static KeyHistorieData UpdateRecord(KeyHistorieData person)
+        public static KeyHistorieData UpdateRecord(KeyHistorieData datensatz)
         {
-            if (person.DateCreated == DateTime.MinValue)
-                person.DateCreated = DateTime.Now;
-            if (String.IsNullOrEmpty(person.Creator))
-                person.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
-            if (String.IsNullOrEmpty(person.MandantId))
-                person.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
+            if (datensatz.DateCreated == DateTime.MinValue)
+                datensatz.DateCreated = DateTime.Now;
+            if (String.IsNullOrEmpty(datensatz.Creator))
+                datensatz.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
+            if (String.IsNullOrEmpty(datensatz.MandantId))
+                datensatz.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
 
-            return person;
+            return datensatz;
         }
 
-        public static KeyLageplan UpdateRecord(KeyLageplan person)
+        public static KeyLageplan UpdateRecord(KeyLageplan datensatz)
         {
-            if (person.DateCreated == DateTime.MinValue)
-                person.DateCreated = DateTime.Now;
-            if (String.IsNullOrEmpty(person.Creator))
-                person.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
-            if (String.IsNullOrEmpty(person.MandantId))
-                person.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
+            if (datensatz.DateCreated == DateTime.MinValue)
+                datensatz.DateCreated = DateTime.Now;
+            if (String.IsNullOrEmpty(datensatz.Creator))
+                datensatz.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
+            if (String.IsNullOrEmpty(datensatz.MandantId))
+                datensatz.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
 
-            return person;
+            return datensatz;
         }
 
-        public static KeyLageplanElement UpdateRecord(this KeyLageplanElement person)
+        public static KeyLageplanElement UpdateRecord(this KeyLageplanElement datensatz)
         {
-            if (person.DateCreated == DateTime.MinValue)
-                person.DateCreated = DateTime.Now;
-            if (String.IsNullOrEmpty(person.Creator))
-                person.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
-            if (String.IsNullOrEmpty(person.MandantId))
-                person.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
+            if (datensatz.DateCreated == DateTime.MinValue)
+                datensatz.DateCreated = DateTime.Now;
+            if (String.IsNullOrEmpty(datensatz.Creator))
+                datensatz.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
+            if (String.IsNullOrEmpty(datensatz.MandantId))
+                datensatz.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
 
-            return person;
+            return datensatz;
         }
 
-        public static KeyMandant UpdateRecord(KeyMandant person)
+        public static KeyMandant UpdateRecord(KeyMandant datensatz)
         {
-            if (person.DateCreated == DateTime.MinValue)
-                person.DateCreated = DateTime.Now;
-            if (String.IsNullOrEmpty(person.Creator))
-                person.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
-            if (String.IsNullOrEmpty(person.MandantId))
-                person.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
+            if (datensatz.DateCreated == DateTime.MinValue)
+                datensatz.DateCreated = DateTime.Now;
+            if (String.IsNullOrEmpty(datensatz.Creator))
+                datensatz.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
+            if (String.IsNullOrEmpty(datensatz.MandantId))
+                datensatz.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
 
-            return person;
+            return datensatz;
         }
 
-        public static KeyRueckgabe UpdateRecord(KeyRueckgabe person)
+        public static KeyRueckgabe UpdateRecord(KeyRueckgabe datensatz)
         {
-            if (person.DateCreated == DateTime.MinValue)
-                person.DateCreated = DateTime.Now;
-            if (String.IsNullOrEmpty(person.Creator))
-                person.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
-            if (String.IsNullOrEmpty(person.MandantId))
-                person.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
+            if (datensatz.DateCreated == DateTime.MinValue)
+                datensatz.DateCreated = DateTime.Now;
+            if (String.IsNullOrEmpty(datensatz.Creator))
+                datensatz.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
+            if (String.IsNullOrEmpty(datensatz.MandantId))
+                datensatz.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
 
-            return person;
+            return datensatz;
         }
 
-        public static KeySchliessanlage UpdateRecord(KeySchliessanlage person)
+        public static KeySchliessanlage UpdateRecord(KeySchliessanlage datensatz)
         {
-            if (person.DateCreated == DateTime.MinValue)
-                person.DateCreated = DateTime.Now;
-            if (String.IsNullOrEmpty(person.Creator))
-                person.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
-            if (String.IsNullOrEmpty(person.MandantId))
-                person.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
+            if (datensatz.DateCreated == DateTime.MinValue)
+                datensatz.DateCreated = DateTime.Now;
+            if (String.IsNullOrEmpty(datensatz.Creator))
+                datensatz.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
+            if (String.IsNullOrEmpty(datensatz.MandantId))
+                datensatz.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
 
-            return person;
+            return datensatz;
         }
 
-        public static KeySchluessel UpdateRecord(KeySchluessel person)
+        public static KeySchluessel UpdateRecord(KeySchluessel datensatz)
         {
-            if (person.DateCreated == DateTime.MinValue)
-                person.DateCreated = DateTime.Now;
-            if (String.IsNullOrEmpty(person.Creator))
-                person.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
-            if (String.IsNullOrEmpty(person.MandantId))
-                person.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
+            if (datensatz.DateCreated == DateTime.MinValue)
+                datensatz.DateCreated = DateTime.Now;
+            if (String.IsNullOrEmpty(datensatz.Creator))
+                datensatz.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
+            if (String.IsNullOrEmpty(datensatz.MandantId))
+                datensatz.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
 
-            return person;
+            return datensatz;
         }
 
-        public static KeySchluesselgruppe UpdateRecord(KeySchluesselgruppe person)
+        public static KeySchluesselgruppe UpdateRecord(KeySchluesselgruppe datensatz)
         {
-            if (person.DateCreated == DateTime.MinValue)
-                person.DateCreated = DateTime.Now;
-            if (String.IsNullOrEmpty(person.Creator))
-                person.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
-            if (String.IsNullOrEmpty(person.MandantId))
-                person.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
+            if (datensatz.DateCreated == DateTime.MinValue)
+                datensatz.DateCreated = DateTime.Now;
+            if (String.IsNullOrEmpty(datensatz.Creator))
+                datensatz.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
+            if (String.IsNullOrEmpty(datensatz.MandantId))
+                datensatz.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
 
-            return person;
+            return datensatz;
         }
 
-        public static KeySchluesselkasten UpdateRecord(this KeySchluesselkasten person)
+        public static KeySchluesselkasten UpdateRecord(this KeySchluesselkasten datensatz)
         {
-            if (person.DateCreated == DateTime.MinValue)
-                person.DateCreated = DateTime.Now;
-            if (String.IsNullOrEmpty(person.Creator))
-                person.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
-            if (String.IsNullOrEmpty(person.MandantId))
-                person.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
+            if (datensatz.DateCreated == DateTime.MinValue)
+                datensatz.DateCreated = DateTime.Now;
+            if (String.IsNullOrEmpty(datensatz.Creator))
+                datensatz.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
+            if (String.IsNullOrEmpty(datensatz.MandantId))
+                datensatz.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
 
-            return person;
+            return datensatz;
         }
 
-        public static KeyTuer UpdateRecord(this KeyTuer person)
+        public static KeyTuer UpdateRecord(this KeyTuer datensatz)
         {
-            if (person.DateCreated == DateTime.MinValue)
-                person.DateCreated = DateTime.Now;
-            if (String.IsNullOrEmpty(person.Creator))
-                person.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
-            if (String.IsNullOrEmpty(person.MandantId))
-                person.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
+            if (datensatz.DateCreated == DateTime.MinValue)
+                datensatz.DateCreated = DateTime.Now;
+            if (String.IsNullOrEmpty(datensatz.Creator))
+                datensatz.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
+            if (String.IsNullOrEmpty(datensatz.MandantId))
+                datensatz.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
 
-            return person;
+            return datensatz;
         }
 
-        public static KeyUser UpdateRecord(KeyUser person)
+        public static KeyUser UpdateRecord(KeyUser datensatz)
         {
-            if (person.DateCreated == DateTime.MinValue)
-                person.DateCreated = DateTime.Now;
+            if (datensatz.DateCreated == DateTime.MinValue)
+                datensatz.DateCreated = DateTime.Now;
             // User records never read the session, so they can be filled in before anyone is
             // logged in. Fixed identifiers are used for creator and tenant instead.
-            if (String.IsNullOrEmpty(person.Creator))
-                person.Creator = "0755adaa-4114-4557-bbc7-ff1c717b6b1e";
+            if (String.IsNullOrEmpty(datensatz.Creator))
+                datensatz.Creator = "0755adaa-4114-4557-bbc7-ff1c717b6b1e";
             // The tenant fallback is a fixed identifier as well; a user record saved without a
             // tenant is assigned to this one, not to the tenant of whoever is logged in.
-            if (String.IsNullOrEmpty(person.MandantId))
-                person.MandantId = "9EE1914A-62AF-4B9F-90BD-133178E3A09E";
+            if (String.IsNullOrEmpty(datensatz.MandantId))
+                datensatz.MandantId = "9EE1914A-62AF-4B9F-90BD-133178E3A09E";
 
-            return person;
+            return datensatz;
         }
 
-        public static KeyZuordnung UpdateRecord(KeyZuordnung person)
+        public static KeyZuordnung UpdateRecord(KeyZuordnung datensatz)
         {
-            if (person.DateCreated == DateTime.MinValue)
-                person.DateCreated = DateTime.Now;
-            if (String.IsNullOrEmpty(person.Creator))
-                person.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
-            if (String.IsNullOrEmpty(person.MandantId))
-                person.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
+            if (datensatz.DateCreated == DateTime.MinValue)
+                datensatz.DateCreated = DateTime.Now;
+            if (String.IsNullOrEmpty(datensatz.Creator))
+                datensatz.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
+            if (String.IsNullOrEmpty(datensatz.MandantId))
+                datensatz.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
 
-            return person;
+            return datensatz;
         }
 
-        public static KeyZylinder UpdateRecord(KeyZylinder person)
+        public static KeyZylinder UpdateRecord(KeyZylinder datensatz)
         {
-            if (person.DateCreated == DateTime.MinValue)
-                person.DateCreated = DateTime.Now;
-            if (String.IsNullOrEmpty(person.Creator))
-                person.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
-            if (String.IsNullOrEmpty(person.MandantId))
-                person.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
+            if (datensatz.DateCreated == DateTime.MinValue)
+                datensatz.DateCreated = DateTime.Now;
+            if (String.IsNullOrEmpty(datensatz.Creator))
+                datensatz.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
+            if (String.IsNullOrEmpty(datensatz.MandantId))
+                datensatz.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
 
-            return person;
+            return datensatz;
         }
 
-        public static KeyProfileData UpdateRecord(KeyProfileData person)
+        public static KeyProfileData UpdateRecord(KeyProfileData datensatz)
         {
-            if (person.DateCreated == DateTime.MinValue)
-                person.DateCreated = DateTime.Now;
-            if (String.IsNullOrEmpty(person.Creator))
-                person.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
-            if (String.IsNullOrEmpty(person.MandantId))
-                person.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
+            if (datensatz.DateCreated == DateTime.MinValue)
+                datensatz.DateCreated = DateTime.Now;
+            if (String.IsNullOrEmpty(datensatz.Creator))
+                datensatz.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
+            if (String.IsNullOrEmpty(datensatz.MandantId))
+                datensatz.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
 
-            return person;
+            return datensatz;
         }
 
-        public static KeyJournal UpdateRecord(KeyJournal person)
+        public static KeyJournal UpdateRecord(KeyJournal datensatz)
         {
-            if (person.DateCreated == DateTime.MinValue)
-                person.DateCreated = DateTime.Now;
-            if (String.IsNullOrEmpty(person.Creator))
-                person.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
-            if (String.IsNullOrEmpty(person.MandantId))
-                person.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
+            if (datensatz.DateCreated == DateTime.MinValue)
+                datensatz.DateCreated = DateTime.Now;
+            if (String.IsNullOrEmpty(datensatz.Creator))
+                datensatz.Creator = BaseSingle.GetCurrentUser.CurrentUser.UserId;
+            if (String.IsNullOrEmpty(datensatz.MandantId))
+                datensatz.MandantId = BaseSingle.GetCurrentUser.CurrentUser.MandantId;
 
-            return person;
+            return datensatz;
         }
 
     }

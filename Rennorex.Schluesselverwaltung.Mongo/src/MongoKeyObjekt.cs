@@ -267,9 +267,9 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             KeyObjektCollection liste = new KeyObjektCollection();
 
-            foreach (KeyZuordnung znp in zuordnungen)
+            foreach (KeyZuordnung zuordnung in zuordnungen)
             {
-                KeyObjekt obj = this.LeseKeyObjekt(znp.RechterWert);
+                KeyObjekt obj = this.LeseKeyObjekt(zuordnung.RechterWert);
 
                 // The visibility check repeats the one inside LeseKeyObjekt, which already returns
                 // null for hidden objects.

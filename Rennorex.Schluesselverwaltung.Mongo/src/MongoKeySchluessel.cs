@@ -312,7 +312,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
         public KeySchluesselCollection AlleKeySchluessel()
         {
-            var skarr = new KeySchluesselCollection();
+            var schluesselListe = new KeySchluesselCollection();
 
             try
             {
@@ -322,14 +322,14 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 foreach (var erg in query)
                 {
                     if (MandantAndGroupCheck.Check(erg))
-                        skarr.Add(erg.CheckForEmpty());
+                        schluesselListe.Add(erg.CheckForEmpty());
                 }
 
                 // Same order as in MasterQueryKeySchluessel: rights filter first, licence cap
                 // second, so the cap never counts records the caller cannot see.
                 return BaseSingle.GetDatabase().IsConstraint() 
-                    ? new KeySchluesselCollection(skarr.Take((int)BaseSingle.GetDatabase().NumberOfDataSets)) 
-                    : skarr;
+                    ? new KeySchluesselCollection(schluesselListe.Take((int)BaseSingle.GetDatabase().NumberOfDataSets)) 
+                    : schluesselListe;
             }
             catch (MongoWriteException e)
             {
@@ -409,8 +409,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         {
             try
             {
-                var skarr = GetCollection().Find(_ => true).ToList().Count();
-                return skarr;
+                return GetCollection().Find(_ => true).ToList().Count();
             }
             catch (MongoWriteException e)
             {
@@ -552,9 +551,9 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// </summary>
         public KeySchluesselCollection SchluesselEinesZylinders(KeyZylinder zylinder)
         {
-            var zredz = new MongoKeyZuordnung();
-            zredz.ErrorFired += FehlerAbfangen;
-            var list = zredz.SchluesselEinesZylinders(zylinder);
+            var mongoZuordnung = new MongoKeyZuordnung();
+            mongoZuordnung.ErrorFired += FehlerAbfangen;
+            var list = mongoZuordnung.SchluesselEinesZylinders(zylinder);
             if (list == null)
                 return null;
 
@@ -656,9 +655,9 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
         public KeySchluesselCheckedCollection ZuordnungenSchluesselEinerSchliessanlage(KeySchliessanlage schliessanlage)
         {
-            var zredz = new MongoKeyZuordnung();
-            zredz.ErrorFired += FehlerAbfangen;
-            var list = zredz.SchluesselEinerSchliessanlage(schliessanlage);
+            var mongoZuordnung = new MongoKeyZuordnung();
+            mongoZuordnung.ErrorFired += FehlerAbfangen;
+            var list = mongoZuordnung.SchluesselEinerSchliessanlage(schliessanlage);
             if (list == null)
                 return null;
 
@@ -668,9 +667,9 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
         public KeySchluesselCheckedCollection ZuordnungenSchluesselEinesObjekts(KeyObjekt objekt)
         {
-            var zredz = new MongoKeyZuordnung();
-            zredz.ErrorFired += FehlerAbfangen;
-            var list = zredz.SchluesselEinesObjekts(objekt);
+            var mongoZuordnung = new MongoKeyZuordnung();
+            mongoZuordnung.ErrorFired += FehlerAbfangen;
+            var list = mongoZuordnung.SchluesselEinesObjekts(objekt);
             if (list == null)
                 return null;
 
@@ -680,9 +679,9 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
         public KeySchluesselCheckedCollection ZuordnungenSchluesselEinesSchluesselkasten(KeySchluesselkasten schluesselkasten)
         {
-            var zredz = new MongoKeyZuordnung();
-            zredz.ErrorFired += FehlerAbfangen;
-            var list = zredz.SchluesselEinesSchluesselkastens(schluesselkasten);
+            var mongoZuordnung = new MongoKeyZuordnung();
+            mongoZuordnung.ErrorFired += FehlerAbfangen;
+            var list = mongoZuordnung.SchluesselEinesSchluesselkastens(schluesselkasten);
             if (list == null)
                 return null;
 
@@ -692,9 +691,9 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
         public KeySchluesselCheckedCollection ZuordnungenSchluesselEinesZylinders(KeyZylinder zylinder)
         {
-            var zredz = new MongoKeyZuordnung();
-            zredz.ErrorFired += FehlerAbfangen;
-            var list = zredz.SchluesselEinesZylinders(zylinder);
+            var mongoZuordnung = new MongoKeyZuordnung();
+            mongoZuordnung.ErrorFired += FehlerAbfangen;
+            var list = mongoZuordnung.SchluesselEinesZylinders(zylinder);
             if (list == null)
                 return null;
 

@@ -465,12 +465,12 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             // instance's listeners; the handler is never removed, but mongoKey is local to this
             // call.
             mongoKey.ErrorFired += FehlerAbfangen;
-            var agR = mongoKey.TuerenEinesObjekts(objekt);
-            if (agR == null)
+            var tuerZuordnungen = mongoKey.TuerenEinesObjekts(objekt);
+            if (tuerZuordnungen == null)
             {
                 return null;
             }
-            return ListeZugeordneterTueren(agR);
+            return ListeZugeordneterTueren(tuerZuordnungen);
         }
         /// <summary>
         /// Builds a new AutoMapper configuration on every call; the map copies the door fields into
@@ -496,8 +496,8 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             {
                 // The dictionary is keyed so that ContainsKey(tuer.Id) below marks a door as
                 // assigned; a null dictionary returns null.
-                var dico = zuordnungen.ConvertToDictionary();
-                if (dico == null)
+                var zugeordnet = zuordnungen.ConvertToDictionary();
+                if (zugeordnet == null)
                 {
                     return null;
                 }
@@ -515,7 +515,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                     // Every visible door is returned, checked or not, so the list can drive a
                     // checkbox UI; e.g. 5 visible doors with 2 of them assigned give 5 entries
                     // with 2 checked.
-                    checkedTuer.IsChecked = dico.ContainsKey(tuer.Id);
+                    checkedTuer.IsChecked = zugeordnet.ContainsKey(tuer.Id);
                     // The rights check runs after mapping; doors that fail it are dropped from the
                     // list whether they are assigned or not.
                     if (!MandantAndGroupCheck.Check(tuer))
