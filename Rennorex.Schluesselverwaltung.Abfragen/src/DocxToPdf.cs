@@ -141,7 +141,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
 					catch (Exception e)
 					{
 						ErrorFired?.Invoke(this,
-							new KeyErrorEventArg(1073741855,
+							new KeyErrorEventArg((int)DokumentenFehlercode.ErrorCreationPdf,
 								e.Message));
 					}
 				}
@@ -160,7 +160,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
 			{
 				// Any failure returns null and leaves document and converter open.
 				ErrorFired?.Invoke(this,
-					new KeyErrorEventArg(1073741856,
+					new KeyErrorEventArg((int)DokumentenFehlercode.CommonErrorPdf,
 						e.Message));
 				return null;
 			}

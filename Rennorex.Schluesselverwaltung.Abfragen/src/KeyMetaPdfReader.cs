@@ -55,7 +55,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
                 }
                 catch (Exception ex)
                 {
-                    this.ErrorFired(this, new KeyErrorEventArg(0x660, ex.Message));
+                    this.ErrorFired(this, new KeyErrorEventArg(AbfragenErrorClasses.AbfragenPdfMetaError, ex.Message));
                     return new BsonDocument();
                 }
                 return retval;

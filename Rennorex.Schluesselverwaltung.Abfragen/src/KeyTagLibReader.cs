@@ -36,7 +36,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
                 catch (Exception ex)
                 {
                     // ErrorFired is raised only when a handler is subscribed.
-                    this.ErrorFired?.Invoke(this, new KeyErrorEventArg(0x663, ex.Message));
+                    this.ErrorFired?.Invoke(this, new KeyErrorEventArg(AbfragenErrorClasses.AbfragenTaglibMetaError, ex.Message));
                     return new BsonDocument();
                 }
                 var type = file.TagTypes;

@@ -25,7 +25,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
 
         /// <summary>
         /// Converts the workbook at path to a PDF beside it with the same name and returns that
-        /// path, or null after raising error 0x40000020.
+        /// path, or null after raising error CommonErrorPdf.
         /// </summary>
         public string Execute(string path)
         {
@@ -123,13 +123,13 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
 
                     try
                     {
-                        // A failure to draw the image raises 0x4000001F but the PDF is still saved
+                        // A failure to draw the image raises ErrorCreationPdf but the PDF is still saved
                         // and signed.
                         graphics.DrawImage(image, 0, 0);
                     }
                     catch (Exception ex)
                     {
-                        this.ErrorFired?.Invoke(this, new KeyErrorEventArg(0x4000001F, ex.Message));
+                        this.ErrorFired?.Invoke(this, new KeyErrorEventArg((int)DokumentenFehlercode.ErrorCreationPdf, ex.Message));
                     }
                 }
 
@@ -148,7 +148,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
             }
             catch (Exception ex)
             {
-                this.ErrorFired?.Invoke(this, new KeyErrorEventArg(0x40000020, ex.Message));
+                this.ErrorFired?.Invoke(this, new KeyErrorEventArg((int)DokumentenFehlercode.CommonErrorPdf, ex.Message));
                 return null;
             }
         }

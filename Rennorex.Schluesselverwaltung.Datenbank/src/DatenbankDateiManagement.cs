@@ -103,7 +103,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             // string contains, so it is blocked too.
             if (signaturen.Contains(dateinamenerweiterung))
             {
-                return new TaskEventResult(false, new KeyErrorEventArg(1332, filename + ": Blockiert wegen BadExtension"));
+                return new TaskEventResult(false, new KeyErrorEventArg(DatenbankErrorClasses.FileUploadBlocked, filename + ": Blockiert wegen BadExtension"));
             }
             return new TaskEventResult(true);
         }
@@ -117,12 +117,12 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             }
             catch (Exception exc)
             {
-                return new TaskEventResult(false, new KeyErrorEventArg(1334, exc.Message));
+                return new TaskEventResult(false, new KeyErrorEventArg(DatenbankErrorClasses.FileUploadFileNull, exc.Message));
             }
             // Files above 16,777,300 bytes are rejected; exactly that size passes.
             if (fi.Length > 16777300) // 16,77MB
             {
-                return new TaskEventResult(false, new KeyErrorEventArg(1339, filename + ": Blockiert wegen Größe"));
+                return new TaskEventResult(false, new KeyErrorEventArg(DatenbankErrorClasses.FileUploadFileSize, filename + ": Blockiert wegen Größe"));
             }
             return new TaskEventResult(true);
         }
@@ -139,7 +139,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 
             if (liste.Count > 0)
             {
-                return new TaskEventResult(false, new KeyErrorEventArg(1340, "Datei schon vorhanden"));
+                return new TaskEventResult(false, new KeyErrorEventArg(DatenbankErrorClasses.FileUploadExists, "Datei schon vorhanden"));
             }
             return new TaskEventResult(true);
         }
@@ -153,7 +153,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         {
             if (string.IsNullOrEmpty(filename))
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1334, "Datei unbekannt"));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(DatenbankErrorClasses.FileUploadFileNull, "Datei unbekannt"));
                 return null;
             }
 
@@ -171,7 +171,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             if (string.IsNullOrEmpty(fileName))
             {
                 // Raised with a null sender, unlike FindFileByNameLageplan, which passes this.
-                ErrorFired?.Invoke(null, new KeyErrorEventArg(1334, "Dateiname ist null"));
+                ErrorFired?.Invoke(null, new KeyErrorEventArg(DatenbankErrorClasses.FileUploadFileNull, "Dateiname ist null"));
                 return false;
             }
 
@@ -191,7 +191,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         {
             if (string.IsNullOrEmpty(fileId))
             {
-                ErrorFired?.Invoke(null, new KeyErrorEventArg(1335, "FileId ist null"));
+                ErrorFired?.Invoke(null, new KeyErrorEventArg(DatenbankErrorClasses.FileUploadFileIdNull, "FileId ist null"));
                 return false;
             }
 
@@ -216,13 +216,13 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         {
             if (string.IsNullOrEmpty(fileId))
             {
-                ErrorFired?.Invoke(null, new KeyErrorEventArg(1337, "FileId ist null"));
+                ErrorFired?.Invoke(null, new KeyErrorEventArg(DatenbankErrorClasses.FileDownloadFileIdNull, "FileId ist null"));
                 return null;
             }
 
             if (string.IsNullOrEmpty(downloadpath))
             {
-                ErrorFired?.Invoke(null, new KeyErrorEventArg(1338, "Downloadpath ist null"));
+                ErrorFired?.Invoke(null, new KeyErrorEventArg(DatenbankErrorClasses.FileDownloadPathNull, "Downloadpath ist null"));
                 return null;
             }
 
@@ -257,13 +257,13 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         {
             if (string.IsNullOrEmpty(fileId))
             {
-                ErrorFired?.Invoke(null, new KeyErrorEventArg(1337, "Dateiname ist null"));
+                ErrorFired?.Invoke(null, new KeyErrorEventArg(DatenbankErrorClasses.FileDownloadFileIdNull, "Dateiname ist null"));
                 return false;
             }
 
             if (string.IsNullOrEmpty(downloadpath))
             {
-                ErrorFired?.Invoke(null, new KeyErrorEventArg(1338, "Downloadpath ist null"));
+                ErrorFired?.Invoke(null, new KeyErrorEventArg(DatenbankErrorClasses.FileDownloadPathNull, "Downloadpath ist null"));
                 return false;
             }
 
@@ -282,13 +282,13 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         {
             if (string.IsNullOrEmpty(fileId))
             {
-                ErrorFired?.Invoke(null, new KeyErrorEventArg(1337, "FiledId ist null"));
+                ErrorFired?.Invoke(null, new KeyErrorEventArg(DatenbankErrorClasses.FileDownloadFileIdNull, "FiledId ist null"));
                 return false;
             }
 
             if (string.IsNullOrEmpty(downloadpath))
             {
-                ErrorFired?.Invoke(null, new KeyErrorEventArg(1338, "Downloadpath ist null"));
+                ErrorFired?.Invoke(null, new KeyErrorEventArg(DatenbankErrorClasses.FileDownloadPathNull, "Downloadpath ist null"));
                 return false;
             }
 
@@ -313,7 +313,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         {
             if (string.IsNullOrEmpty(fileName))
             {
-                return new TaskEventResult(false, new KeyErrorEventArg(1334, "Uploadfilename ist null"));
+                return new TaskEventResult(false, new KeyErrorEventArg(DatenbankErrorClasses.FileUploadFileNull, "Uploadfilename ist null"));
             }
 
             // Checks run in order type, size, duplicate; the first failure is returned and nothing
@@ -357,7 +357,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         {
             if (string.IsNullOrEmpty(fileName))
             {
-                return new TaskEventResult(false, new KeyErrorEventArg(1334, "Uploadfilename ist null"));
+                return new TaskEventResult(false, new KeyErrorEventArg(DatenbankErrorClasses.FileUploadFileNull, "Uploadfilename ist null"));
             }
             // A stream upload checks only for duplicate names; type and size are not checked.
             var ergebnis = CheckDoubleFile(fileName);
@@ -375,7 +375,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         {
             if (string.IsNullOrEmpty(fileId))
             {
-                ErrorFired?.Invoke(null, new KeyErrorEventArg(1337, "Fileid ist null"));
+                ErrorFired?.Invoke(null, new KeyErrorEventArg(DatenbankErrorClasses.FileDownloadFileIdNull, "Fileid ist null"));
                 return null;
             }
 

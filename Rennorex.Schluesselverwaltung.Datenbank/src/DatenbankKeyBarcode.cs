@@ -64,7 +64,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Der Suchbegriff ist leer.");
                 // Code 1301 is the shared "missing argument" code used by the search, read and
                 // delete methods of this class.
-                this.ErrorFired(this, new KeyErrorEventArg(1301, ""));
+                this.ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.NoSearchParam, ""));
                 return null;
             }
 
@@ -85,7 +85,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             if (suche == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Der Suchbegriff ist leer.");
-                this.ErrorFired(this, new KeyErrorEventArg(1301, ""));
+                this.ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.NoSearchParam, ""));
                 return null;
             }
 
@@ -108,7 +108,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             if (string.IsNullOrEmpty(barcode))
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Der übergebene barcode ist null.");
-                this.ErrorFired(this, new KeyErrorEventArg(1301, ""));
+                this.ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.NoSearchParam, ""));
                 return null;
             }
             MongoKeyBarcode mongoKeyBarcode = new MongoKeyBarcode();
@@ -120,7 +120,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 // The barcode text itself is logged on a separate line and passed as the event
                 // argument with code 1428, so the handler can show which barcode was not found.
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), barcode);
-                this.ErrorFired(this, new KeyErrorEventArg(1428, barcode));
+                this.ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.NoBarcodeFound, barcode));
                 return null;
             }
             return keyBarcode;
@@ -151,7 +151,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             if (barcode == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Der übergebene barcode ist null.");
-                this.ErrorFired(this, new KeyErrorEventArg(1301, ""));
+                this.ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.NoSearchParam, ""));
                 return false;
             }
             MongoKeyBarcode mongoKeyBarcode = new MongoKeyBarcode();
@@ -172,7 +172,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             if (elementid == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Der übergebene barcode ist null.");
-                this.ErrorFired(this, new KeyErrorEventArg(1301, ""));
+                this.ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.NoSearchParam, ""));
                 return false;
             }
             MongoKeyBarcode mongoKeyBarcode = new MongoKeyBarcode();
@@ -194,7 +194,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             if (barcode == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Der übergebene barcode ist null.");
-                this.ErrorFired(this, new KeyErrorEventArg(1460, ""));
+                this.ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.EmptyBarcodeElement, ""));
                 return false;
             }
             MongoKeyBarcode mongoKeyBarcode = new MongoKeyBarcode();
@@ -235,7 +235,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 if (rsafunc.Certificate == null)
                 {
                     LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
-                    ErrorFired(this, new KeyErrorEventArg(1461, ""));
+                    ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeCertNotFound, ""));
                     return false;
                 }
                 // The IV and the key are two separate random values, and each is encrypted with
@@ -251,7 +251,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 if (rsafunc.Certificate == null)
                 {
                     LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
-                    ErrorFired(this, new KeyErrorEventArg(1461, ""));
+                    ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeCertNotFound, ""));
                     return false;
                 }
                 byte[] key = rsafunc.GetRandomKey();
@@ -285,7 +285,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             if (rsafunc.Certificate == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
-                ErrorFired(this, new KeyErrorEventArg(1461, ""));
+                ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeCertNotFound, ""));
                 return false;
             }
 
@@ -317,7 +317,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             if (rsafunc.Certificate == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
-                ErrorFired(this, new KeyErrorEventArg(1461, ""));
+                ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeCertNotFound, ""));
                 return false;
             }
             //die Key-Daten verschlüsseln
@@ -354,7 +354,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             if (rsafunc.Certificate == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
-                ErrorFired(this, new KeyErrorEventArg(1461, ""));
+                ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeCertNotFound, ""));
                 return null;
             }
 
@@ -364,7 +364,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             // Code 1463 reports a missing IV, and code 1462 below reports a missing key.
             if (iv == Array.Empty<byte>())
             {
-                ErrorFired(this, new KeyErrorEventArg(1463, ""));
+                ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeIVEmpty, ""));
                 return null;
             }
             rsafunc = new RSAFunctions();
@@ -372,13 +372,13 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             if (rsafunc.Certificate == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
-                ErrorFired(this, new KeyErrorEventArg(1461, ""));
+                ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeCertNotFound, ""));
                 return null;
             }
             byte[] key = Mongo.BaseSingle.GetBarCodeKey();
             if (key == Array.Empty<byte>())
             {
-                ErrorFired(this, new KeyErrorEventArg(1462, ""));
+                ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeKeyEmpty, ""));
                 return null;
             }
 
@@ -399,7 +399,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             if (rsafunc.Certificate == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
-                ErrorFired(this, new KeyErrorEventArg(1461, ""));
+                ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeCertNotFound, ""));
                 return null;
             }
             // Decryption needs the same IV and key from BaseSingle that were used to encrypt. Text
@@ -407,7 +407,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             byte[] iv = Mongo.BaseSingle.GetBarCodeIV();
             if (iv == Array.Empty<byte>())
             {
-                ErrorFired(this, new KeyErrorEventArg(1463, ""));
+                ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeIVEmpty, ""));
                 return null;
             }
             rsafunc = new RSAFunctions();
@@ -415,13 +415,13 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             if (rsafunc.Certificate == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
-                ErrorFired(this, new KeyErrorEventArg(1461, ""));
+                ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeCertNotFound, ""));
                 return null;
             }
             byte[] key = Mongo.BaseSingle.GetBarCodeKey();
             if (key == Array.Empty<byte>())
             {
-                ErrorFired(this, new KeyErrorEventArg(1462, ""));
+                ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeKeyEmpty, ""));
                 return null;
             }
 
@@ -458,7 +458,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 if (rsafunc.Certificate == null)
                 {
                     LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
-                    ErrorFired(this, new KeyErrorEventArg(1461, ""));
+                    ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeCertNotFound, ""));
                     return null;
                 }
                 // TxtFeld1 holds the certificate-encrypted IV, as stored by
@@ -466,7 +466,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 byte[] iv = rsafunc.DecryptFromBase64(kpd.TxtFeld1);
                 if(iv == Array.Empty<byte>())
                 {
-                    ErrorFired(this, new KeyErrorEventArg(1463, ""));
+                    ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeIVEmpty, ""));
                     return null;
                 }
 
@@ -476,14 +476,14 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 if (rsafunc.Certificate == null)
                 {
                     LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
-                    ErrorFired(this, new KeyErrorEventArg(1461, ""));
+                    ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeCertNotFound, ""));
                     return null;
                 }
                 // TxtFeld2 holds the certificate-encrypted key.
                 byte[] key = rsafunc.DecryptFromBase64(kpd.TxtFeld2);
                 if (key == Array.Empty<byte>())
                 {
-                    ErrorFired(this, new KeyErrorEventArg(1462, ""));
+                    ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeKeyEmpty, ""));
                     return null;
                 }
 
@@ -528,13 +528,13 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 if (rsafunc.Certificate == null)
                 {
                     LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
-                    ErrorFired(this, new KeyErrorEventArg(1461, ""));
+                    ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeCertNotFound, ""));
                     return false;
                 }
                 byte[] iv = rsafunc.DecryptFromBase64(kpd.TxtFeld1);
                 if (iv == Array.Empty<byte>())
                 {
-                    ErrorFired(this, new KeyErrorEventArg(1463, ""));
+                    ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeIVEmpty, ""));
                     return false;
                 }
 
@@ -544,13 +544,13 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 if (rsafunc.Certificate == null)
                 {
                     LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
-                    ErrorFired(this, new KeyErrorEventArg(1461, ""));
+                    ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeCertNotFound, ""));
                     return false;
                 }
                 byte[] key = rsafunc.DecryptFromBase64(kpd.TxtFeld2);
                 if (key == Array.Empty<byte>())
                 {
-                    ErrorFired(this, new KeyErrorEventArg(1462, ""));
+                    ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeKeyEmpty, ""));
                     return false;
                 }
 
@@ -560,13 +560,13 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 if (rsafunc.Certificate == null)
                 {
                     LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
-                    ErrorFired(this, new KeyErrorEventArg(1461, ""));
+                    ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeCertNotFound, ""));
                     return false;
                 }
                 byte[] checkdata = rsafunc.DecryptFromBase64(kpd.TxtFeld2);
                 if (checkdata == Array.Empty<byte>())
                 {
-                    ErrorFired(this, new KeyErrorEventArg(1462, ""));
+                    ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeKeyEmpty, ""));
                     return false;
                 }
 
@@ -614,13 +614,13 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 if (rsafunc.Certificate == null)
                 {
                     LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
-                    ErrorFired(this, new KeyErrorEventArg(1461, ""));
+                    ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeCertNotFound, ""));
                     return;
                 }
                 byte[] iv = rsafunc.DecryptFromBase64(kpd.TxtFeld1);
                 if (iv == Array.Empty<byte>())
                 {
-                    ErrorFired(this, new KeyErrorEventArg(1463, ""));
+                    ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeIVEmpty, ""));
                     return;
                 }
 
@@ -630,13 +630,13 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 if (rsafunc.Certificate == null)
                 {
                     LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
-                    ErrorFired(this, new KeyErrorEventArg(1461, ""));
+                    ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeCertNotFound, ""));
                     return;
                 }
                 byte[] key = rsafunc.DecryptFromBase64(kpd.TxtFeld2);
                 if (key == Array.Empty<byte>())
                 {
-                    ErrorFired(this, new KeyErrorEventArg(1462, ""));
+                    ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeKeyEmpty, ""));
                     return;
                 }
 
@@ -646,13 +646,13 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 if (rsafunc.Certificate == null)
                 {
                     LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
-                    ErrorFired(this, new KeyErrorEventArg(1461, ""));
+                    ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeCertNotFound, ""));
                     return;
                 }
                 byte[] checkdata = rsafunc.DecryptFromBase64(kpd.TxtFeld2);
                 if (checkdata == Array.Empty<byte>())
                 {
-                    ErrorFired(this, new KeyErrorEventArg(1462, ""));
+                    ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeKeyEmpty, ""));
                     return;
                 }
 
@@ -660,7 +660,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 // problem is reported ahead of a missing backup file, which is code 1464.
                 if(!File.Exists(PathAndFiles.BarcodeBackupFile))
                 {
-                    this.ErrorFired(this, new KeyErrorEventArg(1464, ""));
+                    this.ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeBackupNotFound, ""));
                     return;
                 }
 
@@ -689,17 +689,17 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 // the argument. The IV is checked first, then the key.
                 if(!ivok)
                 {
-                    this.ErrorFired(this, new KeyErrorEventArg(1465, "IV"));
+                    this.ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeBackupDiffers, "IV"));
                     return;
                 }
                 if(!keyok)
                 {
-                    this.ErrorFired(this, new KeyErrorEventArg(1465, "key"));
+                    this.ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeBackupDiffers, "key"));
                     return;
                 }
                 if(!checkok)
                 {
-                    this.ErrorFired(this, new KeyErrorEventArg(1465, "key"));
+                    this.ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeBackupDiffers, "key"));
                     return;
                 }
             }
@@ -739,13 +739,13 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 if (rsafunc.Certificate == null)
                 {
                     LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
-                    ErrorFired(this, new KeyErrorEventArg(1461, ""));
+                    ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeCertNotFound, ""));
                     return false;
                 }
                 byte[] iv = rsafunc.DecryptFromBase64(kpd.TxtFeld1);
                 if (iv == Array.Empty<byte>())
                 {
-                    ErrorFired(this, new KeyErrorEventArg(1463, ""));
+                    ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeIVEmpty, ""));
                     return false;
                 }
                 //in singelton übertragen
@@ -755,13 +755,13 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 if (rsafunc.Certificate == null)
                 {
                     LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
-                    ErrorFired(this, new KeyErrorEventArg(1461, ""));
+                    ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeCertNotFound, ""));
                     return false;
                 }
                 byte[] key = rsafunc.DecryptFromBase64(kpd.TxtFeld2);
                 if (key == Array.Empty<byte>())
                 {
-                    ErrorFired(this, new KeyErrorEventArg(1462, ""));
+                    ErrorFired(this, new KeyErrorEventArg(DatenbankErrorClasses.BarcodeKeyEmpty, ""));
                     return false;
                 }
                 // Both values are set only after both have been decrypted, so a failure partway

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using string_t = System.String;
 using Rennorex.Schluesselverwaltung.Entitaeten;
 using Rennorex.Schluesselverwaltung.Entitaeten.Liste;
 using Rennorex.Schluesselverwaltung.Logging;
@@ -66,7 +65,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank {
     /// </summary>
     /// <param name="entitaet">Die EntitaetsID</param>
     /// <returns></returns>
-    public static KeyEntleiheCollection AlleEntleihenEinerEntitaet(string_t entitaet) {
+    public static KeyEntleiheCollection AlleEntleihenEinerEntitaet(string entitaet) {
       RemoveLastError();
 
       var daten = new MongoKeyEntleihe();
@@ -80,7 +79,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank {
     /// </summary>
     /// <param name="entitaet">Die EntitaetsID</param>
     /// <returns>Die summierte Anzahl, oder -1 wenn die Entitaet NULL ist.</returns>
-    public static int BerechnetAlleEntleihenEinerEntitaet(string_t entitaet) {
+    public static int BerechnetAlleEntleihenEinerEntitaet(string entitaet) {
       // -1 stays only when the lookup returns null; an empty collection yields 0. Example: loans
       // with Anzahl 2 and 3 give 5.
       int zaehler = -1;
@@ -103,7 +102,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank {
     /// </summary>
     /// <param name="person">Die PersonsID</param>
     /// <returns></returns>
-    public static KeyEntleiheCollection AlleEntleihenEinerPerson(string_t person) {
+    public static KeyEntleiheCollection AlleEntleihenEinerPerson(string person) {
       RemoveLastError();
 
       var daten = new MongoKeyEntleihe();
@@ -129,10 +128,10 @@ namespace Rennorex.Schluesselverwaltung.Datenbank {
     ///   Erstellt einen eindeutigen Barcode für die Tabelle
     /// </summary>
     /// <returns></returns>
-    public static string_t CreateUniqueBarcodeForSchluesselEntleihe() {
+    public static string CreateUniqueBarcodeForSchluesselEntleihe() {
       // Loops until CheckForBarcode finds no loan with the generated code; a null result also ends
       // the loop, so a failed lookup returns the code unchecked.
-      string_t barcode;
+      string barcode;
       KeyEntleiheCollection result;
 
       do {
@@ -152,9 +151,9 @@ namespace Rennorex.Schluesselverwaltung.Datenbank {
     ///   Erstellt einen eindeutigen Barcode für die Tabelle
     /// </summary>
     /// <returns></returns>
-    public static string_t CreateUniqueBarcodeForZylinderEntleihe() {
+    public static string CreateUniqueBarcodeForZylinderEntleihe() {
       // Same uniqueness loop as the key barcode, with the cylinder barcode mode.
-      string_t barcode;
+      string barcode;
       KeyEntleiheCollection result;
 
       do {
@@ -173,10 +172,10 @@ namespace Rennorex.Schluesselverwaltung.Datenbank {
     ///   Erstellt einen eindeutigen Barcode für die Tabelle
     /// </summary>
     /// <returns></returns>
-    public static string_t CreateUniqueBarcodeForHistorie() {
+    public static string CreateUniqueBarcodeForHistorie() {
       // Same uniqueness loop, with the history barcode mode; it is still checked against the loan
       // collection.
-      string_t barcode;
+      string barcode;
       KeyEntleiheCollection result;
 
       do {
@@ -196,7 +195,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank {
     /// </summary>
     /// <param name="barcode"></param>
     /// <returns>Entleihe oder NULL</returns>
-    public static KeyEntleiheCollection CheckForBarcode(string_t barcode) {
+    public static KeyEntleiheCollection CheckForBarcode(string barcode) {
       // Does not clear LastError first, unlike the listing methods.
       var daten = new MongoKeyEntleihe();
       daten.ErrorFired += Daten_ErrorFired;
@@ -324,7 +323,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank {
     /// Returns null for an empty Id, a missing loan or one that fails validation; each case is
     /// logged, so callers cannot tell them apart by the result.
     /// </summary>
-    public static KeyEntleihe LeseEntleihe(string_t entleihe) {
+    public static KeyEntleihe LeseEntleihe(string entleihe) {
       if (string.IsNullOrEmpty(entleihe)) {
         LogMain.LogError(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.ToString(),
                    "Die übergebene Entleihe ist null.");
@@ -363,7 +362,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank {
     /// <summary>
     /// Only null is rejected here, while LeseEntleihe also rejects an empty string.
     /// </summary>
-    public static bool LoescheEntleihe(string_t entleihe) {
+    public static bool LoescheEntleihe(string entleihe) {
       if (entleihe == null) {
         LogMain.LogError(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.ToString(),
                    "Die übergebene Entleihe ist null.");

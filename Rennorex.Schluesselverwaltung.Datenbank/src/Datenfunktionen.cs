@@ -150,7 +150,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1480, ex.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(DatenbankErrorClasses.ErrorFileCopy, ex.Message));
             }
 
             try
@@ -161,7 +161,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1480, ex.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(DatenbankErrorClasses.ErrorFileCopy, ex.Message));
             }
 
             try
@@ -172,7 +172,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1480, ex.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(DatenbankErrorClasses.ErrorFileCopy, ex.Message));
             }
 
             try
@@ -183,7 +183,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1480, ex.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(DatenbankErrorClasses.ErrorFileCopy, ex.Message));
             }
 
             try
@@ -194,7 +194,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1480, ex.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(DatenbankErrorClasses.ErrorFileCopy, ex.Message));
             }
         }
     }

@@ -102,39 +102,39 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			catch ( ArgumentException ex )
 			{
 				ErrorFired( null,
-					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_GROESSE_UEBERSCHRITTEN, (String)ex.Message ) );
+					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_GROESSE_UEBERSCHRITTEN, ex.Message ) );
 				return false;
 			}
 			catch ( NotSupportedException ex )
 			{
 				ErrorFired( null,
-					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_FORMAT_NICHT_ERLAUBT, (String)ex.Message ) );
+					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_FORMAT_NICHT_ERLAUBT, ex.Message ) );
 				return false;
 			}
 			catch ( System.Security.SecurityException ex )
 			{
 				//Benutzer hat nicht die Erlaubnis, die Datei zu bearbeiten
 				ErrorFired( null,
-					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_DATEI_IST_GESCHUETZT, (String)ex.Message ) );
+					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_DATEI_IST_GESCHUETZT, ex.Message ) );
 				return false;
 			}
 			catch ( FileNotFoundException ex )
 			{
 				ErrorFired( null,
-					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_DATEI_NICHT_GEFUNDEN, (String)ex.Message ) );
+					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_DATEI_NICHT_GEFUNDEN, ex.Message ) );
 				return false;
 			}
 			catch ( IOException ex )
 			{
 				ErrorFired( null,
-					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_I_O_IN_DATEI, (String)ex.Message ) );
+					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_I_O_IN_DATEI, ex.Message ) );
 				return false;
 			}
 			catch ( Exception ex )
 			{
 				//sonstiger Fehler beim Zugriff
 				ErrorFired( null,
-					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_DATEIEN_EXCEPTION, (String)ex.Message ) );
+					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_DATEIEN_EXCEPTION, ex.Message ) );
 				return false;
 			}
 
@@ -189,39 +189,39 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			catch ( ArgumentException ex )
 			{
 				ErrorFired( null,
-					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_GROESSE_UEBERSCHRITTEN, (String)ex.Message ) );
+					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_GROESSE_UEBERSCHRITTEN, ex.Message ) );
 				return false;
 			}
 			catch ( NotSupportedException ex )
 			{
 				ErrorFired( null,
-					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_FORMAT_NICHT_ERLAUBT, (String)ex.Message ) );
+					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_FORMAT_NICHT_ERLAUBT, ex.Message ) );
 				return false;
 			}
 			catch ( System.Security.SecurityException ex )
 			{
 				//Benutzer hat nicht die Erlaubnis, die Datei zu bearbeiten
 				ErrorFired( null,
-					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_DATEI_IST_GESCHUETZT, (String)ex.Message ) );
+					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_DATEI_IST_GESCHUETZT, ex.Message ) );
 				return false;
 			}
 			catch ( FileNotFoundException ex )
 			{
 				ErrorFired( null,
-					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_DATEI_NICHT_GEFUNDEN, (String)ex.Message ) );
+					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_DATEI_NICHT_GEFUNDEN, ex.Message ) );
 				return false;
 			}
 			catch ( IOException ex )
 			{
 				ErrorFired( null,
-					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_I_O_IN_DATEI, (String)ex.Message ) );
+					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_I_O_IN_DATEI, ex.Message ) );
 				return false;
 			}
 			catch ( Exception ex )
 			{
 				//sonstiger Fehler beim Zugriff
 				ErrorFired( null,
-					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_DATEIEN_EXCEPTION, (String)ex.Message ) );
+					new KeyErrorEventArg( (Int32)KeyErrorTexte.ERR_DATEIEN_EXCEPTION, ex.Message ) );
 				return false;
 			}
 		}
@@ -635,27 +635,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			catch ( MongoWriteException ex )
 			{
 				ErrorFired( this,
-					new KeyErrorEventArg( (Int32)ErrorCode.E1025, ex.Message ) );
+					new KeyErrorEventArg( ErrorCode.E1025, ex.Message ) );
 			}
 			catch ( MongoWriteConcernException ex )
 			{
 				ErrorFired( this,
-						new KeyErrorEventArg( (Int32)ErrorCode.E1026, ex.Message ) );
+						new KeyErrorEventArg( ErrorCode.E1026, ex.Message ) );
 			}
 			catch ( TimeoutException ex )
 			{
 				ErrorFired( this,
-					new KeyErrorEventArg( (Int32)ErrorCode.E1027, ex.Message ) );
+					new KeyErrorEventArg( ErrorCode.E1027, ex.Message ) );
 			}
 			catch ( MongoConnectionException ex )
 			{
 				ErrorFired( this,
-					new KeyErrorEventArg( (Int32)ErrorCode.E1028, ex.Message ) );
+					new KeyErrorEventArg( ErrorCode.E1028, ex.Message ) );
 			}
 			catch ( Exception ex )
 			{
 				ErrorFired( this,
-					new KeyErrorEventArg( (Int32)ErrorCode.E1279, ex.Message ) );
+					new KeyErrorEventArg( ErrorCode.E1279, ex.Message ) );
 			}
 
 		}

@@ -213,27 +213,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1025, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
 
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1026, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
 
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
 
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
 
             }
             catch (Exception ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
         }
@@ -252,27 +252,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1025, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
 
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1026, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
 
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
 
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
 
             }
             catch (Exception ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
         private string DownloadFile(string id, GridFSBucket bucket, string path)
@@ -308,27 +308,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1025, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
 
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1026, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
 
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
 
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
 
             }
             catch (Exception ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -367,27 +367,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1025, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
 
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1026, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
 
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
 
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
 
             }
             catch (Exception ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -441,27 +441,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1025, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
                 return null;
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1026, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
                 return null;
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
                 return null;
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
                 return null;
             }
             catch (Exception ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
                 return null;
             }
 
@@ -496,27 +496,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1025, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
                 return null;
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1026, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
                 return null;
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
                 return null;
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
                 return null;
             }
             catch (Exception ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
                 return null;
             }
 
@@ -538,27 +538,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1025, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
 
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1026, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
 
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
 
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
 
             }
             catch (Exception ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return null;
@@ -576,27 +576,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1025, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
 
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1026, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
 
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
 
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
 
             }
             catch (Exception ex)
             {
-                ErrorFired(null, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return null;
@@ -627,27 +627,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(null, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
                 return null;
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired(null, new KeyErrorEventArg(1026, e.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e.Message));
                 return null;
             }
             catch (TimeoutException e)
             {
-                ErrorFired(null, new KeyErrorEventArg(1027, e.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e.Message));
                 return null;
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired(null, new KeyErrorEventArg(1028, e.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e.Message));
                 return null;
             }
             catch (Exception e)
             {
-                ErrorFired(null, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
                 return null;
             }
 
@@ -676,29 +676,29 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(null, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
                 return null;
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired(null, new KeyErrorEventArg(1026, e.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e.Message));
                 return null;
             }
             catch (TimeoutException e)
             {
-                ErrorFired(null, new KeyErrorEventArg(1027, e.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e.Message));
                 return null;
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired(null, new KeyErrorEventArg(1028, e.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e.Message));
                 return null;
             }
             catch (Exception e)
             {
                 // The type name and inner message are appended without separators, so the text
                 // reads as one run-on string.
-                ErrorFired(null, new KeyErrorEventArg(1279, e.Message + e.GetType().Name + e.InnerException?.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message + e.GetType().Name + e.InnerException?.Message));
                 return null;
 
             }
@@ -727,27 +727,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(null, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
                 return null;
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired(null, new KeyErrorEventArg(1026, e.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e.Message));
                 return null;
             }
             catch (TimeoutException e)
             {
-                ErrorFired(null, new KeyErrorEventArg(1027, e.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e.Message));
                 return null;
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired(null, new KeyErrorEventArg(1028, e.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e.Message));
                 return null;
             }
             catch (Exception e)
             {
-                ErrorFired(null, new KeyErrorEventArg(1279, e.Message + e.GetType().Name + e.InnerException?.Message));
+                ErrorFired(null, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message + e.GetType().Name + e.InnerException?.Message));
                 return null;
 
             }

@@ -68,23 +68,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mw)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1025, mw.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mw.Message));
             }
             catch (MongoWriteConcernException wc)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1026, wc.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wc.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException ce)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1028, ce.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ce.Message));
             }
             catch (Exception e)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
             return null;
         }
@@ -113,23 +113,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mw)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1025, mw.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mw.Message));
             }
             catch (MongoWriteConcernException wc)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1026, wc.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wc.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException ce)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1028, ce.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ce.Message));
             }
             catch (Exception e)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
             return null;
         }
@@ -149,23 +149,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mw)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1025, mw.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mw.Message));
             }
             catch (MongoWriteConcernException wc)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1026, wc.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wc.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException ce)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1028, ce.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ce.Message));
             }
             catch (Exception e)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
             // Returned only after an error has been reported; callers can tell it apart from a
             // real count because a count is never negative.
@@ -199,23 +199,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mw)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1025, mw.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mw.Message));
             }
             catch (MongoWriteConcernException wc)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1026, wc.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wc.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException ce)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1028, ce.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ce.Message));
             }
             catch (Exception e)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
             return null;
         }
@@ -233,23 +233,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mw)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1025, mw.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mw.Message));
             }
             catch (MongoWriteConcernException wc)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1026, wc.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wc.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException ce)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1028, ce.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ce.Message));
             }
             catch (Exception e)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
         }
 
@@ -281,23 +281,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mw)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1025, mw.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mw.Message));
             }
             catch (MongoWriteConcernException wc)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1026, wc.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wc.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException ce)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1028, ce.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ce.Message));
             }
             catch (Exception e)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
             return null;
         }
@@ -318,23 +318,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mw)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1025, mw.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mw.Message));
             }
             catch (MongoWriteConcernException wc)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1026, wc.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wc.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException ce)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1028, ce.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ce.Message));
             }
             catch (Exception e)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
         }
 
@@ -375,23 +375,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mw)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1025, mw.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mw.Message));
             }
             catch (MongoWriteConcernException wc)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1026, wc.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wc.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException ce)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1028, ce.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ce.Message));
             }
             catch (Exception e)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
         }
 
@@ -416,23 +416,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mw)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1025, mw.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mw.Message));
             }
             catch (MongoWriteConcernException wc)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1026, wc.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wc.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException ce)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1028, ce.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ce.Message));
             }
             catch (Exception e)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
             return null;
         }
@@ -507,23 +507,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mw)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1025, mw.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mw.Message));
             }
             catch (MongoWriteConcernException wc)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1026, wc.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wc.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException ce)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1028, ce.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ce.Message));
             }
             catch (Exception e)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
             return null;
         }
@@ -554,23 +554,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mw)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1025, mw.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mw.Message));
             }
             catch (MongoWriteConcernException wc)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1026, wc.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wc.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException ce)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1028, ce.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ce.Message));
             }
             catch (Exception e)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
             return null;
         }

@@ -55,23 +55,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             {
                 // Every catch block reads ErrorFired directly; its empty default handler keeps a
                 // database error with no subscriber inside the catch.
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, mwe.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, mwe.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, mwce.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, te.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, te.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, mce.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
             }
             // Reached only after a caught exception, so callers see null for both an empty search
             // term and a failure.
@@ -91,23 +91,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwe)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, mwe.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, mwe.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, mwce.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, te.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, te.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, mce.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
             }
         }
         /// <summary>
@@ -126,23 +126,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwe)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, mwe.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, mwe.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, mwce.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, te.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, te.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, mce.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
             }
             return null;
         }
@@ -170,23 +170,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwe)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, mwe.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, mwe.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, mwce.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, te.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, te.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, mce.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
             }
             return null;
         }
@@ -219,23 +219,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwe)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, mwe.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, mwe.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, mwce.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, te.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, te.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, mce.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
             }
             return null;
         }
@@ -256,23 +256,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwe)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, mwe.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, mwe.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, mwce.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, te.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, te.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, mce.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
             }
         }
         /// <summary>
@@ -288,23 +288,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwe)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, mwe.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, mwe.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, mwce.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, te.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, te.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, mce.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
             }
         }
         /// <summary>
@@ -349,23 +349,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwe)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, mwe.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, mwe.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, mwce.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, te.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, te.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, mce.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
             }
         }
         /// <summary>

@@ -61,23 +61,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 // ErrorFired is raised without a null check; it starts with an empty handler,
                 // so it is never null even with no subscriber. OnEventFired checks for null
                 // instead.
-                ErrorFired(this, new KeyErrorEventArg(1025, mwe.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwe.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwce.Message));
             }
             catch (TimeoutException tex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tex.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
         }
         /// <summary>
@@ -93,23 +93,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwe)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwe.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwe.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwce.Message));
             }
             catch (TimeoutException tex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tex.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
         }
         /// <summary>
@@ -130,23 +130,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwe)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwe.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwe.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwce.Message));
             }
             catch (TimeoutException tex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tex.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
             // A return of null means an error was reported; an empty collection means nothing
             // matched or nothing passed the tenant and group check.
@@ -167,23 +167,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwe)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwe.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwe.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwce.Message));
             }
             catch (TimeoutException tex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tex.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
             return null;
         }
@@ -213,23 +213,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwe)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwe.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwe.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwce.Message));
             }
             catch (TimeoutException tex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tex.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
             return null;
         }

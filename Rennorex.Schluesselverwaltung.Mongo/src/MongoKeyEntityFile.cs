@@ -47,23 +47,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
       }
       catch (MongoWriteException exMw)
       {
-        ErrorFired(this, new KeyErrorEventArg(1025, exMw.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, exMw.Message));
       }
       catch (MongoWriteConcernException exMwc)
       {
-        ErrorFired(this, new KeyErrorEventArg(1026, exMwc.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, exMwc.Message));
       }
       catch (TimeoutException exTo)
       {
-        ErrorFired(this, new KeyErrorEventArg(1027, exTo.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, exTo.Message));
       }
       catch (MongoConnectionException exMc)
       {
-        ErrorFired(this, new KeyErrorEventArg(1028, exMc.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, exMc.Message));
       }
       catch (Exception ex)
       {
-        ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
       }
 
       return null;
@@ -86,23 +86,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
       }
       catch (MongoWriteException exMw)
       {
-        ErrorFired(this, new KeyErrorEventArg(1025, exMw.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, exMw.Message));
       }
       catch (MongoWriteConcernException exMwc)
       {
-        ErrorFired(this, new KeyErrorEventArg(1026, exMwc.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, exMwc.Message));
       }
       catch (TimeoutException exTo)
       {
-        ErrorFired(this, new KeyErrorEventArg(1027, exTo.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, exTo.Message));
       }
       catch (MongoConnectionException exMc)
       {
-        ErrorFired(this, new KeyErrorEventArg(1028, exMc.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, exMc.Message));
       }
       catch (Exception ex)
       {
-        ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
       }
 
       return null;
@@ -126,23 +126,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
       }
       catch (MongoWriteException exMw)
       {
-        ErrorFired(this, new KeyErrorEventArg(1025, exMw.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, exMw.Message));
       }
       catch (MongoWriteConcernException exMwc)
       {
-        ErrorFired(this, new KeyErrorEventArg(1026, exMwc.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, exMwc.Message));
       }
       catch (TimeoutException exTo)
       {
-        ErrorFired(this, new KeyErrorEventArg(1027, exTo.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, exTo.Message));
       }
       catch (MongoConnectionException exMc)
       {
-        ErrorFired(this, new KeyErrorEventArg(1028, exMc.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, exMc.Message));
       }
       catch (Exception ex)
       {
-        ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
       }
 
       return null;
@@ -158,23 +158,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
       }
       catch (MongoWriteException exMw)
       {
-        ErrorFired(this, new KeyErrorEventArg(1025, exMw.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, exMw.Message));
       }
       catch (MongoWriteConcernException exMwc)
       {
-        ErrorFired(this, new KeyErrorEventArg(1026, exMwc.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, exMwc.Message));
       }
       catch (TimeoutException exTo)
       {
-        ErrorFired(this, new KeyErrorEventArg(1027, exTo.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, exTo.Message));
       }
       catch (MongoConnectionException exMc)
       {
-        ErrorFired(this, new KeyErrorEventArg(1028, exMc.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, exMc.Message));
       }
       catch (Exception ex)
       {
-        ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
       }
     }
 
@@ -205,23 +205,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
       }
       catch (MongoWriteException exMw)
       {
-        ErrorFired(this, new KeyErrorEventArg(1025, exMw.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, exMw.Message));
       }
       catch (MongoWriteConcernException exMwc)
       {
-        ErrorFired(this, new KeyErrorEventArg(1026, exMwc.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, exMwc.Message));
       }
       catch (TimeoutException exTo)
       {
-        ErrorFired(this, new KeyErrorEventArg(1027, exTo.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, exTo.Message));
       }
       catch (MongoConnectionException exMc)
       {
-        ErrorFired(this, new KeyErrorEventArg(1028, exMc.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, exMc.Message));
       }
       catch (Exception ex)
       {
-        ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
       }
       return null;
     }
@@ -238,23 +238,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
       }
       catch (MongoWriteException exMw)
       {
-        ErrorFired(this, new KeyErrorEventArg(1025, exMw.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, exMw.Message));
       }
       catch (MongoWriteConcernException exMwc)
       {
-        ErrorFired(this, new KeyErrorEventArg(1026, exMwc.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, exMwc.Message));
       }
       catch (TimeoutException exTo)
       {
-        ErrorFired(this, new KeyErrorEventArg(1027, exTo.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, exTo.Message));
       }
       catch (MongoConnectionException exMc)
       {
-        ErrorFired(this, new KeyErrorEventArg(1028, exMc.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, exMc.Message));
       }
       catch (Exception ex)
       {
-        ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
       }
     }
 
@@ -287,23 +287,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
       }
       catch (MongoWriteException exMw)
       {
-        ErrorFired(this, new KeyErrorEventArg(1025, exMw.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, exMw.Message));
       }
       catch (MongoWriteConcernException exMwc)
       {
-        ErrorFired(this, new KeyErrorEventArg(1026, exMwc.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, exMwc.Message));
       }
       catch (TimeoutException exTo)
       {
-        ErrorFired(this, new KeyErrorEventArg(1027, exTo.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, exTo.Message));
       }
       catch (MongoConnectionException exMc)
       {
-        ErrorFired(this, new KeyErrorEventArg(1028, exMc.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, exMc.Message));
       }
       catch (Exception ex)
       {
-        ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
       }
     }
 
@@ -333,23 +333,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
       }
       catch (MongoWriteException exMw)
       {
-        ErrorFired(this, new KeyErrorEventArg(1025, exMw.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, exMw.Message));
       }
       catch (MongoWriteConcernException exMwc)
       {
-        ErrorFired(this, new KeyErrorEventArg(1026, exMwc.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, exMwc.Message));
       }
       catch (TimeoutException exTo)
       {
-        ErrorFired(this, new KeyErrorEventArg(1027, exTo.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, exTo.Message));
       }
       catch (MongoConnectionException exMc)
       {
-        ErrorFired(this, new KeyErrorEventArg(1028, exMc.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, exMc.Message));
       }
       catch (Exception ex)
       {
-        ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+        ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
       }
 
       return null;

@@ -53,23 +53,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoDB.Driver.MongoWriteException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, exc.Message));
             }
             catch (MongoDB.Driver.MongoWriteConcernException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, exc.Message));
             }
             catch (TimeoutException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, exc.Message));
             }
             catch (MongoDB.Driver.MongoConnectionException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, exc.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, exc.Message));
             }
 
             #endregion catch_Exceptions
@@ -132,23 +132,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoDB.Driver.MongoWriteException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, exc.Message));
             }
             catch (MongoDB.Driver.MongoWriteConcernException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, exc.Message));
             }
             catch (TimeoutException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, exc.Message));
             }
             catch (MongoDB.Driver.MongoConnectionException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, exc.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, exc.Message));
             }
 
             #endregion catch_Exceptions
@@ -180,23 +180,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoDB.Driver.MongoWriteException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, exc.Message));
             }
             catch (MongoDB.Driver.MongoWriteConcernException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, exc.Message));
             }
             catch (TimeoutException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, exc.Message));
             }
             catch (MongoDB.Driver.MongoConnectionException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, exc.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, exc.Message));
             }
 
             #endregion catch_Exceptions
@@ -228,23 +228,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoDB.Driver.MongoWriteException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, exc.Message));
             }
             catch (MongoDB.Driver.MongoWriteConcernException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, exc.Message));
             }
             catch (TimeoutException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, exc.Message));
             }
             catch (MongoDB.Driver.MongoConnectionException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, exc.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, exc.Message));
             }
 
             #endregion catch_Exceptions
@@ -273,23 +273,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoDB.Driver.MongoWriteException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, exc.Message));
             }
             catch (MongoDB.Driver.MongoWriteConcernException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, exc.Message));
             }
             catch (TimeoutException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, exc.Message));
             }
             catch (MongoDB.Driver.MongoConnectionException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, exc.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, exc.Message));
             }
 
             #endregion catch_Exceptions
@@ -318,23 +318,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoDB.Driver.MongoWriteException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, exc.Message));
             }
             catch (MongoDB.Driver.MongoWriteConcernException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, exc.Message));
             }
             catch (TimeoutException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, exc.Message));
             }
             catch (MongoDB.Driver.MongoConnectionException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, exc.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, exc.Message));
             }
 
             #endregion catch_Exceptions
@@ -361,23 +361,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoDB.Driver.MongoWriteException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, exc.Message));
             }
             catch (MongoDB.Driver.MongoWriteConcernException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, exc.Message));
             }
             catch (TimeoutException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, exc.Message));
             }
             catch (MongoDB.Driver.MongoConnectionException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, exc.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, exc.Message));
             }
 
             #endregion catch_Exceptions
@@ -408,23 +408,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoDB.Driver.MongoWriteException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, exc.Message));
             }
             catch (MongoDB.Driver.MongoWriteConcernException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, exc.Message));
             }
             catch (TimeoutException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, exc.Message));
             }
             catch (MongoDB.Driver.MongoConnectionException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, exc.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, exc.Message));
             }
 
             #endregion catch_Exceptions
@@ -451,23 +451,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoDB.Driver.MongoWriteException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, exc.Message));
             }
             catch (MongoDB.Driver.MongoWriteConcernException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, exc.Message));
             }
             catch (TimeoutException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, exc.Message));
             }
             catch (MongoDB.Driver.MongoConnectionException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, exc.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, exc.Message));
             }
 
             #endregion catch_Exceptions
@@ -496,23 +496,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoDB.Driver.MongoWriteException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, exc.Message));
             }
             catch (MongoDB.Driver.MongoWriteConcernException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, exc.Message));
             }
             catch (TimeoutException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, exc.Message));
             }
             catch (MongoDB.Driver.MongoConnectionException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, exc.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, exc.Message));
             }
 
             #endregion catch_Exceptions
@@ -586,23 +586,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoDB.Driver.MongoWriteException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, exc.Message));
             }
             catch (MongoDB.Driver.MongoWriteConcernException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, exc.Message));
             }
             catch (TimeoutException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, exc.Message));
             }
             catch (MongoDB.Driver.MongoConnectionException exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, exc.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, exc.Message));
             }
 
             #endregion catch_Exceptions

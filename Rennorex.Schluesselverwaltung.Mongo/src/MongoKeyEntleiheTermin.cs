@@ -122,23 +122,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException write)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1025, write.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, write.Message));
             }
             catch (MongoWriteConcernException concern)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1026, concern.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, concern.Message));
             }
             catch (TimeoutException timeout)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1027, timeout.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, timeout.Message));
             }
             catch (MongoConnectionException connection)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1028, connection.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, connection.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             // Reached only after a caught exception, once ErrorFired has been raised, so callers

@@ -54,23 +54,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException write)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, write.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, write.Message));
             }
             catch (MongoWriteConcernException concern)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, concern.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, concern.Message));
             }
             catch (TimeoutException timeout)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, timeout.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, timeout.Message));
             }
             catch (MongoConnectionException connection)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, connection.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, connection.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return (null);
@@ -89,23 +89,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException write)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, write.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, write.Message));
             }
             catch (MongoWriteConcernException concern)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, concern.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, concern.Message));
             }
             catch (TimeoutException timeout)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, timeout.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, timeout.Message));
             }
             catch (MongoConnectionException connection)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, connection.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, connection.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -150,23 +150,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException write)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, write.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, write.Message));
             }
             catch (MongoWriteConcernException concern)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, concern.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, concern.Message));
             }
             catch (TimeoutException timeout)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, timeout.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, timeout.Message));
             }
             catch (MongoConnectionException connection)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, connection.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, connection.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return (null);
@@ -213,23 +213,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException write)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, write.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, write.Message));
             }
             catch (MongoWriteConcernException concern)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, concern.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, concern.Message));
             }
             catch (TimeoutException timeout)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, timeout.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, timeout.Message));
             }
             catch (MongoConnectionException connection)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, connection.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, connection.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return (null);
@@ -252,23 +252,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException write)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, write.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, write.Message));
             }
             catch (MongoWriteConcernException concern)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, concern.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, concern.Message));
             }
             catch (TimeoutException timeout)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, timeout.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, timeout.Message));
             }
             catch (MongoConnectionException connection)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, connection.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, connection.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -308,23 +308,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException write)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, write.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, write.Message));
             }
             catch (MongoWriteConcernException concern)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, concern.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, concern.Message));
             }
             catch (TimeoutException timeout)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, timeout.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, timeout.Message));
             }
             catch (MongoConnectionException connection)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, connection.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, connection.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -358,23 +358,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException write)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, write.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, write.Message));
             }
             catch (MongoWriteConcernException concern)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, concern.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, concern.Message));
             }
             catch (TimeoutException timeout)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, timeout.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, timeout.Message));
             }
             catch (MongoConnectionException connection)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, connection.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, connection.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return (null);

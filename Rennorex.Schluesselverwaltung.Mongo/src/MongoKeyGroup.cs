@@ -47,27 +47,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 // handler keeps this safe when nobody has subscribed. The codes
                 // are shared by all methods: 1025 write error, 1026 write concern, 1027 timeout,
                 // 1028 connection, 1279 anything else.
-                ErrorFired(this, new KeyErrorEventArg(1025, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
 
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
 
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
 
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
 
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             // Reached only after an error was reported; callers cannot tell a failure from an
@@ -124,27 +124,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
 
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
 
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
 
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
 
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return null;
@@ -162,27 +162,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
 
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
 
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
 
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
 
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -214,27 +214,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
 
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
 
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
 
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
 
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return null;
@@ -272,27 +272,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
 
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
 
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
 
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
 
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return null;
@@ -314,27 +314,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
 
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
 
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
 
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
 
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -372,27 +372,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
 
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
 
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
 
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
 
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -420,27 +420,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
 
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
 
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
 
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
 
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return null;

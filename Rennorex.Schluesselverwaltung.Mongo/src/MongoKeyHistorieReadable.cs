@@ -57,28 +57,28 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             {
                 ErrorFired(
                     this,
-                    new KeyErrorEventArg((int)ErrorCode.E1025, error.Message));
+                    new KeyErrorEventArg(ErrorCode.E1025, error.Message));
             }
             catch (MongoWriteConcernException error)
             {
                 ErrorFired(
                     this,
                     new KeyErrorEventArg(
-                        (int)ErrorCode.E1026,
+                        ErrorCode.E1026,
                         error.Message));
             }
             catch (TimeoutException toError)
             {
                 ErrorFired(
                     this,
-                    new KeyErrorEventArg((int)ErrorCode.E1027, toError.Message));
+                    new KeyErrorEventArg(ErrorCode.E1027, toError.Message));
             }
             catch (MongoConnectionException error)
             {
                 ErrorFired(
                     this,
                     new KeyErrorEventArg(
-                        (int)ErrorCode.E1028,
+                        ErrorCode.E1028,
                         error.Message));
             }
             catch (Exception error)
@@ -86,7 +86,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 ErrorFired(
                     this,
                     new KeyErrorEventArg(
-                        (int)ErrorCode.E1279,
+                        ErrorCode.E1279,
                         error.Message));
             }
 
@@ -109,28 +109,28 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             {
                 ErrorFired(
                     this,
-                    new KeyErrorEventArg((int)ErrorCode.E1025, error.Message));
+                    new KeyErrorEventArg(ErrorCode.E1025, error.Message));
             }
             catch (MongoWriteConcernException error)
             {
                 ErrorFired(
                     this,
                     new KeyErrorEventArg(
-                        (int)ErrorCode.E1026,
+                        ErrorCode.E1026,
                         error.Message));
             }
             catch (TimeoutException toError)
             {
                 ErrorFired(
                     this,
-                    new KeyErrorEventArg((int)ErrorCode.E1027, toError.Message));
+                    new KeyErrorEventArg(ErrorCode.E1027, toError.Message));
             }
             catch (MongoConnectionException error)
             {
                 ErrorFired(
                     this,
                     new KeyErrorEventArg(
-                        (int)ErrorCode.E1028,
+                        ErrorCode.E1028,
                         error.Message));
             }
             catch (Exception error)
@@ -138,7 +138,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 ErrorFired(
                     this,
                     new KeyErrorEventArg(
-                        (int)ErrorCode.E1279,
+                        ErrorCode.E1279,
                         error.Message));
             }
 
@@ -168,28 +168,28 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             {
                 ErrorFired(
                     this,
-                    new KeyErrorEventArg((int)ErrorCode.E1025, error.Message));
+                    new KeyErrorEventArg(ErrorCode.E1025, error.Message));
             }
             catch (MongoWriteConcernException error)
             {
                 ErrorFired(
                     this,
                     new KeyErrorEventArg(
-                        (int)ErrorCode.E1026,
+                        ErrorCode.E1026,
                         error.Message));
             }
             catch (TimeoutException toError)
             {
                 ErrorFired(
                     this,
-                    new KeyErrorEventArg((int)ErrorCode.E1027, toError.Message));
+                    new KeyErrorEventArg(ErrorCode.E1027, toError.Message));
             }
             catch (MongoConnectionException error)
             {
                 ErrorFired(
                     this,
                     new KeyErrorEventArg(
-                        (int)ErrorCode.E1028,
+                        ErrorCode.E1028,
                         error.Message));
             }
             catch (Exception error)
@@ -197,7 +197,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 ErrorFired(
                     this,
                     new KeyErrorEventArg(
-                        (int)ErrorCode.E1279,
+                        ErrorCode.E1279,
                         error.Message));
             }
 
@@ -240,28 +240,28 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             {
                 ErrorFired(
                     this,
-                    new KeyErrorEventArg((int)ErrorCode.E1025, error.Message));
+                    new KeyErrorEventArg(ErrorCode.E1025, error.Message));
             }
             catch (MongoWriteConcernException error)
             {
                 ErrorFired(
                     this,
                     new KeyErrorEventArg(
-                        (int)ErrorCode.E1026,
+                        ErrorCode.E1026,
                         error.Message));
             }
             catch (TimeoutException toError)
             {
                 ErrorFired(
                     this,
-                    new KeyErrorEventArg((int)ErrorCode.E1027, toError.Message));
+                    new KeyErrorEventArg(ErrorCode.E1027, toError.Message));
             }
             catch (MongoConnectionException error)
             {
                 ErrorFired(
                     this,
                     new KeyErrorEventArg(
-                        (int)ErrorCode.E1028,
+                        ErrorCode.E1028,
                         error.Message));
             }
             catch (Exception error)
@@ -269,7 +269,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 ErrorFired(
                     this,
                     new KeyErrorEventArg(
-                        (int)ErrorCode.E1279,
+                        ErrorCode.E1279,
                         error.Message));
             }
 
@@ -313,28 +313,28 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             {
                 ErrorFired(
                     this,
-                    new KeyErrorEventArg((int)ErrorCode.E1025, error.Message));
+                    new KeyErrorEventArg(ErrorCode.E1025, error.Message));
             }
             catch (MongoWriteConcernException error)
             {
                 ErrorFired(
                     this,
                     new KeyErrorEventArg(
-                        (int)ErrorCode.E1026,
+                        ErrorCode.E1026,
                         error.Message));
             }
             catch (TimeoutException toError)
             {
                 ErrorFired(
                     this,
-                    new KeyErrorEventArg((int)ErrorCode.E1027, toError.Message));
+                    new KeyErrorEventArg(ErrorCode.E1027, toError.Message));
             }
             catch (MongoConnectionException error)
             {
                 ErrorFired(
                     this,
                     new KeyErrorEventArg(
-                        (int)ErrorCode.E1028,
+                        ErrorCode.E1028,
                         error.Message));
             }
             catch (Exception error)
@@ -342,7 +342,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 ErrorFired(
                     this,
                     new KeyErrorEventArg(
-                        (int)ErrorCode.E1279,
+                        ErrorCode.E1279,
                         error.Message));
             }
         }
@@ -383,28 +383,28 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             {
                 ErrorFired(
                     this,
-                    new KeyErrorEventArg((int)ErrorCode.E1025, error.Message));
+                    new KeyErrorEventArg(ErrorCode.E1025, error.Message));
             }
             catch (MongoWriteConcernException error)
             {
                 ErrorFired(
                     this,
                     new KeyErrorEventArg(
-                        (int)ErrorCode.E1026,
+                        ErrorCode.E1026,
                         error.Message));
             }
             catch (TimeoutException toError)
             {
                 ErrorFired(
                     this,
-                    new KeyErrorEventArg((int)ErrorCode.E1027, toError.Message));
+                    new KeyErrorEventArg(ErrorCode.E1027, toError.Message));
             }
             catch (MongoConnectionException error)
             {
                 ErrorFired(
                     this,
                     new KeyErrorEventArg(
-                        (int)ErrorCode.E1028,
+                        ErrorCode.E1028,
                         error.Message));
             }
             catch (Exception error)
@@ -412,7 +412,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 ErrorFired(
                     this,
                     new KeyErrorEventArg(
-                        (int)ErrorCode.E1279,
+                        ErrorCode.E1279,
                         error.Message));
             }
 

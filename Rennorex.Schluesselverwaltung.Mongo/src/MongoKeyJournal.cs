@@ -54,23 +54,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			{
 				// Codes used in every method: 1025 write error, 1026 write concern, 1027 timeout,
 				// 1028 connection, 1279 anything else.
-				ErrorFired(this, new KeyErrorEventArg(1025, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, dre.Message));
 			}
 			catch (MongoWriteConcernException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, dre.Message));
 			}
 			catch (TimeoutException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, dre.Message));
 			}
 			catch (MongoConnectionException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, dre.Message));
 			}
 			catch (Exception dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1279, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, dre.Message));
 			}
 
 			// Reached only after an error has been reported. An empty list means no visible
@@ -89,23 +89,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1025, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, dre.Message));
 			}
 			catch (MongoWriteConcernException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, dre.Message));
 			}
 			catch (TimeoutException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, dre.Message));
 			}
 			catch (MongoConnectionException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, dre.Message));
 			}
 			catch (Exception dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1279, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, dre.Message));
 			}
 		}
 
@@ -127,23 +127,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1025, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, dre.Message));
 			}
 			catch (MongoWriteConcernException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, dre.Message));
 			}
 			catch (TimeoutException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, dre.Message));
 			}
 			catch (MongoConnectionException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, dre.Message));
 			}
 			catch (Exception dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1279, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, dre.Message));
 			}
 
 			return null;
@@ -166,23 +166,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1025, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, dre.Message));
 			}
 			catch (MongoWriteConcernException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, dre.Message));
 			}
 			catch (TimeoutException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, dre.Message));
 			}
 			catch (MongoConnectionException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, dre.Message));
 			}
 			catch (Exception dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1279, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, dre.Message));
 			}
 
 			return null;
@@ -200,23 +200,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1025, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, dre.Message));
 			}
 			catch (MongoWriteConcernException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, dre.Message));
 			}
 			catch (TimeoutException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, dre.Message));
 			}
 			catch (MongoConnectionException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, dre.Message));
 			}
 			catch (Exception dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1279, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, dre.Message));
 			}
 
 			// Returned only after an error has been reported, so callers can tell it apart from a
@@ -261,23 +261,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1025, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, dre.Message));
 			}
 			catch (MongoWriteConcernException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, dre.Message));
 			}
 			catch (TimeoutException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, dre.Message));
 			}
 			catch (MongoConnectionException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, dre.Message));
 			}
 			catch (Exception dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1279, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, dre.Message));
 			}
 
 			return null;
@@ -316,23 +316,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1025, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, dre.Message));
 			}
 			catch (MongoWriteConcernException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, dre.Message));
 			}
 			catch (TimeoutException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, dre.Message));
 			}
 			catch (MongoConnectionException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, dre.Message));
 			}
 			catch (Exception dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1279, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, dre.Message));
 			}
 		}
 
@@ -366,23 +366,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1025, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, dre.Message));
 			}
 			catch (MongoWriteConcernException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, dre.Message));
 			}
 			catch (TimeoutException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, dre.Message));
 			}
 			catch (MongoConnectionException dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, dre.Message));
 			}
 			catch (Exception dre)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1279, dre.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, dre.Message));
 			}
 
 			return null;

@@ -43,25 +43,25 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			    // The error codes are fixed per exception type and are the same in every method:
 			    // 1025 for a write error, 1026 for a write concern error, 1027 for a timeout, 1028
 			    // for a connection error, and 1279 for anything else.
-			    ErrorFired?.Invoke(this, new KeyErrorEventArg(1025, ex.Message));
+			    ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
 			}
 		    catch (MongoWriteConcernException ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1026, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
 		    }
 		    catch (TimeoutException ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1027, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
 		    catch (MongoConnectionException ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1028, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
 		    catch (Exception ex)
 		    {
 		        // Because of this general catch, no exception leaves the method. Callers only see
 		        // a failure through ErrorFired and the null result.
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1279, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 		    // null lifern
 		    return null;
@@ -77,23 +77,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1025, ex.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1026, ex.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
             catch (TimeoutException ex)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -130,23 +130,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
 			{
-			    ErrorFired?.Invoke(this, new KeyErrorEventArg(1025, ex.Message));
+			    ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
 			}
 		    catch (MongoWriteConcernException ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1026, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
 		    }
 		    catch (TimeoutException ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1027, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
 		    catch (MongoConnectionException ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1028, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
 		    catch (Exception ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1279, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 		    // null lifern
 		    return null;
@@ -173,23 +173,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
 			{
-			    ErrorFired?.Invoke(this, new KeyErrorEventArg(1025, ex.Message));
+			    ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
 			}
 		    catch (MongoWriteConcernException ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1026, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
 		    catch (TimeoutException ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1027, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
 		    catch (MongoConnectionException ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1028, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
 		    catch (Exception ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1279, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 		    // null lifern
 		    return null;
@@ -239,23 +239,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
 			{
-			    ErrorFired?.Invoke(this, new KeyErrorEventArg(1025, ex.Message));
+			    ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
 			}
 		    catch (MongoWriteConcernException ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1026, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
 		    catch (TimeoutException ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1027, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
 		    catch (MongoConnectionException ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1028, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
 		    catch (Exception ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1279, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return false;
 		}
@@ -271,23 +271,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
             catch (MongoWriteException ex)
 			{
-			    ErrorFired?.Invoke(this, new KeyErrorEventArg(1025, ex.Message));
+			    ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
 			}
 		    catch (MongoWriteConcernException ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1026, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
 		    catch (TimeoutException ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1027, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
 		    catch (MongoConnectionException ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1028, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
 		    catch (Exception ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1279, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 		}
 		/// <summary>
@@ -322,23 +322,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
             catch (MongoWriteException ex)
 			{
-			    ErrorFired?.Invoke(this, new KeyErrorEventArg(1025, ex.Message));
+			    ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
 			}
 		    catch (MongoWriteConcernException ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1026, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
 		    catch (TimeoutException ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1027, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
 		    catch (MongoConnectionException ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1028, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
 		    catch (Exception ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1279, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
 		}
@@ -359,23 +359,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException ex)
 			{
-			    ErrorFired?.Invoke(this, new KeyErrorEventArg(1025, ex.Message));
+			    ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
             catch (MongoWriteConcernException ex)
             {
-                 ErrorFired?.Invoke(this, new KeyErrorEventArg(1026, ex.Message));
+                 ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
             catch (TimeoutException ex)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 		}
 
@@ -410,23 +410,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException ex)
 			{
-			    ErrorFired?.Invoke(this, new KeyErrorEventArg(1025, ex.Message));
+			    ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
 			}
 		    catch (MongoWriteConcernException ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1026, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
 		    catch (TimeoutException ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1027, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
 		    catch (MongoConnectionException ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1028, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
 		    catch (Exception ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1279, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 			// null lifern
 			return null;
@@ -443,23 +443,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1025, ex.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1026, ex.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
             catch (TimeoutException ex)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -482,23 +482,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException ex)
 			{
-			    ErrorFired?.Invoke(this, new KeyErrorEventArg(1025, ex.Message));
+			    ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
 			}
 		    catch (MongoWriteConcernException ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1026, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
 		    catch (TimeoutException ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1027, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
 		    catch (MongoConnectionException ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1028, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
 		    catch (Exception ex)
 		    {
-		        ErrorFired?.Invoke(this, new KeyErrorEventArg(1279, ex.Message));
+		        ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 		    // null lifern
 			return null;

@@ -53,23 +53,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 // The codes stay the same in every method. 1025 is a write error, 1026 a write
                 // concern error, 1027 a timeout, 1028 a connection error and 1279 any other
                 // exception.
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
             return null;
         }
@@ -88,23 +88,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
         }
 
@@ -127,23 +127,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
             return null;
         }
@@ -166,23 +166,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
             return null;
         }
@@ -216,23 +216,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
             return null;
         }
@@ -253,23 +253,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
         }
 
@@ -289,23 +289,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
         }
 
@@ -324,23 +324,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
         }
 
@@ -353,23 +353,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
         }
         #endregion
@@ -401,27 +401,27 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
                 return;
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e.Message));
                 return;
             }
             catch (TimeoutException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e.Message));
                 return;
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e.Message));
                 return;
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
                 return;
             }
         }
@@ -461,23 +461,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
         }
         #endregion

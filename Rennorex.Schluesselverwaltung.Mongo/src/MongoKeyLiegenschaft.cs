@@ -66,23 +66,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 // Every method maps failures to the same codes: 1025 write error, 1026 write
                 // concern, 1027 timeout, 1028 connection, 1279 anything else. Handlers can
                 // therefore tell failure kinds apart by code alone.
-                ErrorFired(this, new KeyErrorEventArg(1025, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             // Null signals a failure that was reported through the event. An empty collection
             // means no visible records, so callers must check for both.
@@ -102,23 +102,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -158,23 +158,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -194,23 +194,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             // Int64.MinValue marks a failed count so that it cannot be confused with a real count
             // of zero.
@@ -256,23 +256,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -325,23 +325,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -379,23 +379,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -428,23 +428,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
             catch (MongoWriteConcernException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
             catch (TimeoutException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
             catch (MongoConnectionException ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }

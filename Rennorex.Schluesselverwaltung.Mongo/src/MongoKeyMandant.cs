@@ -51,26 +51,26 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             catch (MongoWriteException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1025, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
             catch (MongoWriteConcernException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1026, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
             catch (TimeoutException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1027, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
             catch (MongoConnectionException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1028, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             // Null is returned both for an empty search and after a reported error. Only the
@@ -98,26 +98,26 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             catch (MongoWriteException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1025, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
             catch (MongoWriteConcernException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1026, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
             catch (TimeoutException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1027, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
             catch (MongoConnectionException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1028, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return null;
@@ -134,26 +134,26 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             catch (MongoWriteException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1025, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
             catch (MongoWriteConcernException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1026, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
             catch (TimeoutException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1027, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
             catch (MongoConnectionException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1028, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -189,26 +189,26 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             catch (MongoWriteException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1025, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
             catch (MongoWriteConcernException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1026, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
             catch (TimeoutException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1027, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
             catch (MongoConnectionException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1028, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return null;
@@ -242,26 +242,26 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             catch (MongoWriteException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1025, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
             catch (MongoWriteConcernException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1026, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
             catch (TimeoutException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1027, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
             catch (MongoConnectionException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1028, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return null;
@@ -280,26 +280,26 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             catch (MongoWriteException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1025, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
             catch (MongoWriteConcernException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1026, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
             catch (TimeoutException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1027, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
             catch (MongoConnectionException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1028, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -336,26 +336,26 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             catch (MongoWriteException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1025, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
             catch (MongoWriteConcernException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1026, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
             catch (TimeoutException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1027, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
             catch (MongoConnectionException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1028, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -379,26 +379,26 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             catch (MongoWriteException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1025, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
             }
             catch (MongoWriteConcernException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1026, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
             }
             catch (TimeoutException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1027, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
             }
             catch (MongoConnectionException ex)
             {
                 ErrorFired.Invoke(this,
-                    new KeyErrorEventArg(1028, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired.Invoke(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return null;

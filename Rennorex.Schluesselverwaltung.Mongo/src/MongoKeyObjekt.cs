@@ -57,23 +57,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwe)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1025, mwe.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwe.Message));
             }
             catch (MongoWriteConcernException wce)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1026, wce.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wce.Message));
             }
             catch (TimeoutException te)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return null;
@@ -90,23 +90,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwe)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1025, mwe.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwe.Message));
             }
             catch (MongoWriteConcernException wce)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1026, wce.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wce.Message));
             }
             catch (TimeoutException te)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -142,23 +142,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwe)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1025, mwe.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwe.Message));
             }
             catch (MongoWriteConcernException wce)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1026, wce.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wce.Message));
             }
             catch (TimeoutException te)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return null;
@@ -177,23 +177,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwe)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1025, mwe.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwe.Message));
             }
             catch (MongoWriteConcernException wce)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1026, wce.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wce.Message));
             }
             catch (TimeoutException te)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return long.MinValue;
@@ -231,23 +231,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwe)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1025, mwe.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwe.Message));
             }
             catch (MongoWriteConcernException wce)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1026, wce.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wce.Message));
             }
             catch (TimeoutException te)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return null;
@@ -296,23 +296,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwe)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1025, mwe.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwe.Message));
             }
             catch (MongoWriteConcernException wce)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1026, wce.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wce.Message));
             }
             catch (TimeoutException te)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -348,23 +348,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwe)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1025, mwe.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwe.Message));
             }
             catch (MongoWriteConcernException wce)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1026, wce.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wce.Message));
             }
             catch (TimeoutException te)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -449,23 +449,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwe)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1025, mwe.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwe.Message));
             }
             catch (MongoWriteConcernException wce)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1026, wce.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wce.Message));
             }
             catch (TimeoutException te)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return null;
@@ -498,23 +498,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwe)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1025, mwe.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwe.Message));
             }
             catch (MongoWriteConcernException wce)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1026, wce.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wce.Message));
             }
             catch (TimeoutException te)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return null;

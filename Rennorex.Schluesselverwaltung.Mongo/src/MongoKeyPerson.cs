@@ -51,23 +51,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
             }
 
             return null;
@@ -86,23 +86,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
             }
 
             return null;
@@ -121,23 +121,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
             }
         }
 
@@ -174,23 +174,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
             }
 
             return null;
@@ -219,23 +219,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
             }
             return null;
         }
@@ -251,23 +251,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
             }
 
             // long.MinValue is the failure value. Zero is a real count, so callers must test for
@@ -313,23 +313,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
             }
 
             return null;
@@ -367,23 +367,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
             }
 
             return null;
@@ -404,23 +404,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
             }
         }
 
@@ -464,23 +464,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
             }
         }
         /// <summary>
@@ -565,23 +565,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
             }
 
             return null;
@@ -624,23 +624,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1025, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1026, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1026, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1027, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1027, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1028, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1028, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired(this, new KeyErrorEventArg((int)ErrorCode.E1279, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(ErrorCode.E1279, e.Message));
             }
 
             return null;

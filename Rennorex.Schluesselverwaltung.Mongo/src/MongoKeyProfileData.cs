@@ -61,23 +61,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException we)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1025, we.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, we.Message));
             }
             catch (MongoWriteConcernException wcEx)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1026, wcEx.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wcEx.Message));
             }
             catch (TimeoutException te)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException mcEx)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1028, mcEx.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcEx.Message));
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             // Reached only when an exception was caught and reported, so callers see null as the
@@ -98,23 +98,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException we)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1025, we.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, we.Message));
             }
             catch (MongoWriteConcernException wcEx)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1026, wcEx.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wcEx.Message));
             }
             catch (TimeoutException te)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException mcEx)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1028, mcEx.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcEx.Message));
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -160,23 +160,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException we)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1025, we.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, we.Message));
             }
             catch (MongoWriteConcernException wcEx)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1026, wcEx.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wcEx.Message));
             }
             catch (TimeoutException te)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException mcEx)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1028, mcEx.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcEx.Message));
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return null;
@@ -199,23 +199,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException we)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1025, we.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, we.Message));
             }
             catch (MongoWriteConcernException wcEx)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1026, wcEx.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wcEx.Message));
             }
             catch (TimeoutException te)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException mcEx)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1028, mcEx.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcEx.Message));
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -257,23 +257,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException we)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1025, we.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, we.Message));
             }
             catch (MongoWriteConcernException wcEx)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1026, wcEx.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wcEx.Message));
             }
             catch (TimeoutException te)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException mcEx)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1028, mcEx.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcEx.Message));
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -312,23 +312,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException we)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1025, we.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, we.Message));
             }
             catch (MongoWriteConcernException wcEx)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1026, wcEx.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wcEx.Message));
             }
             catch (TimeoutException te)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException mcEx)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1028, mcEx.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcEx.Message));
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return null;

@@ -71,23 +71,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 // errors, 1026 for write concern errors, 1027 for timeouts, 1028 for connection
                 // errors and 1279 for anything else. The same codes are used in every method of
                 // this class.
-                ErrorFired(this, new KeyErrorEventArg(1025, me.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, me.Message));
             }
             catch (MongoWriteConcernException me2)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, me2.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, me2.Message));
             }
             catch (TimeoutException me3)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, me3.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, me3.Message));
             }
             catch (MongoConnectionException me4)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, me4.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, me4.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             // Reached only after an exception was reported through ErrorFired. A failed read
             // returns null, while an empty result returns an empty collection.
@@ -104,23 +104,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException me)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, me.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, me.Message));
             }
             catch (MongoWriteConcernException me2)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, me2.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, me2.Message));
             }
             catch (TimeoutException me3)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, me3.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, me3.Message));
             }
             catch (MongoConnectionException me4)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, me4.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, me4.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -141,23 +141,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException me)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, me.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, me.Message));
             }
             catch (MongoWriteConcernException me2)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, me2.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, me2.Message));
             }
             catch (TimeoutException me3)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, me3.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, me3.Message));
             }
             catch (MongoConnectionException me4)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, me4.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, me4.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -185,23 +185,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException me)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, me.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, me.Message));
             }
             catch (MongoWriteConcernException me2)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, me2.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, me2.Message));
             }
             catch (TimeoutException me3)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, me3.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, me3.Message));
             }
             catch (MongoConnectionException me4)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, me4.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, me4.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -221,23 +221,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException me)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, me.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, me.Message));
             }
             catch (MongoWriteConcernException me2)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, me2.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, me2.Message));
             }
             catch (TimeoutException me3)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, me3.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, me3.Message));
             }
             catch (MongoConnectionException me4)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, me4.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, me4.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -261,23 +261,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException me)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, me.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, me.Message));
             }
             catch (MongoWriteConcernException me2)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, me2.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, me2.Message));
             }
             catch (TimeoutException me3)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, me3.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, me3.Message));
             }
             catch (MongoConnectionException me4)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, me4.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, me4.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -297,23 +297,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException me)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, me.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, me.Message));
             }
             catch (MongoWriteConcernException me2)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, me2.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, me2.Message));
             }
             catch (TimeoutException me3)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, me3.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, me3.Message));
             }
             catch (MongoConnectionException me4)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, me4.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, me4.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             // Returns long.MinValue after a failure, so callers can tell an error apart from an
             // empty collection, which returns 0.
@@ -359,23 +359,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException me)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, me.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, me.Message));
             }
             catch (MongoWriteConcernException me2)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, me2.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, me2.Message));
             }
             catch (TimeoutException me3)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, me3.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, me3.Message));
             }
             catch (MongoConnectionException me4)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, me4.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, me4.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -396,23 +396,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException me)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, me.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, me.Message));
             }
             catch (MongoWriteConcernException me2)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, me2.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, me2.Message));
             }
             catch (TimeoutException me3)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, me3.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, me3.Message));
             }
             catch (MongoConnectionException me4)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, me4.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, me4.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -456,23 +456,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException me)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, me.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, me.Message));
             }
             catch (MongoWriteConcernException me2)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, me2.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, me2.Message));
             }
             catch (TimeoutException me3)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, me3.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, me3.Message));
             }
             catch (MongoConnectionException me4)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, me4.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, me4.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -502,23 +502,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException me)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, me.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, me.Message));
             }
             catch (MongoWriteConcernException me2)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, me2.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, me2.Message));
             }
             catch (TimeoutException me3)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, me3.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, me3.Message));
             }
             catch (MongoConnectionException me4)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, me4.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, me4.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }

@@ -49,23 +49,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			{
 				// Every catch block calls ErrorFired directly. It starts with an empty handler, so a
 				// failure with no subscriber is swallowed.
-				ErrorFired(this, new KeyErrorEventArg(1025, mdbex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mdbex.Message));
 			}
 			catch (MongoWriteConcernException mwc)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, mwc.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwc.Message));
 			}
 			catch (TimeoutException ti)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, ti.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ti.Message));
 			}
 			catch (MongoConnectionException mce)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
 			}
 			catch (Exception e)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1279, e.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
 			}
 		}
 
@@ -93,23 +93,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException mdbex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1025, mdbex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mdbex.Message));
 			}
 			catch (MongoWriteConcernException mwc)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, mwc.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwc.Message));
 			}
 			catch (TimeoutException ti)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, ti.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ti.Message));
 			}
 			catch (MongoConnectionException mce)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
 			}
 			catch (Exception e)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1279, e.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
 			}
 			// Every reader returns null on failure after raising ErrorFired, while an empty result
 			// gives an empty collection.
@@ -158,23 +158,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException mdbex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1025, mdbex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mdbex.Message));
 			}
 			catch (MongoWriteConcernException mwc)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, mwc.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwc.Message));
 			}
 			catch (TimeoutException ti)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, ti.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ti.Message));
 			}
 			catch (MongoConnectionException mce)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
 			}
 			catch (Exception e)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1279, e.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
 			}
 			return null;
 		}
@@ -195,23 +195,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException mdbex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1025, mdbex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mdbex.Message));
 			}
 			catch (MongoWriteConcernException mwc)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, mwc.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwc.Message));
 			}
 			catch (TimeoutException ti)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, ti.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ti.Message));
 			}
 			catch (MongoConnectionException mce)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
 			}
 			catch (Exception e)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1279, e.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
 			}
 			return null;
 		}
@@ -232,23 +232,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException mdbex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1025, mdbex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mdbex.Message));
 			}
 			catch (MongoWriteConcernException mwc)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, mwc.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwc.Message));
 			}
 			catch (TimeoutException ti)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, ti.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ti.Message));
 			}
 			catch (MongoConnectionException mce)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
 			}
 			catch (Exception e)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1279, e.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
 			}
 			// long.MinValue marks failure and can never be a real count. Callers must test for it
 			// before using the result.
@@ -287,23 +287,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException mdbex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1025, mdbex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mdbex.Message));
 			}
 			catch (MongoWriteConcernException mwc)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, mwc.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwc.Message));
 			}
 			catch (TimeoutException ti)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, ti.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ti.Message));
 			}
 			catch (MongoConnectionException mce)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
 			}
 			catch (Exception e)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1279, e.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
 			}
 			return null;
 		}
@@ -358,23 +358,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException mdbex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1025, mdbex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mdbex.Message));
 			}
 			catch (MongoWriteConcernException mwc)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, mwc.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwc.Message));
 			}
 			catch (TimeoutException ti)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, ti.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ti.Message));
 			}
 			catch (MongoConnectionException mce)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
 			}
 			catch (Exception e)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1279, e.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
 			}
 		}
 
@@ -419,23 +419,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException mdbex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1025, mdbex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mdbex.Message));
 			}
 			catch (MongoWriteConcernException mwc)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, mwc.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwc.Message));
 			}
 			catch (TimeoutException ti)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, ti.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ti.Message));
 			}
 			catch (MongoConnectionException mce)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
 			}
 			catch (Exception e)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1279, e.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
 			}
 		}
 
@@ -517,23 +517,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException mdbex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1025, mdbex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mdbex.Message));
 			}
 			catch (MongoWriteConcernException mwc)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, mwc.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwc.Message));
 			}
 			catch (TimeoutException ti)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, ti.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ti.Message));
 			}
 			catch (MongoConnectionException mce)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
 			}
 			catch (Exception e)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1279, e.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
 			}
 			return null;
 		}
@@ -563,23 +563,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException mdbex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1025, mdbex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mdbex.Message));
 			}
 			catch (MongoWriteConcernException mwc)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, mwc.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwc.Message));
 			}
 			catch (TimeoutException ti)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, ti.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ti.Message));
 			}
 			catch (MongoConnectionException mce)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
 			}
 			catch (Exception e)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1279, e.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
 			}
 			return null;
 		}

@@ -44,23 +44,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 // Codes by exception type: 1025 write, 1026 write concern, 1027 timeout, 1028
                 // connection, 1279 anything else. The catch for Exception must stay last or the
                 // specific handlers become unreachable.
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwce.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, exc.Message));
             }
         }
 
@@ -73,23 +73,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwce.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, exc.Message));
             }
 
             // Null means either an error that has already been reported or a null input from the
@@ -114,23 +114,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwce.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, exc.Message));
             }
 
             return null;
@@ -146,23 +146,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwce.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, exc.Message));
             }
 
             return null;
@@ -183,23 +183,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwce.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, exc.Message));
             }
 
             return null;
@@ -221,23 +221,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwce.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, exc.Message));
             }
 
             return null;
@@ -253,23 +253,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwce.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, exc.Message));
             }
 
             return null;
@@ -289,23 +289,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwce.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, exc.Message));
             }
             return null;
         }
@@ -333,23 +333,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwce.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, exc.Message));
             }
 
             return null;
@@ -378,23 +378,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwce.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, exc.Message));
             }
 
             return null;
@@ -413,23 +413,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwce.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, exc.Message));
             }
 
             return long.MinValue;
@@ -448,23 +448,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwce.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, exc.Message));
             }
             // long.MinValue marks a failed count, as in CountAllKeySchluessel.
             return long.MinValue;
@@ -498,23 +498,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwce.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, exc.Message));
             }
 
             return null;
@@ -577,23 +577,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwce.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, exc.Message));
             }
         }
 
@@ -633,23 +633,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwce.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, exc.Message));
             }
         }
 
@@ -750,23 +750,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwce.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, exc.Message));
             }
 
             return null;
@@ -802,23 +802,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException mwce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mwce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mwce.Message));
             }
             catch (TimeoutException te)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, te.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, te.Message));
             }
             catch (MongoConnectionException mce)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mce.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mce.Message));
             }
             catch (Exception exc)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, exc.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, exc.Message));
             }
 
             return null;

@@ -71,17 +71,17 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			//Server war nicht einfach zu erreichen, daher das Timeout
 			catch (MongoWriteException e)
-			{ ErrorFired(this, new KeyErrorEventArg(1025, e.Message)); }
+			{ ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message)); }
 			catch (MongoWriteConcernException e)
-			{ ErrorFired(this, new KeyErrorEventArg(1026, e.Message)); }
+			{ ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e.Message)); }
 			catch (TimeoutException e)
-			{ ErrorFired(this, new KeyErrorEventArg(1027, e.Message)); }
+			{ ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e.Message)); }
 			//Keine Connection zum Server vorhanden
 			catch (MongoConnectionException e)
-			{ ErrorFired(this, new KeyErrorEventArg(1028, e.Message)); }
+			{ ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e.Message)); }
 			//Allgemeine Ausnahme wenn keine der oberen greift
 			catch (Exception e)
-			{ ErrorFired(this, new KeyErrorEventArg(1279, e.Message)); }
+			{ ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message)); }
 
 			// Reached only after a catch block has raised ErrorFired; callers get null and learn
 			// the cause only through the error code.
@@ -122,17 +122,17 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			//Server war nicht einfach zu erreichen, daher das Timeout
 			catch (MongoWriteException e)
-			{ ErrorFired(this, new KeyErrorEventArg(1025, e.Message)); }
+			{ ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message)); }
 			catch (MongoWriteConcernException e)
-			{ ErrorFired(this, new KeyErrorEventArg(1026, e.Message)); }
+			{ ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e.Message)); }
 			catch (TimeoutException e)
-			{ ErrorFired(this, new KeyErrorEventArg(1027, e.Message)); }
+			{ ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e.Message)); }
 			//Keine Connection zum Server vorhanden
 			catch (MongoConnectionException e)
-			{ ErrorFired(this, new KeyErrorEventArg(1028, e.Message)); }
+			{ ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e.Message)); }
 			//Allgemeine Ausnahme wenn keine der oberen greift
 			catch (Exception e)
-			{ ErrorFired(this, new KeyErrorEventArg(1279, e.Message)); }
+			{ ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message)); }
 
 			return null;
 		}

@@ -101,23 +101,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 // Each exception type gets its own error code: 1025 write, 1026 write concern,
                 // 1027 timeout, 1028 connection and 1279 anything else. The catch order matters
                 // because the general Exception handler must come last.
-                this.ErrorFired(this, new KeyErrorEventArg(1025, wex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1026, wcex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1027, tex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tex.Message));
             }
             catch (MongoConnectionException mcex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1028, mcex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcex.Message));
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             // This is reached only after an error was raised. ErrorFired is invoked directly here
@@ -165,23 +165,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException wex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1025, wex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1026, wcex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1027, tex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tex.Message));
             }
             catch (MongoConnectionException mcex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1028, mcex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcex.Message));
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return null;

@@ -38,25 +38,25 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1025, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
 			}
 			catch (MongoWriteConcernException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
 			}
 			catch (TimeoutException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
 			}
 			catch (MongoConnectionException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
 			}
 			catch (Exception ex)
 			{
 				// Catch order matters: the specific driver exceptions must precede Exception,
 				// otherwise their codes would never be reported.
-				ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
 			}
 		}
 
@@ -80,23 +80,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1025, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
 			}
 			catch (MongoWriteConcernException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
 			}
 			catch (TimeoutException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
 			}
 			catch (MongoConnectionException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
 			}
 			catch (Exception ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
 			}
 			// Reached only after a failure; callers must treat null as an error, since an empty
 			// result is an empty collection.
@@ -120,23 +120,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1025, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
 			}
 			catch (MongoWriteConcernException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
 			}
 			catch (TimeoutException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
 			}
 			catch (MongoConnectionException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
 			}
 			catch (Exception ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
 			}
 			return null;
 		}
@@ -151,23 +151,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1025, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
 			}
 			catch (MongoWriteConcernException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
 			}
 			catch (TimeoutException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
 			}
 			catch (MongoConnectionException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
 			}
 			catch (Exception ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
 			}
 			// long.MinValue signals failure; any non-negative value is a real count.
 			return long.MinValue;
@@ -206,23 +206,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1025, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
 			}
 			catch (MongoWriteConcernException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
 			}
 			catch (TimeoutException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
 			}
 			catch (MongoConnectionException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
 			}
 			catch (Exception ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
 			}
 			return null;
 		}
@@ -255,23 +255,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1025, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
 			}
 			catch (MongoWriteConcernException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
 			}
 			catch (TimeoutException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
 			}
 			catch (MongoConnectionException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
 			}
 			catch (Exception ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
 			}
 			return null;
 		}
@@ -290,23 +290,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1025, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
 			}
 			catch (MongoWriteConcernException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
 			}
 			catch (TimeoutException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
 			}
 			catch (MongoConnectionException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
 			}
 			catch (Exception ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
 			}
 		}
 
@@ -340,23 +340,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1025, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
 			}
 			catch (MongoWriteConcernException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
 			}
 			catch (TimeoutException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
 			}
 			catch (MongoConnectionException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
 			}
 			catch (Exception ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
 			}
 		}
 
@@ -382,23 +382,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			}
 			catch (MongoWriteException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1025, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, ex.Message));
 			}
 			catch (MongoWriteConcernException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1026, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, ex.Message));
 			}
 			catch (TimeoutException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1027, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, ex.Message));
 			}
 			catch (MongoConnectionException ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1028, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, ex.Message));
 			}
 			catch (Exception ex)
 			{
-				ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+				ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
 			}
 			return null;
 		}

@@ -71,23 +71,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 // error, 1027 for a timeout, 1028 for a connection error, and 1279 for anything
                 // else. The specific catches must stay before the general Exception catch, or they
                 // would never be reached.
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1026, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1027, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1028, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
         }
 
@@ -116,23 +116,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1026, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1027, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1028, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
 
             return null;
@@ -152,23 +152,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1026, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1027, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1028, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
 
             return null;
@@ -209,23 +209,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1026, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1027, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1028, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
 
             return null;
@@ -246,23 +246,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1026, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1027, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1028, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
 
             // long.MinValue marks a failed count, so callers can tell it apart from a real count
@@ -303,23 +303,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1026, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1027, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1028, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
 
             return null;
@@ -370,23 +370,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1026, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1027, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1028, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
         }
 
@@ -432,23 +432,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1026, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1027, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1028, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
         }
 
@@ -519,23 +519,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1025, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e.Message));
             }
             catch (MongoWriteConcernException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1026, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e.Message));
             }
             catch (TimeoutException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1027, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e.Message));
             }
             catch (MongoConnectionException e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1028, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e.Message));
             }
             catch (Exception e)
             {
-                ErrorFired?.Invoke(this, new KeyErrorEventArg(1279, e.Message));
+                ErrorFired?.Invoke(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e.Message));
             }
 
             return null;

@@ -52,28 +52,28 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             {
                 // Every catch block raises ErrorFired directly; its empty default handler keeps
                 // this safe with no subscriber.
-                ErrorFired(this, new KeyErrorEventArg(1025, writeExpection.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeExpection.Message));
             }
             catch (MongoWriteConcernException concernEx)
             {
                 ErrorFired(this,
-                    new KeyErrorEventArg(1026, concernEx.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, concernEx.Message));
             }
             catch (TimeoutException timeoutException)
             {
-                ErrorFired(this,new KeyErrorEventArg(1027, timeoutException.Message));
+                ErrorFired(this,new KeyErrorEventArg(MongoErrorClasses.TimeOut, timeoutException.Message));
 
             }
             catch (MongoConnectionException connectionException)
             {
                 ErrorFired(this,
-                    new KeyErrorEventArg(1028, connectionException.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.ConnectionError, connectionException.Message));
 
             }
             catch (Exception ex)
             {
                 ErrorFired(this, 
-                    new KeyErrorEventArg(1279, ex.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             // Null is returned only after an exception was reported; a successful read with no
             // visible doors returns an empty collection instead.
@@ -92,25 +92,25 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException writeExpection)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, writeExpection.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeExpection.Message));
 
             }
             catch (MongoWriteConcernException concernEx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, concernEx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, concernEx.Message));
 
             }
             catch (TimeoutException timeoutException)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, timeoutException.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, timeoutException.Message));
             }
             catch (MongoConnectionException connectionException)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, connectionException.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, connectionException.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
 
             }
 
@@ -148,25 +148,25 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException writeExpection)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, writeExpection.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeExpection.Message));
 
             }
             catch (MongoWriteConcernException concernEx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, concernEx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, concernEx.Message));
 
             }
             catch (TimeoutException timeoutException)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, timeoutException.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, timeoutException.Message));
             }
             catch (MongoConnectionException connectionException)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, connectionException.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, connectionException.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -187,25 +187,25 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException writeExpection)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, writeExpection.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeExpection.Message));
             }
             catch (MongoWriteConcernException concernEx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, concernEx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, concernEx.Message));
             }
             catch (TimeoutException timeoutException)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, timeoutException.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, timeoutException.Message));
 
             }
             catch (MongoConnectionException connectionException)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, connectionException.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, connectionException.Message));
 
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             // long.MinValue marks a failed count so it cannot be mistaken for a real count of
@@ -249,25 +249,25 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException writeExpection)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, writeExpection.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeExpection.Message));
             }
             catch (MongoWriteConcernException concernEx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, concernEx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, concernEx.Message));
             }
             catch (TimeoutException timeoutException)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, timeoutException.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, timeoutException.Message));
 
             }
             catch (MongoConnectionException connectionException)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, connectionException.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, connectionException.Message));
 
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
 
             }
             return null;
@@ -293,25 +293,25 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException writeExpection)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, writeExpection.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeExpection.Message));
             }
             catch (MongoWriteConcernException concernEx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, concernEx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, concernEx.Message));
             }
             catch (TimeoutException timeoutException)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, timeoutException.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, timeoutException.Message));
 
             }
             catch (MongoConnectionException connectionException)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, connectionException.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, connectionException.Message));
 
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -367,25 +367,25 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException writeExpection)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, writeExpection.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeExpection.Message));
 
             }
             catch (MongoWriteConcernException concernEx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, concernEx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, concernEx.Message));
 
             }
             catch (TimeoutException timeoutException)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, timeoutException.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, timeoutException.Message));
             }
             catch (MongoConnectionException connectionException)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, connectionException.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, connectionException.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
 
             }
 
@@ -427,25 +427,25 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException writeExpection)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, writeExpection.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeExpection.Message));
 
             }
             catch (MongoWriteConcernException concernEx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, concernEx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, concernEx.Message));
 
             }
             catch (TimeoutException timeoutException)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, timeoutException.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, timeoutException.Message));
             }
             catch (MongoConnectionException connectionException)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, connectionException.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, connectionException.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
 
             }
 
@@ -528,29 +528,29 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException writeExpection)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, writeExpection.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeExpection.Message));
 
 
             }
             catch (MongoWriteConcernException concernEx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, concernEx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, concernEx.Message));
 
             }
             catch (TimeoutException timeoutException)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, timeoutException.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, timeoutException.Message));
 
             }
             catch (MongoConnectionException connectionException)
             {
                 ErrorFired(this,
-                    new KeyErrorEventArg(1028, connectionException.Message));
+                    new KeyErrorEventArg(MongoErrorClasses.ConnectionError, connectionException.Message));
 
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }

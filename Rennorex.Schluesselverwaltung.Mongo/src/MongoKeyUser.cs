@@ -51,23 +51,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException wex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1025, wex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1026, wcex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1027, tex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tex.Message));
             }
             catch (MongoConnectionException mcex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1028, mcex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcex.Message));
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return null;
@@ -94,23 +94,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException wex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1025, wex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1026, wcex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1027, tex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tex.Message));
             }
             catch (MongoConnectionException mcex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1028, mcex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcex.Message));
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return null;
@@ -128,23 +128,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException wex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1025, wex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1026, wcex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1027, tex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tex.Message));
             }
             catch (MongoConnectionException mcex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1028, mcex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcex.Message));
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             // long.MinValue marks failure because a real count is never negative. Callers must
@@ -164,23 +164,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException wex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1025, wex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1026, wcex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1027, tex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tex.Message));
             }
             catch (MongoConnectionException mcex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1028, mcex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcex.Message));
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -209,23 +209,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException wex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1025, wex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1026, wcex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1027, tex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tex.Message));
             }
             catch (MongoConnectionException mcex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1028, mcex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcex.Message));
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return null;
@@ -264,23 +264,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException wex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1025, wex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1026, wcex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1027, tex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tex.Message));
             }
             catch (MongoConnectionException mcex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1028, mcex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcex.Message));
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return null;
@@ -303,23 +303,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException wex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1025, wex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1026, wcex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1027, tex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tex.Message));
             }
             catch (MongoConnectionException mcex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1028, mcex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcex.Message));
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -357,23 +357,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException wex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1025, wex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1026, wcex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1027, tex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tex.Message));
             }
             catch (MongoConnectionException mcex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1028, mcex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcex.Message));
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -401,23 +401,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException wex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1025, wex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, wex.Message));
             }
             catch (MongoWriteConcernException wcex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1026, wcex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, wcex.Message));
             }
             catch (TimeoutException tex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1027, tex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tex.Message));
             }
             catch (MongoConnectionException mcex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1028, mcex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcex.Message));
             }
             catch (Exception ex)
             {
-                this.ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                this.ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
 
             return null;

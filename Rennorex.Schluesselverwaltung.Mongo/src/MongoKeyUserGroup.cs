@@ -45,23 +45,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 // Error codes are fixed per exception type: 1025 write, 1026 write concern, 1027
                 // timeout, 1028 connection, 1279 anything else. System.Exception must stay the
                 // last catch, or it would take over the more specific cases.
-                ErrorFired(this, new KeyErrorEventArg(1025, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e1.Message));
             }
             catch (MongoWriteConcernException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e1.Message));
             }
             catch (System.TimeoutException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e1.Message));
             }
             catch (MongoConnectionException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e1.Message));
             }
             catch (System.Exception e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e1.Message));
             }
             // Reached only after an error event has been raised. A successful read returns a
             // collection, possibly empty.
@@ -78,23 +78,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e1.Message));
             }
             catch (MongoWriteConcernException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e1.Message));
             }
             catch (System.TimeoutException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e1.Message));
             }
             catch (MongoConnectionException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e1.Message));
             }
             catch (System.Exception e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e1.Message));
             }
         }
 
@@ -125,23 +125,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e1.Message));
             }
             catch (MongoWriteConcernException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e1.Message));
             }
             catch (System.TimeoutException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e1.Message));
             }
             catch (MongoConnectionException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e1.Message));
             }
             catch (System.Exception e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e1.Message));
             }
             return null;
         }
@@ -164,23 +164,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e1.Message));
             }
             catch (MongoWriteConcernException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e1.Message));
             }
             catch (System.TimeoutException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e1.Message));
             }
             catch (MongoConnectionException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e1.Message));
             }
             catch (System.Exception e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e1.Message));
             }
             return null;
         }
@@ -197,23 +197,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e1.Message));
             }
             catch (MongoWriteConcernException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e1.Message));
             }
             catch (System.TimeoutException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e1.Message));
             }
             catch (MongoConnectionException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e1.Message));
             }
             catch (System.Exception e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e1.Message));
             }
         }
 
@@ -246,23 +246,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e1.Message));
             }
             catch (MongoWriteConcernException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e1.Message));
             }
             catch (System.TimeoutException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e1.Message));
             }
             catch (MongoConnectionException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e1.Message));
             }
             catch (System.Exception e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e1.Message));
             }
         }
 
@@ -295,23 +295,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, e1.Message));
             }
             catch (MongoWriteConcernException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, e1.Message));
             }
             catch (System.TimeoutException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, e1.Message));
             }
             catch (MongoConnectionException e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, e1.Message));
             }
             catch (System.Exception e1)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, e1.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, e1.Message));
             }
             return null;
         }

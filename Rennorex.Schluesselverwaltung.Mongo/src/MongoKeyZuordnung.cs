@@ -62,23 +62,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             // Reached only after an error has been reported. Null therefore means failure, while
             // an empty collection means no allowed records.
@@ -99,23 +99,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -136,23 +136,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -177,23 +177,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -217,23 +217,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -256,23 +256,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -293,23 +293,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -351,23 +351,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -388,23 +388,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -426,23 +426,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return;
         }
@@ -464,23 +464,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -501,23 +501,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -538,23 +538,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -574,23 +574,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -611,23 +611,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -648,23 +648,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -685,23 +685,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -722,23 +722,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -759,23 +759,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -798,23 +798,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -837,23 +837,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -876,23 +876,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -913,23 +913,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -956,23 +956,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -1006,23 +1006,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -1047,23 +1047,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
         }
 
@@ -1083,23 +1083,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -1120,23 +1120,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -1160,23 +1160,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -1197,23 +1197,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -1237,23 +1237,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -1276,23 +1276,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
@@ -1340,23 +1340,23 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
             catch (MongoWriteException mwr)
             {
-                ErrorFired(this, new KeyErrorEventArg(1025, mwr.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, mwr.Message));
             }
             catch (MongoWriteConcernException mtx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1026, mtx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteConcernError, mtx.Message));
             }
             catch (TimeoutException tmo)
             {
-                ErrorFired(this, new KeyErrorEventArg(1027, tmo.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.TimeOut, tmo.Message));
             }
             catch (MongoConnectionException mcx)
             {
-                ErrorFired(this, new KeyErrorEventArg(1028, mcx.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.ConnectionError, mcx.Message));
             }
             catch (Exception ex)
             {
-                ErrorFired(this, new KeyErrorEventArg(1279, ex.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.UnknownError, ex.Message));
             }
             return null;
         }
