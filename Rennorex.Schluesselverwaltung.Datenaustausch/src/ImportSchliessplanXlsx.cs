@@ -70,7 +70,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                             {
                                 RechterWert = schluessel,
                                 LinkerWert = worksheet[j, row].Value,
-                                Zuordnung = 1
+                                Zuordnung = (int)KeyMatrix.Schliessplan
                             };
                             Zuordnungen.Add(zuordnung);
                             // Continue prevents the uppercase check from running again on the same
@@ -83,7 +83,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                             {
                                 RechterWert = schluessel,
                                 LinkerWert = worksheet[j, row].Value,
-                                Zuordnung = 1
+                                Zuordnung = (int)KeyMatrix.Schliessplan
                             };
                             Zuordnungen.Add(zuordnung);
                         }

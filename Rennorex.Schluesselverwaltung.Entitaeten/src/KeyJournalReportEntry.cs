@@ -72,37 +72,37 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
                 // and 1, show "--".
                 switch (myJournal.IntFeld5)
                 {
-                    case 2:
+                    case (int)KeyJournalTyp.Entleihe:
                         return "Entleihe";
 
-                    case 3:
+                    case (int)KeyJournalTyp.DatumRueckgabe:
                         return "Neues Rückgabedatum";
 
-                    case 4:
+                    case (int)KeyJournalTyp.Rueckgabe:
                         return "Rückgabe";
 
-                    case 5:
+                    case (int)KeyJournalTyp.AnzahlVeraendert:
                         return "Anzahl verändert";
 
-                    case 6:
+                    case (int)KeyJournalTyp.Umbuchung:
                         return "Umbuchung";
 
-                    case 7:
+                    case (int)KeyJournalTyp.Zugang:
                         return "Zugang";
 
-                    case 8:
+                    case (int)KeyJournalTyp.Abgang:
                         return "Abgang";
 
-                    case 9:
+                    case (int)KeyJournalTyp.Verloren:
                         return "Verloren";
 
-                    case 10:
+                    case (int)KeyJournalTyp.Gestohlen:
                         return "Gestohlen";
 
-                    case 11:
+                    case (int)KeyJournalTyp.Defekt:
                         return "Defekt";
 
-                    case 12:
+                    case (int)KeyJournalTyp.AusBigkey:
                         return "Aus Bigkey";
 
                     default:
