@@ -54,8 +54,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             RemoveLastError();
             // The handler is attached before the call so errors raised during zip creation are
             // captured; the fixed text is stored as the snapshot description.
-            var result = coll2json.CreateZipFileCompleteAsync(fileName, "Automatisiert über Testing erstellt");
-            return result;
+            return coll2json.CreateZipFileCompleteAsync(fileName, "Automatisiert über Testing erstellt");
         }
 
         /// <summary>
@@ -69,8 +68,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             coll2json.ErrorFired += Daten_ErrorFired;
             RemoveLastError();
             // The second argument is passed as false for every restore made through this class.
-            var result = coll2json.LoadZipFileComplete(fileName, false);
-            return result;
+            return coll2json.LoadZipFileComplete(fileName, false);
         }
     }
 }

@@ -106,8 +106,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         /// </summary>
         public static KeyImageListCollection GetFilesAndIcons()
         {
-            var result = BaseSingle.GetFileIcons();
-            return result;
+            return BaseSingle.GetFileIcons();
         }
 
         /// <summary>
@@ -131,8 +130,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         /// </summary>
         public static KundenMatrix GetMatrix()
         {
-            var result = BaseSingle.GetMatrix();
-            return result;
+            return BaseSingle.GetMatrix();
         }
 
         /// <summary>

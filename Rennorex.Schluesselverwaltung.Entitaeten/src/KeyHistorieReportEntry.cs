@@ -40,8 +40,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
                 // zone before formatting, so date and time agree with each other.
                 var date = myHistorie.DateCreated;
                 date = date.ToLocalTime();
-                var result = date.ToShortDateString();
-                return result;
+                return date.ToShortDateString();
             }
         }
 
@@ -75,8 +74,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
                 var date = myHistorie.DateCreated;
                 date = date.ToLocalTime();
 
-                var result = date.ToLongTimeString();
-                return result;
+                return date.ToLongTimeString();
             }
         }
 

@@ -41,8 +41,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
                 // formatting.
                 var date = myJournal.DateFeld5;
                 date = date.ToLocalTime();
-                var result = date.ToShortDateString();
-                return result;
+                return date.ToShortDateString();
             }
         }
 
@@ -121,8 +120,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
                 var date = myJournal.DateFeld5;
                 date = date.ToLocalTime();
 
-                var result = date.ToLongTimeString();
-                return result;
+                return date.ToLongTimeString();
             }
         }
 

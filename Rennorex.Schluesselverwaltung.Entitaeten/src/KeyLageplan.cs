@@ -183,8 +183,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
         public override ValidationResult Validiere()
         {
             var validator = new KeyLageplanValidator();
-            var result = validator.Validate(this);
-            return result;
+            return validator.Validate(this);
         }
 
         /// <summary>

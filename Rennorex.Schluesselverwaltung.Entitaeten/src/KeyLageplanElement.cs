@@ -206,8 +206,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
         public override ValidationResult Validiere()
         {
             var validator = new KeyLageplanElementValidator();
-            var result = validator.Validate(this);
-            return result;
+            return validator.Validate(this);
         }
 
         /// <summary>

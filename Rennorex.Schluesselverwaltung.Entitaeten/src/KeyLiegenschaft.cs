@@ -209,8 +209,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
         public override ValidationResult Validiere()
         {
             var validator = new KeyLiegenschaftValidator();
-            var result = validator.Validate(this);
-            return result;
+            return validator.Validate(this);
         }
 
         /// <summary>

@@ -513,8 +513,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             {
                 cfg.CreateMap<KeyPerson, KeyPersonChecked>();
             });
-            var mapper = config.CreateMapper();
-            return mapper;
+            return config.CreateMapper();
         }
 
         /// <summary>

@@ -115,8 +115,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 				// Contains is translated to a server-side match on Bezeichnung. Like
 				// AlleKeySchluesselgruppen, this path applies MandantAndGroupCheck, in memory.
 				var query = GetCollection().AsQueryable().Where(e => e.Bezeichnung.Contains(suche));
-				var result = MasterQueryKeySchluesselgruppen(query);
-				return result;
+				return MasterQueryKeySchluesselgruppen(query);
 			}
 			catch (MongoWriteException ex)
 			{

@@ -480,8 +480,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             // A new mapper configuration is built on every call. It maps only KeySchluesselkasten
             // to KeySchluesselkastenChecked, and IsChecked is set by the caller afterwards.
             var config = new MapperConfiguration(cfg => { cfg.CreateMap<KeySchluesselkasten, KeySchluesselkastenChecked>(); });
-            var mapper = config.CreateMapper();
-            return mapper;
+            return config.CreateMapper();
         }
 
         /// <summary>

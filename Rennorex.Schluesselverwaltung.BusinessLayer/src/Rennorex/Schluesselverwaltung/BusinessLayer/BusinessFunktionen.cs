@@ -452,8 +452,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             if (daten == null) return null;
             return Task<bool>.Factory.StartNew(() =>
             {
-                var result = LongDeleteFiles(daten);
-                return result;
+                return LongDeleteFiles(daten);
             });
         }
 
@@ -580,8 +579,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             if (daten == null) return null;
             return Task<bool>.Factory.StartNew(() =>
             {
-                var result = LongExportFiles(daten, zielpfad);
-                return result;
+                return LongExportFiles(daten, zielpfad);
             });
         }
 
@@ -599,8 +597,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             if (files == null) return null;
             return Task<TaskEventResult>.Factory.StartNew(() =>
             {
-                var result = LongImportFiles(files);
-                return result;
+                return LongImportFiles(files);
             });
         }
 
@@ -647,8 +644,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
         {
             return Task<bool>.Factory.StartNew(() =>
             {
-                var result = LongPrepareImportPrevious(fileName, list);
-                return result;
+                return LongPrepareImportPrevious(fileName, list);
             });
         }
 
@@ -719,8 +715,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             if (liegenschaft == null) return null;
             return Task<bool>.Factory.StartNew(() =>
             {
-                var result = LongListeAnlagenEinerLiegenschaftZuordnen(anlagen, liegenschaft);
-                return result;
+                return LongListeAnlagenEinerLiegenschaftZuordnen(anlagen, liegenschaft);
             });
         }
 
@@ -730,8 +725,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             if (anlage == null) return null;
             return Task<bool>.Factory.StartNew(() =>
             {
-                var result = LongListeObjekteEinerAnlageZuordnen(objekte, anlage);
-                return result;
+                return LongListeObjekteEinerAnlageZuordnen(objekte, anlage);
             });
         }
 
@@ -741,8 +735,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             if (objekt == null) return null;
             return Task<bool>.Factory.StartNew(() =>
             {
-                var result = LongListePersonenEinemObjektZuordnen(personen, objekt);
-                return result;
+                return LongListePersonenEinemObjektZuordnen(personen, objekt);
             });
         }
 
@@ -753,8 +746,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             if (objekt == null) return null;
             return Task<bool>.Factory.StartNew(() =>
             {
-                var result = LongListeSchliessanlagenEinemObjektZuordnen(schliessanlagen, objekt);
-                return result;
+                return LongListeSchliessanlagenEinemObjektZuordnen(schliessanlagen, objekt);
             });
         }
 
@@ -765,8 +757,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             if (objekt == null) return null;
             return Task<bool>.Factory.StartNew(() =>
             {
-                var result = LongListeSchluesselEinemObjektZuordnen(schluessel, objekt);
-                return result;
+                return LongListeSchluesselEinemObjektZuordnen(schluessel, objekt);
             });
         }
 
@@ -777,8 +768,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             if (schluesselkasten == null) return null;
             return Task<bool>.Factory.StartNew(() =>
             {
-                var result = LongListeSchluesselEinemSchluesselkastenZuordnen(schluessel, schluesselkasten);
-                return result;
+                return LongListeSchluesselEinemSchluesselkastenZuordnen(schluessel, schluesselkasten);
             });
         }
 
@@ -789,8 +779,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             if (zylinder == null) return null;
             return Task<bool>.Factory.StartNew(() =>
             {
-                var result = LongListeSchluesselEinemZylinderZuordnen(schluessel, zylinder);
-                return result;
+                return LongListeSchluesselEinemZylinderZuordnen(schluessel, zylinder);
             });
         }
 
@@ -801,8 +790,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             if (schliessanlage == null) return null;
             return Task<bool>.Factory.StartNew(() =>
             {
-                var result = LongListeSchluesselEinerSchliessanlageZuordnen(schluessel, schliessanlage);
-                return result;
+                return LongListeSchluesselEinerSchliessanlageZuordnen(schluessel, schliessanlage);
             });
         }
 
@@ -813,8 +801,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             if (objekt == null) return null;
             return Task<bool>.Factory.StartNew(() =>
             {
-                var result = LongListeSchluesselkastenEinemObjektZuordnen(schluesselkasten, objekt);
-                return result;
+                return LongListeSchluesselkastenEinemObjektZuordnen(schluesselkasten, objekt);
             });
         }
 
@@ -824,8 +811,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             if (objekt == null) return null;
             return Task<bool>.Factory.StartNew(() =>
             {
-                var result = LongListeTuerenEinemObjektZuordnen(tueren, objekt);
-                return result;
+                return LongListeTuerenEinemObjektZuordnen(tueren, objekt);
             });
         }
 
@@ -836,8 +822,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             if (schliessanlage == null) return null;
             return Task<bool>.Factory.StartNew(() =>
             {
-                var result = LongListeZylinderEinerSchliessanlageZuordnen(zylinder, schliessanlage);
-                return result;
+                return LongListeZylinderEinerSchliessanlageZuordnen(zylinder, schliessanlage);
             });
         }
 
@@ -847,8 +832,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             if (tuer == null) return null;
             return Task<bool>.Factory.StartNew(() =>
             {
-                var result = LongListeZylinderEinerTuerZuordnen(zylinder, tuer);
-                return result;
+                return LongListeZylinderEinerTuerZuordnen(zylinder, tuer);
             });
         }
 
@@ -880,8 +864,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
             // FehlerFired. The handler is attached before the zip is created so that no error is
             // lost.
             migration.ErrorFired += MigrateFehler;
-            var result = migration.CreateZipFile(fileName);
-            return result;
+            return migration.CreateZipFile(fileName);
         }
 
         public bool ZylinderAbgang(KeyBewegungInformationen informationen)
