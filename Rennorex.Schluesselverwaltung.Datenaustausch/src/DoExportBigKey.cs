@@ -835,13 +835,13 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                 {
                     KeySchluesselCollection schluessel = null;
                     KeyZylinderCollection zylinder = null;
-                    KeySchluesselkastenCollection anlagen = null;
+                    KeySchluesselkastenCollection schluesselkaesten = null;
                     KeyTuerCollection tueren = null;
                     KeySchliessanlageCollection schliessanlagen = null;
 
                     string zylindersyncid = string.Empty;
                     string schluesselsyncid = string.Empty;
-                    string schlusyncid = string.Empty;
+                    string schluesselkastensyncid = string.Empty;
 
                     string tuerid = null;
                     string schliessanid = null;
@@ -868,8 +868,8 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                     }
                     if (record[3] != null)
                     {
-                        schlusyncid = syncstart + record[3].ToString();
-                        anlagen = DatenbankKeySchluesselkasten.SchluesselkastenMitSyncid(schlusyncid);
+                        schluesselkastensyncid = syncstart + record[3].ToString();
+                        schluesselkaesten = DatenbankKeySchluesselkasten.SchluesselkastenMitSyncid(schluesselkastensyncid);
                     }
                     if(record[25] != null)
                     {
@@ -913,13 +913,13 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                         }
                     }
 
-                    if (anlagen == null)
+                    if (schluesselkaesten == null)
                     {
-                        myNachrichten.Add("Keine Anlage für syncid " + schlusyncid);
+                        myNachrichten.Add("Keine Anlage für syncid " + schluesselkastensyncid);
                     }
-                    else if (anlagen.Any())
+                    else if (schluesselkaesten.Any())
                     {
-                        KeySchluesselkasten temp = anlagen.FirstOrDefault();
+                        KeySchluesselkasten temp = schluesselkaesten.FirstOrDefault();
                         if (temp != null)
                         {
                             k = temp;

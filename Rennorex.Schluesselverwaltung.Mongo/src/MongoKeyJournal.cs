@@ -287,7 +287,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
 		#region public Schreiben
 
-		public void SchreibeKeyJournal(KeyJournal objekt, bool create)
+		public void SchreibeKeyJournal(KeyJournal journal, bool create)
 		{
 			try
 			{
@@ -296,22 +296,22 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 				// insert, and otherwise the document with that Id is replaced.
 				if (!create)
 				{
-					if (string.IsNullOrEmpty(objekt.Id))
+					if (string.IsNullOrEmpty(journal.Id))
 					{
-						coll.InsertOne(MongoKeyHelper.UpdateRecord(objekt));
+						coll.InsertOne(MongoKeyHelper.UpdateRecord(journal));
 					}
 					else
 					{
 						FilterDefinition<KeyJournal> filter =
-							Builders<KeyJournal>.Filter.Eq(s => s.Id, objekt.Id);
+							Builders<KeyJournal>.Filter.Eq(s => s.Id, journal.Id);
 						// The filter matches by Id, so if no stored document has this Id, the call
 						// writes nothing.
-						coll.ReplaceOne(filter, MongoKeyHelper.UpdateRecord(objekt));
+						coll.ReplaceOne(filter, MongoKeyHelper.UpdateRecord(journal));
 					}
 				}
 				else
 				{
-					coll.InsertOne(MongoKeyHelper.UpdateRecord(objekt));
+					coll.InsertOne(MongoKeyHelper.UpdateRecord(journal));
 				}
 			}
 			catch (MongoWriteException dre)

@@ -303,7 +303,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
         }
 
-        public void SchreibeKeyMandant(KeyMandant anlage, bool create)
+        public void SchreibeKeyMandant(KeyMandant mandant, bool create)
         {
             try
             {
@@ -313,16 +313,16 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 // writes nothing and raises no error.
                 if (create == false)
                 {
-                    if (string.IsNullOrEmpty(anlage.Id))
+                    if (string.IsNullOrEmpty(mandant.Id))
                     {
                         // Every write path passes the record through MongoKeyHelper.UpdateRecord
                         // first, so all three writes store the same prepared form.
-                        collec.InsertOne(MongoKeyHelper.UpdateRecord(anlage));
+                        collec.InsertOne(MongoKeyHelper.UpdateRecord(mandant));
                     }
                     else
                     {
-                        var filter = Builders<KeyMandant>.Filter.Eq(s => s.Id, anlage.Id);
-                        collec.ReplaceOne(filter, MongoKeyHelper.UpdateRecord(anlage));
+                        var filter = Builders<KeyMandant>.Filter.Eq(s => s.Id, mandant.Id);
+                        collec.ReplaceOne(filter, MongoKeyHelper.UpdateRecord(mandant));
                     }
                 }
                 else
@@ -330,7 +330,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                     // When create is true, the record is always inserted, even if Id is already
                     // set. An Id that is already stored fails as a MongoWriteException and is
                     // reported as 1025.
-                    collec.InsertOne(MongoKeyHelper.UpdateRecord(anlage));
+                    collec.InsertOne(MongoKeyHelper.UpdateRecord(mandant));
                 }
             }
             catch (MongoWriteException ex)

@@ -83,11 +83,11 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             {
                 KeyUserCollection result = new KeyUserCollection();
 
-                foreach (KeyUser anlage in GetCollection().Find(_ => true).ToList())
+                foreach (KeyUser user in GetCollection().Find(_ => true).ToList())
                 {
                     // Each record passes through CheckForEmpty before it is returned, which keeps
                     // results the same as in MasterQueryKeyUser.
-                    result.Add(anlage.CheckForEmpty());
+                    result.Add(user.CheckForEmpty());
                 }
 
                 return result;
@@ -324,9 +324,9 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         }
 
         /// <summary> Schreibt den Datensatz auf die Datenbank </summary>
-        /// <param name="anlage"> Schreibzeiger </param>
+        /// <param name="user"> Schreibzeiger </param>
         /// <param name="create"> create wird benötigt bei Suchdelegate, welche anonymous Entitties haben </param>
-        public void SchreibeKeyUser(KeyUser anlage, bool create)
+        public void SchreibeKeyUser(KeyUser user, bool create)
         {
             try
             {
@@ -337,22 +337,22 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 // an Id.
                 if (create == false)
                 {
-                    if (string.IsNullOrEmpty(anlage.Id) == true)
+                    if (string.IsNullOrEmpty(user.Id) == true)
                     {
-                        collection.InsertOne(MongoKeyHelper.UpdateRecord(anlage));
+                        collection.InsertOne(MongoKeyHelper.UpdateRecord(user));
                     }
                     else
                     {
-                        var filter = Builders<KeyUser>.Filter.Eq(s => s.Id, anlage.Id);
+                        var filter = Builders<KeyUser>.Filter.Eq(s => s.Id, user.Id);
                         // ReplaceOne without upsert leaves the database unchanged if no document
                         // has that Id, and no error is raised.
-                        collection.ReplaceOne(filter, MongoKeyHelper.UpdateRecord(anlage));
+                        collection.ReplaceOne(filter, MongoKeyHelper.UpdateRecord(user));
                     }
 
                 }
                 else
                 {
-                    collection.InsertOne(MongoKeyHelper.UpdateRecord(anlage));
+                    collection.InsertOne(MongoKeyHelper.UpdateRecord(user));
                 }
             }
             catch (MongoWriteException wex)

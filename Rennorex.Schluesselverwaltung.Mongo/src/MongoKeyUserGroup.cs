@@ -217,7 +217,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             }
         }
 
-        public void SchreibeKeyUserGroup(KeyUserGroup anlage, bool create)
+        public void SchreibeKeyUserGroup(KeyUserGroup gruppe, bool create)
         {
             try
             {
@@ -227,21 +227,21 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 // nothing writes nothing and reports no error.
                 if ((create == false))
                 {
-                    if (string.IsNullOrEmpty(anlage.Id))
+                    if (string.IsNullOrEmpty(gruppe.Id))
                     {
-                        grCol.InsertOne(anlage);
+                        grCol.InsertOne(gruppe);
                     }
                     else
                     {
-                        FilterDefinition<KeyUserGroup> filter = Builders<KeyUserGroup>.Filter.Eq(s => s.Id, anlage.Id);
-                        grCol.ReplaceOne(filter, anlage);
+                        FilterDefinition<KeyUserGroup> filter = Builders<KeyUserGroup>.Filter.Eq(s => s.Id, gruppe.Id);
+                        grCol.ReplaceOne(filter, gruppe);
                     }
                 }
                 else
                 {
                     // When create is true the group is always inserted, even if it already has an
                     // Id. A duplicate Id then fails in the driver and is reported as 1025.
-                    grCol.InsertOne(anlage);
+                    grCol.InsertOne(gruppe);
                 }
             }
             catch (MongoWriteException e1)

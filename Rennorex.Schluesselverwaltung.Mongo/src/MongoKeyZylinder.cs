@@ -618,28 +618,28 @@ namespace Rennorex.Schluesselverwaltung.Mongo
         /// with an empty Id is inserted, and one with an Id replaces the stored document with that
         /// Id. The record passes through MongoKeyHelper.UpdateRecord on every path.
         /// </summary>
-        public void SchreibeKeyZylinder(KeyZylinder anlage, bool create)
+        public void SchreibeKeyZylinder(KeyZylinder zylinder, bool create)
         {
             try
             {
                 var collection = GetCollection();
                 if (create == false)
                 {
-                    if (String.IsNullOrEmpty(anlage.Id))
+                    if (String.IsNullOrEmpty(zylinder.Id))
                     {
-                        collection.InsertOne(MongoKeyHelper.UpdateRecord(anlage));
+                        collection.InsertOne(MongoKeyHelper.UpdateRecord(zylinder));
                     }
                     else
                     {
-                        var filter = Builders<KeyZylinder>.Filter.Eq(s => s.Id, anlage.Id);
+                        var filter = Builders<KeyZylinder>.Filter.Eq(s => s.Id, zylinder.Id);
                         // Without upsert, ReplaceOne changes nothing if no document has this Id,
                         // and no error is raised for that case.
-                        collection.ReplaceOne(filter, MongoKeyHelper.UpdateRecord(anlage));
+                        collection.ReplaceOne(filter, MongoKeyHelper.UpdateRecord(zylinder));
                     }
                 }
                 else
                 {
-                    collection.InsertOne(MongoKeyHelper.UpdateRecord(anlage));
+                    collection.InsertOne(MongoKeyHelper.UpdateRecord(zylinder));
                 }
             }
             catch (MongoWriteException ex)
