@@ -232,7 +232,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                         
             dbk.SchreibeKeyDocument(entleihe, create);
 
-            return true;
+            return LastError.FehlerCode == 0;
         }
 
         public static KeyDocumentReadableCollection AlleBelegDokumente()

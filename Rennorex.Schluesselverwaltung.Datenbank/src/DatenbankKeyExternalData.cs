@@ -116,9 +116,8 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             e.ErrorFired += Daten_ErrorFired;
             e.LoescheKeyExternalData(barcode);
 
-            // True only means the request was issued; whether deletion succeeded must be read from
-            // LastError.
-            return true;
+            // False when the delete reported an error; LastError holds it.
+            return LastError.FehlerCode == 0;
         }
 
         /// <summary>
@@ -139,7 +138,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             t.ErrorFired += Daten_ErrorFired;
             t.SchreibeKeyExternalData(barcode, create);
 
-            return true;
+            return LastError.FehlerCode == 0;
         }
     }
 }

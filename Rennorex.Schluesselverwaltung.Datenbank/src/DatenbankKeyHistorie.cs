@@ -136,7 +136,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             m.ErrorFired += Daten_ErrorFired;
             m.SchreibeKeyHistorie(historie, create);
 
-            return true;
+            return LastError.FehlerCode == 0;
         }
 
         /// <summary>

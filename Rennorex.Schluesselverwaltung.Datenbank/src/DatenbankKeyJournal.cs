@@ -597,16 +597,16 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 		/// Null or invalid entries are rejected before LastError is reset, so an earlier error
 		/// stays visible after such a rejection.
 		/// </summary>
-		public static bool SchreibeKeyJournal(KeyJournal anlage, bool create)
+		public static bool SchreibeKeyJournal(KeyJournal journal, bool create)
 		{
-			if (anlage == null)
+			if (journal == null)
 			{
 				LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), 
 					"Das übergebene Journal ist null.");
 				return false;
 			}
 
-			var vg = anlage.Validiere();
+			var vg = journal.Validiere();
 			if (vg.IsValid == false)
 			{
 				LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(),
@@ -619,11 +619,10 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 			var daten = new MongoKeyJournal();
 			daten.ErrorFired += Daten_ErrorFired;
 
-			// True only means the entry passed validation. Errors from the store arrive through
-			// ErrorFired, so check LastError afterwards.
-			daten.SchreibeKeyJournal(anlage, create);
+			// Errors from the store arrive through ErrorFired and LastError, and give false.
+			daten.SchreibeKeyJournal(journal, create);
 
-			return true;
+			return LastError.FehlerCode == 0;
 		}
 
 

@@ -164,9 +164,9 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 			var dbLageplanElement = new MongoKeyLageplanElement();
 			dbLageplanElement.ErrorFired += Daten_ErrorFired;
 
-			// Any failure comes back only through LastError, never through the return value.
+			// Any failure comes back through LastError and gives false.
 			dbLageplanElement.SchreibeElementeListe(coll, lageplan);
-			return true;
+			return LastError.FehlerCode == 0;
 		}
 
 		/// <summary>
@@ -197,7 +197,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 
 			dbLageplanElement.SchreibeKeyLageplanElement(lageplanElement, create);
 
-			return true;
+			return LastError.FehlerCode == 0;
 		}
 	}
 }

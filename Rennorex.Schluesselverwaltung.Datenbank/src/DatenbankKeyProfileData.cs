@@ -113,9 +113,9 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 
             mkp.LoescheKeyProfile(barcode);
 
-            // True is returned whether or not a profile with this barcode existed; storage errors
-            // appear only in LastError.
-            return true;
+            // True is returned whether or not a profile with this barcode existed; a storage error
+            // gives false, with the error in LastError.
+            return LastError.FehlerCode == 0;
         }
 
         /// <summary>

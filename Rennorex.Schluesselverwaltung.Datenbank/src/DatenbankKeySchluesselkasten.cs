@@ -289,7 +289,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             // reports an error through LastError.
             haken.LoescheKeyKastenHakenEinesSchluesselkastens(schluesselkasten);
 
-            return true;
+            return LastError.FehlerCode == 0;
         }
 
         /// <summary>

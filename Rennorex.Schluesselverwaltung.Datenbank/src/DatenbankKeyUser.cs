@@ -247,7 +247,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             var mongodata = new MongoKeyUser();
             mongodata.ErrorFired += Daten_ErrorFired;
             mongodata.LoescheKeyUser(anlage);
-            return true;
+            return LastError.FehlerCode == 0;
         }
 
         #endregion

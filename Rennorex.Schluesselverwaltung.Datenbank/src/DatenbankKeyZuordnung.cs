@@ -115,7 +115,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             var mongodata = new MongoKeyZuordnung();
             mongodata.ErrorFired += Daten_ErrorFired;
             mongodata.LoescheKeyZuordnung(zuordnung);
-            return true;
+            return LastError.FehlerCode == 0;
         }
 
         public static bool LoescheZuordnung(KeyZuordnung zuordnung)
@@ -131,7 +131,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             var mongodata = new MongoKeyZuordnung();
             mongodata.ErrorFired += Daten_ErrorFired;
             mongodata.LoescheKeyZuordnung(zuordnung);
-            return true;
+            return LastError.FehlerCode == 0;
         }
 
         public static bool LoescheZuordnungEinesSatzes(KeyCompound satz)
@@ -147,7 +147,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             var mongodata = new MongoKeyZuordnung();
             mongodata.ErrorFired += Daten_ErrorFired;
             mongodata.LoescheKeyZuordnungenEinesSatzes(satz.Id);
-            return true;
+            return LastError.FehlerCode == 0;
         }
 
         public static bool LoescheKeyZuordnungenEinerSchliessanlage(KeySchliessanlage anlage)
@@ -163,7 +163,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             var mongodata = new MongoKeyZuordnung();
             mongodata.ErrorFired += Daten_ErrorFired;
             mongodata.LoescheKeyZuordnungenEinerSchliessanlage(anlage);
-            return true;
+            return LastError.FehlerCode == 0;
         }
 
         public static bool LoescheZuordnungEinesSatzes(string satz)
@@ -179,7 +179,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             var mongodata = new MongoKeyZuordnung();
             mongodata.ErrorFired += Daten_ErrorFired;
             mongodata.LoescheKeyZuordnungenEinesSatzes(satz);
-            return true;
+            return LastError.FehlerCode == 0;
         }
 
         public static KeyZuordnungCollection ListeZuordnungenEinesParent(KeyMatrix typ, string satz)
@@ -210,7 +210,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             var mongodata = new MongoKeyZuordnung();
             mongodata.ErrorFired += Daten_ErrorFired;
             mongodata.LoescheKeyZuordnungenEinesSatzesEinesTyps(satz, typ);
-            return true;
+            return LastError.FehlerCode == 0;
         }
 
 
@@ -234,7 +234,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             var mongodata = new MongoKeyZuordnung();
             mongodata.ErrorFired += Daten_ErrorFired;
             mongodata.SchreibeKeyZuordnung(zuordnung, create);
-            return true;
+            return LastError.FehlerCode == 0;
         }
 
         public static bool SchreibeZuordnungenListe(KeyZuordnungCollection zuordnungen)
