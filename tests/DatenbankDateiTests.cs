@@ -73,7 +73,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
         {
             Assert.False(dateien.LoadFromGridFS(null, folder));
             Assert.False(dateien.LoadFromGridFS("5f0000000000000000000001", null));
-            Assert.False(dateien.DeleteToGridFS(""));
+            Assert.False(dateien.DeleteFromGridFS(""));
             Assert.Null(dateien.DownloadReport("5f0000000000000000000001", ""));
             Assert.Null(dateien.FindFileByNameLageplan(null));
             Assert.Equal(new[] { DatenbankErrorClasses.FileDownloadFileIdNull, DatenbankErrorClasses.FileDownloadPathNull, DatenbankErrorClasses.FileUploadFileIdNull, DatenbankErrorClasses.FileDownloadPathNull, DatenbankErrorClasses.FileUploadFileNull },

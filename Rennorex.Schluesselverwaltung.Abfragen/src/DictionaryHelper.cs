@@ -23,9 +23,8 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
 			// Erstellen des Dictionaries
 			if (objekt is KeySchluesselEntleihe entleihe)
 			{
-				// Loan records are read through the KeyEntleihe cast, so that type's ToDictionary
-				// supplies the placeholders.
-				returnDictionary = ((KeyEntleihe)entleihe).ToDictionary();
+				// The loan's own ToDictionary supplies the placeholders.
+				returnDictionary = entleihe.ToDictionary();
 
 				// Barcode verschlüsseln
 				string key = "tmplSchluesselBarcode";
@@ -69,7 +68,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
 
 			if (objekt is KeySchluesselRueckgabe schluesselRueckgabe)
 			{
-				returnDictionary = ((KeyRueckgabe)schluesselRueckgabe).ToDictionary();
+				returnDictionary = schluesselRueckgabe.ToDictionary();
 
 				// Barcode verschlüsseln
 				string key = "tmplSchluesselBarcode";
@@ -90,7 +89,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
 
 			if (objekt is KeyZylinderEntleihe zylinderentleihe)
 			{
-				returnDictionary = ((KeyEntleihe)zylinderentleihe).ToDictionary();
+				returnDictionary = zylinderentleihe.ToDictionary();
 				// Barcode verschlüsseln
 				string key = "tmplZylinderBarcode";
 				try
@@ -110,7 +109,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
 
 			if (objekt is KeyZylinderRueckgabe zylinderRueckgabe)
 			{
-				returnDictionary = ((KeyRueckgabe)zylinderRueckgabe).ToDictionary();
+				returnDictionary = zylinderRueckgabe.ToDictionary();
 
 				// Barcode verschlüsseln
 				string key = "tmplZylinderBarcode";

@@ -258,7 +258,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
       if (KeyMainVorgaben.HasObjektFeatures)
       {
         KeyTuerCollection theTueren = CreateTueren();
-        if (theSKs == null)
+        if (theTueren == null)
         {
           return;
         }
@@ -290,7 +290,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
           }
         }
         KeyObjektCollection theObjekte = CreateObjekte();
-        if (theSKs == null)
+        if (theObjekte == null)
         {
           return;
         }
@@ -323,7 +323,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
         }
 
         KeyAnlageCollection theAnlagenObj = CreateAnlagen();
-        if (theSKs == null)
+        if (theAnlagenObj == null)
         {
           return;
         }
@@ -355,7 +355,7 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
           }
         }
         KeyLiegenschaftCollection theLiegenschaften = CreateLiegenschaften();
-        if (theSKs == null)
+        if (theLiegenschaften == null)
         {
           return;
         }

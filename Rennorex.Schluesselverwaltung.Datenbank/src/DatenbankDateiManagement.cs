@@ -187,7 +187,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         /// löscht eine Datei aus dem aktuellen GridFS-Speicherbereich. Es wird mit der fileId gelöscht.
         /// </summary>
         /// <param name="fileId"></param>
-        public bool DeleteToGridFS(string fileId)
+        public bool DeleteFromGridFS(string fileId)
         {
             if (string.IsNullOrEmpty(fileId))
             {

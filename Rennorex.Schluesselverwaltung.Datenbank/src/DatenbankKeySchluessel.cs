@@ -73,7 +73,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 			return ksdb.NullBestandSchluessel();
         }
 
-        public static KeySchluesselCollection AlleFreigebenenSchluessel()
+        public static KeySchluesselCollection AlleFreigegebenenSchluessel()
         {
             RemoveLastError();
             var ksdb = new MongoKeySchluessel();

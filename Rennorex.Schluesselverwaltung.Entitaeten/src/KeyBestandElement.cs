@@ -163,10 +163,10 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
         /// Konstruktor mit einem Zylinder
         /// </summary>
         /// <param name="zylinder"></param>
-        public KeyBestandElement(KeyZylinder zylinder, int entlliehen)
+        public KeyBestandElement(KeyZylinder zylinder, int entliehen)
         {
             Zylinder = zylinder;
-            Entliehen = entlliehen;
+            Entliehen = entliehen;
             Bestand = zylinder.Bestand;
         }
         #endregion

@@ -143,77 +143,77 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
         /// <summary>
         /// Initialisiert eine neue Instanz der <see cref="KeyHistorieReportEntry"/> Klasse.
         /// </summary>
-        /// <param name="journal">
-        /// Das KeyJournal Objekt
+        /// <param name="historie">
+        /// Das KeyHistorieReadable Objekt
         /// </param>
-        public KeyHistorieReportEntry(KeyHistorieReadable journal)
+        public KeyHistorieReportEntry(KeyHistorieReadable historie)
         {
-            myHistorie = journal;
+            myHistorie = historie;
             // Counts the fields of the After document only, so a record with an After holding
             // three fields shows "3" whatever Before held.
-            myAnzahlfelder = (journal.After == null) ? 0 : journal.After.ElementCount;
+            myAnzahlfelder = (historie.After == null) ? 0 : historie.After.ElementCount;
             EntityName = "-";
             // Picks which field of the stored document names the entity; unknown types keep "-".
-            switch (journal.Entity)
+            switch (historie.Entity)
             {
                 case KeyEntityTyp.KeyLiegenschaft:
                     // Most entity types read the name from SetAfter, not After.
-                    EntityName = ElementHelper("Bezeichnung", journal.SetAfter);
+                    EntityName = ElementHelper("Bezeichnung", historie.SetAfter);
                     break;
 
                 case KeyEntityTyp.KeyObjekt:
-                    EntityName = ElementHelper("Bezeichnung", journal.SetAfter);
+                    EntityName = ElementHelper("Bezeichnung", historie.SetAfter);
                     break;
 
                 case KeyEntityTyp.KeyTuer:
-                    EntityName = ElementHelper("Bezeichnung", journal.SetAfter);
+                    EntityName = ElementHelper("Bezeichnung", historie.SetAfter);
                     break;
 
                 case KeyEntityTyp.KeyZylinder:
-                    EntityName = ElementHelper("Bezeichnung", journal.SetAfter);
+                    EntityName = ElementHelper("Bezeichnung", historie.SetAfter);
                     break;
 
                 case KeyEntityTyp.KeySchluesselkasten:
-                    EntityName = ElementHelper("Bezeichnung", journal.SetAfter);
+                    EntityName = ElementHelper("Bezeichnung", historie.SetAfter);
                     break;
 
                 case KeyEntityTyp.KeySchliessanlage:
-                    EntityName = ElementHelper("Bezeichnung", journal.SetAfter);
+                    EntityName = ElementHelper("Bezeichnung", historie.SetAfter);
                     break;
 
                 case KeyEntityTyp.KeySchluessel:
-                    EntityName = ElementHelper("Bezeichnung", journal.SetAfter);
+                    EntityName = ElementHelper("Bezeichnung", historie.SetAfter);
                     break;
 
                 case KeyEntityTyp.KeySchluesselgruppe:
-                    EntityName = ElementHelper("Bezeichnung", journal.SetAfter);
+                    EntityName = ElementHelper("Bezeichnung", historie.SetAfter);
                     break;
 
                 case KeyEntityTyp.KeyAnlage:
-                    EntityName = ElementHelper("Bezeichnung", journal.SetAfter);
+                    EntityName = ElementHelper("Bezeichnung", historie.SetAfter);
                     break;
 
                 case KeyEntityTyp.KeyLageplan:
-                    EntityName = ElementHelper("Bezeichnung", journal.SetAfter);
+                    EntityName = ElementHelper("Bezeichnung", historie.SetAfter);
                     break;
 
                 case KeyEntityTyp.KeyPerson:
                     // Persons are named by their first address line rather than a Bezeichnung
                     // field.
-                    EntityName = ElementHelper("Adresse_Name1", journal.SetAfter);
+                    EntityName = ElementHelper("Adresse_Name1", historie.SetAfter);
                     break;
 
                 case KeyEntityTyp.KeyUser:
-                    EntityName = ElementHelper("UserName", journal.SetAfter);
+                    EntityName = ElementHelper("UserName", historie.SetAfter);
                     break;
 
                 case KeyEntityTyp.KeyGroup:
-                    EntityName = ElementHelper("GroupName", journal.SetAfter);
+                    EntityName = ElementHelper("GroupName", historie.SetAfter);
                     break;
 
                 case KeyEntityTyp.KeyMandant:
                     // Mandant is the only type read from After instead of SetAfter.
-                    EntityName = ElementHelper("Bezeichnung", journal.After);
+                    EntityName = ElementHelper("Bezeichnung", historie.After);
                     break;
 
                 default:

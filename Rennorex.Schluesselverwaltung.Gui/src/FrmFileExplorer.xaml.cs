@@ -73,8 +73,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 		{
 			// Source is expected to be the ListViewItem, since the handler is attached through the
 			// item container style.
-			MouseButtonEventArgs mbea = e;
-			var n = mbea.Source as System.Windows.Controls.ListViewItem;
+			var n = e.Source as System.Windows.Controls.ListViewItem;
 			var f = n.Content;
 
 			// Passes the clicked item's content, not the container, to the view model command.

@@ -21,8 +21,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 		{
 			// A non-KeyEntleiheInformationen object gives null and throws on access.
 			KeyEntleiheInformationen information = suchObjekt as KeyEntleiheInformationen;
-			bool result = (information.ZylinderBezeichnung.IndexOf(suchText, System.StringComparison.CurrentCultureIgnoreCase) != -1) ? true : false;
-			return result;
+			return information.ZylinderBezeichnung.IndexOf(suchText, System.StringComparison.CurrentCultureIgnoreCase) != -1;
 		}
 
 		public override void ListViewToExcel()

@@ -342,9 +342,9 @@ namespace Rennorex.Schluesselverwaltung.Gui
             var entleiheinformationen = suchObjekt as KeyEntleiheInformationen;
 
             // An empty search text is found at index 0, so an empty filter accepts every item.
-            var bezeichnung  = entleiheinformationen.SchluesselBezeichnung.IndexOf(suchText, StringComparison.CurrentCultureIgnoreCase) == -1;
+            var nichtGefunden  = entleiheinformationen.SchluesselBezeichnung.IndexOf(suchText, StringComparison.CurrentCultureIgnoreCase) == -1;
 
-            var result  = !bezeichnung;
+            var result  = !nichtGefunden;
 
             return result;
         }
@@ -426,15 +426,15 @@ namespace Rennorex.Schluesselverwaltung.Gui
     {
         public override bool FindeSuchbegriff(string suchText, object suchObjekt)
         {
-            var entleiheinformationen = suchObjekt as KeyZylinder;
+            var zylinder = suchObjekt as KeyZylinder;
 
-            var bezeichnung     = entleiheinformationen.Bezeichnung.IndexOf(suchText, StringComparison.CurrentCultureIgnoreCase) == -1;
-            var faerbung        = entleiheinformationen.Faerbung.IndexOf(suchText,    StringComparison.CurrentCultureIgnoreCase) == -1;
-            var bemerkung       = entleiheinformationen.Bemerkung.IndexOf(suchText,   StringComparison.CurrentCultureIgnoreCase) == -1;
+            var fehltInBezeichnung     = zylinder.Bezeichnung.IndexOf(suchText, StringComparison.CurrentCultureIgnoreCase) == -1;
+            var fehltInFaerbung        = zylinder.Faerbung.IndexOf(suchText,    StringComparison.CurrentCultureIgnoreCase) == -1;
+            var fehltInBemerkung       = zylinder.Bemerkung.IndexOf(suchText,   StringComparison.CurrentCultureIgnoreCase) == -1;
 
             // An item is kept if the search text occurs in at least one of Bezeichnung, Faerbung
             // or Bemerkung; each flag is true when its field does not contain the text.
-            var result          = !(bezeichnung && faerbung && bemerkung);
+            var result          = !(fehltInBezeichnung && fehltInFaerbung && fehltInBemerkung);
 
             return result;
         }
@@ -456,9 +456,9 @@ namespace Rennorex.Schluesselverwaltung.Gui
         {
             var entleiheinformationen = suchObjekt as KeyEntleiheInformationen;
 
-            var bezeichnung  = entleiheinformationen.PersonAnredeName.IndexOf(suchText, StringComparison.CurrentCultureIgnoreCase) == -1;
+            var nichtGefunden  = entleiheinformationen.PersonAnredeName.IndexOf(suchText, StringComparison.CurrentCultureIgnoreCase) == -1;
 
-            var result  = !bezeichnung;
+            var result  = !nichtGefunden;
 
             return result;
         }
@@ -479,9 +479,9 @@ namespace Rennorex.Schluesselverwaltung.Gui
         {
             var entleiheinformationen = suchObjekt as KeyEntleiheInformationen;
 
-            var bezeichnung  = entleiheinformationen.PersonAnredeName.IndexOf(suchText, StringComparison.CurrentCultureIgnoreCase) == -1;
+            var nichtGefunden  = entleiheinformationen.PersonAnredeName.IndexOf(suchText, StringComparison.CurrentCultureIgnoreCase) == -1;
 
-            var result  = !bezeichnung;
+            var result  = !nichtGefunden;
 
             return result;
         }

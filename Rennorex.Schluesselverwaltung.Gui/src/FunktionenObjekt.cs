@@ -213,10 +213,10 @@ namespace Rennorex.Schluesselverwaltung.Gui
             {
                 var resultlist = ((IList)fenster.Rueckgabe).Cast<KeyObjekt>();
 
-                foreach (KeyObjekt anlage in resultlist)
+                foreach (KeyObjekt objekt in resultlist)
                 {
                     var erg = Xceed.Wpf.Toolkit.MessageBox.Show(
-                                                                string.Format(CultureInfo.CurrentCulture, lo.LokalisierterText("DatensatzLoeschenFrage"), anlage.Bezeichnung),
+                                                                string.Format(CultureInfo.CurrentCulture, lo.LokalisierterText("DatensatzLoeschenFrage"), objekt.Bezeichnung),
                                                                 lo.LokalisierterText("DatenLoeschenCaption"),
                                                                 System.Windows.MessageBoxButton.YesNoCancel,
                                                                 System.Windows.MessageBoxImage.Question);
@@ -225,7 +225,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                     // and ends the loop.
                     if (erg == System.Windows.MessageBoxResult.Yes)
                     {
-                        if (!BusinessObjekt.LoescheDatensatz(anlage))
+                        if (!BusinessObjekt.LoescheDatensatz(objekt))
                         {
                             MessageHelper.FehlerMeldungLog();
 
@@ -233,7 +233,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
                         }
                     }
 
-                    if (erg == System.Windows.MessageBoxResult.Yes && !BusinessObjekt.ErstelleDatensatzHistorie(anlage, null, KeyEintragstyp.EintragstypLoeschung))
+                    if (erg == System.Windows.MessageBoxResult.Yes && !BusinessObjekt.ErstelleDatensatzHistorie(objekt, null, KeyEintragstyp.EintragstypLoeschung))
                     {
                         MessageHelper.FehlerMeldungLog();
                         break;

@@ -48,11 +48,11 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 }
                 return result;
             }
-            catch (MongoWriteException writeExpection)
+            catch (MongoWriteException writeException)
             {
                 // Every catch block raises ErrorFired directly; its empty default handler keeps
                 // this safe with no subscriber.
-                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeExpection.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeException.Message));
             }
             catch (MongoWriteConcernException concernEx)
             {
@@ -90,9 +90,9 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 // recreated on the next insert.
                 GetCollection().Database.DropCollection(CollectionName);
             }
-            catch (MongoWriteException writeExpection)
+            catch (MongoWriteException writeException)
             {
-                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeExpection.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeException.Message));
 
             }
             catch (MongoWriteConcernException concernEx)
@@ -146,9 +146,9 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
                 return MasterQueryKeyTueren(query);
             }
-            catch (MongoWriteException writeExpection)
+            catch (MongoWriteException writeException)
             {
-                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeExpection.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeException.Message));
 
             }
             catch (MongoWriteConcernException concernEx)
@@ -185,9 +185,9 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 var anzahl = keyTuren.Count();
                 return anzahl;
             }
-            catch (MongoWriteException writeExpection)
+            catch (MongoWriteException writeException)
             {
-                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeExpection.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeException.Message));
             }
             catch (MongoWriteConcernException concernEx)
             {
@@ -247,9 +247,9 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 }
                 return null;
             }
-            catch (MongoWriteException writeExpection)
+            catch (MongoWriteException writeException)
             {
-                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeExpection.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeException.Message));
             }
             catch (MongoWriteConcernException concernEx)
             {
@@ -291,9 +291,9 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 query = GetCollection().AsQueryable().Where(e => e.SyncId.Equals(suche));
                 return MasterQueryKeyTueren(query);
             }
-            catch (MongoWriteException writeExpection)
+            catch (MongoWriteException writeException)
             {
-                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeExpection.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeException.Message));
             }
             catch (MongoWriteConcernException concernEx)
             {
@@ -365,9 +365,9 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 // error and raises no event.
                 keyTuerCollection.DeleteOne(filter);
             }
-            catch (MongoWriteException writeExpection)
+            catch (MongoWriteException writeException)
             {
-                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeExpection.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeException.Message));
 
             }
             catch (MongoWriteConcernException concernEx)
@@ -425,9 +425,9 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                     keyTuerCollection.InsertOne(tuer.UpdateRecord());
                 }
             }
-            catch (MongoWriteException writeExpection)
+            catch (MongoWriteException writeException)
             {
-                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeExpection.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeException.Message));
 
             }
             catch (MongoWriteConcernException concernEx)
@@ -526,9 +526,9 @@ namespace Rennorex.Schluesselverwaltung.Mongo
                 }
                 return result;
             }
-            catch (MongoWriteException writeExpection)
+            catch (MongoWriteException writeException)
             {
-                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeExpection.Message));
+                ErrorFired(this, new KeyErrorEventArg(MongoErrorClasses.MongoWriteError, writeException.Message));
 
 
             }

@@ -17,7 +17,7 @@ namespace Rennorex.Schluesselverwaltung.Windows.Forms.Dialogs
 
     public object BindingTarget
     {
-      get { return (object)GetValue(BindingTargetProperty); }
+      get { return GetValue(BindingTargetProperty); }
       set { SetValue(BindingTargetProperty, value); }
     }
 

@@ -496,11 +496,11 @@ namespace Rennorex.Schluesselverwaltung.Abfragen.Belege
             {
                 // Assignments are queried once per cylinder; the RechterWert is looked up as a key
                 // id and LinkerWert as a cylinder id.
-                KeyZuordnungCollection schluessel = DatenbankKeySchluessel.SchluesselEinesZylinders(zyl);
-                if (schluessel != null)
+                KeyZuordnungCollection zuordnungen = DatenbankKeySchluessel.SchluesselEinesZylinders(zyl);
+                if (zuordnungen != null)
                 {
 
-                    foreach (KeyZuordnung key in schluessel)
+                    foreach (KeyZuordnung key in zuordnungen)
                     {
                         int row, column;
                         // Assignments whose key or cylinder is not in the lists are skipped.

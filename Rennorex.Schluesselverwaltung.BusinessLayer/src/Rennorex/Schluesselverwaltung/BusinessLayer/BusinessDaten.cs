@@ -200,7 +200,7 @@ namespace Rennorex.Schluesselverwaltung.BusinessLayer
 
     public Task<CollectionTask> GetTaskDatenAlleFreigebeneSchluessel => Task<CollectionTask>.Factory.StartNew(() =>
     {
-      return LongGetCollection(DatenbankKeySchluessel.AlleFreigebenenSchluessel());
+      return LongGetCollection(DatenbankKeySchluessel.AlleFreigegebenenSchluessel());
     });
 
     public Task<CollectionTask> GetTaskDatenAlleFreigegebenenZylinder => Task<CollectionTask>.Factory.StartNew(() =>
