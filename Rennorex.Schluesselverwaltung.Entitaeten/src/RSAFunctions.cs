@@ -139,18 +139,16 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
       // The cast requires the certificate's private key to be an RSACryptoServiceProvider; other
       // key types throw here.
       var rsa = (RSACryptoServiceProvider)this.privateCertificate.PrivateKey;
+      byte[] decryptedKey = Array.Empty<byte>();
+      try
       {
-        byte[] decryptedKey = Array.Empty<byte>();
-        try
-        {
-          decryptedKey = rsa.Decrypt(dataToDecrypt, RSAEncryptionPadding.OaepSHA1);
-        }
-        catch (Exception)
-        {
-          decryptedKey = Array.Empty<byte>();
-        }
-        return decryptedKey;
+        decryptedKey = rsa.Decrypt(dataToDecrypt, RSAEncryptionPadding.OaepSHA1);
       }
+      catch (Exception)
+      {
+        decryptedKey = Array.Empty<byte>();
+      }
+      return decryptedKey;
     }
 
     /// <summary>
@@ -169,18 +167,16 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
       }
 
       var rsa = (RSACryptoServiceProvider)this.privateCertificate.PublicKey.Key;
+      byte[] encryptedKey = Array.Empty<byte>();
+      try
       {
-        byte[] encryptedKey = Array.Empty<byte>();
-        try
-        {
-          encryptedKey = rsa.Encrypt(dataToEncrypt, RSAEncryptionPadding.OaepSHA1);
-        }
-        catch (Exception)
-        {
-          encryptedKey = Array.Empty<byte>();
-        }
-        return encryptedKey;
+        encryptedKey = rsa.Encrypt(dataToEncrypt, RSAEncryptionPadding.OaepSHA1);
       }
+      catch (Exception)
+      {
+        encryptedKey = Array.Empty<byte>();
+      }
+      return encryptedKey;
     }
 
     /// <summary>

@@ -69,18 +69,11 @@ namespace Rennorex.Schluesselverwaltung.Mongo
             // current configuration.
             if (temp.Exists) //Datei vorhanden?
             {
-                try
+                using (TextReader reader = File.OpenText(filepath))
                 {
-                    using (TextReader reader = File.OpenText(filepath))
-                    {
-                        Deserializer deserializer = new Deserializer();
-                        // A parse or read error is passed on to the caller.
-                        configFromFile = deserializer.Deserialize<ConfigDatabase>(reader);
-                    }
-                }
-                catch (Exception)
-                {
-                    throw;
+                    Deserializer deserializer = new Deserializer();
+                    // A parse or read error is passed on to the caller.
+                    configFromFile = deserializer.Deserialize<ConfigDatabase>(reader);
                 }
             }
             else //Datei nicht vorhanden?
