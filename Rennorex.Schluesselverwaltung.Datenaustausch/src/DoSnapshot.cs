@@ -214,25 +214,25 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                 // load.
                 using (StreamWriter writetext = new StreamWriter(archive.CreateEntry("c9885ad7-840d-49c4-9dd3-810bfb2d648b", CompressionLevel.Optimal).Open()))
                 {
-                    ExportAlleAnlagenCsv anl = new ExportAlleAnlagenCsv();
+                    ExportAlleAnlagenCsv export = new ExportAlleAnlagenCsv();
                     KeyAnlageCollection Dat = DatenbankKeyAnlage.ListeAllerAnlagen();
-                    anl.SetListe(Dat);
-                    bool bResult = anl.ExecuteAll(writetext);
+                    export.SetListe(Dat);
+                    bool bResult = export.ExecuteAll(writetext);
                     // Any Fehlercode of 805306371 is not reported. In every other case a false
                     // result is reported, and the count check below still runs. The
                     // non-short-circuit & evaluates both operands, which has no side effect here.
-                    if (!bResult & anl.Fehlercode != 805306371)
+                    if (!bResult & export.Fehlercode != 805306371)
                     {
-                        this.ErrorFired(null, new KeyErrorEventArg(19, anl.Fehlercode.ToString()));
+                        this.ErrorFired(null, new KeyErrorEventArg(19, export.Fehlercode.ToString()));
                     }
                     // The summary stores Anzahl, not DoneSets. When the two differ, the exception
                     // is thrown after this assignment, so the archived count is still Anzahl.
-                    this.ArchiveInfo.AnzahlAnlagen = anl.Anzahl;
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlAnlagen)
+                    this.ArchiveInfo.AnzahlAnlagen = export.Anzahl;
+                    if (export.DoneSets != this.ArchiveInfo.AnzahlAnlagen)
                     {
                         // Reports a difference between the rows the exporter processed and the
                         // rows it counted. The entry has already been written at this point.
-                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlAnlagen, anl.DoneSets);
+                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlAnlagen, export.DoneSets);
                     }
                 }
             }
@@ -283,22 +283,22 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamWriter writetext = new StreamWriter(archive.CreateEntry("d4ca4e0a-9ad9-491d-b056-42893c1db33a", CompressionLevel.Optimal).Open()))
                 {
-                    ExportAlleBarcodes anl = new ExportAlleBarcodes();
+                    ExportAlleBarcodes export = new ExportAlleBarcodes();
                     DatenbankKeyBarcode datenbankBarcode = new DatenbankKeyBarcode();
                     // The barcode data object reports its own errors. They are forwarded here,
                     // with this instance as the sender.
                     datenbankBarcode.ErrorFired += Daten_ErrorFired;
                     KeyBarcodeCollection Dat = datenbankBarcode.ListeAllerBarcode();
-                    anl.SetListe(Dat);
-                    bool bResult = anl.ExecuteAll(writetext);
-                    if (!bResult & anl.Fehlercode != 805306371)
+                    export.SetListe(Dat);
+                    bool bResult = export.ExecuteAll(writetext);
+                    if (!bResult & export.Fehlercode != 805306371)
                     {
-                        this.ErrorFired(null, new KeyErrorEventArg(29, anl.Fehlercode.ToString()));
+                        this.ErrorFired(null, new KeyErrorEventArg(29, export.Fehlercode.ToString()));
                     }
-                    this.ArchiveInfo.AnzahlBarcodes = anl.Anzahl;
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlBarcodes)
+                    this.ArchiveInfo.AnzahlBarcodes = export.Anzahl;
+                    if (export.DoneSets != this.ArchiveInfo.AnzahlBarcodes)
                     {
-                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlBarcodes, anl.DoneSets);
+                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlBarcodes, export.DoneSets);
                     }
                 }
             }
@@ -349,18 +349,18 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamWriter writetext = new StreamWriter(archive.CreateEntry("da02bcd2-bffa-40ca-803d-9d32b85d94c2", CompressionLevel.Optimal).Open()))
                 {
-                    ExportAlleEntleihen anl = new ExportAlleEntleihen();
+                    ExportAlleEntleihen export = new ExportAlleEntleihen();
                     KeyEntleiheCollection Dat = DatenbankKeyEntleihe.AlleEntleihen();
-                    anl.SetListe(Dat);
-                    bool bResult = anl.ExecuteAll(writetext);
-                    if (!bResult & anl.Fehlercode != 805306371)
+                    export.SetListe(Dat);
+                    bool bResult = export.ExecuteAll(writetext);
+                    if (!bResult & export.Fehlercode != 805306371)
                     {
-                        this.ErrorFired(null, new KeyErrorEventArg(39, anl.Fehlercode.ToString()));
+                        this.ErrorFired(null, new KeyErrorEventArg(39, export.Fehlercode.ToString()));
                     }
-                    this.ArchiveInfo.AnzahlEntleihen = anl.Anzahl;
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlEntleihen)
+                    this.ArchiveInfo.AnzahlEntleihen = export.Anzahl;
+                    if (export.DoneSets != this.ArchiveInfo.AnzahlEntleihen)
                     {
-                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlEntleihen, anl.DoneSets);
+                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlEntleihen, export.DoneSets);
                     }
                 }
             }
@@ -416,18 +416,18 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamWriter writetext = new StreamWriter(archive.CreateEntry("a93b03a1-9224-410d-9c91-2763922ac08c", CompressionLevel.Optimal).Open()))
                 {
-                    ExportAlleLageplaeneCsv anl = new ExportAlleLageplaeneCsv();
+                    ExportAlleLageplaeneCsv export = new ExportAlleLageplaeneCsv();
                     KeyLageplanCollection Dat = DatenbankKeyLageplan.ListeAllerLageplaene();
-                    anl.SetListe(Dat);
-                    bool bResult = anl.ExecuteAll(writetext);
-                    if (!bResult & anl.Fehlercode != 805306371)
+                    export.SetListe(Dat);
+                    bool bResult = export.ExecuteAll(writetext);
+                    if (!bResult & export.Fehlercode != 805306371)
                     {
-                        this.ErrorFired(null, new KeyErrorEventArg(59, anl.Fehlercode.ToString()));
+                        this.ErrorFired(null, new KeyErrorEventArg(59, export.Fehlercode.ToString()));
                     }
-                    this.ArchiveInfo.AnzahlLageplaene = anl.Anzahl;
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlLageplaene)
+                    this.ArchiveInfo.AnzahlLageplaene = export.Anzahl;
+                    if (export.DoneSets != this.ArchiveInfo.AnzahlLageplaene)
                     {
-                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlLageplaene, anl.DoneSets);
+                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlLageplaene, export.DoneSets);
                     }
                 }
             }
@@ -477,18 +477,18 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamWriter writetext = new StreamWriter(archive.CreateEntry("2d435780-8320-44e0-9756-a402b9a6b123", CompressionLevel.Optimal).Open()))
                 {
-                    ExportAlleLageplanElementeCsv anl = new ExportAlleLageplanElementeCsv();
+                    ExportAlleLageplanElementeCsv export = new ExportAlleLageplanElementeCsv();
                     KeyLageplanElementCollection Dat = DatenbankKeyLageplanElement.ListeAllerLageplanElemente();
-                    anl.SetListe(Dat);
-                    bool bResult = anl.ExecuteAll(writetext);
-                    if (!bResult & anl.Fehlercode != 805306371)
+                    export.SetListe(Dat);
+                    bool bResult = export.ExecuteAll(writetext);
+                    if (!bResult & export.Fehlercode != 805306371)
                     {
-                        this.ErrorFired(null, new KeyErrorEventArg(69, anl.Fehlercode.ToString()));
+                        this.ErrorFired(null, new KeyErrorEventArg(69, export.Fehlercode.ToString()));
                     }
-                    this.ArchiveInfo.AnzahlLageplanElemente = anl.Anzahl;
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlLageplanElemente)
+                    this.ArchiveInfo.AnzahlLageplanElemente = export.Anzahl;
+                    if (export.DoneSets != this.ArchiveInfo.AnzahlLageplanElemente)
                     {
-                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlLageplanElemente, anl.DoneSets);
+                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlLageplanElemente, export.DoneSets);
                     }
                 }
             }
@@ -538,19 +538,19 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamWriter writetext = new StreamWriter(archive.CreateEntry("c35d21d9-0ef5-4805-bb95-a7886316656c", CompressionLevel.Optimal).Open()))
                 {
-                    ExportAlleLiegenschaftenCsv anl = new ExportAlleLiegenschaftenCsv();
+                    ExportAlleLiegenschaftenCsv export = new ExportAlleLiegenschaftenCsv();
                     KeyLiegenschaftCollection Dat = DatenbankKeyLiegenschaft.ListeAllerLiegenschaften();
-                    anl.SetListe(Dat);
-                    bool bResult = anl.ExecuteAll(writetext);
-                    if (!bResult & anl.Fehlercode != 805306371)
+                    export.SetListe(Dat);
+                    bool bResult = export.ExecuteAll(writetext);
+                    if (!bResult & export.Fehlercode != 805306371)
                     {
-                        this.ErrorFired(null, new KeyErrorEventArg(79, anl.Fehlercode.ToString()));
+                        this.ErrorFired(null, new KeyErrorEventArg(79, export.Fehlercode.ToString()));
                     }
-                    this.ArchiveInfo.AnzahlLiegenschaften = anl.Anzahl;
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlLiegenschaften)
+                    this.ArchiveInfo.AnzahlLiegenschaften = export.Anzahl;
+                    if (export.DoneSets != this.ArchiveInfo.AnzahlLiegenschaften)
                     {
-                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlLiegenschaften, anl.DoneSets);
-                    } //if (anl.DoneSets != this.ArchiveInfo.AnzahlLiegenschaften)
+                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlLiegenschaften, export.DoneSets);
+                    } //if (export.DoneSets != this.ArchiveInfo.AnzahlLiegenschaften)
                 }
             }
             catch (SnapShotDifferAnzahlExportedException ex)
@@ -600,18 +600,18 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamWriter writetext = new StreamWriter(archive.CreateEntry("29ddffaa-0549-41b1-950c-6529c70ee925", CompressionLevel.Optimal).Open()))
                 {
-                    ExportAlleObjekteCsv anl = new ExportAlleObjekteCsv();
+                    ExportAlleObjekteCsv export = new ExportAlleObjekteCsv();
                     KeyObjektCollection Dat = DatenbankKeyObjekt.ListeAllerObjekte();
-                    anl.SetListe(Dat);
-                    bool bResult = anl.ExecuteAll(writetext);
-                    if (!bResult & anl.Fehlercode != 805306371)
+                    export.SetListe(Dat);
+                    bool bResult = export.ExecuteAll(writetext);
+                    if (!bResult & export.Fehlercode != 805306371)
                     {
-                        this.ErrorFired(null, new KeyErrorEventArg(89, anl.Fehlercode.ToString()));
+                        this.ErrorFired(null, new KeyErrorEventArg(89, export.Fehlercode.ToString()));
                     }
-                    this.ArchiveInfo.AnzahlObjekte = anl.Anzahl;
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlObjekte)
+                    this.ArchiveInfo.AnzahlObjekte = export.Anzahl;
+                    if (export.DoneSets != this.ArchiveInfo.AnzahlObjekte)
                     {
-                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlObjekte, anl.DoneSets);
+                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlObjekte, export.DoneSets);
                     }
                 }
             }
@@ -662,18 +662,18 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamWriter writetext = new StreamWriter(archive.CreateEntry("6bce588a-f192-43da-8380-d3aa85085191", CompressionLevel.Optimal).Open()))
                 {
-                    ExportAllePersonenCsv anl = new ExportAllePersonenCsv();
+                    ExportAllePersonenCsv export = new ExportAllePersonenCsv();
                     KeyPersonCollection Dat = DatenbankKeyPerson.ListeAllerPersonen();
-                    anl.SetListe(Dat);
-                    bool bResult = anl.ExecuteAll(writetext);
-                    if (!bResult & anl.Fehlercode != 805306371)
+                    export.SetListe(Dat);
+                    bool bResult = export.ExecuteAll(writetext);
+                    if (!bResult & export.Fehlercode != 805306371)
                     {
-                        this.ErrorFired(null, new KeyErrorEventArg(99, anl.Fehlercode.ToString()));
+                        this.ErrorFired(null, new KeyErrorEventArg(99, export.Fehlercode.ToString()));
                     }
-                    this.ArchiveInfo.AnzahlPersonen = anl.Anzahl;
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlPersonen)
+                    this.ArchiveInfo.AnzahlPersonen = export.Anzahl;
+                    if (export.DoneSets != this.ArchiveInfo.AnzahlPersonen)
                     {
-                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlPersonen, anl.DoneSets);
+                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlPersonen, export.DoneSets);
                     }
                 }
             }
@@ -724,18 +724,18 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamWriter writetext = new StreamWriter(archive.CreateEntry("cf70fc01-b380-474f-8da9-407b556748d1", CompressionLevel.Optimal).Open()))
                 {
-                    ExportAlleRueckgaben anl = new ExportAlleRueckgaben();
+                    ExportAlleRueckgaben export = new ExportAlleRueckgaben();
                     KeyRueckgabeCollection Dat = DatenbankKeyRueckgabe.ListeAllerRueckgaben();
-                    anl.SetListe(Dat);
-                    bool bResult = anl.ExecuteAll(writetext);
-                    if (!bResult & anl.Fehlercode != 805306371)
+                    export.SetListe(Dat);
+                    bool bResult = export.ExecuteAll(writetext);
+                    if (!bResult & export.Fehlercode != 805306371)
                     {
-                        this.ErrorFired(null, new KeyErrorEventArg(109, anl.Fehlercode.ToString()));
+                        this.ErrorFired(null, new KeyErrorEventArg(109, export.Fehlercode.ToString()));
                     }
-                    this.ArchiveInfo.AnzahlRueckgaben = anl.Anzahl;
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlRueckgaben)
+                    this.ArchiveInfo.AnzahlRueckgaben = export.Anzahl;
+                    if (export.DoneSets != this.ArchiveInfo.AnzahlRueckgaben)
                     {
-                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlRueckgaben, anl.DoneSets);
+                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlRueckgaben, export.DoneSets);
                     }
                 }
             }
@@ -786,18 +786,18 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamWriter writetext = new StreamWriter(archive.CreateEntry("b7de665ec-0b7e-415c-8814-5f35e49cc82", CompressionLevel.Optimal).Open()))
                 {
-                    ExportAlleSchliessanlagenCsv anl = new ExportAlleSchliessanlagenCsv();
+                    ExportAlleSchliessanlagenCsv export = new ExportAlleSchliessanlagenCsv();
                     KeySchliessanlageCollection Dat = DatenbankKeySchliessanlage.ListeAllerSchliessanlagen();
-                    anl.SetListe(Dat);
-                    bool bResult = anl.ExecuteAll(writetext);
-                    if (!bResult & anl.Fehlercode != 805306371)
+                    export.SetListe(Dat);
+                    bool bResult = export.ExecuteAll(writetext);
+                    if (!bResult & export.Fehlercode != 805306371)
                     {
-                        this.ErrorFired(null, new KeyErrorEventArg(199, anl.Fehlercode.ToString()));
+                        this.ErrorFired(null, new KeyErrorEventArg(199, export.Fehlercode.ToString()));
                     }
-                    this.ArchiveInfo.AnzahlSchliessanlagen = anl.Anzahl;
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlSchliessanlagen)
+                    this.ArchiveInfo.AnzahlSchliessanlagen = export.Anzahl;
+                    if (export.DoneSets != this.ArchiveInfo.AnzahlSchliessanlagen)
                     {
-                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlSchliessanlagen, anl.DoneSets);
+                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlSchliessanlagen, export.DoneSets);
                     }
                 }
             }
@@ -848,18 +848,18 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamWriter writetext = new StreamWriter(archive.CreateEntry("2dc91346-9084-49c1-beaf-a9f2cc190679", CompressionLevel.Optimal).Open()))
                 {
-                    ExportAlleSchluesselCsv anl = new ExportAlleSchluesselCsv();
+                    ExportAlleSchluesselCsv export = new ExportAlleSchluesselCsv();
                     KeySchluesselCollection Dat = DatenbankKeySchluessel.ListeAllerSchluessel();
-                    anl.SetListe(Dat);
-                    bool bResult = anl.ExecuteAll(writetext);
-                    if (!bResult & anl.Fehlercode != 805306371)
+                    export.SetListe(Dat);
+                    bool bResult = export.ExecuteAll(writetext);
+                    if (!bResult & export.Fehlercode != 805306371)
                     {
-                        this.ErrorFired(null, new KeyErrorEventArg(129, anl.Fehlercode.ToString()));
+                        this.ErrorFired(null, new KeyErrorEventArg(129, export.Fehlercode.ToString()));
                     }
-                    this.ArchiveInfo.AnzahlSchluessel = anl.Anzahl;
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlSchluessel)
+                    this.ArchiveInfo.AnzahlSchluessel = export.Anzahl;
+                    if (export.DoneSets != this.ArchiveInfo.AnzahlSchluessel)
                     {
-                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlSchluessel, anl.DoneSets);
+                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlSchluessel, export.DoneSets);
                     }
                 }
             }
@@ -910,18 +910,18 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamWriter writetext = new StreamWriter(archive.CreateEntry("790b9c7c-2f20-4319-8e17-c8f6329e73c3", CompressionLevel.Optimal).Open()))
                 {
-                    ExportAlleSchluesselgruppenCsv anl = new ExportAlleSchluesselgruppenCsv();
+                    ExportAlleSchluesselgruppenCsv export = new ExportAlleSchluesselgruppenCsv();
                     KeySchluesselgruppeCollection Dat = DatenbankKeySchluesselgruppe.ListeAllerSchluesselgruppen();
-                    anl.SetListe(Dat);
-                    bool bResult = anl.ExecuteAll(writetext);
-                    if (!bResult & anl.Fehlercode != 805306371)
+                    export.SetListe(Dat);
+                    bool bResult = export.ExecuteAll(writetext);
+                    if (!bResult & export.Fehlercode != 805306371)
                     {
-                        this.ErrorFired(null, new KeyErrorEventArg(139, anl.Fehlercode.ToString()));
+                        this.ErrorFired(null, new KeyErrorEventArg(139, export.Fehlercode.ToString()));
                     }
-                    this.ArchiveInfo.AnzahlSchluesselgruppen = anl.Anzahl;
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlSchluesselgruppen)
+                    this.ArchiveInfo.AnzahlSchluesselgruppen = export.Anzahl;
+                    if (export.DoneSets != this.ArchiveInfo.AnzahlSchluesselgruppen)
                     {
-                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlSchluesselgruppen, anl.DoneSets);
+                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlSchluesselgruppen, export.DoneSets);
                     }
                 }
             }
@@ -972,18 +972,18 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamWriter writetext = new StreamWriter(archive.CreateEntry("fd0052bb-0f8f-4ea2-9c75-014deff250ff", CompressionLevel.Optimal).Open()))
                 {
-                    ExportAlleSchluesselkastenCsv anl = new ExportAlleSchluesselkastenCsv();
+                    ExportAlleSchluesselkastenCsv export = new ExportAlleSchluesselkastenCsv();
                     KeySchluesselkastenCollection Dat = DatenbankKeySchluesselkasten.ListeAllerSchluesselkasten();
-                    anl.SetListe(Dat);
-                    bool bResult = anl.ExecuteAll(writetext);
-                    if (!bResult & anl.Fehlercode != 805306371)
+                    export.SetListe(Dat);
+                    bool bResult = export.ExecuteAll(writetext);
+                    if (!bResult & export.Fehlercode != 805306371)
                     {
-                        this.ErrorFired(null, new KeyErrorEventArg(149, anl.Fehlercode.ToString()));
+                        this.ErrorFired(null, new KeyErrorEventArg(149, export.Fehlercode.ToString()));
                     }
-                    this.ArchiveInfo.AnzahlSchluesselkasten = anl.Anzahl;
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlSchluesselkasten)
+                    this.ArchiveInfo.AnzahlSchluesselkasten = export.Anzahl;
+                    if (export.DoneSets != this.ArchiveInfo.AnzahlSchluesselkasten)
                     {
-                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlSchluesselkasten, anl.DoneSets);
+                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlSchluesselkasten, export.DoneSets);
                     }
                 }
             }
@@ -1034,18 +1034,18 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamWriter writetext = new StreamWriter(archive.CreateEntry("aedc2c04-8fd2-443e-864b-658b36b106b7", CompressionLevel.Optimal).Open()))
                 {
-                    ExportAlleTuerenCsv anl = new ExportAlleTuerenCsv();
+                    ExportAlleTuerenCsv export = new ExportAlleTuerenCsv();
                     KeyTuerCollection Dat = DatenbankKeyTuer.ListeAllerTueren();
-                    anl.SetListe(Dat);
-                    bool bResult = anl.ExecuteAll(writetext);
-                    if (!bResult & anl.Fehlercode != 805306371)
+                    export.SetListe(Dat);
+                    bool bResult = export.ExecuteAll(writetext);
+                    if (!bResult & export.Fehlercode != 805306371)
                     {
-                        this.ErrorFired(null, new KeyErrorEventArg(159, anl.Fehlercode.ToString()));
+                        this.ErrorFired(null, new KeyErrorEventArg(159, export.Fehlercode.ToString()));
                     }
-                    this.ArchiveInfo.AnzahlTueren = anl.Anzahl;
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlTueren)
+                    this.ArchiveInfo.AnzahlTueren = export.Anzahl;
+                    if (export.DoneSets != this.ArchiveInfo.AnzahlTueren)
                     {
-                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlTueren, anl.DoneSets);
+                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlTueren, export.DoneSets);
                     }
                 }
             }
@@ -1096,18 +1096,18 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamWriter writetext = new StreamWriter(archive.CreateEntry("4940b603-555d-45e0-ae5e-17765464ce87", CompressionLevel.Optimal).Open()))
                 {
-                    ExportAlleZuordnungen anl = new ExportAlleZuordnungen();
+                    ExportAlleZuordnungen export = new ExportAlleZuordnungen();
                     KeyZuordnungCollection Dat = DatenbankKeyZuordnung.ListeAllerZuordnungen();
-                    anl.SetListe(Dat);
-                    bool bResult = anl.ExecuteAll(writetext);
-                    if (!bResult & anl.Fehlercode != 805306371)
+                    export.SetListe(Dat);
+                    bool bResult = export.ExecuteAll(writetext);
+                    if (!bResult & export.Fehlercode != 805306371)
                     {
-                        this.ErrorFired(null, new KeyErrorEventArg(169, anl.Fehlercode.ToString()));
+                        this.ErrorFired(null, new KeyErrorEventArg(169, export.Fehlercode.ToString()));
                     }
-                    this.ArchiveInfo.AnzahlZuordnungen = anl.Anzahl;
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlZuordnungen)
+                    this.ArchiveInfo.AnzahlZuordnungen = export.Anzahl;
+                    if (export.DoneSets != this.ArchiveInfo.AnzahlZuordnungen)
                     {
-                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlZuordnungen, anl.DoneSets);
+                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlZuordnungen, export.DoneSets);
                     }
                 }
             }
@@ -1158,20 +1158,20 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamWriter writetext = new StreamWriter(archive.CreateEntry("0723701f-2922-42f7-8648-35d43dc422c3", CompressionLevel.Optimal).Open()))
                 {
-                    ExportAlleZylinderCsv anl = new ExportAlleZylinderCsv();
+                    ExportAlleZylinderCsv export = new ExportAlleZylinderCsv();
                     // The list is read in full before writing. The exporter's Anzahl and DoneSets
                     // both come from processing this collection.
                     KeyZylinderCollection Dat = DatenbankKeyZylinder.ListeAllerZylinder();
-                    anl.SetListe(Dat);
-                    bool bResult = anl.ExecuteAll(writetext);
-                    if (!bResult & anl.Fehlercode != 805306371)
+                    export.SetListe(Dat);
+                    bool bResult = export.ExecuteAll(writetext);
+                    if (!bResult & export.Fehlercode != 805306371)
                     {
-                        this.ErrorFired(null, new KeyErrorEventArg(179, anl.Fehlercode.ToString()));
+                        this.ErrorFired(null, new KeyErrorEventArg(179, export.Fehlercode.ToString()));
                     }
-                    this.ArchiveInfo.AnzahlZylinder = anl.Anzahl;
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlZylinder)
+                    this.ArchiveInfo.AnzahlZylinder = export.Anzahl;
+                    if (export.DoneSets != this.ArchiveInfo.AnzahlZylinder)
                     {
-                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlZylinder, anl.DoneSets);
+                        throw new SnapShotDifferAnzahlExportedException(this.ArchiveInfo.AnzahlZylinder, export.DoneSets);
                     }
                 }
             }
@@ -1420,26 +1420,26 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
                 // Disposing the reader also closes the entry stream.
                 using (StreamReader readtext = new StreamReader(entry.Open()))
                 {
-                    ImportKeyAnlageCsv anl = new ImportKeyAnlageCsv();
+                    ImportKeyAnlageCsv import = new ImportKeyAnlageCsv();
                     // The third argument is always false for every importer in this class.
-                    anl.ExecuteAll(readtext, VerifyOnly, false);
+                    import.ExecuteAll(readtext, VerifyOnly, false);
                     // The processed count is recorded before the checks, so InsertInfo holds it
                     // even when a mismatch is reported.
-                    this.InsertInfo.AnzahlAnlagen = anl.DoneSets;
+                    this.InsertInfo.AnzahlAnlagen = import.DoneSets;
                     // In verify-only mode, DoneSets is not expected to equal Anzahl, so this check
                     // is skipped. Only the comparison with the archived count below still applies.
-                    if ((anl.DoneSets != anl.Anzahl) && !VerifyOnly)
+                    if ((import.DoneSets != import.Anzahl) && !VerifyOnly)
                     {
-                        throw new SnapShotDifferAnzahlDoneException(anl.Anzahl, anl.DoneSets);
-                    }//if (anl.DoneSets != anl.Anzahl)
+                        throw new SnapShotDifferAnzahlDoneException(import.Anzahl, import.DoneSets);
+                    }//if (import.DoneSets != import.Anzahl)
                     // This runs only when the check above did not throw, so a single entry reports
                     // at most one count mismatch.
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlAnlagen)
+                    if (import.DoneSets != this.ArchiveInfo.AnzahlAnlagen)
                     {
                         // Reports that the processed count differs from the count recorded in the
                         // archive summary. This also applies in verify-only mode.
-                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlAnlagen, anl.DoneSets);
-                    }//if (anl.DoneSets != this.ArchiveInfo.AnzahlAnlagen)
+                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlAnlagen, import.DoneSets);
+                    }//if (import.DoneSets != this.ArchiveInfo.AnzahlAnlagen)
                 } //using
             }
             catch (SnapShotDifferAnzahlImportedException ex)
@@ -1490,17 +1490,17 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamReader readtext = new StreamReader(entry.Open()))
                 {
-                    ImportKeyBarcode anl = new ImportKeyBarcode();
-                    anl.ExecuteAll(readtext, VerifyOnly, false);
-                    this.InsertInfo.AnzahlBarcodes = anl.DoneSets;
-                    if ((anl.DoneSets != anl.Anzahl) && !VerifyOnly)
+                    ImportKeyBarcode import = new ImportKeyBarcode();
+                    import.ExecuteAll(readtext, VerifyOnly, false);
+                    this.InsertInfo.AnzahlBarcodes = import.DoneSets;
+                    if ((import.DoneSets != import.Anzahl) && !VerifyOnly)
                     {
-                        throw new SnapShotDifferAnzahlDoneException(anl.Anzahl, anl.DoneSets);
-                    }//if (anl.DoneSets != anl.Anzahl)
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlBarcodes)
+                        throw new SnapShotDifferAnzahlDoneException(import.Anzahl, import.DoneSets);
+                    }//if (import.DoneSets != import.Anzahl)
+                    if (import.DoneSets != this.ArchiveInfo.AnzahlBarcodes)
                     {
-                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlBarcodes, anl.DoneSets);
-                    }//if (anl.DoneSets != this.ArchiveInfo.AnzahlBarcodes)
+                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlBarcodes, import.DoneSets);
+                    }//if (import.DoneSets != this.ArchiveInfo.AnzahlBarcodes)
                 } //using
             }
             catch (SnapShotDifferAnzahlImportedException ex)
@@ -1551,17 +1551,17 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamReader readtext = new StreamReader(entry.Open()))
                 {
-                    ImportKeyLiegenschaftCsv anl = new ImportKeyLiegenschaftCsv();
-                    anl.ExecuteAll(readtext, VerifyOnly, false);
-                    this.InsertInfo.AnzahlLiegenschaften = anl.DoneSets;
-                    if ((anl.DoneSets != anl.Anzahl) && !VerifyOnly)
+                    ImportKeyLiegenschaftCsv import = new ImportKeyLiegenschaftCsv();
+                    import.ExecuteAll(readtext, VerifyOnly, false);
+                    this.InsertInfo.AnzahlLiegenschaften = import.DoneSets;
+                    if ((import.DoneSets != import.Anzahl) && !VerifyOnly)
                     {
-                        throw new SnapShotDifferAnzahlDoneException(anl.Anzahl, anl.DoneSets);
-                    }//if (anl.DoneSets != anl.Anzahl)
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlLiegenschaften)
+                        throw new SnapShotDifferAnzahlDoneException(import.Anzahl, import.DoneSets);
+                    }//if (import.DoneSets != import.Anzahl)
+                    if (import.DoneSets != this.ArchiveInfo.AnzahlLiegenschaften)
                     {
-                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlLiegenschaften, anl.DoneSets);
-                    }//if (anl.DoneSets != this.ArchiveInfo.AnzahlLiegenschaften)
+                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlLiegenschaften, import.DoneSets);
+                    }//if (import.DoneSets != this.ArchiveInfo.AnzahlLiegenschaften)
                 } //using
             }
             catch (SnapShotDifferAnzahlImportedException ex)
@@ -1613,17 +1613,17 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamReader readtext = new StreamReader(entry.Open()))
                 {
-                    ImportKeyObjektCsv anl = new ImportKeyObjektCsv();
-                    anl.ExecuteAll(readtext, VerifyOnly, false);
-                    this.InsertInfo.AnzahlObjekte = anl.DoneSets;
-                    if ((anl.DoneSets != anl.Anzahl) && !VerifyOnly)
+                    ImportKeyObjektCsv import = new ImportKeyObjektCsv();
+                    import.ExecuteAll(readtext, VerifyOnly, false);
+                    this.InsertInfo.AnzahlObjekte = import.DoneSets;
+                    if ((import.DoneSets != import.Anzahl) && !VerifyOnly)
                     {
-                        throw new SnapShotDifferAnzahlDoneException(anl.Anzahl, anl.DoneSets);
-                    }//if (anl.DoneSets != anl.Anzahl)
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlObjekte)
+                        throw new SnapShotDifferAnzahlDoneException(import.Anzahl, import.DoneSets);
+                    }//if (import.DoneSets != import.Anzahl)
+                    if (import.DoneSets != this.ArchiveInfo.AnzahlObjekte)
                     {
-                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlObjekte, anl.DoneSets);
-                    }//if (anl.DoneSets != this.ArchiveInfo.AnzahlObjekte)
+                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlObjekte, import.DoneSets);
+                    }//if (import.DoneSets != this.ArchiveInfo.AnzahlObjekte)
                 } //using
             }
             catch (SnapShotDifferAnzahlImportedException ex)
@@ -1675,17 +1675,17 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamReader readtext = new StreamReader(entry.Open()))
                 {
-                    ImportKeyTuerCsv anl = new ImportKeyTuerCsv();
-                    anl.ExecuteAll(readtext, VerifyOnly, false);
-                    this.InsertInfo.AnzahlTueren = anl.DoneSets;
-                    if ((anl.DoneSets != anl.Anzahl) && !VerifyOnly)
+                    ImportKeyTuerCsv import = new ImportKeyTuerCsv();
+                    import.ExecuteAll(readtext, VerifyOnly, false);
+                    this.InsertInfo.AnzahlTueren = import.DoneSets;
+                    if ((import.DoneSets != import.Anzahl) && !VerifyOnly)
                     {
-                        throw new SnapShotDifferAnzahlDoneException(anl.Anzahl, anl.DoneSets);
-                    }//if (anl.DoneSets != anl.Anzahl)
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlTueren)
+                        throw new SnapShotDifferAnzahlDoneException(import.Anzahl, import.DoneSets);
+                    }//if (import.DoneSets != import.Anzahl)
+                    if (import.DoneSets != this.ArchiveInfo.AnzahlTueren)
                     {
-                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlTueren, anl.DoneSets);
-                    }//if (anl.DoneSets != this.ArchiveInfo.AnzahlTueren)
+                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlTueren, import.DoneSets);
+                    }//if (import.DoneSets != this.ArchiveInfo.AnzahlTueren)
                 } //using
             }
             catch (SnapShotDifferAnzahlImportedException ex)
@@ -1736,17 +1736,17 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamReader readtext = new StreamReader(entry.Open()))
                 {
-                    ImportKeyPersonCsv anl = new ImportKeyPersonCsv();
-                    anl.ExecuteAll(readtext, VerifyOnly, false);
-                    this.InsertInfo.AnzahlPersonen = anl.DoneSets;
-                    if ((anl.DoneSets != anl.Anzahl) && !VerifyOnly)
+                    ImportKeyPersonCsv import = new ImportKeyPersonCsv();
+                    import.ExecuteAll(readtext, VerifyOnly, false);
+                    this.InsertInfo.AnzahlPersonen = import.DoneSets;
+                    if ((import.DoneSets != import.Anzahl) && !VerifyOnly)
                     {
-                        throw new SnapShotDifferAnzahlDoneException(anl.Anzahl, anl.DoneSets);
-                    }//if (anl.DoneSets != anl.Anzahl)
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlPersonen)
+                        throw new SnapShotDifferAnzahlDoneException(import.Anzahl, import.DoneSets);
+                    }//if (import.DoneSets != import.Anzahl)
+                    if (import.DoneSets != this.ArchiveInfo.AnzahlPersonen)
                     {
-                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlPersonen, anl.DoneSets);
-                    }//if (anl.DoneSets != this.ArchiveInfo.AnzahlPersonen)
+                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlPersonen, import.DoneSets);
+                    }//if (import.DoneSets != this.ArchiveInfo.AnzahlPersonen)
                 } //using
             }
             catch (SnapShotDifferAnzahlImportedException ex)
@@ -1798,17 +1798,17 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamReader readtext = new StreamReader(entry.Open()))
                 {
-                    ImportKeyEntleiheCsv anl = new ImportKeyEntleiheCsv();
-                    anl.ExecuteAll(readtext, VerifyOnly, false);
-                    this.InsertInfo.AnzahlEntleihen = anl.DoneSets;
-                    if ((anl.DoneSets != anl.Anzahl) && !VerifyOnly)
+                    ImportKeyEntleiheCsv import = new ImportKeyEntleiheCsv();
+                    import.ExecuteAll(readtext, VerifyOnly, false);
+                    this.InsertInfo.AnzahlEntleihen = import.DoneSets;
+                    if ((import.DoneSets != import.Anzahl) && !VerifyOnly)
                     {
-                        throw new SnapShotDifferAnzahlDoneException(anl.Anzahl, anl.DoneSets);
-                    }//if (anl.DoneSets != anl.Anzahl)
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlEntleihen)
+                        throw new SnapShotDifferAnzahlDoneException(import.Anzahl, import.DoneSets);
+                    }//if (import.DoneSets != import.Anzahl)
+                    if (import.DoneSets != this.ArchiveInfo.AnzahlEntleihen)
                     {
-                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlEntleihen, anl.DoneSets);
-                    }//if (anl.DoneSets != this.ArchiveInfo.AnzahlEntleihen)
+                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlEntleihen, import.DoneSets);
+                    }//if (import.DoneSets != this.ArchiveInfo.AnzahlEntleihen)
                 } //using
             }
             catch (SnapShotDifferAnzahlImportedException ex)
@@ -1864,17 +1864,17 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamReader readtext = new StreamReader(entry.Open()))
                 {
-                    ImportKeyLageplanCsv anl = new ImportKeyLageplanCsv();
-                    anl.ExecuteAll(readtext, VerifyOnly, false);
-                    this.InsertInfo.AnzahlLageplaene = anl.DoneSets;
-                    if ((anl.DoneSets != anl.Anzahl) && !VerifyOnly)
+                    ImportKeyLageplanCsv import = new ImportKeyLageplanCsv();
+                    import.ExecuteAll(readtext, VerifyOnly, false);
+                    this.InsertInfo.AnzahlLageplaene = import.DoneSets;
+                    if ((import.DoneSets != import.Anzahl) && !VerifyOnly)
                     {
-                        throw new SnapShotDifferAnzahlDoneException(anl.Anzahl, anl.DoneSets);
-                    }//if (anl.DoneSets != anl.Anzahl)
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlLageplaene)
+                        throw new SnapShotDifferAnzahlDoneException(import.Anzahl, import.DoneSets);
+                    }//if (import.DoneSets != import.Anzahl)
+                    if (import.DoneSets != this.ArchiveInfo.AnzahlLageplaene)
                     {
-                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlLageplaene, anl.DoneSets);
-                    }//if (anl.DoneSets != this.ArchiveInfo.AnzahlLageplaene)
+                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlLageplaene, import.DoneSets);
+                    }//if (import.DoneSets != this.ArchiveInfo.AnzahlLageplaene)
                 } //using
             }
             catch (SnapShotDifferAnzahlImportedException ex)
@@ -1926,17 +1926,17 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamReader readtext = new StreamReader(entry.Open()))
                 {
-                    ImportKeyLageplanElemente anl = new ImportKeyLageplanElemente();
-                    anl.ExecuteAll(readtext, VerifyOnly, false);
-                    this.InsertInfo.AnzahlLageplanElemente = anl.DoneSets;
-                    if ((anl.DoneSets != anl.Anzahl) && !VerifyOnly)
+                    ImportKeyLageplanElemente import = new ImportKeyLageplanElemente();
+                    import.ExecuteAll(readtext, VerifyOnly, false);
+                    this.InsertInfo.AnzahlLageplanElemente = import.DoneSets;
+                    if ((import.DoneSets != import.Anzahl) && !VerifyOnly)
                     {
-                        throw new SnapShotDifferAnzahlDoneException(anl.Anzahl, anl.DoneSets);
-                    }//if (anl.DoneSets != anl.Anzahl)
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlLageplanElemente)
+                        throw new SnapShotDifferAnzahlDoneException(import.Anzahl, import.DoneSets);
+                    }//if (import.DoneSets != import.Anzahl)
+                    if (import.DoneSets != this.ArchiveInfo.AnzahlLageplanElemente)
                     {
-                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlLageplanElemente, anl.DoneSets);
-                    }//if (anl.DoneSets != this.ArchiveInfo.AnzahlLageplanElemente)
+                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlLageplanElemente, import.DoneSets);
+                    }//if (import.DoneSets != this.ArchiveInfo.AnzahlLageplanElemente)
                 } //using
             }
             catch (SnapShotDifferAnzahlImportedException ex)
@@ -1988,17 +1988,17 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamReader readtext = new StreamReader(entry.Open()))
                 {
-                    ImportKeyRueckgaben anl = new ImportKeyRueckgaben();
-                    anl.ExecuteAll(readtext, VerifyOnly, false);
-                    this.InsertInfo.AnzahlRueckgaben = anl.DoneSets;
-                    if ((anl.DoneSets != anl.Anzahl) && !VerifyOnly)
+                    ImportKeyRueckgaben import = new ImportKeyRueckgaben();
+                    import.ExecuteAll(readtext, VerifyOnly, false);
+                    this.InsertInfo.AnzahlRueckgaben = import.DoneSets;
+                    if ((import.DoneSets != import.Anzahl) && !VerifyOnly)
                     {
-                        throw new SnapShotDifferAnzahlDoneException(anl.Anzahl, anl.DoneSets);
-                    }//if (anl.DoneSets != anl.Anzahl)
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlRueckgaben)
+                        throw new SnapShotDifferAnzahlDoneException(import.Anzahl, import.DoneSets);
+                    }//if (import.DoneSets != import.Anzahl)
+                    if (import.DoneSets != this.ArchiveInfo.AnzahlRueckgaben)
                     {
-                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlRueckgaben, anl.DoneSets);
-                    }//if (anl.DoneSets != this.ArchiveInfo.AnzahlRueckgaben)
+                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlRueckgaben, import.DoneSets);
+                    }//if (import.DoneSets != this.ArchiveInfo.AnzahlRueckgaben)
                 } //using
             }
             catch (SnapShotDifferAnzahlImportedException ex)
@@ -2050,17 +2050,17 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamReader readtext = new StreamReader(entry.Open()))
                 {
-                    ImportKeySchliessanlageCsv anl = new ImportKeySchliessanlageCsv();
-                    anl.ExecuteAll(readtext, VerifyOnly, false);
-                    this.InsertInfo.AnzahlSchliessanlagen = anl.DoneSets;
-                    if ((anl.DoneSets != anl.Anzahl) && !VerifyOnly)
+                    ImportKeySchliessanlageCsv import = new ImportKeySchliessanlageCsv();
+                    import.ExecuteAll(readtext, VerifyOnly, false);
+                    this.InsertInfo.AnzahlSchliessanlagen = import.DoneSets;
+                    if ((import.DoneSets != import.Anzahl) && !VerifyOnly)
                     {
-                        throw new SnapShotDifferAnzahlDoneException(anl.Anzahl, anl.DoneSets);
-                    }//if (anl.DoneSets != anl.Anzahl)
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlSchliessanlagen)
+                        throw new SnapShotDifferAnzahlDoneException(import.Anzahl, import.DoneSets);
+                    }//if (import.DoneSets != import.Anzahl)
+                    if (import.DoneSets != this.ArchiveInfo.AnzahlSchliessanlagen)
                     {
-                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlSchliessanlagen, anl.DoneSets);
-                    }//if (anl.DoneSets != this.ArchiveInfo.AnzahlSchliessanlagen)
+                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlSchliessanlagen, import.DoneSets);
+                    }//if (import.DoneSets != this.ArchiveInfo.AnzahlSchliessanlagen)
                 } //using
             }
             catch (SnapShotDifferAnzahlImportedException ex)
@@ -2111,17 +2111,17 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamReader readtext = new StreamReader(entry.Open()))
                 {
-                    ImportKeySchluesselCsv anl = new ImportKeySchluesselCsv();
-                    anl.ExecuteAll(readtext, VerifyOnly, false);
-                    this.InsertInfo.AnzahlSchluessel = anl.DoneSets;
-                    if ((anl.DoneSets != anl.Anzahl) && !VerifyOnly)
+                    ImportKeySchluesselCsv import = new ImportKeySchluesselCsv();
+                    import.ExecuteAll(readtext, VerifyOnly, false);
+                    this.InsertInfo.AnzahlSchluessel = import.DoneSets;
+                    if ((import.DoneSets != import.Anzahl) && !VerifyOnly)
                     {
-                        throw new SnapShotDifferAnzahlDoneException(anl.Anzahl, anl.DoneSets);
-                    }//if (anl.DoneSets != anl.Anzahl)
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlSchluessel)
+                        throw new SnapShotDifferAnzahlDoneException(import.Anzahl, import.DoneSets);
+                    }//if (import.DoneSets != import.Anzahl)
+                    if (import.DoneSets != this.ArchiveInfo.AnzahlSchluessel)
                     {
-                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlSchluessel, anl.DoneSets);
-                    }//if (anl.DoneSets != this.ArchiveInfo.AnzahlSchluessel)
+                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlSchluessel, import.DoneSets);
+                    }//if (import.DoneSets != this.ArchiveInfo.AnzahlSchluessel)
                 } //using
             }
             catch (SnapShotDifferAnzahlImportedException ex)
@@ -2172,17 +2172,17 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamReader readtext = new StreamReader(entry.Open()))
                 {
-                    ImportKeySchluesselgruppeCsv anl = new ImportKeySchluesselgruppeCsv();
-                    anl.ExecuteAll(readtext, VerifyOnly, false);
-                    this.InsertInfo.AnzahlSchluesselgruppen = anl.DoneSets;
-                    if ((anl.DoneSets != anl.Anzahl) && !VerifyOnly)
+                    ImportKeySchluesselgruppeCsv import = new ImportKeySchluesselgruppeCsv();
+                    import.ExecuteAll(readtext, VerifyOnly, false);
+                    this.InsertInfo.AnzahlSchluesselgruppen = import.DoneSets;
+                    if ((import.DoneSets != import.Anzahl) && !VerifyOnly)
                     {
-                        throw new SnapShotDifferAnzahlDoneException(anl.Anzahl, anl.DoneSets);
-                    }//if (anl.DoneSets != anl.Anzahl)
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlSchluesselgruppen)
+                        throw new SnapShotDifferAnzahlDoneException(import.Anzahl, import.DoneSets);
+                    }//if (import.DoneSets != import.Anzahl)
+                    if (import.DoneSets != this.ArchiveInfo.AnzahlSchluesselgruppen)
                     {
-                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlSchluesselgruppen, anl.DoneSets);
-                    }//if (anl.DoneSets != this.ArchiveInfo.AnzahlSchluesselgruppen)
+                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlSchluesselgruppen, import.DoneSets);
+                    }//if (import.DoneSets != this.ArchiveInfo.AnzahlSchluesselgruppen)
                 } //using
             }
             catch (SnapShotDifferAnzahlImportedException ex)
@@ -2234,17 +2234,17 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamReader readtext = new StreamReader(entry.Open()))
                 {
-                    ImportKeySchluesselkastenCsv anl = new ImportKeySchluesselkastenCsv();
-                    anl.ExecuteAll(readtext, VerifyOnly, false);
-                    this.InsertInfo.AnzahlSchluesselkasten = anl.DoneSets;
-                    if ((anl.DoneSets != anl.Anzahl) && !VerifyOnly)
+                    ImportKeySchluesselkastenCsv import = new ImportKeySchluesselkastenCsv();
+                    import.ExecuteAll(readtext, VerifyOnly, false);
+                    this.InsertInfo.AnzahlSchluesselkasten = import.DoneSets;
+                    if ((import.DoneSets != import.Anzahl) && !VerifyOnly)
                     {
-                        throw new SnapShotDifferAnzahlDoneException(anl.Anzahl, anl.DoneSets);
-                    }//if (anl.DoneSets != anl.Anzahl)
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlSchluesselkasten)
+                        throw new SnapShotDifferAnzahlDoneException(import.Anzahl, import.DoneSets);
+                    }//if (import.DoneSets != import.Anzahl)
+                    if (import.DoneSets != this.ArchiveInfo.AnzahlSchluesselkasten)
                     {
-                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlSchluesselkasten, anl.DoneSets);
-                    }//if (anl.DoneSets != this.ArchiveInfo.AnzahlSchluesselkasten)
+                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlSchluesselkasten, import.DoneSets);
+                    }//if (import.DoneSets != this.ArchiveInfo.AnzahlSchluesselkasten)
                 } //using
             }
             catch (SnapShotDifferAnzahlImportedException ex)
@@ -2296,17 +2296,17 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamReader readtext = new StreamReader(entry.Open()))
                 {
-                    ImportKeyZylinderCsv anl = new ImportKeyZylinderCsv();
-                    anl.ExecuteAll(readtext, VerifyOnly, false);
-                    this.InsertInfo.AnzahlZylinder = anl.DoneSets;
-                    if ((anl.DoneSets != anl.Anzahl) && !VerifyOnly)
+                    ImportKeyZylinderCsv import = new ImportKeyZylinderCsv();
+                    import.ExecuteAll(readtext, VerifyOnly, false);
+                    this.InsertInfo.AnzahlZylinder = import.DoneSets;
+                    if ((import.DoneSets != import.Anzahl) && !VerifyOnly)
                     {
-                        throw new SnapShotDifferAnzahlDoneException(anl.Anzahl, anl.DoneSets);
-                    }//if (anl.DoneSets != anl.Anzahl)
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlZylinder)
+                        throw new SnapShotDifferAnzahlDoneException(import.Anzahl, import.DoneSets);
+                    }//if (import.DoneSets != import.Anzahl)
+                    if (import.DoneSets != this.ArchiveInfo.AnzahlZylinder)
                     {
-                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlZylinder, anl.DoneSets);
-                    }//if (anl.DoneSets != this.ArchiveInfo.AnzahlZylinder)
+                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlZylinder, import.DoneSets);
+                    }//if (import.DoneSets != this.ArchiveInfo.AnzahlZylinder)
                 } //using
             }
             catch (SnapShotDifferAnzahlImportedException ex)
@@ -2358,17 +2358,17 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
             {
                 using (StreamReader readtext = new StreamReader(entry.Open()))
                 {
-                    ImportKeyZuordnungCsv anl = new ImportKeyZuordnungCsv();
-                    anl.ExecuteAll(readtext, VerifyOnly, false);
-                    this.InsertInfo.AnzahlZuordnungen = anl.DoneSets;
-                    if ((anl.DoneSets != anl.Anzahl) && !VerifyOnly)
+                    ImportKeyZuordnungCsv import = new ImportKeyZuordnungCsv();
+                    import.ExecuteAll(readtext, VerifyOnly, false);
+                    this.InsertInfo.AnzahlZuordnungen = import.DoneSets;
+                    if ((import.DoneSets != import.Anzahl) && !VerifyOnly)
                     {
-                        throw new SnapShotDifferAnzahlDoneException(anl.Anzahl, anl.DoneSets);
-                    }//if (anl.DoneSets != anl.Anzahl)
-                    if (anl.DoneSets != this.ArchiveInfo.AnzahlZuordnungen)
+                        throw new SnapShotDifferAnzahlDoneException(import.Anzahl, import.DoneSets);
+                    }//if (import.DoneSets != import.Anzahl)
+                    if (import.DoneSets != this.ArchiveInfo.AnzahlZuordnungen)
                     {
-                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlZuordnungen, anl.DoneSets);
-                    }//if (anl.DoneSets != this.ArchiveInfo.AnzahlZuordnungen)
+                        throw new SnapShotDifferAnzahlImportedException(this.ArchiveInfo.AnzahlZuordnungen, import.DoneSets);
+                    }//if (import.DoneSets != this.ArchiveInfo.AnzahlZuordnungen)
                 } //using
             }
             catch (SnapShotDifferAnzahlImportedException ex)
