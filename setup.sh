@@ -1,9 +1,10 @@
 #!/usr/bin/env bash
 # Setup that the build does not do: installs the npm modules of the database stand-in
-# (stubs/mongo) and makes the certificates that the program loads, each with the password
-# that its reader names: the client certificate of MongoBase.OpenDatabase (clientcert.pfx),
-# the barcode key certificate of DatenbankKeyBarcode (barcodepublic.pfx) and the PDF-signing
-# certificate that Datenfunktionen.CreateUserFiles copies (pdfsign.pfx). No private key is committed.
+# (stubs/mongo) and makes the certificates that the program loads: the client certificate of
+# MongoBase.OpenDatabase (clientcert.pfx), with the password that it names, the barcode key
+# certificate of DatenbankKeyBarcode (barcodepublic.pfx), with the password of config/progopt.yml,
+# and the PDF-signing certificate that Datenfunktionen.CreateUserFiles copies (pdfsign.pfx), with
+# the password of config/pdfxlsxsign.yml and pdfdocxsign.yml. No private key is committed.
 set -euo pipefail
 cd "$(dirname "$0")"
 (cd stubs/mongo && npm ci --no-audit --no-fund --loglevel=error)

@@ -91,7 +91,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
 				{
 					// Signing only runs when both the certificate file and the signature image
 					// exist; otherwise the PDF is saved unsigned.
-					var certificate = new PdfCertificate(new X509Certificate2(PathAndFiles.PdfSignCertFileName, "CERT_PASSWORD"));
+					var certificate = new PdfCertificate(new X509Certificate2(PathAndFiles.PdfSignCertFileName, convertSettings.ConfigFromFile.CertificatePassword));
 
 					// The signature field and image go on the last page; a document with no pages
 					// would throw here and end in the outer catch.

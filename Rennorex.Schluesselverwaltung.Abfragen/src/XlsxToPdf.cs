@@ -77,7 +77,7 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
                 if (File.Exists(PathAndFiles.PdfSignCertFileName)
                     && File.Exists(PathAndFiles.PdfSignImage))
                 {
-                    var cert = new X509Certificate2(PathAndFiles.PdfSignCertFileName, "CERT_PASSWORD");
+                    var cert = new X509Certificate2(PathAndFiles.PdfSignCertFileName, cfg.ConfigFromFile.CertificatePassword);
 
                     //Create certificate from X509Certificate 2.
                     PdfCertificate certificate = new PdfCertificate(cert);

@@ -27,6 +27,11 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         public event EventHandler<KeyErrorEventArg> ErrorFired = delegate { };
 
         /// <summary>
+        /// The password of barcodepublic.pfx, read from the program options (config\progopt.yml).
+        /// </summary>
+        private static string BarcodeCertPassword => new YamlProgrammOptionen().ConfigFromFile.BarcodeCertPassword;
+
+        /// <summary>
         /// ErrorFired is raised here without a null check; it starts with an empty handler, so no
         /// handler need be attached to this class. Every Mongo helper below
         /// forwards its errors through this method, so subscribers see them as coming from this
@@ -231,7 +236,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 RSAFunctions rsafunc = new RSAFunctions();
                 // The certificate is loaded from PathAndFiles.BarcodeCertFileName. Failure to load
                 // it is reported as code 1461 and stops the method before anything is stored.
-                rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, "passwort");
+                rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, BarcodeCertPassword);
                 if (rsafunc.Certificate == null)
                 {
                     LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
@@ -247,7 +252,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 // value encrypted or decrypted. The same pattern repeats in every method of this
                 // region.
                 rsafunc = new RSAFunctions();
-                rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, "passwort");
+                rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, BarcodeCertPassword);
                 if (rsafunc.Certificate == null)
                 {
                     LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
@@ -281,7 +286,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 
             //erzeuge die Verschlüsselungsdaten von der Datei
             RSAFunctions rsafunc = new RSAFunctions();
-            rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, "passwort");
+            rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, BarcodeCertPassword);
             if (rsafunc.Certificate == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
@@ -313,7 +318,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             string ivkeyenc = rsafunc.EncryptToBase64(ivarray);
 
             rsafunc = new RSAFunctions();
-            rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, "passwort");
+            rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, BarcodeCertPassword);
             if (rsafunc.Certificate == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
@@ -350,7 +355,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         {
             //erzeuge die Verschlüsselungsdaten von der Datei
             RSAFunctions rsafunc = new RSAFunctions();
-            rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, "passwort");
+            rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, BarcodeCertPassword);
             if (rsafunc.Certificate == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
@@ -368,7 +373,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 return null;
             }
             rsafunc = new RSAFunctions();
-            rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, "passwort");
+            rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, BarcodeCertPassword);
             if (rsafunc.Certificate == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
@@ -395,7 +400,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
         {
             //erzeuge die Verschlüsselungsdaten von der Datei
             RSAFunctions rsafunc = new RSAFunctions();
-            rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, "passwort");
+            rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, BarcodeCertPassword);
             if (rsafunc.Certificate == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
@@ -411,7 +416,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 return null;
             }
             rsafunc = new RSAFunctions();
-            rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, "passwort");
+            rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, BarcodeCertPassword);
             if (rsafunc.Certificate == null)
             {
                 LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
@@ -454,7 +459,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             {
                 //entschlüssle den IV-Key zuerst
                 RSAFunctions rsafunc = new RSAFunctions();
-                rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, "passwort");
+                rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, BarcodeCertPassword);
                 if (rsafunc.Certificate == null)
                 {
                     LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
@@ -472,7 +477,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 
                 //Key entschlüsseln
                 rsafunc = new RSAFunctions();
-                rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, "passwort");
+                rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, BarcodeCertPassword);
                 if (rsafunc.Certificate == null)
                 {
                     LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
@@ -524,7 +529,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             {
                 //entschlüssle den IV-Key zuerst
                 RSAFunctions rsafunc = new RSAFunctions();
-                rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, "passwort");
+                rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, BarcodeCertPassword);
                 if (rsafunc.Certificate == null)
                 {
                     LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
@@ -540,7 +545,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 
                 //Key entschlüsseln
                 rsafunc = new RSAFunctions();
-                rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, "passwort");
+                rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, BarcodeCertPassword);
                 if (rsafunc.Certificate == null)
                 {
                     LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
@@ -556,7 +561,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 
                 //Prüfdaten entschlüsseln
                 rsafunc = new RSAFunctions();
-                rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, "passwort");
+                rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, BarcodeCertPassword);
                 if (rsafunc.Certificate == null)
                 {
                     LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
@@ -610,7 +615,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             {
                 //entschlüssle den IV-Key zuerst
                 RSAFunctions rsafunc = new RSAFunctions();
-                rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, "passwort");
+                rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, BarcodeCertPassword);
                 if (rsafunc.Certificate == null)
                 {
                     LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
@@ -626,7 +631,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 
                 //Key entschlüsseln
                 rsafunc = new RSAFunctions();
-                rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, "passwort");
+                rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, BarcodeCertPassword);
                 if (rsafunc.Certificate == null)
                 {
                     LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
@@ -642,7 +647,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
 
                 //Prüfdaten entschlüsseln
                 rsafunc = new RSAFunctions();
-                rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, "passwort");
+                rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, BarcodeCertPassword);
                 if (rsafunc.Certificate == null)
                 {
                     LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
@@ -735,7 +740,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             {
                 //erzeuge die Verschlüsselungsdaten von der Datei
                 RSAFunctions rsafunc = new RSAFunctions();
-                rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, "passwort");
+                rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, BarcodeCertPassword);
                 if (rsafunc.Certificate == null)
                 {
                     LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");
@@ -751,7 +756,7 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
                 //in singelton übertragen
 
                 rsafunc = new RSAFunctions();
-                rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, "passwort");
+                rsafunc.GetEncryptionCertificateFromFile(PathAndFiles.BarcodeCertFileName, BarcodeCertPassword);
                 if (rsafunc.Certificate == null)
                 {
                     LogMain.LogError(MethodBase.GetCurrentMethod().DeclaringType.ToString(), "Das Zertifikat barcodepublic.pfx konnte nicht gefunden werden.");

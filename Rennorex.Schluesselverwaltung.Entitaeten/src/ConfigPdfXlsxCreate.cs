@@ -48,8 +48,14 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
         public bool UseCADES { get; set; }
 
         /// <summary>
+        /// Gets or sets the password of the signing certificate, pdfsign.pfx.
+        /// </summary>
+        public string CertificatePassword { get; set; }
+
+        /// <summary>
         /// Keys missing from the YAML keep these defaults: no attachment, empty texts, no time
-        /// stamp, and validation appearance, long-term validation and CAdES switched off.
+        /// stamp, no certificate password, and validation appearance, long-term validation and
+        /// CAdES switched off.
         /// </summary>
         public ConfigPdfXlsxCreate()
         {
@@ -57,6 +63,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
             SignatureLocation = string.Empty;
             SignatureReason = string.Empty;
             TimeStampServer = string.Empty;
+            CertificatePassword = string.Empty;
         }
     }
 }

@@ -10,12 +10,18 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
         public bool OneHookForKey { get; set; }
 
         /// <summary>
-        /// Keys missing from the YAML keep this default, because the deserializer only sets
+        /// The password of the barcode key certificate, config\barcodepublic.pfx.
+        /// </summary>
+        public string BarcodeCertPassword { get; set; }
+
+        /// <summary>
+        /// Keys missing from the YAML keep these defaults, because the deserializer only sets
         /// properties that appear in the file.
         /// </summary>
         public ProgrammOptionen()
         {
             OneHookForKey = true;
+            BarcodeCertPassword = string.Empty;
         }
     }
 }
