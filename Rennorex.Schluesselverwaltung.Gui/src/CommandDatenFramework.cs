@@ -367,7 +367,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
         {
             // The assignment commands for objects combine the helper's state with a user right, in
             // the same way as for installations.
-            e.CanExecute = BusinessFunktionen.UserHasRight(objekte.CanAssignToProperty, "{c74a0772-e2c0-4fbc-bc86-78c09157c11c}");
+            e.CanExecute = BusinessFunktionen.UserHasRight(objekte.CanAssignToProperty, "{3495ed8c-22e8-45b9-ad69-4d9654764fd3}");
         }
 
         private void CanDatenDatenObjektZuordnungPerson(object sender, CanExecuteRoutedEventArgs e)
@@ -382,7 +382,7 @@ namespace Rennorex.Schluesselverwaltung.Gui
 
         private void CanDatenDatenObjektZuordnungSchliessanlage(object sender, CanExecuteRoutedEventArgs e)
         {
-            e.CanExecute = BusinessFunktionen.UserHasRight(objekte.CanAssignToMasterKeySystem, "{49ff3fb6-e620-4c0d-b145-9361b16ce14a}");
+            e.CanExecute = BusinessFunktionen.UserHasRight(objekte.CanAssignToMasterKeySystem, "{c74a0772-e2c0-4fbc-bc86-78c09157c11c}");
         }
 
         private void CanDatenDatenObjektZuordnungSchluesselkasten(object sender, CanExecuteRoutedEventArgs e)
