@@ -275,6 +275,11 @@ namespace Rennorex.Schluesselverwaltung.Tests
             Assert.Equal(DokumentenFehlercode.TemplateIsNull, plan.FehlerCode);
             Assert.False(plan.BerichtErstellen(new KeySchliessanlage(), Vorlage("templateschliessplan.xlsx"), "", "Plan", false, false));
             Assert.Equal(DokumentenFehlercode.DestinationIsNull, plan.FehlerCode);
+
+            // Rows handed in with SetData are kept by the base report, which loads none itself.
+            var gesetzt = new XlsXMaster();
+            gesetzt.SetData(new[,] { { "Titel" }, { "Wert" } });
+            Assert.Equal("Wert", Tabelle(Erstelle(gesetzt, "templatereportwerhatschluesselx.xlsx")).Single()["Titel"]);
         }
 
         [Fact]

@@ -208,9 +208,8 @@ namespace Rennorex.Schluesselverwaltung.Abfragen.Belege
                 return false;
             }
 
-            // The base implementation clears daten. Data passed through SetData therefore survives
-            // only when a derived class overrides GetData. Otherwise FillWithData stops with
-            // TabledataNull.
+            // Derived classes fetch their rows here and hand them on through SetData; the base
+            // implementation keeps the rows that a caller set with SetData.
             this.GetData();
 
             if (!this.FillDocumentWithData(fileName, reportName, createPdf))
@@ -326,7 +325,6 @@ namespace Rennorex.Schluesselverwaltung.Abfragen.Belege
 
         public virtual void GetData()
         {
-            this.daten = null;
         }
 
         public void SetData(string[,] meineDaten)
