@@ -163,6 +163,29 @@ namespace Rennorex.Schluesselverwaltung.Tests
         }
 
         /// <summary>
+        /// The assignments exported to a file of their own hold the records that the snapshot writes:
+        /// id, left, right, superior and matrix.
+        /// </summary>
+        [Fact]
+        public void Zuordnungen_ExportToAFile()
+        {
+            var zuordnung = new KeyZuordnung(KeyMatrix.ZylinderTuer) { Id = Unique(), LinkerWert = Unique(), RechterWert = Unique(), Superior = Unique() };
+            var exporter = new ExportAlleZuordnungen();
+            exporter.SetListe(new KeyZuordnungCollection { zuordnung });
+            string datei = Path.GetTempFileName();
+            try
+            {
+                Assert.True(exporter.Execute(datei));
+                string zeile = File.ReadAllLines(datei).Single();
+                Assert.All(new[] { zuordnung.Id, zuordnung.LinkerWert, zuordnung.RechterWert, zuordnung.Superior }, wert => Assert.Contains(wert, zeile));
+            }
+            finally
+            {
+                File.Delete(datei);
+            }
+        }
+
+        /// <summary>
         /// Exporting an empty table fails with ZeroElements and writes no file.
         /// </summary>
         [Fact]

@@ -19,14 +19,25 @@ namespace Rennorex.Schluesselverwaltung.Datenaustausch
         }
 
         /// <summary>
+        /// write all data to the file named by Dateiname, in the same records as WriteAllElements
+        /// </summary>
+        /// <returns>true, if success</returns>
+        public override bool WriteElements()
+        {
+            using (System.IO.StreamWriter stream = new System.IO.StreamWriter(this.Dateiname))
+            {
+                return this.WriteAllElements(stream);
+            }
+        }
+
+        /// <summary>
         /// implement abstract method write all data
         /// </summary>
         /// <param name="stream">stream to filesystem</param>
         /// <returns>true, if success</returns>
         public override bool WriteAllElements(System.IO.StreamWriter stream)
         {
-            // The list must be a KeyZuordnungCollection. This class has no WriteElements override,
-            // so Execute falls back to the base version, which casts to KeyAnlageCollection.
+            // The list must be a KeyZuordnungCollection.
             if (((KeyZuordnungCollection)this.Liste).Count == 0)
             {
                 this.SetFehlerCode(ExportFehlercode.ZeroElements);
