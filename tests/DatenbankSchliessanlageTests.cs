@@ -160,6 +160,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
             var wechsel = DatenbankKeyHistorie.AlleHistorienMit(zylinder.Id)
                 .Select(h => h.Before["HistorieFeldAusleihbar"].AsString + ">" + h.After["HistorieFeldAusleihbar"].AsString);
             Assert.Equal(new[] { "False>True", "True>False" }, wechsel.OrderBy(w => w));
+            Assert.All(DatenbankKeyHistorie.AlleHistorienMit(zylinder.Id), h => Assert.True(h.SetAfter.Contains("Laenge1")));
             Assert.False(DatenbankKeyZylinder.ZylinderSperrenFreigeben(new KeyZylinder(Unique()), true));
             Assert.False(DatenbankKeySchluessel.SchluesselSperrenFreigeben(null, true));
         }

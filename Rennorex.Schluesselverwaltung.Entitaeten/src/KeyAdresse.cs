@@ -714,7 +714,7 @@ namespace Rennorex.Schluesselverwaltung.Entitaeten
                            { "Bezeichnung", this.Bezeichnung ?? string.Empty },
                            { "Faerbung", this.Faerbung ?? string.Empty },
                            {
-                               "aenge1",
+                               "Laenge1",
                                this.Laenge1.ToString( System.Globalization.CultureInfo.CurrentCulture.NumberFormat )
                            },
                            {
