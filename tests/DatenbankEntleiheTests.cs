@@ -92,6 +92,10 @@ namespace Rennorex.Schluesselverwaltung.Tests
             Assert.Equal(2, DatenbankKeyEntleiheInformationen.AlleEntleihenEinerPerson(person.Id).Count);
             Assert.Equal(2, DatenbankKeyEntleiheInformationen.AlleEntleihenEinerEntitaet(schluessel.Id).Count);
             Assert.Contains(DatenbankKeyZylinderEntleihe.AlleZylinderEntleihen(), e => e.BetroffenerZylinder?.Id == zylinder.Id);
+            // The journal search returns the entries whose texts hold the search text, here the cylinder's loan.
+            var journal = DatenbankKeyJournal.AlleKeyJournalMit(zylinder.Id);
+            Assert.NotEmpty(journal);
+            Assert.All(journal, j => Assert.Contains(zylinder.Id, new[] { j.TxtFeld1, j.TxtFeld2 }));
         }
 
         [Fact]

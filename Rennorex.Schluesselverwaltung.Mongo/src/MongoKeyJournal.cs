@@ -121,7 +121,7 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 			try
 			{
 				IQueryable<KeyJournal> col = GetCollection().AsQueryable()
-					.Select(e => e);
+					.Where(e => e.TxtFeld1.Contains(suche) || e.TxtFeld2.Contains(suche) || e.TxtFeld3.Contains(suche) || e.TxtFeld4.Contains(suche) || e.TxtFeld5.Contains(suche));
 
 				return MasterQueryKeyJournal(col);
 			}
