@@ -130,9 +130,10 @@ namespace Rennorex.Schluesselverwaltung.Datenbank
             MongoKeySchluesselgruppe schl = new MongoKeySchluesselgruppe();
             schl.ErrorFired += Daten_ErrorFired;
 
-            // The result of the delete is not checked. Success depends only on removing the
-            // assignments that reference the group id.
+            // The store reports failures through LastError; a failed delete keeps the assignments.
             schl.LoescheKeySchluesselgruppe(schluesselgruppe);
+            if (LastError.FehlerCode != 0)
+            { return false; }
 
             // Assignments are removed after the group, so a failure here leaves the group deleted
             // but its assignments in place while returning false.
