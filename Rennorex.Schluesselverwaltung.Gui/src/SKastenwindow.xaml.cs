@@ -88,6 +88,11 @@ namespace Rennorex.Schluesselverwaltung.Gui
         private TinyMessengerHub myUpdateHub;
 
         /// <summary>
+        /// The zoom that the hook sizes were last scaled to.
+        /// </summary>
+        private double myZoom = 1;
+
+        /// <summary>
         /// Initialisiert eine neue Instanz der <see cref="SchluesselkastenWindow"/> class.Konstruktor
         /// </summary>
         /// <param name="kasten">Die KeySchluesselkasten Instanz</param>
@@ -105,8 +110,9 @@ namespace Rennorex.Schluesselverwaltung.Gui
             EditMode = editmode;
             myUpdateHub = DatenSingleton.UpdateHub;
             // The window subscribes to the shared update hub before the first load, so key changes
-            // made while it is open trigger a reload.
-            myUpdateHub.Subscribe<TinyUpdateMessage>(OnDeliveryAction);
+            // made while it is open trigger a reload; closing the window ends the subscription.
+            var updateToken = myUpdateHub.Subscribe<TinyUpdateMessage>(OnDeliveryAction);
+            Closed += (sender, e) => myUpdateHub.Unsubscribe<TinyUpdateMessage>(updateToken);
             SetupPages();
             // The empty key loads every stored hook of the cabinet into the empty diagram.
             ListeHakenLaden(string.Empty);
@@ -163,12 +169,12 @@ namespace Rennorex.Schluesselverwaltung.Gui
         {
             foreach (var node in diagram.Nodes as NodeCollection )
             {
-                // The zoom factor is multiplied onto the current size. Repeated viewport changes
-                // with a zoom other than 1 therefore compound: two changes at 1.5 give 2.25 times
-                // the original size.
-                node.UnitWidth *= args.NewValue.CurrentZoom;
-                node.UnitHeight *= args.NewValue.CurrentZoom;
+                // Only the change since the last scaling is applied, so repeated viewport changes
+                // do not compound.
+                node.UnitWidth *= args.NewValue.CurrentZoom / myZoom;
+                node.UnitHeight *= args.NewValue.CurrentZoom / myZoom;
             }
+            myZoom = args.NewValue.CurrentZoom;
         }
 
         /// <summary>
