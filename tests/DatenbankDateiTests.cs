@@ -100,6 +100,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
 
             Assert.Equal(eintrag.Id, DatenbankEntityFileManagement.ListEntityFilesEinerEntity(entity).Single().Id);
             Assert.Contains(DatenbankEntityFileManagement.ListAlleEntityFiles(), f => f.FileIdFromFs == eintrag.FileIdFromFs);
+            Assert.Equal(eintrag.FileIdFromFs, new MongoBuckets().ListEntityBucket(entity).Single().FileId);
             string ziel = Path.Combine(folder, "anhang.docx");
             Assert.True(DatenbankEntityFileManagement.DownloadFile(eintrag.Id, ziel, false));
             Assert.Equal(new byte[] { 4, 5, 6 }, File.ReadAllBytes(ziel));

@@ -140,8 +140,14 @@ namespace Rennorex.Schluesselverwaltung.Mongo
 
         public KeyFileInfoCollection ListEntityBucket(string entity)
         {
-            // An empty filter returns every file in the bucket.
-            return ListBucketContent(myEntityBucket, Builders<GridFSFileInfo>.Filter.Empty);
+            // Without an entity every file in the bucket is listed; with one, only the files that
+            // the entity's records point to.
+            if (string.IsNullOrEmpty(entity))
+                return ListBucketContent(myEntityBucket, Builders<GridFSFileInfo>.Filter.Empty);
+            var mongohandler = new MongoKeyEntityFile();
+            mongohandler.ErrorFired += (sender, e) => ErrorFired(this, e);
+            var dateien = mongohandler.AlleKeyEntityFileEinerEntitaet(entity) ?? new KeyEntityFileCollection();
+            return ListBucketContent(myEntityBucket, Builders<GridFSFileInfo>.Filter.In(f => f.Id, dateien.Select(d => new ObjectId(d.FileIdFromFs))));
         }
 
         public KeyFileInfoCollection ListLageplanBucket()
