@@ -197,6 +197,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
                 datei.EnsureAvailableTags();
                 datei.ImageTag.Comment = "Eingang Nord";
                 datei.ImageTag.Make = "Rennorex";
+                datei.ImageTag.Keywords = new[] { "Tür", "Zylinder" };
                 datei.Save();
             }
 
@@ -210,7 +211,7 @@ namespace Rennorex.Schluesselverwaltung.Tests
             Assert.Equal(new[] { "Dora", "Bestand", "Emil" }, new[] { "Autor", "Titel", "Manager" }.Select(n => meta[n].AsString));
             Assert.True(meta.Contains("Erstellt am"));
             (meta, _) = Metadaten(jpg);
-            Assert.Equal(new[] { "Eingang Nord", "Rennorex", "16", "8" }, new[] { "Kommentar", "Make", "Width", "Height" }.Select(n => meta[n].AsString));
+            Assert.Equal(new[] { "Eingang Nord", "Rennorex", "Tür, Zylinder", "16", "8" }, new[] { "Kommentar", "Make", "Keywords", "Width", "Height" }.Select(n => meta[n].AsString));
             Assert.Empty(fehler);
             Directory.Delete(ordner, true);
         }

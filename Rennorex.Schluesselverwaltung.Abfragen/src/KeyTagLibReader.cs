@@ -78,11 +78,12 @@ namespace Rennorex.Schluesselverwaltung.Abfragen
                         {
                             string[] list = img.ImageTag.Keywords;
                             string kw = string.Empty;
-                            // Keywords are concatenated with no separator, so "a" and "b" become
-                            // "ab"; an empty array still adds an empty "Keywords" element.
+                            // Keywords are joined with ", ", as the other readers give them, so "a"
+                            // and "b" become "a, b"; an empty array still adds an empty "Keywords"
+                            // element.
                             foreach (string st in list)
                             {
-                                kw = kw + st;
+                                kw = kw.Length == 0 ? st : kw + ", " + st;
                             }
                             retval.Add(new BsonElement("Keywords", kw));
                         }
